@@ -1,0 +1,88 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays a pooled particle prefab under this object and returns it to the pool once every system
+/// has finished.
+/// </summary>
+public class AutoPlayParticlesPrefab : MonoBehaviour
+{
+  [SerializeField]
+  private GameObject prefab;
+  private GameObject systemRoot;
+  private ParticleSystem[] systems;
+
+  public void Init()
+  {
+    Log.ErrorIf("Common", (UnityEngine.Object) this.prefab == (UnityEngine.Object) null, "No particle prefabs was initialised", (UnityEngine.Object) null);
+    // Skipped when there is no pool yet or no parent, and retried on the next OnEnable.
+    if ((UnityEngine.Object) this.prefab == (UnityEngine.Object) null || !Singleton<PoolService>.HasInstance() || ((UnityEngine.Object) this.transform == (UnityEngine.Object) null || (UnityEngine.Object) this.transform.parent == (UnityEngine.Object) null))
+      return;
+    this.systemRoot = PoolService.Get(this.prefab, this.transform);
+    this.systemRoot.transform.parent = this.transform;
+    // Reads the particle systems from the prefab asset, not from the pooled instance, so Play and
+    // IsAlive act on the asset's systems.
+    this.systems = this.prefab.GetComponentsInChildren<ParticleSystem>();
+    this.PlaySystems();
+    Log.ErrorIf("Common", this.systems == null || this.systems.Length == 0, "Particle system prefab did not contain a particle system", (UnityEngine.Object) null);
+  }
+
+  public void Awake()
+  {
+    if (!((UnityEngine.Object) this.systemRoot == (UnityEngine.Object) null) && this.systems != null)
+      return;
+    this.Init();
+  }
+
+  public void OnEnable()
+  {
+    if ((UnityEngine.Object) this.systemRoot == (UnityEngine.Object) null || this.systems == null)
+      this.Init();
+    else
+      this.PlaySystems();
+  }
+
+  public void OnDisable()
+  {
+    if (this.systems == null || this.systems.Length == 0)
+      return;
+    this.StopSystems();
+  }
+
+  public void PlaySystems()
+  {
+    for (int index = 0; index < this.systems.Length; ++index)
+      this.systems[index].Play();
+  }
+
+  public void StopSystems(bool alsoPoolAndDisable = false)
+  {
+    if (this.systems == null || (UnityEngine.Object) this.systemRoot == (UnityEngine.Object) null)
+      return;
+    foreach (ParticleSystem system in this.systems)
+      system.Stop();
+    if (!alsoPoolAndDisable)
+      return;
+    PoolService.Put(this.prefab, this.systemRoot);
+    this.systems = (ParticleSystem[]) null;
+    this.systemRoot = (GameObject) null;
+  }
+
+  public void LateUpdate()
+  {
+    if (this.systems == null || (UnityEngine.Object) this.systemRoot == (UnityEngine.Object) null)
+      return;
+    bool killed = false;
+    if (this.systems.Length == 0)
+      killed = true;
+    for (int index = 0; index < this.systems.Length; ++index)
+    {
+      if (!this.systems[index].IsAlive())
+        killed = true;
+    }
+    // As written, pooling happens only when every system is alive and there is at least one. A
+    // single dead system keeps the effect alive.
+    if (killed)
+      return;
+    this.StopSystems(true);
+  }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+namespace Brimedor {
+	/// <summary> Specify layers</summary>
+	public class LayerAttribute : PropertyAttribute {
+
+	}
+}

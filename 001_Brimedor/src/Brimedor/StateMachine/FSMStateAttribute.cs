@@ -1,0 +1,6 @@
+namespace Brimedor.StateMachine
+{
+    public class FSMStateAttribute
+    {
+    }
+}

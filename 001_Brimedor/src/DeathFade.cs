@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class DeathFade : MonoBehaviour {
+	public float FadeDelay;
+
+	public void OnDie(DeathArgs args) {
+        // Only Default deaths fade after FadeDelay; every other death removes the object at once.
+        if (args.Death == TrollsModel.Rules.Death.Default) {
+            FadeInOut fade = gameObject.AddComponent<FadeInOut>();
+            fade.Delay = FadeDelay;
+        }
+        else {
+            PoolService.Destroy(gameObject);
+        }
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Clickable objects need this component to function!
+public class RaycastEnabled : MonoBehaviour {
+
+}

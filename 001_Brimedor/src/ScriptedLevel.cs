@@ -1,0 +1,13 @@
+using Brimedor.Village.Menus;
+using UnityEngine;
+
+/// <summary>
+/// Base for scripted levels. viewOnce is available to subclasses.
+/// </summary>
+public abstract class ScriptedLevel : PausableBehaviour {
+    [SerializeField]
+    string LevelName;
+
+    [SerializeField]
+    protected bool viewOnce;
+}

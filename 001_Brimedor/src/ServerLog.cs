@@ -1,0 +1,12 @@
+using Brimedor.Networking.Responses;
+using SimpleJSON;
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; Entry carries no fields.
+/// </summary>
+public class ServerLog : MonoBehaviour
+{
+    public class Entry
+    {}
+}

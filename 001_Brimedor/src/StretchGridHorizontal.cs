@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[ExecuteInEditMode]
+public class StretchGridHorizontal : BehaviourExt
+{
+    [SerializeField]
+    private GridLayoutGroup gridLayout;
+
+    [SerializeField]
+    private RectTransform content;
+
+    /// <summary>
+    /// Also runs in edit mode. Layout is redone only when content reports a transform change.
+    /// </summary>
+    public void Update()
+    {
+        if (content.hasChanged)
+        {
+            UpdateLayout();
+        }
+    }
+
+    public void UpdateLayout()
+    {
+        if (gridLayout != null)
+        {
+            // Fits constraintCount cells across the width and keeps the height. Width 600, 3
+            // columns, spacing 20: 600/3 - 10 = 190.
+            gridLayout.cellSize = new Vector2(RectTransform.rect.width / gridLayout.constraintCount - gridLayout.spacing.x / 2, gridLayout.cellSize.y);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+public class ToggleAbility : Ability
+{
+    /// <summary>
+    /// Adds nothing beyond the base behaviour.
+    /// </summary>
+    protected override void DoAction()
+    {
+        base.DoAction();
+    }
+}

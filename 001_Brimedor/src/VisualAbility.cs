@@ -1,0 +1,10 @@
+public class VisualAbility : Ability
+{
+    /// <summary>
+    /// Adds nothing beyond the base behaviour.
+    /// </summary>
+    protected override void DoAction()
+    {
+        base.DoAction();
+    }
+}

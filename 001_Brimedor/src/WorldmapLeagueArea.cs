@@ -1,0 +1,39 @@
+using UnityEngine;
+using TrollsModel.Rules;
+/********
+ * This is a special case for the league area.
+ ********/
+public class WorldmapLeagueArea : WorldmapSpecialArea {
+
+    public AttemptPanel LeagueAttemptPanel;
+    public GameObject StatePanel;
+    public Polyglot.LocalizedText stateText;
+
+    protected void OnEnable() {
+        base.OnEnable();
+        UpdateLayout();
+    }
+
+    /// <summary>
+    /// The attempt panel shows only while in an unfinished league. Otherwise a state label shows:
+    /// open when not in a league that is open, reward when finished with a group id, and closed in
+    /// every other case.
+    /// </summary>
+    public void UpdateLayout() {
+        if (Brimedor.League.InLeague && !Brimedor.League.Finished) {
+            LeagueAttemptPanel.gameObject.SetActive(true);
+            StatePanel.SetActive(false);
+            LeagueAttemptPanel.Initialize(Brimedor.League.MaxFreeTickets, Brimedor.League.MaxTicketsAvailableForPurchase, Brimedor.League.CurrentFreeTickets, Brimedor.League.TicketsAvailableForPurchase);
+        } else {
+            LeagueAttemptPanel.gameObject.SetActive(false);
+            StatePanel.SetActive(true);
+            if (!Brimedor.League.InLeague && Singleton<Brimedor.League>.Instance.LeagueIsOpen){
+                stateText.Key = Polyglot.Localization.Get("LEAGUE_STATELABEL_OPEN");
+            } else if (Brimedor.League.InLeague && Brimedor.League.Finished && !string.IsNullOrEmpty(Singleton<LoginServer>.Instance.Account.LeagueGroup.Id)) {
+                stateText.Key = Polyglot.Localization.Get("LEAGUE_STATELABEL_GETREWARD");
+            } else {
+                stateText.Key = Polyglot.Localization.Get("LEAGUE_STATELABEL_CLOSED");
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace TrollsModel.Rules
+{
+    /// <summary>
+    /// Currencies, used as dictionary keys in settings. Keep the values fixed.
+    /// </summary>
+    public enum Currency
+    {
+        None = 0,
+        Gold = 1,
+        Supply = 2,
+        Gems = 3,
+        Tickets = 4,
+    }
+}

@@ -1,0 +1,10 @@
+namespace TrollsModel.Rules
+{
+    /// <summary>
+    /// Filters by level number.
+    /// </summary>
+    public interface ILevelFilter
+    {
+        int Level { get; }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace TrollsModel.Rules
+{
+    /// <summary>
+    /// Bit flags with no zero member, so an empty set is a plain 0. Any new flag must use 1
+    /// &lt;&lt; 6.
+    /// </summary>
+    [Flags]
+    public enum TargetingFlag
+    {
+        HighlightRow = 1 << 0,
+        HighlightColumn = 1 << 1,
+        RowLock = 1 << 2,
+        ColumnLock = 1 << 3,
+        LaneLock = 1 << 4,
+        Front = 1 << 5
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace TrollsModel.Rules
+{
+	/// <summary>
+	/// Each type is a distinct bit, so masks can test several types at once.
+	/// </summary>
+	[Flags]
+	public enum UpgradeType
+	{
+		Unit = 0x1,
+		Spell = 0x2,
+		Building = 0x4,
+		Ultimate = 0x8
+	}
+}

@@ -1,0 +1,13 @@
+namespace TrollsModel.TutorialRules
+{
+	/// <summary>
+	/// Position order sets the ordinals; reordering changes stored values.
+	/// </summary>
+	public enum GuidePosition
+	{
+		BottomLeft,
+		TopLeft,
+		BottomRight,
+		TopRight
+	}
+}

@@ -1,0 +1,914 @@
+using System.Collections.Generic;
+using ProtoBuf;
+using ProtoBuf.Meta;
+using TrollsModel.Rules;
+
+public sealed partial class TrollsSerializer : TypeModel
+{
+	/// <summary>
+	/// Starts from the incoming pair, so a field missing from the stream keeps the key or value
+	/// passed in. Fields may arrive in any order or more than once, and the last non-null one wins.
+	/// </summary>
+	private static KeyValuePair<string, UnlockRule> Read(KeyValuePair<string, UnlockRule> obj, ProtoReader source)
+	{
+		string key = obj.Key;
+		UnlockRule value = obj.Value;
+		int num;
+		while ((num = source.ReadFieldHeader()) > 0)
+		{
+			SubItemToken token;
+			switch (num)
+			{
+			case 1:
+			{
+				string stringVal = source.ReadString();
+				// A null string leaves the previous key in place instead of clearing it.
+				if (stringVal == null)
+				{
+					break;
+				}
+				key = stringVal;
+				break;
+			}
+			case 2:
+			{
+				// The current value is handed to the nested Read, and a null result keeps the
+				// previous value.
+				UnlockRule obj3 = value;
+				// StartSubItem and EndSubItem must stay paired around the nested Read. EndSubItem
+				// restores the outer limit, so a nested Read that stops short or overruns its
+				// length-prefixed item fails there.
+				token = ProtoReader.StartSubItem(source);
+				obj3 = Read(obj3, source);
+				ProtoReader.EndSubItem(token, source);
+				if (obj3 == null)
+				{
+					break;
+				}
+				value = obj3;
+				break;
+			}
+			default:
+				// Unknown field numbers are skipped rather than rejected, so data that carries
+				// extra fields still reads.
+				source.SkipField();
+				break;
+			}
+		}
+		// KeyValuePair is immutable, so the result is a new pair built from the collected key and
+		// value.
+		obj = new KeyValuePair<string, UnlockRule>(key, value);
+		return obj;
+	}
+
+	/// <summary>
+	/// A null key or null value is simply omitted. Reading it back then keeps the reader's starting
+	/// key or value, so null does not round-trip as an explicit null. Field 1 is the key and field
+	/// 2 the value.
+	/// </summary>
+	private static void Write(KeyValuePair<string, ConsumableItemRule> obj, ProtoWriter dest)
+	{
+		string key = obj.Key;
+		if (key != null)
+		{
+			ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+			ProtoWriter.WriteString(key, dest);
+		}
+		ConsumableItemRule value = obj.Value;
+		if (value != null)
+		{
+			// WireType.String marks a length-prefixed field, and the value is nested inside it as
+			// a sub-message.
+			ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
+			// The sub-item reserves room for the length prefix, and EndSubItem fills it once the
+			// nested Write is done.
+			SubItemToken token = ProtoWriter.StartSubItem(value, dest);
+			Write(value, dest);
+			ProtoWriter.EndSubItem(token, dest);
+		}
+	}
+
+	private static KeyValuePair<string, ConsumableItemRule> Read(KeyValuePair<string, ConsumableItemRule> obj, ProtoReader source)
+	{
+		string key = obj.Key;
+		ConsumableItemRule value = obj.Value;
+		int num;
+		while ((num = source.ReadFieldHeader()) > 0)
+		{
+			SubItemToken token;
+			switch (num)
+			{
+			case 1:
+			{
+				string stringVal = source.ReadString();
+				if (stringVal == null)
+				{
+					break;
+				}
+				key = stringVal;
+				break;
+			}
+			case 2:
+			{
+				ConsumableItemRule obj3 = value;
+				token = ProtoReader.StartSubItem(source);
+				obj3 = Read(obj3, source);
+				ProtoReader.EndSubItem(token, source);
+				if (obj3 == null)
+				{
+					break;
+				}
+				value = obj3;
+				break;
+			}
+			default:
+				source.SkipField();
+				break;
+			}
+		}
+		obj = new KeyValuePair<string, ConsumableItemRule>(key, value);
+		return obj;
+	}
+
+	private static void Write(KeyValuePair<string, LootRule> obj, ProtoWriter dest)
+	{
+		string key = obj.Key;
+		if (key != null)
+		{
+			ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+			ProtoWriter.WriteString(key, dest);
+		}
+		LootRule value = obj.Value;
+		if (value != null)
+		{
+			ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
+			SubItemToken token = ProtoWriter.StartSubItem(value, dest);
+			Write(value, dest);
+			ProtoWriter.EndSubItem(token, dest);
+		}
+	}
+
+	private static KeyValuePair<string, LootRule> Read(KeyValuePair<string, LootRule> obj, ProtoReader source)
+	{
+		string key = obj.Key;
+		LootRule value = obj.Value;
+		int num;
+		while ((num = source.ReadFieldHeader()) > 0)
+		{
+			SubItemToken token;
+			switch (num)
+			{
+			case 1:
+			{
+				string stringVal = source.ReadString();
+				if (stringVal == null)
+				{
+					break;
+				}
+				key = stringVal;
+				break;
+			}
+			case 2:
+			{
+				LootRule obj3 = value;
+				token = ProtoReader.StartSubItem(source);
+				obj3 = Read(obj3, source);
+				ProtoReader.EndSubItem(token, source);
+				if (obj3 == null)
+				{
+					break;
+				}
+				value = obj3;
+				break;
+			}
+			default:
+				source.SkipField();
+				break;
+			}
+		}
+		obj = new KeyValuePair<string, LootRule>(key, value);
+		return obj;
+	}
+
+	private static void Write(KeyValuePair<string, ShardLootRule> obj, ProtoWriter dest)
+	{
+		string key = obj.Key;
+		if (key != null)
+		{
+			ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+			ProtoWriter.WriteString(key, dest);
+		}
+		ShardLootRule value = obj.Value;
+		if (value != null)
+		{
+			ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
+			SubItemToken token = ProtoWriter.StartSubItem(value, dest);
+			Write(value, dest);
+			ProtoWriter.EndSubItem(token, dest);
+		}
+	}
+
+	private static KeyValuePair<string, ShardLootRule> Read(KeyValuePair<string, ShardLootRule> obj, ProtoReader source)
+	{
+		string key = obj.Key;
+		ShardLootRule value = obj.Value;
+		int num;
+		while ((num = source.ReadFieldHeader()) > 0)
+		{
+			SubItemToken token;
+			switch (num)
+			{
+			case 1:
+			{
+				string stringVal = source.ReadString();
+				if (stringVal == null)
+				{
+					break;
+				}
+				key = stringVal;
+				break;
+			}
+			case 2:
+			{
+				ShardLootRule obj3 = value;
+				token = ProtoReader.StartSubItem(source);
+				obj3 = Read(obj3, source);
+				ProtoReader.EndSubItem(token, source);
+				if (obj3 == null)
+				{
+					break;
+				}
+				value = obj3;
+				break;
+			}
+			default:
+				source.SkipField();
+				break;
+			}
+		}
+		obj = new KeyValuePair<string, ShardLootRule>(key, value);
+		return obj;
+	}
+
+	private static void Write(KeyValuePair<string, ProceduralPowerCurveRule> obj, ProtoWriter dest)
+	{
+		string key = obj.Key;
+		if (key != null)
+		{
+			ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+			ProtoWriter.WriteString(key, dest);
+		}
+		ProceduralPowerCurveRule value = obj.Value;
+		if (value != null)
+		{
+			ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
+			SubItemToken token = ProtoWriter.StartSubItem(value, dest);
+			Write(value, dest);
+			ProtoWriter.EndSubItem(token, dest);
+		}
+	}
+
+	private static KeyValuePair<string, ProceduralPowerCurveRule> Read(KeyValuePair<string, ProceduralPowerCurveRule> obj, ProtoReader source)
+	{
+		string key = obj.Key;
+		ProceduralPowerCurveRule value = obj.Value;
+		int num;
+		while ((num = source.ReadFieldHeader()) > 0)
+		{
+			SubItemToken token;
+			switch (num)
+			{
+			case 1:
+			{
+				string stringVal = source.ReadString();
+				if (stringVal == null)
+				{
+					break;
+				}
+				key = stringVal;
+				break;
+			}
+			case 2:
+			{
+				ProceduralPowerCurveRule obj3 = value;
+				token = ProtoReader.StartSubItem(source);
+				obj3 = Read(obj3, source);
+				ProtoReader.EndSubItem(token, source);
+				if (obj3 == null)
+				{
+					break;
+				}
+				value = obj3;
+				break;
+			}
+			default:
+				source.SkipField();
+				break;
+			}
+		}
+		obj = new KeyValuePair<string, ProceduralPowerCurveRule>(key, value);
+		return obj;
+	}
+
+	private static void Write(KeyValuePair<string, AssetBundleRule> obj, ProtoWriter dest)
+	{
+		string key = obj.Key;
+		if (key != null)
+		{
+			ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+			ProtoWriter.WriteString(key, dest);
+		}
+		AssetBundleRule value = obj.Value;
+		if (value != null)
+		{
+			ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
+			SubItemToken token = ProtoWriter.StartSubItem(value, dest);
+			Write(value, dest);
+			ProtoWriter.EndSubItem(token, dest);
+		}
+	}
+
+	private static KeyValuePair<string, AssetBundleRule> Read(KeyValuePair<string, AssetBundleRule> obj, ProtoReader source)
+	{
+		string key = obj.Key;
+		AssetBundleRule value = obj.Value;
+		int num;
+		while ((num = source.ReadFieldHeader()) > 0)
+		{
+			SubItemToken token;
+			switch (num)
+			{
+			case 1:
+			{
+				string stringVal = source.ReadString();
+				if (stringVal == null)
+				{
+					break;
+				}
+				key = stringVal;
+				break;
+			}
+			case 2:
+			{
+				AssetBundleRule obj3 = value;
+				token = ProtoReader.StartSubItem(source);
+				obj3 = Read(obj3, source);
+				ProtoReader.EndSubItem(token, source);
+				if (obj3 == null)
+				{
+					break;
+				}
+				value = obj3;
+				break;
+			}
+			default:
+				source.SkipField();
+				break;
+			}
+		}
+		obj = new KeyValuePair<string, AssetBundleRule>(key, value);
+		return obj;
+	}
+
+	private static void Write(KeyValuePair<string, LevelCostRule> obj, ProtoWriter dest)
+	{
+		string key = obj.Key;
+		if (key != null)
+		{
+			ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+			ProtoWriter.WriteString(key, dest);
+		}
+		LevelCostRule value = obj.Value;
+		if (value != null)
+		{
+			ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
+			SubItemToken token = ProtoWriter.StartSubItem(value, dest);
+			Write(value, dest);
+			ProtoWriter.EndSubItem(token, dest);
+		}
+	}
+
+	private static KeyValuePair<string, LevelCostRule> Read(KeyValuePair<string, LevelCostRule> obj, ProtoReader source)
+	{
+		string key = obj.Key;
+		LevelCostRule value = obj.Value;
+		int num;
+		while ((num = source.ReadFieldHeader()) > 0)
+		{
+			SubItemToken token;
+			switch (num)
+			{
+			case 1:
+			{
+				string stringVal = source.ReadString();
+				if (stringVal == null)
+				{
+					break;
+				}
+				key = stringVal;
+				break;
+			}
+			case 2:
+			{
+				LevelCostRule obj3 = value;
+				token = ProtoReader.StartSubItem(source);
+				obj3 = Read(obj3, source);
+				ProtoReader.EndSubItem(token, source);
+				if (obj3 == null)
+				{
+					break;
+				}
+				value = obj3;
+				break;
+			}
+			default:
+				source.SkipField();
+				break;
+			}
+		}
+		obj = new KeyValuePair<string, LevelCostRule>(key, value);
+		return obj;
+	}
+
+	private static void Write(KeyValuePair<string, ServerStageRule> obj, ProtoWriter dest)
+	{
+		string key = obj.Key;
+		if (key != null)
+		{
+			ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+			ProtoWriter.WriteString(key, dest);
+		}
+		ServerStageRule value = obj.Value;
+		if (value != null)
+		{
+			ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
+			SubItemToken token = ProtoWriter.StartSubItem(value, dest);
+			Write(value, dest);
+			ProtoWriter.EndSubItem(token, dest);
+		}
+	}
+
+	private static KeyValuePair<string, ServerStageRule> Read(KeyValuePair<string, ServerStageRule> obj, ProtoReader source)
+	{
+		string key = obj.Key;
+		ServerStageRule value = obj.Value;
+		int num;
+		while ((num = source.ReadFieldHeader()) > 0)
+		{
+			SubItemToken token;
+			switch (num)
+			{
+			case 1:
+			{
+				string stringVal = source.ReadString();
+				if (stringVal == null)
+				{
+					break;
+				}
+				key = stringVal;
+				break;
+			}
+			case 2:
+			{
+				ServerStageRule obj3 = value;
+				token = ProtoReader.StartSubItem(source);
+				obj3 = Read(obj3, source);
+				ProtoReader.EndSubItem(token, source);
+				if (obj3 == null)
+				{
+					break;
+				}
+				value = obj3;
+				break;
+			}
+			default:
+				source.SkipField();
+				break;
+			}
+		}
+		obj = new KeyValuePair<string, ServerStageRule>(key, value);
+		return obj;
+	}
+
+	/// <summary>
+	/// The wire number comes from this switch, not from the enum's own numeric value. Reordering
+	/// the members is harmless, but changing a number here makes older data decode to a different
+	/// member. Global is 0 and Local is 1.
+	/// </summary>
+	private static void Write(ServerTimerType obj, ProtoWriter dest)
+	{
+		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		switch (obj)
+		{
+		case ServerTimerType.Global:
+			ProtoWriter.WriteInt32(0, dest);
+			break;
+		case ServerTimerType.Local:
+			ProtoWriter.WriteInt32(1, dest);
+			break;
+		default:
+			// Any value outside the listed members, such as an out-of-range cast, aborts the write
+			// with an exception rather than storing a guess.
+			ProtoWriter.ThrowEnumException(dest, obj);
+			break;
+		}
+	}
+
+	/// <summary>
+	/// Reads only the varint payload, so the field header must already have been consumed by the
+	/// caller. Only 0 and 1 are accepted.
+	/// </summary>
+	private static ServerTimerType Read(ServerTimerType obj, ProtoReader source)
+	{
+		int num = source.ReadInt32();
+		switch (num)
+		{
+		case 0:
+			return ServerTimerType.Global;
+		case 1:
+			return ServerTimerType.Local;
+		default:
+			// ThrowEnumException throws, so an unknown number never reaches the final return. That
+			// return exists only so that every path returns a value.
+			source.ThrowEnumException(typeof(ServerTimerType), num);
+			break;
+		}
+		return obj;
+	}
+
+	/// <summary>
+	/// Both key and value are value types, so both fields are always written, even when the value
+	/// is 0. For example, StageThreeStars with 50 becomes field 1 = 1 and field 2 = 50.
+	/// </summary>
+	private static void Write(KeyValuePair<ExperienceEventType, int> obj, ProtoWriter dest)
+	{
+		ExperienceEventType key = obj.Key;
+		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		switch (key)
+		{
+		case ExperienceEventType.StageComplete:
+			ProtoWriter.WriteInt32(0, dest);
+			break;
+		case ExperienceEventType.StageThreeStars:
+			ProtoWriter.WriteInt32(1, dest);
+			break;
+		case ExperienceEventType.StageNoLives:
+			ProtoWriter.WriteInt32(2, dest);
+			break;
+		default:
+			ProtoWriter.ThrowEnumException(dest, key);
+			break;
+		}
+		int value = obj.Value;
+		ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+		ProtoWriter.WriteInt32(value, dest);
+	}
+
+	/// <summary>
+	/// Unlike unknown field numbers, which are skipped, an unknown event number in field 1 throws.
+	/// </summary>
+	private static KeyValuePair<ExperienceEventType, int> Read(KeyValuePair<ExperienceEventType, int> obj, ProtoReader source)
+	{
+		ExperienceEventType key = obj.Key;
+		int value = obj.Value;
+		int num;
+		while ((num = source.ReadFieldHeader()) > 0)
+		{
+			switch (num)
+			{
+			case 1:
+			{
+				// 0, 1 and 2 map to StageComplete, StageThreeStars and StageNoLives, the same
+				// numbers that Write uses.
+				int num2 = source.ReadInt32();
+				switch (num2)
+				{
+				case 0:
+					key = ExperienceEventType.StageComplete;
+					break;
+				case 1:
+					key = ExperienceEventType.StageThreeStars;
+					break;
+				case 2:
+					key = ExperienceEventType.StageNoLives;
+					break;
+				default:
+					source.ThrowEnumException(typeof(ExperienceEventType), num2);
+					break;
+				}
+				break;
+			}
+			case 2:
+				value = source.ReadInt32();
+				break;
+			default:
+				source.SkipField();
+				break;
+			}
+		}
+		obj = new KeyValuePair<ExperienceEventType, int>(key, value);
+		return obj;
+	}
+
+	/// <summary>
+	/// Victory is 0 and VictoryNoSkulls is 1, and any other value throws.
+	/// </summary>
+	private static void Write(StarCalculationRule.StageResultType obj, ProtoWriter dest)
+	{
+		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		switch (obj)
+		{
+		case StarCalculationRule.StageResultType.Victory:
+			ProtoWriter.WriteInt32(0, dest);
+			break;
+		case StarCalculationRule.StageResultType.VictoryNoSkulls:
+			ProtoWriter.WriteInt32(1, dest);
+			break;
+		default:
+			ProtoWriter.ThrowEnumException(dest, obj);
+			break;
+		}
+	}
+
+	private static StarCalculationRule.StageResultType Read(StarCalculationRule.StageResultType obj, ProtoReader source)
+	{
+		int num = source.ReadInt32();
+		switch (num)
+		{
+		case 0:
+			return StarCalculationRule.StageResultType.Victory;
+		case 1:
+			return StarCalculationRule.StageResultType.VictoryNoSkulls;
+		default:
+			source.ThrowEnumException(typeof(StarCalculationRule.StageResultType), num);
+			break;
+		}
+		return obj;
+	}
+
+	private static void Write(TargetingType obj, ProtoWriter dest)
+	{
+		// Numbers 0 to 8 follow the order of these cases. A new member needs the next free number
+		// both here and in Read, or it throws on write and fails to decode.
+		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		switch (obj)
+		{
+		case TargetingType.FirstInLine:
+			ProtoWriter.WriteInt32(0, dest);
+			break;
+		case TargetingType.LastInLine:
+			ProtoWriter.WriteInt32(1, dest);
+			break;
+		case TargetingType.ClosestToEnd:
+			ProtoWriter.WriteInt32(2, dest);
+			break;
+		case TargetingType.NearestToUnit:
+			ProtoWriter.WriteInt32(3, dest);
+			break;
+		case TargetingType.Random:
+			ProtoWriter.WriteInt32(4, dest);
+			break;
+		case TargetingType.MostHealthPercentage:
+			ProtoWriter.WriteInt32(5, dest);
+			break;
+		case TargetingType.MostHealth:
+			ProtoWriter.WriteInt32(6, dest);
+			break;
+		case TargetingType.LeastHealthPercentage:
+			ProtoWriter.WriteInt32(7, dest);
+			break;
+		case TargetingType.LeastHealth:
+			ProtoWriter.WriteInt32(8, dest);
+			break;
+		default:
+			ProtoWriter.ThrowEnumException(dest, obj);
+			break;
+		}
+	}
+
+	private static TargetingType Read(TargetingType obj, ProtoReader source)
+	{
+		int num = source.ReadInt32();
+		switch (num)
+		{
+		case 0:
+			return TargetingType.FirstInLine;
+		case 1:
+			return TargetingType.LastInLine;
+		case 2:
+			return TargetingType.ClosestToEnd;
+		case 3:
+			return TargetingType.NearestToUnit;
+		case 4:
+			return TargetingType.Random;
+		case 5:
+			return TargetingType.MostHealthPercentage;
+		case 6:
+			return TargetingType.MostHealth;
+		case 7:
+			return TargetingType.LeastHealthPercentage;
+		case 8:
+			return TargetingType.LeastHealth;
+		default:
+			source.ThrowEnumException(typeof(TargetingType), num);
+			break;
+		}
+		return obj;
+	}
+
+	private static void Write(UnitSideTargeting obj, ProtoWriter dest)
+	{
+		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		switch (obj)
+		{
+		case UnitSideTargeting.Friendly:
+			ProtoWriter.WriteInt32(0, dest);
+			break;
+		case UnitSideTargeting.Enemy:
+			ProtoWriter.WriteInt32(1, dest);
+			break;
+		default:
+			ProtoWriter.ThrowEnumException(dest, obj);
+			break;
+		}
+	}
+
+	private static UnitSideTargeting Read(UnitSideTargeting obj, ProtoReader source)
+	{
+		int num = source.ReadInt32();
+		switch (num)
+		{
+		case 0:
+			return UnitSideTargeting.Friendly;
+		case 1:
+			return UnitSideTargeting.Enemy;
+		default:
+			source.ThrowEnumException(typeof(UnitSideTargeting), num);
+			break;
+		}
+		return obj;
+	}
+
+	/// <summary>
+	/// Unlike the other enumerations, this one is written as its plain numeric value with no range
+	/// check, so combined or unlisted values are stored as they are and no exception is raised.
+	/// </summary>
+	private static void Write(TargetingFlag obj, ProtoWriter dest)
+	{
+		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteInt32((int)obj, dest);
+	}
+
+	private static TargetingFlag Read(TargetingFlag obj, ProtoReader source)
+	{
+		// The number is cast back without validation, so any int comes back as a TargetingFlag,
+		// including ones that match no named member.
+		return (TargetingFlag)source.ReadInt32();
+	}
+
+	/// <summary>
+	/// Friendly through Any are stored as 0 to 5, and Read must mirror these numbers exactly.
+	/// </summary>
+	private static void Write(TargetingSelectionType obj, ProtoWriter dest)
+	{
+		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		switch (obj)
+		{
+		case TargetingSelectionType.Friendly:
+			ProtoWriter.WriteInt32(0, dest);
+			break;
+		case TargetingSelectionType.Enemy:
+			ProtoWriter.WriteInt32(1, dest);
+			break;
+		case TargetingSelectionType.Corpse:
+			ProtoWriter.WriteInt32(2, dest);
+			break;
+		case TargetingSelectionType.Inside:
+			ProtoWriter.WriteInt32(3, dest);
+			break;
+		case TargetingSelectionType.Available:
+			ProtoWriter.WriteInt32(4, dest);
+			break;
+		case TargetingSelectionType.Any:
+			ProtoWriter.WriteInt32(5, dest);
+			break;
+		default:
+			ProtoWriter.ThrowEnumException(dest, obj);
+			break;
+		}
+	}
+
+	private static TargetingSelectionType Read(TargetingSelectionType obj, ProtoReader source)
+	{
+		int num = source.ReadInt32();
+		switch (num)
+		{
+		case 0:
+			return TargetingSelectionType.Friendly;
+		case 1:
+			return TargetingSelectionType.Enemy;
+		case 2:
+			return TargetingSelectionType.Corpse;
+		case 3:
+			return TargetingSelectionType.Inside;
+		case 4:
+			return TargetingSelectionType.Available;
+		case 5:
+			return TargetingSelectionType.Any;
+		default:
+			source.ThrowEnumException(typeof(TargetingSelectionType), num);
+			break;
+		}
+		return obj;
+	}
+
+	private static void Write(HolidayEventType obj, ProtoWriter dest)
+	{
+		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		switch (obj)
+		{
+		// None is stored as 0, and Easter to Gala as 1 to 4; Read must use the same numbers.
+		case HolidayEventType.None:
+			ProtoWriter.WriteInt32(0, dest);
+			break;
+		case HolidayEventType.Easter:
+			ProtoWriter.WriteInt32(1, dest);
+			break;
+		case HolidayEventType.Halloween:
+			ProtoWriter.WriteInt32(2, dest);
+			break;
+		case HolidayEventType.Winter:
+			ProtoWriter.WriteInt32(3, dest);
+			break;
+		case HolidayEventType.Gala:
+			ProtoWriter.WriteInt32(4, dest);
+			break;
+		default:
+			ProtoWriter.ThrowEnumException(dest, obj);
+			break;
+		}
+	}
+
+	private static HolidayEventType Read(HolidayEventType obj, ProtoReader source)
+	{
+		int num = source.ReadInt32();
+		switch (num)
+		{
+		case 0:
+			return HolidayEventType.None;
+		case 1:
+			return HolidayEventType.Easter;
+		case 2:
+			return HolidayEventType.Halloween;
+		case 3:
+			return HolidayEventType.Winter;
+		case 4:
+			return HolidayEventType.Gala;
+		default:
+			source.ThrowEnumException(typeof(HolidayEventType), num);
+			break;
+		}
+		return obj;
+	}
+
+	/// <summary>
+	/// Holiday is 0, Event is 1 and WheelSpin is 2, matching Read.
+	/// </summary>
+	private static void Write(TimedContentCategory obj, ProtoWriter dest)
+	{
+		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		switch (obj)
+		{
+		case TimedContentCategory.Holiday:
+			ProtoWriter.WriteInt32(0, dest);
+			break;
+		case TimedContentCategory.Event:
+			ProtoWriter.WriteInt32(1, dest);
+			break;
+		case TimedContentCategory.WheelSpin:
+			ProtoWriter.WriteInt32(2, dest);
+			break;
+		default:
+			ProtoWriter.ThrowEnumException(dest, obj);
+			break;
+		}
+	}
+
+	private static TimedContentCategory Read(TimedContentCategory obj, ProtoReader source)
+	{
+		int num = source.ReadInt32();
+		switch (num)
+		{
+		case 0:
+			return TimedContentCategory.Holiday;
+		case 1:
+			return TimedContentCategory.Event;
+		case 2:
+			return TimedContentCategory.WheelSpin;
+		default:
+			source.ThrowEnumException(typeof(TimedContentCategory), num);
+			break;
+		}
+		return obj;
+	}
+}
