@@ -32,6 +32,18 @@ namespace TrollsModel.Rules
             }
         }
 
+        public string NameLocalizationKey
+        {
+            get
+            {
+                if (string.IsNullOrEmpty(nameLocalizationKey))
+                {
+                    nameLocalizationKey = "ABILITY_" + Name.ToUpperInvariant() + "_NAME";
+                }
+                return nameLocalizationKey;
+            }
+        }
+
         [ProtoMember(3)] 
         public float ChargeUp;
 

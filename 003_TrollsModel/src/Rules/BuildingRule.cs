@@ -43,6 +43,15 @@ namespace TrollsModel.Rules {
 			return ToStringUtil.ToString(this);
 		}
 
+		public string NameLocalizationKey {
+			get {
+				if (string.IsNullOrEmpty(nameLocalizationKey)) {
+					nameLocalizationKey = "BUILDING_" + Name.ToUpperInvariant() + "_NAME";
+				}
+				return nameLocalizationKey;
+			}
+		}
+
 		private string nameLocalizationKey;
 	}
 }

@@ -3,12 +3,12 @@ using System;
 namespace TrollsModel.Rules
 {
     /// <summary>
-    /// Bit flags with no zero member, so an empty set is a plain 0. Any new flag must use 1
-    /// &lt;&lt; 6.
+    /// Bit flags; None is the empty set. Any new flag must use 1 &lt;&lt; 6.
     /// </summary>
     [Flags]
     public enum TargetingFlag
     {
+        None = 0,
         HighlightRow = 1 << 0,
         HighlightColumn = 1 << 1,
         RowLock = 1 << 2,

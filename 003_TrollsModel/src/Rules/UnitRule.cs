@@ -13,6 +13,24 @@ namespace TrollsModel.Rules
 		private string nameLocalizationKey;
 		private string descLocalizationKey;
 
+		public string NameLocalizationKey {
+			get {
+				if (string.IsNullOrEmpty(nameLocalizationKey)) {
+					nameLocalizationKey = "UNIT_" + Name.ToUpperInvariant() + "_NAME";
+				}
+				return nameLocalizationKey;
+			}
+		}
+
+		public string DescLocalizationKey {
+			get {
+				if (string.IsNullOrEmpty(descLocalizationKey)) {
+					descLocalizationKey = "UNIT_" + Name.ToUpperInvariant() + "_DESC";
+				}
+				return descLocalizationKey;
+			}
+		}
+
 		#region Properties
 
 		[ProtoMember(1)]

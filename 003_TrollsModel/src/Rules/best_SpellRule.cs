@@ -119,6 +119,15 @@ namespace TrollsModel.Rules {
 			return ToStringUtil.ToString(this);
 		}
 
+		public string NameLocalizationKey {
+			get {
+				if (string.IsNullOrEmpty(nameLocalizationKey)) {
+					nameLocalizationKey = "SPELL_" + Name.ToUpperInvariant() + "_NAME";
+				}
+				return nameLocalizationKey;
+			}
+		}
+
 		private string nameLocalizationKey;
 	}
 }
