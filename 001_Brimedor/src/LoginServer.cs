@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Brimedor;
 using Brimedor.Db;
-using Brimedor.Rest;
-using Brimedor.SocialNetwork;
 using Brimedor.Village.UI;
 using TrollsModel.Ads;
 using UnityEngine;

@@ -1,8 +1,11 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using Org.BouncyCastle.Crypto.Engines;
+using Org.BouncyCastle.Crypto.Modes;
+using Org.BouncyCastle.Crypto.Paddings;
+using Org.BouncyCastle.Crypto.Parameters;
 
 namespace Brimedor
 {
@@ -32,37 +35,17 @@ namespace Brimedor
             var password = new Rfc2898DeriveBytes(passPhrase, saltStringBytes, DerivationIterations);
             var keyBytes = password.GetBytes(Keysize / 8);
 
-            using (var symmetricKey = new RijndaelManaged())
-            {
-                // A 256-bit block needs the 32-byte IV generated above. AES itself only allows
-                // 128-bit blocks, which is why RijndaelManaged is used.
-                symmetricKey.BlockSize = Keysize;
-                symmetricKey.Mode = CipherMode.CBC;
-                symmetricKey.Padding = PaddingMode.PKCS7;
-
-                using (var encryptor = symmetricKey.CreateEncryptor(keyBytes, ivStringBytes))
-                {
-                    using (var memoryStream = new MemoryStream())
-                    {
-                        using (var cryptoStream = new CryptoStream(memoryStream, encryptor, CryptoStreamMode.Write))
-                        {
-                            cryptoStream.Write(plainTextBytes, 0, plainTextBytes.Length);
-                            // Flush before reading the stream so the final padded block is
-                            // included. With 32-byte blocks, 5 bytes of text become 32 bytes of
-                            // ciphertext, or 96 bytes in all and 128 Base64 characters.
-                            cryptoStream.FlushFinalBlock();
-                            // Concat builds new arrays, so the salt array itself is left
-                            // unchanged.
-                            var cipherTextBytes = saltStringBytes;
-                            cipherTextBytes = cipherTextBytes.Concat(ivStringBytes).ToArray();
-                            cipherTextBytes = cipherTextBytes.Concat(memoryStream.ToArray()).ToArray();
-                            memoryStream.Close();
-                            cryptoStream.Close();
-                            return Convert.ToBase64String(cipherTextBytes);
-                        }
-                    }
-                }
-            }
+            // A 256-bit block needs the 32-byte IV generated above. AES itself only allows 128-bit
+            // blocks and .NET's Rijndael refuses any other, so BouncyCastle's Rijndael is used.
+            var cipher = new PaddedBufferedBlockCipher(new CbcBlockCipher(new RijndaelEngine(Keysize)), new Pkcs7Padding());
+            cipher.Init(true, new ParametersWithIV(new KeyParameter(keyBytes), ivStringBytes));
+            // DoFinal includes the final padded block. With 32-byte blocks, 5 bytes of text become
+            // 32 bytes of ciphertext, or 96 bytes in all and 128 Base64 characters.
+            // Concat builds new arrays, so the salt array itself is left unchanged.
+            var cipherTextBytes = saltStringBytes;
+            cipherTextBytes = cipherTextBytes.Concat(ivStringBytes).ToArray();
+            cipherTextBytes = cipherTextBytes.Concat(cipher.DoFinal(plainTextBytes)).ToArray();
+            return Convert.ToBase64String(cipherTextBytes);
         }
 
         public static string Decrypt(string cipherText, string passPhrase)
@@ -76,28 +59,10 @@ namespace Brimedor
 
             var password = new Rfc2898DeriveBytes(passPhrase, saltStringBytes, DerivationIterations);
             var keyBytes = password.GetBytes(Keysize / 8);
-            using (var symmetricKey = new RijndaelManaged())
-            {
-                symmetricKey.BlockSize = Keysize;
-                symmetricKey.Mode = CipherMode.CBC;
-                symmetricKey.Padding = PaddingMode.PKCS7;
-                using (var decryptor = symmetricKey.CreateDecryptor(keyBytes, ivStringBytes))
-                {
-                    using (var memoryStream = new MemoryStream(cipherTextBytes))
-                    {
-                        using (var cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read))
-                        {
-                            // PKCS7 output is always longer than the plaintext, so a buffer of the
-                            // ciphertext length is large enough.
-                            var plainTextBytes = new byte[cipherTextBytes.Length];
-                            var decryptedByteCount = cryptoStream.Read(plainTextBytes, 0, plainTextBytes.Length);
-                            memoryStream.Close();
-                            cryptoStream.Close();
-                            return Encoding.UTF8.GetString(plainTextBytes, 0, decryptedByteCount);
-                        }
-                    }
-                }
-            }
+            var cipher = new PaddedBufferedBlockCipher(new CbcBlockCipher(new RijndaelEngine(Keysize)), new Pkcs7Padding());
+            cipher.Init(false, new ParametersWithIV(new KeyParameter(keyBytes), ivStringBytes));
+            var plainTextBytes = cipher.DoFinal(cipherTextBytes);
+            return Encoding.UTF8.GetString(plainTextBytes, 0, plainTextBytes.Length);
         }
 
         /// <summary>

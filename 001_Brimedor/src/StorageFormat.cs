@@ -1,0 +1,8 @@
+/// <summary>
+/// The formats DataSerializationManager has a serializer for.
+/// </summary>
+public enum StorageFormat
+{
+    Proto,
+    Json,
+}
