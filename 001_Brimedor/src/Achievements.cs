@@ -418,15 +418,15 @@ public class Achievements : Singleton<Achievements>
             // pass.
             switch (achievementRule.Type)
             {
-                case AchievementType.CampaignChapter:
+                case AchievementType.CampaignChapterProgress:
                     progress = CampaignChapterProgress(achievementRule);
                     break;
 
-                case AchievementType.CampaignChapterStars:
+                case AchievementType.CampaignStars:
                     progress = CampaignChapterStars(achievementRule, achievementLevelRule);
                     break;
 
-                case AchievementType.CurrencyGatheredCoins:
+                case AchievementType.CurrencyGathered:
                     progress = CurrencyGatheredProgress(achievementRule);
                     break;
 
@@ -438,7 +438,7 @@ public class Achievements : Singleton<Achievements>
                     progress = CurrencyGatheredProgress(achievementRule);
                     break;
 
-                case AchievementType.LevelTypeWins:
+                case AchievementType.LevelTypeWinCount:
                     progress = LevelTypeWinCountProgress(achievementRule);
                     break;
 
@@ -470,7 +470,7 @@ public class Achievements : Singleton<Achievements>
                     progress = SpellTypeCastCountProgress(achievementRule);
                     break;
 
-                case AchievementType.VikingKill:
+                case AchievementType.VikingKillCount:
                     progress = VikingKillCountProgress(achievementRule);
                     break;
 

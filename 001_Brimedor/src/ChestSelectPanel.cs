@@ -263,7 +263,7 @@ public class ChestSelectPanel : StateDialogSingleton<ChestSelectPanel>
                 RewardIconDisplay iconDisplay = lostReward.GetComponent<RewardIconDisplay>();
                 if (chest.Content == LootContentType.Gold)
                 {
-                    int canGain = Currencies.Max(Currency.GOLD) - Currencies.Get(Currency.GOLD);
+                    int canGain = Currencies.Max(Currency.Gold) - Currencies.Get(Currency.Gold);
                     // An opened gold chest is shown as denied only when storage is exactly full
                     // right now.
                     SetSpriteAndColor(iconDisplay, chest, canGain == 0);
@@ -344,7 +344,7 @@ public class ChestSelectPanel : StateDialogSingleton<ChestSelectPanel>
         anim.SetBool("WaitingForLoot", false);
         button.interactable = false;
         Sound.Instance.Play("Impact/Wood/Explosion");
-        int preGold = Currencies.Get(Currency.GOLD);
+        int preGold = Currencies.Get(Currency.Gold);
         Chests.Open(chestIndex);
         Chest chest = Chests.Get(chestIndex);
         // A null chest ends the coroutine without decrementing coroutinesRunning. Any later early
@@ -443,7 +443,7 @@ public class ChestSelectPanel : StateDialogSingleton<ChestSelectPanel>
             // this chest's gold could be credited. For example, with max 1000, pre 900 and Amount
             // 250, canGain is 100. The harvest then shows 100 and the storage-filled warning is
             // given.
-            int canGain = Currencies.Max(Currency.GOLD) - preGold;
+            int canGain = Currencies.Max(Currency.Gold) - preGold;
 
             // Storage was already full, so nothing is harvested. The icon is greyed out, and the
             // warning guide is shown at most once for each Open.
@@ -456,7 +456,7 @@ public class ChestSelectPanel : StateDialogSingleton<ChestSelectPanel>
                     {
                         Position = GuidePosition.BOTTOM
                     };
-                    SceneService.LoadGuide(LocationType.CHEST_SELECT, rule);
+                    SceneService.LoadGuide(LocationType.ChestSelect, rule);
                     hasShowedGoldWarning = true;
                 }
                 yield return new WaitForSeconds(1f);
@@ -467,14 +467,14 @@ public class ChestSelectPanel : StateDialogSingleton<ChestSelectPanel>
             } else if (canGain < chest.Amount)
             {
                 rewardIconDisplay.SetAvailable(false);
-                HarvestingEffectManager.Instance.Harvest(null, button.transform, new CurrencyValue(Currency.GOLD, canGain));
+                HarvestingEffectManager.Instance.Harvest(null, button.transform, new CurrencyValue(Currency.Gold, canGain));
                 if (!hasShowedGoldWarning)
                 {
                     GuideRule rule = new GuideRule(Localization.Get("CHESTREWARD_GOLDSTORAGE_FILLED"), false, true)
                     {
                         Position = GuidePosition.BOTTOM
                     };
-                    SceneService.LoadGuide(LocationType.CHEST_SELECT, rule);
+                    SceneService.LoadGuide(LocationType.ChestSelect, rule);
                     hasShowedGoldWarning = true;
                 }
                 yield return new WaitForSeconds(1f);
@@ -482,12 +482,12 @@ public class ChestSelectPanel : StateDialogSingleton<ChestSelectPanel>
                     yield return null;
             } else
             {
-                HarvestingEffectManager.Instance.Harvest(null, button.transform, new CurrencyValue(Currency.GOLD, chest.Amount));
+                HarvestingEffectManager.Instance.Harvest(null, button.transform, new CurrencyValue(Currency.Gold, chest.Amount));
             }
         } else if (chest.Content == LootContentType.Gem)
-            HarvestingEffectManager.Instance.Harvest(null, button.transform, new CurrencyValue(Currency.GEMS, chest.Amount));
+            HarvestingEffectManager.Instance.Harvest(null, button.transform, new CurrencyValue(Currency.Gems, chest.Amount));
         else if (chest.Content == LootContentType.Supply)
-            HarvestingEffectManager.Instance.Harvest(null, button.transform, new CurrencyValue(Currency.SUPPLY, chest.Amount));
+            HarvestingEffectManager.Instance.Harvest(null, button.transform, new CurrencyValue(Currency.Supply, chest.Amount));
         yield return new WaitForSeconds(0.3f);
 
         // Buttons are refreshed only when the last parallel opening finishes. This way a player
@@ -690,7 +690,7 @@ public class ChestSelectPanel : StateDialogSingleton<ChestSelectPanel>
     public void ClickBuy()
     {
         // With too few gems, the gem shop opens instead, over the same background texture.
-        if (Currencies.Has(Currency.GEMS, Chests.ChestGemCost))
+        if (Currencies.Has(Currency.Gems, Chests.ChestGemCost))
         {
             ButtonGemsForChests.interactable = false;
             ButtonWatchAdForChest.interactable = false;

@@ -46,7 +46,7 @@ public class Currencies : Singleton<Currencies> {
   {
     Data.Add(new ServerCurrency() { _id = Currency.Gold });
     Data.Add(new ServerCurrency() { _id = Currency.Supply });
-    Data.Add(new ServerCurrency() { _id = Currency.Gem });
+    Data.Add(new ServerCurrency() { _id = Currency.Gems });
   }
 
   static public void UpdateCurrencies(List<ServerCurrency> response)
@@ -103,7 +103,7 @@ public class Currencies : Singleton<Currencies> {
   static public int Get(Currency currency)
   {
     // Tickets are not kept in Data. They come from the league ticket timer.
-    if (currency == Currency.Ticket)
+    if (currency == Currency.Tickets)
     {
       return ServerTimers.Tickets("LeagueTicket");
     }
@@ -123,9 +123,9 @@ public class Currencies : Singleton<Currencies> {
   static private ServerCurrency GetCurrency(Currency currency)
   {
     var index = (int)currency - 1;
-    if (currency == Currency.Ticket)
+    if (currency == Currency.Tickets)
     {
-      return new ServerCurrency() { _id = Currency.Ticket, Gathered = ServerTimers.Tickets("LeagueTicket"), Purchased = 0, Spent = 0 };
+      return new ServerCurrency() { _id = Currency.Tickets, Gathered = ServerTimers.Tickets("LeagueTicket"), Purchased = 0, Spent = 0 };
     }
     if (index >= 0 && index < Data.Count)
     {
@@ -218,9 +218,9 @@ public struct CurrencyValue {
         return "Gold";
       case Currency.Supply:
         return "Supply";
-      case Currency.Gem:
+      case Currency.Gems:
         return "Gems";
-      case Currency.Ticket:
+      case Currency.Tickets:
         return "Tickets";
       default:
         return "None";
@@ -234,9 +234,9 @@ public struct CurrencyValue {
         return "Gold";
       case Currency.Supply:
         return "Supply";
-      case Currency.Gem:
+      case Currency.Gems:
         return "Gem";
-      case Currency.Ticket:
+      case Currency.Tickets:
         return "Ticket";
       default:
         return "None";
@@ -260,7 +260,7 @@ public struct CurrencyValue {
       return "GOLD";
     case Currency.Supply:
       return "SUPPLY";
-    case Currency.Gem:
+    case Currency.Gems:
       return "GEMS";
     default:
       return "NONE";

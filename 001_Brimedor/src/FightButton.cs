@@ -73,7 +73,7 @@ public class FightButton : BehaviourExt
 		{
 		    // League play spends a continue first; otherwise it offers the ticket shop and does
 		    // nothing if tickets cannot be bought.
-		    if( Currencies.Get(Currency.LeagueContinue) > 0 )
+		    if( Currencies.Get(Currency.Tickets) > 0 )
 		    {
 			    StartCoroutine( WaitForAttemptRemovalBeforePlay() );
 		    }
@@ -101,7 +101,7 @@ public class FightButton : BehaviourExt
         {
             Singleton<Sound>.Instance.PlayFightButton();
 
-            var supplyCount = Currencies.Get( Currency.SupplyCap );
+            var supplyCount = Currencies.Get( Currency.Supply );
             if ( HasSupply( supplyCount ) || Levels.IsTutorial( Stage.Instance.LevelRule ) )
             {
                 StartPlaying();
@@ -112,7 +112,7 @@ public class FightButton : BehaviourExt
                 // on success.
                 SceneService.LoadMissingCurrency(
                     Singleton<ArmySelection>.Instance.ArmyCamera,
-                    new CurrencyValue { Value = LoginServer.CurrentStage.SupplyCost - supplyCount, Type = Currency.SupplyCap },
+                    new CurrencyValue { Value = LoginServer.CurrentStage.SupplyCost - supplyCount, Type = Currency.Supply },
                     StartPlaying
                 );
             }
@@ -163,7 +163,7 @@ public class FightButton : BehaviourExt
 
 	private static void FinishStartStageTutorial()
 	{
-	    if ( Tutorials.IsCurrentTutorialActionId( LocationType.MainMenu, TutorialRules.ActionId.ClickStartStage ))
+	    if ( Tutorials.IsCurrentTutorialActionId( LocationType.Army, TutorialRules.ActionId.Start ))
 	    {
 			Tutorials.FinishCurrentTutorial();
 		}

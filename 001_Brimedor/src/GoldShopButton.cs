@@ -10,7 +10,7 @@ public class GoldShopButton : AbstractButton
         
         // Opens the shop only while gold is below storage capacity. A full store shows the
         // max-resource banner instead.
-        if (Currencies.Get(Currency.GOLD) < Singleton<Harvest>.Instance.Storage(Currency.GOLD))
+        if (Currencies.Get(Currency.Gold) < Singleton<Harvest>.Instance.Storage(Currency.Gold))
         {
             SceneService.LoadGoldShop(Singleton<VillageOverlay>.Instance.VillageCamera);
         }

@@ -69,7 +69,7 @@ public class Harvest : Singleton<Harvest>
 		var levelRule = Brimedor.BuildingService.LevelRule(upgrade);
 		return
 			levelRule != null &&
-				levelRule.Currency != Currency.Void &&
+				levelRule.Currency != Currency.None &&
 				upgrade.HarvestAmount.Value >= levelRule.CurrencyCapacity;
 	}
 
@@ -95,7 +95,7 @@ public class Harvest : Singleton<Harvest>
 		var levelRule = Brimedor.BuildingService.LevelRule(upgrade);
 		return
 			levelRule != null &&
-				levelRule.Currency != Currency.Void;
+				levelRule.Currency != Currency.None;
 	}
 
 	public bool IsCurrencyMine(Upgrade upgrade, Currency currency)

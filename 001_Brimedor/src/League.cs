@@ -83,7 +83,7 @@ public class League : Singleton<League>
             // The price rises with each purchase. With costs [10, 20, 40] and one ticket bought,
             // the next ticket costs 20 gems. Ad views do not advance the index, but they do use up
             // the cap.
-            return CanPurchaseTicket ? new CurrencyValue(Currency.GemsR, TicketGemCosts[TicketsPurchased]) : CurrencyValue.None;
+            return CanPurchaseTicket ? new CurrencyValue(Currency.Gems, TicketGemCosts[TicketsPurchased]) : CurrencyValue.None;
         }
     }
 

@@ -104,7 +104,7 @@ public class LeagueAttemptShopPanel : StateDialogSingleton<LeagueAttemptShopPane
         {
             // With too little currency the player is sent to the gem shop and this dialog stays
             // open.
-            if (Currencies.Get(TrollsModel.Rules.Currency.COIN) >= League.TicketCost.Value)
+            if (Currencies.Get(TrollsModel.Rules.Currency.Gems) >= League.TicketCost.Value)
             {
                 // Popping before CompleteAction means the callback runs with this dialog already
                 // off the stack.

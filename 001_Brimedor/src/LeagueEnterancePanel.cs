@@ -149,7 +149,7 @@ public class LeagueEnterancePanel : StateDialogSingleton<LeagueEnterancePanel>
     public void JoinLeague()
     {
 		// The tutorial step is finished on the click even if the join is then refused.
-		if (Tutorials.IsCurrentTutorialActionId(LocationType.LEAGUE, TutorialRules.ActionId.CLICK))
+		if (Tutorials.IsCurrentTutorialActionId(LocationType.LeagueEnterance, TutorialRules.ActionId.CLICK))
 		{
 			Singleton<Tutorials>.Instance.FinishTutorial(Tutorials.CurrentTutorial);
 		}

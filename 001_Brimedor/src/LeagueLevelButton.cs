@@ -25,7 +25,7 @@ public class LeagueLevelButton : MonoBehaviour
         ScoreValueText.text = level.Difficulty.ToString("n0");
         // Playable with at least one LEAGUE attempt in hand or one still for sale. This overrides
         // the earlier `true`.
-        MyButton.interactable = (Currencies.Get(TrollsModel.Rules.Currency.LEAGUE) > 0 || League.CanPurchaseTicket);
+        MyButton.interactable = (Currencies.Get(TrollsModel.Rules.Currency.Tickets) > 0 || League.CanPurchaseTicket);
     }
 
     public void OnClick()

@@ -189,7 +189,7 @@ public class Loading : Singleton<Loading>
 
 		// The loading-scene tutorial, when there is one and tutorials are not skipped, takes the
 		// place of loading the village.
-		var currentTutorial = Tutorials.FindCurrentTutorial(TrollsModel.LocationType.LoadingScene);
+		var currentTutorial = Tutorials.FindCurrentTutorial(TrollsModel.LocationType.Loading);
 
 		var showStartingTutorial = currentTutorial != null && !Singleton<DebugSettings>.Instance.SkipTutorials;
 
@@ -203,7 +203,7 @@ public class Loading : Singleton<Loading>
 			#region early timings
 			using (new GameLoadTimer(12, "Load loading tutorial."))
 			{
-				GameProgress.Instance.AddLocationViewed(TrollsModel.LocationType.LoadingScene);
+				GameProgress.Instance.AddLocationViewed(TrollsModel.LocationType.Loading);
 
 				// This tutorial action needs the screen black before it starts.
 				if (currentTutorial.Action.Id == ActionId.WaypointDestination)

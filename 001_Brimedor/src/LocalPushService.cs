@@ -159,12 +159,12 @@ public class LocalPushService : ServiceSingleton<LocalPushService>
 	{
 		switch (action.Id)
 		{
-			case ActionId.Local:
+			case ActionId.ScheduleOnTime:
 				{
 					var pushData = new PushData
 					{
-						Source = PushSource.Push,
-						Type = PushType.LocalTimer,
+						Source = PushSource.Local,
+						Type = PushType.TimedReminder,
 					};
 
 					if (rule.Time == null || (rule.Time.Days == 0 && rule.Time.Hours == 0 && rule.Time.Minutes == 0 && rule.Time.Seconds == 0))
@@ -176,17 +176,17 @@ public class LocalPushService : ServiceSingleton<LocalPushService>
 					Schedule(rule.Time.Time(Clock.UtcNow), rule, pushData, debugImmediate);
 				}
 				break;
-			case ActionId.FullMines:
+			case ActionId.ScheduleFullMines:
 				{
 					ScheduleFullMines(rule, action.Currency, debugImmediate);
 					break;
 				}
-			case ActionId.ServerTimer:
+			case ActionId.ScheduleServerTimer:
 				{
 					ScheduleServerTimer(rule, debugImmediate);
 					break;
 				}
-			case ActionId.League:
+			case ActionId.ScheduleLeagueFinished:
 				{
 					ScheduleLeagueFinished(rule, debugImmediate);
 				}
@@ -198,7 +198,7 @@ public class LocalPushService : ServiceSingleton<LocalPushService>
 	{
 		var pushData = new PushData
 			{
-				Source = PushSource.Push
+				Source = PushSource.Local
 			};
 
 		switch (currency)
@@ -237,8 +237,8 @@ public class LocalPushService : ServiceSingleton<LocalPushService>
 		
 		var pushData = new PushData
 		{
-			Source = PushSource.Push,
-			Type = PushType.LeagueFinished,
+			Source = PushSource.Local,
+			Type = PushType.CollectLeague,
 		};
 
 		Schedule(time, rule, pushData, debugImmediate);
@@ -266,8 +266,8 @@ public class LocalPushService : ServiceSingleton<LocalPushService>
 		
 		var pushData = new PushData
 		{
-			Source = PushSource.Push,
-			Type = PushType.LeagueFinished,
+			Source = PushSource.Local,
+			Type = PushType.CollectLeague,
 		};
 
 		Schedule(time, pushMessageRule, pushData, debugImmediate);

@@ -123,16 +123,16 @@ public static class PlayerEntityService
         switch (type)
         {
             case UpgradeType.Unit:
-                return armySelection ? LocationType.UnitUpgrade : LocationType.UnitInspect;
+                return armySelection ? LocationType.ArmySelectUnit : LocationType.Barracks;
             case UpgradeType.Spell:
-				return armySelection ? LocationType.SpellUpgrade : LocationType.SpellInspect;
+				return armySelection ? LocationType.ArmySelectSpell : LocationType.WizardTower;
             case UpgradeType.Building:
 				return LocationType.BuildingUpgrade;
             case UpgradeType.UltimateUnit:
                 // Outside army selection, ultimates share the spell inspect screen.
-                return armySelection ? LocationType.UltimateUpgrade : LocationType.SpellInspect;
+                return armySelection ? LocationType.ArmySelectUltimate : LocationType.WizardTower;
 		}
-		return LocationType.Undefined;
+		return LocationType.None;
     }
 
 	/// <summary>

@@ -98,7 +98,7 @@ public class PopupService : ServiceSingleton<PopupService>
 		case Currency.Supply:
 			ShowCantAffordSupplyPopup(cost, finishSuccess, camera);
 			break;
-		case Currency.Gem:
+		case Currency.Gems:
 			ShowCantAffordGemsPopup(cost);
 			break;
 		}

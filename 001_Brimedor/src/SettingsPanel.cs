@@ -88,10 +88,10 @@ public class SettingsPanel : UGUIComponentPanel<SettingsPanel>, ILocalize {
 
         // Push Notifications
         AddTitle("SETTINGS_PUSH_TITLE");
-        AddToggle("SETTINGS_PUSH_HARVESTSUPPLY", c=>Callback(PushType.ResourceMax, c), LocalSettings.Instance.IsPushEnabled(PushType.ResourceMax));
-        AddToggle("SETTINGS_PUSH_HARVESTGOLD",   c=>Callback(PushType.ServerTimerTickets, c), LocalSettings.Instance.IsPushEnabled(PushType.ServerTimerTickets));
-        AddToggle("SETTINGS_PUSH_HARVESTGEMS",   c=>Callback(PushType.MinePlayer, c), LocalSettings.Instance.IsPushEnabled(PushType.MinePlayer));
-        AddToggle("SETTINGS_PUSH_EVENTS",        c=>Callback(PushType.EventEnded, c), LocalSettings.Instance.IsPushEnabled(PushType.EventEnded));
+        AddToggle("SETTINGS_PUSH_HARVESTSUPPLY", c=>Callback(PushType.HarvestSupply, c), LocalSettings.Instance.IsPushEnabled(PushType.HarvestSupply));
+        AddToggle("SETTINGS_PUSH_HARVESTGOLD",   c=>Callback(PushType.HarvestGold, c), LocalSettings.Instance.IsPushEnabled(PushType.HarvestGold));
+        AddToggle("SETTINGS_PUSH_HARVESTGEMS",   c=>Callback(PushType.HarvestGems, c), LocalSettings.Instance.IsPushEnabled(PushType.HarvestGems));
+        AddToggle("SETTINGS_PUSH_EVENTS",        c=>Callback(PushType.ServerTimer, c), LocalSettings.Instance.IsPushEnabled(PushType.ServerTimer));
         AddSeparator();
 
 

@@ -563,14 +563,14 @@ public partial class Stage : PausableSingleton<Stage>
             if ( !_freeUltimate )
             {
                 int cost = SpellService.GetCost(rule);
-                CurrencyValue currencyValue = new CurrencyValue(Currency.Gem, cost);
+                CurrencyValue currencyValue = new CurrencyValue(Currency.Gems, cost);
                 if ( !CanAfford(rule))
                 {
                     Singleton<PopupService>.Instance.ShowCantAffordPopup(currencyValue, GameOverlay.Instance.GameCamera);
                     Debug.LogError("should show load gem shop");
                     return false;
                 }
-                Currencies.Remove(Currency.Gem, cost);
+                Currencies.Remove(Currency.Gems, cost);
             }
 
 
@@ -623,7 +623,7 @@ public partial class Stage : PausableSingleton<Stage>
             // Free casts and zero-cost spells deduct no gems.
             if ( !free && cost > 0 )
             {
-                Currencies.Remove(Currency.Gem, cost);
+                Currencies.Remove(Currency.Gems, cost);
             }
 
             TargetingRule targetingRule = levelRule.Targeting;
@@ -1447,7 +1447,7 @@ public partial class Stage : PausableSingleton<Stage>
         public bool CanAffordSpell(UpgradeRule rule)
         {
             int gemCost = SpellService.GetCost(rule);
-            int gemCount = Currencies.Get(Currency.Gem);
+            int gemCount = Currencies.Get(Currency.Gems);
             // A zero cost is always affordable, even with no gems.
             return gemCost == 0 || gemCost <= gemCount;
         }

@@ -264,12 +264,12 @@ public class Tutorials : Singleton<Tutorials> {
 	private void DoAction(TutorialRule tutorial, LocationType location) {
 
         switch (tutorial.Action.Id) {
-			case ActionId.Stage:
+			case ActionId.PlayStage:
                 PlayStage(tutorial.Action.Entity);
                 LogFinishTutorialEvent(tutorial);
                 return;
 
-			case ActionId.Chapter:
+			case ActionId.StartChapter:
 				// The chapter entity must be an integer index; int.Parse throws on any other text.
 				StartChapter(int.Parse(tutorial.Action.Entity));
 				LogFinishTutorialEvent(tutorial);
@@ -284,12 +284,12 @@ public class Tutorials : Singleton<Tutorials> {
 				LogFinishTutorialEvent(tutorial);
 				return;
 
-			case ActionId.Push:
+			case ActionId.AskForPush:
 				LoadPush(tutorial, tutorial.Action.PushType);
 				LogFinishTutorialEvent(tutorial);
 				return;
 
-			case ActionId.UpgradePanelSelectPromotion:
+			case ActionId.CollectLocalPushDataUpgrade:
 				AvailableUpgradePanel.SelectAndCollect(this, LocalPushService.LocalPushDataUpgrade);
 				LogFinishTutorialEvent(tutorial);
 				// These actions finish straight away, because nothing else waits for the player to
@@ -297,13 +297,13 @@ public class Tutorials : Singleton<Tutorials> {
 				FinishCurrentTutorial();
 				return;
 
-			case ActionId.UpgradeWarchief:
+			case ActionId.SelectLocalPushDataUpgrade:
 				AvailableUpgradePanel.Select(this, LocalPushService.LocalPushDataUpgrade);
 				LogFinishTutorialEvent(tutorial);
                 FinishCurrentTutorial();
                 return;
 
-			case ActionId.Cutscene:
+			case ActionId.StartCutscene:
 				// Does not log or finish here; the cutscene is left to finish the tutorial.
 				TutorialController.ShowCutscene(tutorial);
 				return;
@@ -316,24 +316,24 @@ public class Tutorials : Singleton<Tutorials> {
 	        VillageController.DoAction(tutorial, tutorial.Action);
 	        break;
         
-        case LocationType.WarchiefTower:
+        case LocationType.WizardTower:
 	        Singleton<EntityUpgradePanel>.Instance.DoAction(tutorial, tutorial.Action);
 	        break;
-        case LocationType.BarracksView:
+        case LocationType.Barracks:
         case LocationType.Farm:
         case LocationType.ArcherTower:
 	        Singleton<EntityUpgradePanel>.Instance.DoAction(tutorial, tutorial.Action);
             break;
 
-		case LocationType.Gym:
+		case LocationType.Unlock:
 			Singleton<UnlockPanel>.Instance.DoAction(tutorial, tutorial.Action);
 			break;
         
-		case LocationType.AbilityTree:
+		case LocationType.Upgrade:
 			Singleton<UpgradePanel>.Instance.DoAction(tutorial, tutorial.Action);
 			break;
 
-		case LocationType.FoodStorage:
+		case LocationType.Army:
 			Singleton<ArmySelection>.Instance.DoAction(tutorial, tutorial.Action);
 			break;
 
@@ -352,11 +352,11 @@ public class Tutorials : Singleton<Tutorials> {
 	        Singleton<Brimedor.Campaign.ChapterPanel>.Instance.DoAction(tutorial, tutorial.Action);
 	        break;
         
-        case LocationType.Leagues:
+        case LocationType.LeagueEnterance:
 		        Singleton<LeagueEnterancePanel>.Instance.DoAction(tutorial, tutorial.Action);
 		        break;
 
-		   case LocationType.Humans:
+		   case LocationType.LeagueReward:
 		        Singleton<Brimedor.Leagues.LeagueRewardPanel>.Instance.DoAction(tutorial, tutorial.Action);
 		        break;
         }

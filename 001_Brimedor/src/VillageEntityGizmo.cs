@@ -270,7 +270,7 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 				Upgrades.Instance.UpgradeLevel(levelRule.RequiresUpgrade) >= levelRule.RequiresLevel && // Requires correct upgrade.
 				Warchief.WarchiefLevel >= levelRule.RequiresWarchiefLevel && // Requires correct warchief level.
 				Currencies.Get(Currency.Gold) >= levelRule.GoldCost && // Requires correct gold amount.
-				!(Currencies.Get(Currency.Gem) < levelRule.GemCost); // Requires correct gem amount.
+				!(Currencies.Get(Currency.Gems) < levelRule.GemCost); // Requires correct gem amount.
         }
 		return canUpgradeBuilding;
 	}
@@ -295,7 +295,7 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 				if (Upgrades.Instance.UpgradeLevel(levelRule.RequiresUpgrade) >= levelRule.RequiresLevel &&
 					Warchief.WarchiefLevel >= levelRule.RequiresWarchiefLevel &&
 					Currencies.Get(Currency.Gold) >= levelRule.GoldCost &&
-					Currencies.Get(Currency.Gem) >= levelRule.GemCost) {
+					Currencies.Get(Currency.Gems) >= levelRule.GemCost) {
 					return true;
 				}
 			}
@@ -440,7 +440,7 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 	{
 		CommonButtonFunctionality();
 
-		if (Tutorials.IsCurrentTutorialActionId(LocationType.VillageView, TutorialRules.ActionId.VillageEntityInfoStart)) {
+		if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TutorialRules.ActionId.OpenInfo)) {
 			Tutorials.FinishCurrentTutorial();
 		}
 		RenderTexture capture = DownscaleAndBlur.Instance.CaptureAndBlur(
@@ -457,7 +457,7 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 	{
 		CommonButtonFunctionality();
 
-		if (Tutorials.IsCurrentTutorialActionId(LocationType.VillageView, TutorialRules.ActionId.VillageEntityUpgradeStart)) {
+		if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TutorialRules.ActionId.OpenUpgrades)) {
 			Tutorials.FinishCurrentTutorial();
 		}
 		int level = this.VillageEntity.Upgrade.Level;
@@ -477,9 +477,9 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 	{
 		CommonButtonFunctionality();
 
-		if (Tutorials.IsCurrentTutorialActionId(LocationType.VillageView, TutorialRules.ActionId.OpenBarracksFromGizmo)) {
+		if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TutorialRules.ActionId.OpenUnits)) {
 			Tutorials.FinishCurrentTutorial();
-		} else if (Tutorials.IsCurrentTutorialActionId(LocationType.VillageView, TutorialRules.ActionId.OpenWizardTowerFromGizmo)) {
+		} else if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TutorialRules.ActionId.OpenSpells)) {
 			Tutorials.FinishCurrentTutorial();
 		}
 
@@ -502,7 +502,7 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 	{
 		CommonButtonFunctionality();
 
-		if (Tutorials.IsCurrentTutorialActionId(LocationType.VillageView, TutorialRules.ActionId.OpenGoldMineFromGizmo)) {
+		if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TutorialRules.ActionId.OpenShop)) {
 			Tutorials.FinishCurrentTutorial();
 		}
 

@@ -203,7 +203,7 @@ public class WorldMapPanel : Brimedor.AbstractStateSingleton<WorldMapPanel>
 		{
 			case ActionId.MoveToEntity:
 			case ActionId.SendEvent:
-			case ActionId.FocusOn:
+			case ActionId.SelectChapter:
 				ShowTutorialAtWorldmapArea(action.Entity, action, tutorial.TextLocalizationKey);
 				break;
 			case ActionId.ShowChapter:
@@ -353,7 +353,7 @@ public class WorldMapPanel : Brimedor.AbstractStateSingleton<WorldMapPanel>
 			area.SetAnimatorIsNew(false);
 		}
 
-		Singleton<GameProgress>.Instance.AddLocationsViewed(LocationType.Worldmap, locationList);
+		Singleton<GameProgress>.Instance.AddLocationsViewed(LocationType.WorldMap, locationList);
 
 		yield return new WaitForSeconds(postScrollWaitDuration);
 		// Return to the area the map was centred on before the reveal.
@@ -436,7 +436,7 @@ public class WorldMapPanel : Brimedor.AbstractStateSingleton<WorldMapPanel>
 		targetArea.TriggerUpdatedInfo();
 		if (setAreaViewed)
 		{
-			Singleton<GameProgress>.Instance.AddLocationViewed(LocationType.Worldmap, "WorldmapArea." + targetArea.gameObject.name);
+			Singleton<GameProgress>.Instance.AddLocationViewed(LocationType.WorldMap, "WorldmapArea." + targetArea.gameObject.name);
 		}
 
 		yield return new WaitForSeconds(doneWaitDuration);

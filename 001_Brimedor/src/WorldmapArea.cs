@@ -63,7 +63,7 @@ public class WorldmapArea : MonoBehaviour, ILocalize
 	{
 		Singleton<WorldMapPanel>.Instance.SetLastFocusArea(this.GetComponent<RectTransform>());
 
-		if (Tutorials.IsCurrentTutorialActionId(LocationType.WorldmapArea, ActionId.FocusOn))
+		if (Tutorials.IsCurrentTutorialActionId(LocationType.Campaign, ActionId.SelectChapter))
 		{
 			Singleton<WorldMapPanel>.Instance.SetScrollRectEnabled(true);
 			Singleton<Tutorials>.Instance.FinishTutorial(Tutorials.CurrentTutorial);

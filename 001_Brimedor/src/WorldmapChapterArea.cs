@@ -99,7 +99,7 @@ public class WorldmapChapterArea : WorldmapArea
 		// A chapter with stars is never new, regardless of viewed state.
 		if (stars > 0) return false;
 		// Key format must match the one written when new areas are revealed.
-		return !Singleton<GameProgress>.Instance.IsLocationViewed(LocationType.Worldmap, "WorldmapArea." + gameObject.name);
+		return !Singleton<GameProgress>.Instance.IsLocationViewed(LocationType.WorldMap, "WorldmapArea." + gameObject.name);
 	}
 
 	public Levels.Chapter GetChapter()

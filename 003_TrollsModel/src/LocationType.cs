@@ -56,5 +56,18 @@ namespace TrollsModel
         LeagueEnterance = 45,
         LeagueReward = 46,
         GemHarvest = 47,
+        Farm = 48,
+        ArcherTower = 49,
+        BuildingUpgrade = 50,
+        Movies = 51,
+        Cutscene = 52,
+        NewUnit = 53,
+        NewUnitAndSpell = 54,
+        NewBuilding = 55,
+        NewBuildingAndUnit = 56,
+        NewBuildingAndUnitAndSpell = 57,
+        Battle = 58,
+        BottomTab = 59,
+        IOSASummoningChamberBundle = 60,
     }
 }

@@ -134,7 +134,7 @@ namespace Brimedor
 
         protected void PlayTutorial()
         {
-            if (Location == LocationType.Undefined)
+            if (Location == LocationType.None)
             {
                 return;
             }
@@ -144,7 +144,7 @@ namespace Brimedor
         
         protected void PlayTutorial(LocationType parentLocation)
         {
-            if (parentLocation == LocationType.Undefined)
+            if (parentLocation == LocationType.None)
             {
                 return;
             }

@@ -60,7 +60,7 @@ namespace Brimedor {
 			case Currency.Supply:
 				UpdateLayout(false, true, false);
 				break;
-			case Currency.Premium:
+			case Currency.Gems:
 				UpdateLayout(false, false, true);
 				break;
 			default:

@@ -904,7 +904,7 @@ namespace Brimedor
                     supplyHarvest.LoadAsync(context, pre, done);
                     break;
 
-                case Rules.Currency.Gem:
+                case Rules.Currency.Gems:
                     gemHarvest.LoadAsync(context, pre, done);
                     break;
 
@@ -925,7 +925,7 @@ namespace Brimedor
                     supplyOffer.LoadAsync(context, pre, done);
                     break;
 
-                case Rules.Currency.Gem:
+                case Rules.Currency.Gems:
                     // Gems have no separate offer screen; the gem shop receives the
                     // missing-currency context in place of a background texture.
                     gemShop.LoadAsync(context, pre, done);

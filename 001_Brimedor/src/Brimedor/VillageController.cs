@@ -124,7 +124,7 @@ namespace Brimedor
 			// Finishing an Alchemist Tower upgrade only completes the tutorial while its current
 			// step is SpeedupClicked; other upgrades leave the tutorial untouched.
 			if ((upgradeRule.Type == UpgradeType.AlchemistTower) 
-                && Tutorials.IsCurrentTutorialActionId(LocationType.Village, ActionId.SpeedupClicked))
+                && Tutorials.IsCurrentTutorialActionId(LocationType.Village, ActionId.HurryUpgrade))
 			{
 				FinishCurrentTutorial();
 			}
@@ -142,7 +142,7 @@ namespace Brimedor
 			// Collecting the Alchemist Tower upgrade closes the SelectBlacksmith step, which is
 			// how the tutorial moves on after the player collects it.
 			if (upgradeRule.Type == UpgradeType.AlchemistTower
-			    && Tutorials.IsCurrentTutorialActionId(LocationType.Village, ActionId.SelectBlacksmith))
+			    && Tutorials.IsCurrentTutorialActionId(LocationType.Village, ActionId.SelectUpgrade))
 			{
 				FinishCurrentTutorial();
 			}
@@ -411,15 +411,15 @@ namespace Brimedor
 			// tutorial finishes later when the player acts on it.
 			switch (action.Id)
 			{
-				case ActionId.AppReview:
+				case ActionId.AskForReview:
 				{
 					ReviewService.AskForReview();
 
 					break;
 				}
-				case ActionId.SelectAlchemist:
+				case ActionId.SelectBuilding:
 				case ActionId.SelectWorkshop:
-				case ActionId.SelectBlacksmith:
+				case ActionId.SelectUpgrade:
 				{
 					// select building
 					Singleton<VillageEntityPanel>.Instance.SelectUpgrade(action.Entity, action.Force);
@@ -431,13 +431,13 @@ namespace Brimedor
 
 					break;
 				}
-				case ActionId.SpeedupClicked:
+				case ActionId.HurryUpgrade:
 				{
 					Singleton<VillageGizmoManager>.Instance.ShowArrowAtSpeedupButton(action, tutorial.TextLocalizationKey);
 
 					break;
 				}
-				case ActionId.SelectVillageButton:
+				case ActionId.OpenVillageButton:
 				{
 					Singleton<VillageOverlay>.Instance.OpenVillageButton(action.Entity, action, tutorial.TextLocalizationKey);
 
@@ -459,7 +459,7 @@ namespace Brimedor
 
 					break;
 				}
-				case ActionId.OpenWorldMap:
+				case ActionId.StartWorldMap:
 				{
 					Singleton<VillageOverlay>.Instance.ShowWorldMap();
 
@@ -485,19 +485,19 @@ namespace Brimedor
 
 					break;
 				}
-				case ActionId.UpgradeClicked:
+				case ActionId.OpenUpgrades:
 				{
 					Singleton<VillageGizmoManager>.Instance.ShowArrowAtUpgradeButton(action, tutorial.TextLocalizationKey);
 
 					break;
 				}
-				case ActionId.IsCastling:
+				case ActionId.OpenSpells:
 				{
 					Singleton<VillageGizmoManager>.Instance.ShowArrowAtWizardTowerButton(action, tutorial.TextLocalizationKey);
 
 					break;
 				}
-				case ActionId.IsSummoning:
+				case ActionId.OpenUnits:
 				{
 					Singleton<VillageGizmoManager>.Instance.ShowArrowAtBarracksButton(action, tutorial.TextLocalizationKey);
 
@@ -527,7 +527,7 @@ namespace Brimedor
 					
 					break;
 				}
-				case ActionId.TapChangeName:
+				case ActionId.OpenAccountName:
 				{
 					// show open name changer
 					SceneService.LoadAccountName();
@@ -563,7 +563,7 @@ namespace Brimedor
 		/// <param name="entityName">Entity name.</param>
 		public static void FinishOpenVillageButtonTutorial(string entityName)
 		{
-			if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, ActionId.SelectVillageButton, entityName))
+			if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, ActionId.OpenVillageButton, entityName))
 			{
 				FinishCurrentTutorial();
 			}
@@ -574,7 +574,7 @@ namespace Brimedor
 		/// </summary>
 		public static void FinishOpenAchievementTutorial()
 		{
-			if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, ActionId.OpenScoreBoard))
+			if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, ActionId.OpenAchievements))
 			{
 				FinishCurrentTutorial();
 			}

@@ -16,5 +16,11 @@ namespace TrollsModel.Push
         HarvestGems = 5,
         CollectLeague = 6,
         ServerTimer = 7,
+        FullBronzeMine = 8,
+        FullSilverMine = 9,
+        FullGoldMine = 10,
+        MojoCallback = 11,
+        Promotion = 12,
+        General = 13,
     }
 }

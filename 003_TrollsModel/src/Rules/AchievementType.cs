@@ -23,6 +23,10 @@ namespace TrollsModel.Rules
 		CampaignChapterProgress,
 		VikingKillCount,
 		WarchiefLevel,
-		CampaignStars
+		CampaignStars,
+		CurrencyGatheredSouls,
+		CurrencyGatheredCrowns,
+		Sell,
+		None
 	}
 }

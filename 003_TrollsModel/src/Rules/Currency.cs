@@ -10,5 +10,8 @@ namespace TrollsModel.Rules
         Supply = 2,
         Gems = 3,
         Tickets = 4,
+        BronzeGem = 5,
+        SilverGem = 6,
+        GoldGem = 7,
     }
 }

@@ -526,11 +526,11 @@ namespace Brimedor.Army
 
             switch(action.Id)
             {
-                case TutorialActionId.ShowTutorialAtBack:
+                case TutorialActionId.Back:
                     ShowTutorialAtBackButton(action, tutorial.TextLocalizationKey);
                     break;
 
-                case TutorialActionId.ShowTutorialAtClose:
+                case TutorialActionId.Close:
                     ShowTutorialAtCloseButton(action, tutorial.TextLocalizationKey);
                     break;
 
@@ -548,7 +548,7 @@ namespace Brimedor.Army
                 case TutorialActionId.ShowTutorialAtMaxChargeUp:
                 case TutorialActionId.ShowTutorialAtKingMaxTrolls:
                 case TutorialActionId.ShowTutorialAtPriestMaxTrolls:
-                case TutorialActionId.ShowTutorialAtFightButton:
+                case TutorialActionId.Start:
                     ShowTutorialAtFightButton(action, tutorial.TextLocalizationKey);
                     break;
 
@@ -556,7 +556,7 @@ namespace Brimedor.Army
                     ShowTutorialAtFightButton(action, tutorial.TextLocalizationKey);
                     break;
 
-                case TutorialActionId.ShowTutorialAtEmptyUpgredeSlot:
+                case TutorialActionId.SelectTroll:
                     ShowTuturialAtEmptySlot(action, tutorial.TextLocalizationKey);
                     break;
                 default:
@@ -964,7 +964,7 @@ namespace Brimedor.Army
 
             lastClickedRuleContainer = slotButton;
 
-            SceneService.LoadEntityUpgrade(true, ArmyCamera, LocationType.TrollUpgradeScreen, UpgradeType.Troll, false,
+            SceneService.LoadEntityUpgrade(true, ArmyCamera, LocationType.ArmySelectUnit, UpgradeType.Troll, false,
                                            slotButton.Rule);
         }
 
@@ -999,8 +999,8 @@ namespace Brimedor.Army
 
             // Tapping the slot completes the tutorial step that pointed at it before the upgrade
             // screen loads.
-            if(Tutorials.IsCurrentTutorialActionId(LocationType.ArmySelectionScreen,
-                                                   TutorialActionId.ShowTutorialAtEmptyUpgredeSlot))
+            if(Tutorials.IsCurrentTutorialActionId(LocationType.Army,
+                                                   TutorialActionId.SelectTroll))
             {
                 Tutorials.FinishCurrentTutorial();
             }

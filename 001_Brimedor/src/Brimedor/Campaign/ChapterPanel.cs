@@ -138,11 +138,11 @@ namespace Brimedor.Campaign {
 				ShowTutorialAtWorldmapButton(action, tutorial.TextLocalizationKey);
 				break;
 
-			case ActionId.SelectLevelAtIndex:
+			case ActionId.SelectStage:
 				ShowTutorialAtStage(action.Entity, action, tutorial.TextLocalizationKey);
 				break;
 
-			case ActionId.CutsceneAtStage:
+			case ActionId.StartCutscene:
 				Tutorial.TutorialController.ShowCutscene(tutorial);
 				break;
 			}

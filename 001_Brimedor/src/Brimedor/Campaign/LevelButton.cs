@@ -176,7 +176,7 @@ namespace Brimedor.Campaign
 
 	    private void FinishSelectStageTutorial()
 	    {
-	        if (Tutorials.IsCurrentTutorialActionId(TrollsModel.LocationType.SelectStage,
+	        if (Tutorials.IsCurrentTutorialActionId(TrollsModel.LocationType.Chapter,
 	            TrollsModel.TutorialRules.ActionId.SelectStage))
 	        {
 	            Tutorials.FinishCurrentTutorial();

@@ -160,7 +160,7 @@ namespace Brimedor.Village {
 
     private void UpgradesOnUpgradeCollected(Upgrade upgrade) {
       var upgradeRule = Upgrades.UpgradeRule(upgrade);
-      if (upgradeRule != null && upgradeRule.Type == UpgradeType.Time && Tutorials.IsCurrentTutorialActionId(Location, ActionId.CollectResource)) {
+      if (upgradeRule != null && upgradeRule.Type == UpgradeType.Time && Tutorials.IsCurrentTutorialActionId(Location, ActionId.CollectUpgrade)) {
         FinishCurrentTutorial();
       }
     }
@@ -287,25 +287,25 @@ namespace Brimedor.Village {
       stopScrolling = true;
       UpgradeRule upgrade = null;
       switch (action.Id) {
-      case ActionId.SelectSpeedUpUpgradeButton:
+      case ActionId.StartUpgrade:
         upgrade = Upgrades.UpgradeRule(action.Entity);
         StartCoroutine(ScrollTo(upgrade, null));
         ShowTutorialAtUpgradeOrUnlockButton(upgrade, action, tutorial.TextLocalizationKey);
         break;
-      case ActionId.SelectSelectUpgradeButton:
+      case ActionId.SelectUpgrade:
         upgrade = Upgrades.UpgradeRule(action.Entity);
         StartCoroutine(ScrollTo(upgrade, null));
         ShowTutorialAtSelectButton(upgrade, action, tutorial.TextLocalizationKey);
         break;
-      case ActionId.CollectResource:
+      case ActionId.CollectUpgrade:
         upgrade = Upgrades.UpgradeRule(action.Entity);
         StartCoroutine(ScrollTo(upgrade, null));
         ShowTutorialAtCollectButton(upgrade, action, tutorial.TextLocalizationKey);
         break;
-      case ActionId.SelectCloseButton:
+      case ActionId.Close:
         ShowTutorialAtCloseButton(action, tutorial.TextLocalizationKey);
         break;
-      case ActionId.BackButton:
+      case ActionId.Back:
         ShowTutorialAtBackButton(action, tutorial.TextLocalizationKey);
         break;
       }
@@ -327,7 +327,7 @@ namespace Brimedor.Village {
         UpgradeEntry entry = entries[i];
         if (entry != null) {
           entry.UpdateExistingData();
-          if (entry.Upgrade == obj && Tutorials.IsCurrentTutorialActionId(Location, ActionId.SelectSpeedUpUpgradeButton)) {
+          if (entry.Upgrade == obj && Tutorials.IsCurrentTutorialActionId(Location, ActionId.StartUpgrade)) {
             FinishCurrentTutorial();
           }
         }
@@ -358,7 +358,7 @@ namespace Brimedor.Village {
         if (entry != null) {
           entry.UpdateExistingData();
           if (entry.Upgrade == obj) {
-            if (Tutorials.IsCurrentTutorialActionId(Location, ActionId.CollectResource)) {
+            if (Tutorials.IsCurrentTutorialActionId(Location, ActionId.CollectUpgrade)) {
               FinishCurrentTutorial();
             } else if (Tutorials.IsCurrentTutorialActionId(Location, ActionId.WaitForCompletedUpgrade)) {
               FinishCurrentTutorial();

@@ -41,13 +41,13 @@ namespace Brimedor.Village
             }
             switch (currency.Type)
             {
-                case Currency.GOLD:
+                case Currency.Gold:
                     HarvestGold(behindContent, villageEntity.Transform, currency.Value);
                     return CreateHarvestNumber(villageEntity, currency.Value, gold.Color);
-                case Currency.SUPPLY:
+                case Currency.Supply:
                     HarvestSupply(behindContent, villageEntity.Transform, currency.Value);
                     return CreateHarvestNumber(villageEntity, currency.Value, supply.Color);
-                case Currency.GEMS:
+                case Currency.Gems:
                     HarvestGems(behindContent, villageEntity.Transform, currency.Value);
                     return CreateHarvestNumber(villageEntity, currency.Value, gems.Color);
             }
@@ -67,15 +67,15 @@ namespace Brimedor.Village
 
             switch (currency.Type)
             {
-                case Currency.GOLD:
+                case Currency.Gold:
                     HarvestGold(behind, button, currency.Value);
                     break;
 
-                case Currency.SUPPLY:
+                case Currency.Supply:
                     HarvestSupply(behind, button, currency.Value);
                     break;
 
-                case Currency.GEMS:
+                case Currency.Gems:
                     HarvestGems(behind, button, currency.Value);
                     break;
             }

@@ -350,7 +350,7 @@ namespace Brimedor.Village
 		/// </summary>
 		void Harvest(NewAchievementEntry entry, CurrencyValue value)
 		{
-			if (Tutorials.IsCurrentTutorialActionId(TrollsModel.LocationType.MainVillage, TrollsModel.TutorialRules.ActionId.VillageHarvest))
+			if (Tutorials.IsCurrentTutorialActionId(TrollsModel.LocationType.Village, TrollsModel.TutorialRules.ActionId.VillageHarvest))
 			{
 				Tutorials.FinishCurrentTutorial();
 			}

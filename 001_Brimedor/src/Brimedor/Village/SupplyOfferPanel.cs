@@ -34,7 +34,7 @@ namespace Brimedor.Village
             SetContentActive(ShopState.Loading);
 
             // Shows loading until the supply offer callback arrives.
-            Offers.Instance.FindOne(LocationType.ShopSupplyOffer, OnOfferLoaded);
+            Offers.Instance.FindOne(LocationType.SupplyOffer, OnOfferLoaded);
         }
 
         private void OnOfferLoaded(Offer offerToShow)

@@ -120,7 +120,7 @@ namespace Brimedor.Village
 	        // The loading view is shown until FindOne calls back with an offer or null.
 	        screenDescription.Key = "MISSING_CURRENCY_SUPPLY_TITLE";
 	        SetContentActive(Shop.ShopState.Loading);   
-	        Offers.Instance.FindOne(LocationType.Supply, OnOffersFound);
+	        Offers.Instance.FindOne(LocationType.SupplyShop, OnOffersFound);
         }
 
         private void OnOffersFound(Offer offer)

@@ -408,7 +408,7 @@ namespace Brimedor.Village
             }
 
             Singleton<Sound>.Instance.PlayClick();
-            this.FinishTutorial(TrollsModel.TutorialRules.ActionId.CollectItem);
+            this.FinishTutorial(TrollsModel.TutorialRules.ActionId.CollectUpgrade);
             Upgrades.Instance.CollectUpgrade(this.Upgrade, this.OnCollected);
         }
 
@@ -426,7 +426,7 @@ namespace Brimedor.Village
             }
 
             Singleton<Sound>.Instance.PlayClick();
-            this.FinishTutorial(TrollsModel.TutorialRules.ActionId.ToggleArmySelection);
+            this.FinishTutorial(TrollsModel.TutorialRules.ActionId.SelectUpgrade);
 
             // The rule is handed to ArmySelection before this dialog is popped and the army scene
             // is loaded.
@@ -469,7 +469,7 @@ namespace Brimedor.Village
             }
 
             Singleton<Sound>.Instance.PlayClick();
-            this.FinishTutorial(TrollsModel.TutorialRules.ActionId.InErrorPopupInfoOpen);
+            this.FinishTutorial(TrollsModel.TutorialRules.ActionId.OpenInfo);
             SceneService.LoadInfo(InfoPanel.currentBackground as RenderTexture, UpgradeRule, this.Upgrade.Level, null, null);
         }
 
@@ -488,7 +488,7 @@ namespace Brimedor.Village
 
             Singleton<Sound>.Instance.PlayClick();
 
-            this.FinishTutorial(TrollsModel.TutorialRules.ActionId.UpgradeItem);
+            this.FinishTutorial(TrollsModel.TutorialRules.ActionId.StartUpgrade);
             SceneService.LoadUpgrade(VillageOverlay.Instance.VillageCamera, this.UpgradeRule, this.Upgrade.Level, null, null);
         }
 
@@ -507,7 +507,7 @@ namespace Brimedor.Village
 
             Singleton<Sound>.Instance.PlayClick();
 
-            this.FinishTutorial(TrollsModel.TutorialRules.ActionId.UpgradeItem);
+            this.FinishTutorial(TrollsModel.TutorialRules.ActionId.StartUpgrade);
             SceneService.LoadUnlock(VillageOverlay.Instance.VillageCamera, this.UpgradeRule, this.Upgrade.Level, null, null);
         }
 

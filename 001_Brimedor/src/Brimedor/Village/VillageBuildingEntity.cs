@@ -215,7 +215,7 @@ namespace Brimedor.Village
 			// Clears a pooled icon left over from earlier so that at most one is in use; levels
 			// without a currency get no icon.
 			RemoveResourceIcon();
-			if (levelRule.Currency != Currency.Invalid)
+			if (levelRule.Currency != Currency.None)
 			{
 				AddResourceIcon(levelRule);
 				UpdateResourceIconCount();
@@ -341,7 +341,7 @@ namespace Brimedor.Village
                 resourceIcon.Harvest();
 			}
 			if (Tutorials.IsCurrentTutorialActionId(
-				LocationType.Village, TutorialRules.ActionId.FarmHarvested))
+				LocationType.Village, TutorialRules.ActionId.CollectCurrency))
 			{
 				Tutorials.FinishCurrentTutorial();
 			}

@@ -121,14 +121,14 @@ namespace Brimedor.Village.UI
         {
             var rule = Upgrades.UpgradeRule(upgrade);
               
-            if (rule != null && (rule.Type == UpgradeType.Defense) && Tutorials.IsCurrentTutorialActionId(Location, ActionId.UnitCollectFinished))
+            if (rule != null && (rule.Type == UpgradeType.Defense) && Tutorials.IsCurrentTutorialActionId(Location, ActionId.HurryUpgrade))
                 FinishCurrentTutorial();
         }
 
         private void UpgradesOnUpgradeCollected(Upgrade upgrade)
         {
             var rule = Upgrades.UpgradeRule(upgrade);
-            if (rule != null && (rule.Type == UpgradeType.Defense) && Tutorials.IsCurrentTutorialActionId(Location, ActionId.ShowUnitCollect))
+            if (rule != null && (rule.Type == UpgradeType.Defense) && Tutorials.IsCurrentTutorialActionId(Location, ActionId.CollectUpgrade))
                 FinishCurrentTutorial();
         }
 
@@ -268,38 +268,38 @@ namespace Brimedor.Village.UI
             UpgradeRule rule = null;
             switch (action.Id)
             {
-                case ActionId.SelectUnit:
+                case ActionId.StartUpgrade:
                     rule = Upgrades.UpgradeRule(action.Entity);
                     StartCoroutine(ScrollTo(rule, null));
 
                     ShowTutorialAtUpgradeOrUnlockButton(rule, action, tutorial.TextLocalizationKey);
 
                     break;
-                case ActionId.ShowUnitSelect:
+                case ActionId.SelectUpgrade:
                     rule = Upgrades.UpgradeRule(action.Entity);
                     StartCoroutine(ScrollTo(rule, null));
 
                     ShowTutorialAtSelectButton(rule, action, tutorial.TextLocalizationKey);
 
                     break;
-                case ActionId.ShowUnitCollect:
+                case ActionId.CollectUpgrade:
                     rule = Upgrades.UpgradeRule(action.Entity);
                     StartCoroutine(ScrollTo(rule, null));
 
                     ShowTutorialAtCollectButton(rule, action, tutorial.TextLocalizationKey);
 
                     break;
-                case ActionId.UnitCollectFinished:
+                case ActionId.HurryUpgrade:
                     rule = Upgrades.UpgradeRule(action.Entity);
                     StartCoroutine(ScrollTo(rule, null));
 
                     ShowTutorialAtSpeedupButton(rule, action, tutorial.TextLocalizationKey);
                     break;
 
-                case ActionId.ShowClickClose:
+                case ActionId.Close:
                     ShowTutorialAtCloseButton(action, tutorial.TextLocalizationKey);
                     break;
-                case ActionId.ShowClickBack:
+                case ActionId.Back:
                     ShowTutorialAtBackButton(action, tutorial.TextLocalizationKey);
                     break;
                

@@ -157,7 +157,7 @@ namespace Brimedor.Village.UI
 
         public override void DoAction(TutorialRule tutorial, TutorialActionRule action)
         {
-            if (action.Id != ActionId.UpgradeActionStartUpgrade)
+            if (action.Id != ActionId.StartUpgrade)
             {
                 Log.ErrorNullRef("Tutorial.UpgradePanel", "Upgrade is not StartUpgrade but " + action.Id);
                 return;

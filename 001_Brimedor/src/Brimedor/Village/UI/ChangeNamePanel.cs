@@ -93,7 +93,7 @@ namespace Brimedor.Village.UI
 
         public void OnConfirmButton()
         {
-            int softCurrency = Currencies.Get(Currency.Brimedor);
+            int softCurrency = Currencies.Get(Currency.Gems);
 
             // Cost Panel
             if (softCurrency < this.currentPrice)
@@ -105,7 +105,7 @@ namespace Brimedor.Village.UI
                 SceneService.LoadMissingCurrency(dialogPanel.camera, new CurrencyValue
                 {
                     Value = this.currentPrice - softCurrency,
-                    Type = Currency.Brimedor
+                    Type = Currency.Gems
                 }, CompleteNameChange);
                 return;
             }

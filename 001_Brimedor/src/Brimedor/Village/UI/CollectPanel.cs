@@ -104,7 +104,7 @@ namespace Brimedor.Village.UI
 
         protected override void Open()
         {
-            parentLocation = LocationType.Null;
+            parentLocation = LocationType.None;
 
             stats.Hide();
             skills.Hide();
@@ -139,14 +139,14 @@ namespace Brimedor.Village.UI
                 onClosePanel();
             }
 
-            var tutorial = Tutorials.FindCurrentTutorial(LocationType.CollectPanel);
+            var tutorial = Tutorials.FindCurrentTutorial(LocationType.Collect);
 #if UNITY_EDITOR
             if (tutorial != null && !Singleton<DebugSettings>.Instance.SkipTutorials)
 #else
             if (tutorial != null)
 #endif
             {
-                GameProgress.Instance.AddLocationViewed(LocationType.CollectPanel);
+                GameProgress.Instance.AddLocationViewed(LocationType.Collect);
                 Tutorials.Instance.PlayTutorial(tutorial);
             }
         }
@@ -251,7 +251,7 @@ namespace Brimedor.Village.UI
                 EntityUpgradePanel.Instance.UpgradeCollectFinished(Context.Upgrade);
             }
 
-            if (parentLocation != LocationType.Null)
+            if (parentLocation != LocationType.None)
             {
                 PlayTutorial(parentLocation);
             }

@@ -188,7 +188,7 @@ namespace Brimedor.Village.UI
         void StartUpgradeAndClosePanel(Upgrade data)
         {
             // Buying the upgrade completes the tutorial step that asks for it.
-            if (Tutorials.IsCurrentTutorialActionId(Location, ActionId.UpgradeThatShouldChange))
+            if (Tutorials.IsCurrentTutorialActionId(Location, ActionId.StartUpgrade))
             {
                 Tutorials.FinishCurrentTutorial();
             }

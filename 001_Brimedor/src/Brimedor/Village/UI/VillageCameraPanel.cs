@@ -244,7 +244,7 @@ namespace Brimedor.Village.UI
 	    private void FinishCampaignTutorial()
 	    {
 	        if (Tutorials.IsCurrentTutorialActionId(LocationType.Village,
-	            TutorialRules.ActionId.CampaignOpened))
+	            TutorialRules.ActionId.OpenCampaign))
 	        {
 	            Tutorials.FinishCurrentTutorial();
 	        }
