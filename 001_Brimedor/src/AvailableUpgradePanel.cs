@@ -111,7 +111,7 @@ public class AvailableUpgradePanel : StateDialogSingleton<AvailableUpgradePanel>
                 continue;
             }
 
-            if (rule.UpgradeType == UpgradeType.Undefined)
+            if (rule.UpgradeType == UpgradeType.None)
             {
                 continue;
             }

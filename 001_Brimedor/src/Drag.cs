@@ -134,7 +134,7 @@ public class Drag : Singleton<Drag>
 
     public void DragEntity( UpgradeRule rule )
     {
-        if ( rule.Type == UpgradeType.Troll )
+        if ( rule.Type == UpgradeType.Unit )
         {
             DragTroll(rule);
         }
@@ -219,7 +219,7 @@ public class Drag : Singleton<Drag>
         if ( GridHighlights.HasInstance() ) GridHighlights.Instance.SuppressShowing = false;
 
         // Special abilities move like trolls even when previewed as an effect.
-        if ( draggedSpecialAbility != null || (upgradeRule != null && upgradeRule.Type == UpgradeType.Troll) )
+        if ( draggedSpecialAbility != null || (upgradeRule != null && upgradeRule.Type == UpgradeType.Unit) )
             UpdateDraggedTroll();
         else if ( DraggedSpell != null )
             UpdateDraggedSpell();

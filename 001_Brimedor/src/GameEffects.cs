@@ -734,17 +734,17 @@ public class GameEffects : PausableSingleton<GameEffects>
         var type = UpgradeType.None;
         if (modifyGlobalRule.Categories.Contains("Unit"))
         {
-            type |= UpgradeType.UnitCooldown;
+            type |= UpgradeType.Unit;
         }
 
         if (modifyGlobalRule.Categories.Contains("Spell"))
         {
-            type |= UpgradeType.SpellCooldown;
+            type |= UpgradeType.Spell;
         }
 
         if (modifyGlobalRule.Categories.Contains("Ultimate"))
         {
-            type |= UpgradeType.UltCooldown;
+            type |= UpgradeType.Ultimate;
         }
 
         GameState.ClearRechargeTimes(type);

@@ -39,25 +39,25 @@ public static class GameProgressConditions {
             return false;
         }
         switch (condition.Type) {
-            case GameProgressConditionType.ArmyNeedMoreSlots:
+            case GameProgressConditionType.HasSelectableTrollSlots:
                 return !ArmyService.AllSlotsUsed;
 
-            case GameProgressConditionType.ArmyHasAllSlots:
+            case GameProgressConditionType.NotHasSelectableTrollSlots:
                 return ArmyService.AllSlotsUsed;
 
-            case GameProgressConditionType.ArmySize:
+            case GameProgressConditionType.HasRecruitedUnitsMoreThan:
                 // Note: If more content is added, update this to use condition.ArmyType
-                return ArmyService.GetCurrentArmySize(UpgradeType.Buildings) >= condition.Amount;
+                return ArmyService.GetCurrentArmySize(UpgradeType.Building) >= condition.Amount;
 
-            case GameProgressConditionType.StageCompleted:
+            case GameProgressConditionType.HasPlayedStage:
                 return Levels.IsCompleted(condition.Stage);
 
-            case GameProgressConditionType.StageNotCompleted:
+            case GameProgressConditionType.NotHasPlayedStage:
                 return !Levels.IsCompleted(condition.Stage);
 
-            case GameProgressConditionType.UpgradeLevel:
+            case GameProgressConditionType.HasUpgrade:
                 return Upgrades.Instance.UpgradeLevel(condition.Upgrade) >= condition.UpgradeLevel;
-            case GameProgressConditionType.UpgradeLevelNot:
+            case GameProgressConditionType.NotHasUpgrade:
                 return Upgrades.Instance.UpgradeLevel(condition.Upgrade) < condition.UpgradeLevel;
 
             // These four types return constants and never look at game state.
@@ -71,9 +71,9 @@ public static class GameProgressConditions {
             case GameProgressConditionType.CampaignNotMaxed:
                 return true;
 
-            case GameProgressConditionType.MovieSeen:
+            case GameProgressConditionType.HasPlayedMovie:
                 return Singleton<GameProgress>.Instance.IsLocationViewed(LocationType.Movies, condition.Movie);
-            case GameProgressConditionType.MovieNotSeen:
+            case GameProgressConditionType.NotHasPlayedMovie:
                 return !Singleton<GameProgress>.Instance.IsLocationViewed(LocationType.Movies, condition.Movie);
 
             case GameProgressConditionType.AchievementCollectable:
@@ -81,21 +81,21 @@ public static class GameProgressConditions {
             case GameProgressConditionType.AchievementCollected:
                 return Achievements.IsCollected(condition.Achievement, condition.AchievementLevel);
 
-            case GameProgressConditionType.AnyAchievementsCollectable:
+            case GameProgressConditionType.AnyAchievementCollectable:
                 return Achievements.AnyAchievementsCollectable;
 
             // Mine stuff
-            case GameProgressConditionType.MineFillMoreThan:
+            case GameProgressConditionType.IsMineFillMoreThan:
                 // With no upgrade name, any current upgrade whose mine is full past the factor
                 // satisfies this.
                 return IsMineFillMoreThan(condition.Upgrade, condition.Currency, condition.Factor);
-            case GameProgressConditionType.StorageFillLessThan:
+            case GameProgressConditionType.IsStorageFillLessThan:
                 return IsStorageFillLessThan(condition.Currency, condition.Factor);
-            case GameProgressConditionType.StorageFillMoreThan:
+            case GameProgressConditionType.IsStorageFillMoreThan:
                 return IsStorageFillMoreThan(condition.Currency, condition.Factor);
 
             // Upgrades
-            case GameProgressConditionType.UpgradesAvailable:
+            case GameProgressConditionType.AnyUpgradeAvailable:
                 return Upgrades.Instance.AnyAvailableUpgrades;
             case GameProgressConditionType.UpgradesAvailableNoRules:
                 return false;
@@ -104,36 +104,36 @@ public static class GameProgressConditions {
                 return false;
 
             // Selections
-            case GameProgressConditionType.UpgradeSelected:
+            case GameProgressConditionType.IsUpgradeSelected:
                 return IsUpgradeSelected(condition.Upgrade);
-            case GameProgressConditionType.UpgradeNotSelected:
+            case GameProgressConditionType.NotIsUpgradeSelected:
                 return !IsUpgradeSelected(condition.Upgrade);
 
-            case GameProgressConditionType.CampaignSelected:
+            case GameProgressConditionType.IsCampaignSelected:
                 return IsCampaignSelected(condition.Campaign);
-            case GameProgressConditionType.CampaignNotSelected:
+            case GameProgressConditionType.NotIsCampaignSelected:
                 return !IsCampaignSelected(condition.Campaign);
 
-            case GameProgressConditionType.StageSelected:
+            case GameProgressConditionType.IsStageSelected:
                 return IsStageSelected(condition.Stage);
-            case GameProgressConditionType.StageNotSelected:
+            case GameProgressConditionType.NotIsStageSelected:
                 return !IsStageSelected(condition.Stage);
 
             // Messages
-            case GameProgressConditionType.CurrencyHas:
+            case GameProgressConditionType.HasCurrency:
                 return Currencies.Has(condition.Currency, condition.Amount);
-            case GameProgressConditionType.CurrencyHasNot:
+            case GameProgressConditionType.NotHasCurrency:
                 return !Currencies.Has(condition.Currency, condition.Amount);
 
-            case GameProgressConditionType.MessageSeen:
+            case GameProgressConditionType.ViewedLocation:
                 return Singleton<GameProgress>.Instance.IsLocationViewed(condition.Location, condition.Campaign);
-            case GameProgressConditionType.MessageNotSeen:
+            case GameProgressConditionType.NotViewedLocation:
                 return !Singleton<GameProgress>.Instance.IsLocationViewed(condition.Location, condition.Campaign);
 
             // User stuff
-            case GameProgressConditionType.UserRegistered:
+            case GameProgressConditionType.HasAccountName:
                 return LoginServer.HasPlayerName;
-            case GameProgressConditionType.UserNotRegistered:
+            case GameProgressConditionType.NotHasAccountName:
                 return !LoginServer.HasPlayerName;
 
             case GameProgressConditionType.UserHasBossKiller:
@@ -148,87 +148,87 @@ public static class GameProgressConditions {
                 return false;
 
             // Local Settings
-            case GameProgressConditionType.LocalNotificationsAreActive:
+            case GameProgressConditionType.IsPushEnabled:
                 return Singleton<LocalSettings>.Instance.IsPushEnabled(condition.PushType);
-            case GameProgressConditionType.LocalNotificationsAreNotActive:
+            case GameProgressConditionType.NotIsPushEnabled:
                 return !Singleton<LocalSettings>.Instance.IsPushEnabled(condition.PushType);
-            case GameProgressConditionType.LocalNotificationsPromptShownMaximum:
+            case GameProgressConditionType.HasAskedForPushCountLessThan:
                 // The bound is inclusive: with Amount 2, a prompt shown 2 times still passes the
                 // maximum check.
                 return GameProgress.PushAskCount(condition.PushType) <= condition.Amount;
-            case GameProgressConditionType.LocalNotificationsPromptShownMinimum:
+            case GameProgressConditionType.HasAskedForPushCountMoreThan:
                 return GameProgress.PushAskCount(condition.PushType) >= condition.Amount;
 
             // Local notifications
-            case GameProgressConditionType.LocalNotificationsHasLocalData:
+            case GameProgressConditionType.HasLocalPushData:
                 return LocalPushService.HasLocalPushData;
-            case GameProgressConditionType.LocalNotificationsHasNoLocalData:
+            case GameProgressConditionType.NotHasLocalPushData:
                 return !LocalPushService.HasLocalPushData;
 
-            case GameProgressConditionType.LocalNotificationsHasDataUpgrade:
+            case GameProgressConditionType.HasLocalPushDataUpgrade:
                 return HasLocalPushDataUpgrade(condition.PushType, condition.UpgradeType);
-            case GameProgressConditionType.LocalNotificationsHasNoDataUpgrade:
+            case GameProgressConditionType.NotHasLocalPushDataUpgrade:
                 return !HasLocalPushDataUpgrade(condition.PushType, condition.UpgradeType);
 
             // Reviews
-            case GameProgressConditionType.ReviewAskedMaximumTimes:
+            case GameProgressConditionType.HasAskedForReviewLessThan:
                 // The bound is inclusive, as with the push prompt counts.
                 return GameProgress.AskedForReviewCount <= condition.Amount;
-            case GameProgressConditionType.ReviewAskedMinimumTimes:
+            case GameProgressConditionType.HasAskedForReviewMoreThan:
                 return GameProgress.AskedForReviewCount >= condition.Amount;
 
 
             case GameProgressConditionType.UpgradeTypeMinLevelCount: {
                 // Note: If upgrade type needs to be added to condition.UpgradeType, this needs to be updated.
-                const UpgradeType upgradeType = UpgradeType.Buildings;
+                const UpgradeType upgradeType = UpgradeType.Building;
                 // Passes while the count is strictly below Amount, which is the reverse of most
                 // Amount checks here.
                 var minLevelCount = Upgrades.Instance.UpgradeTypeMinLevelCount(upgradeType, 1);
                 return minLevelCount < condition.Amount;
             }
 
-            case GameProgressConditionType.VikingKillCount: {
+            case GameProgressConditionType.HasKilledVikings: {
                 // A unit that has never been killed reads as 0, so VikingNotKilled with Amount 1
                 // is true until the first kill.
                 int killCount = Singleton<GameProgress>.Instance.Data.VikingKillCounts.TryGetValue(condition.Unit);
                 return killCount >= condition.Amount;
             }
-            case GameProgressConditionType.VikingNotKilled: {
+            case GameProgressConditionType.HasNotKilledVikings: {
                     int killCount = Singleton<GameProgress>.Instance.Data.VikingKillCounts.TryGetValue(condition.Unit);
                     return killCount < condition.Amount;
                 }
 
-            case GameProgressConditionType.WarchiefLevel:
+            case GameProgressConditionType.HasWarchiefLevel:
                 return Warchief.WarchiefLevel >= condition.WarchiefLevel;
 
-            case GameProgressConditionType.WarchiefLevelNot:
+            case GameProgressConditionType.HasNotWarchiefLevel:
                 return Warchief.WarchiefLevel < condition.WarchiefLevel;
 
-            case GameProgressConditionType.InChapterCampaign:
+            case GameProgressConditionType.IsCampaignName:
                 // Both chapter checks are false whenever no chapter panel exists.
                 return ChapterPanel.HasInstance() &&
                        ChapterPanel.Instance.GetChapterRule().CampaignName == condition.Campaign;
 
-            case GameProgressConditionType.InChapterIndex:
+            case GameProgressConditionType.IsChapterIndex:
                 return ChapterPanel.HasInstance() &&
                        ChapterPanel.Instance.GetChapterRule().Index == condition.Index;
 
-            case GameProgressConditionType.LeagueActivated:
+            case GameProgressConditionType.HasJoinedLeague:
                 return Singleton<LoginServer>.Instance.Account.LeagueGroup != null;
 
-            case GameProgressConditionType.LeagueNotActivated:
+            case GameProgressConditionType.NotHasJoinedLeague:
                 return Singleton<LoginServer>.Instance.Account.LeagueGroup == null;
 
-            case GameProgressConditionType.LeagueOpen:
+            case GameProgressConditionType.IsLeagueOpen:
                 return Singleton<League>.Instance.LeagueIsOpen;
 
-            case GameProgressConditionType.LeagueClosed:
+            case GameProgressConditionType.NotIsLeagueOpen:
                 return !Singleton<League>.Instance.LeagueIsOpen;
 
-            case GameProgressConditionType.UserHasWonLeague:
+            case GameProgressConditionType.HasPlayedLeague:
                 return GameProgress.HasWonLevelType(LevelType.League);
             
-            case GameProgressConditionType.UserNotWonLeague:
+            case GameProgressConditionType.NotHasPlayedLeague:
                 return !GameProgress.HasWonLevelType(LevelType.League);
 
             case GameProgressConditionType.OlympicContentOpen:
@@ -342,7 +342,7 @@ public static class GameProgressConditions {
         }
         // Location upgrades are selected through the village entity panel. Every other type is
         // selected through the upgrade panel.
-        if (upgradeRule.Type != UpgradeType.Location) {
+        if (upgradeRule.Type != UpgradeType.Building) {
             return EntityUpgradePanel.SelectedUpgrade == upgradeRule;
         } else {
             VillageEntity entity = VillageEntityPanel.SelectedEntity;

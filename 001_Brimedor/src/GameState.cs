@@ -202,7 +202,7 @@ public class GameState {
 				return UnitService.GetRechargeTime(rule.Name);
 			case UpgradeType.Spell:
 				return SpellService.GetRechargeTime(rule.Name);
-			case UpgradeType.Spellbook:
+			case UpgradeType.Ultimate:
 				return SpellService.GetRechargeTime(rule.Name);
 			default:
 				return 0;
@@ -213,7 +213,7 @@ public class GameState {
 		RechargeTimes.Clear();
 		var upgrades = Rules.Upgrades;
 		// Keeps rules whose type flags share any bit with Spell, Spellbook or Unit.
-		foreach (var upgradeRule in upgrades.Values.Where(rule => (rule.Type & (UpgradeType.Spell | UpgradeType.Spellbook | UpgradeType.Unit)) > 0)) {
+		foreach (var upgradeRule in upgrades.Values.Where(rule => (rule.Type & (UpgradeType.Spell | UpgradeType.Ultimate | UpgradeType.Unit)) > 0)) {
 			RechargeTimes.Add(new RechargeTimer(upgradeRule));
 		}
 	}
@@ -294,7 +294,7 @@ public class GameState {
 					RechargeTimeLeft = SpellService.GetInitialRechargeTime(rule.UpgradedEntityName);
 					break;
 
-				case UpgradeType.Spellbook:
+				case UpgradeType.Ultimate:
 					RechargeTimeLeft = SpellService.GetInitialRechargeTime(rule.UpgradedEntityName);
 					break;
 			}

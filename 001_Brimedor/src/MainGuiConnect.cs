@@ -157,7 +157,7 @@ public class MainGuiConnect : PausableSingleton<MainGuiConnect>
     {
         switch (entityType)
         {
-            case UpgradeType.Troll:
+            case UpgradeType.Unit:
                 break;
             case UpgradeType.Spell:
                 break;
@@ -583,7 +583,7 @@ public class MainGuiConnect : PausableSingleton<MainGuiConnect>
     {
         StateDesc action;
 
-        if (rule.Type == UpgradeType.Troll)
+        if (rule.Type == UpgradeType.Unit)
         {
             action = placeTroll;
             if (Stage.Instance.unitCharges!=null && !Stage.Instance.unitCharges.CanUseUnit(rule.Name))
@@ -637,7 +637,7 @@ public class MainGuiConnect : PausableSingleton<MainGuiConnect>
         }
 
         // Clicking the same card type again toggles the selection off.
-        StateDesc action = rule.Type == UpgradeType.Troll ? placeTroll : targetSpell;
+        StateDesc action = rule.Type == UpgradeType.Unit ? placeTroll : targetSpell;
 
         if (gridFSM.CurrentState == action)
         {

@@ -57,7 +57,7 @@ public static class PlayerEntityService
 		{
 			case UpgradeType.Unit:
 				return UnitService.Instance.Exists(rule.UpgradedEntityName);
-			case UpgradeType.UltimateUnit:
+			case UpgradeType.Ultimate:
 				return UltimateService.Instance.Exists(rule.UpgradedEntityName);
 			case UpgradeType.Spell:
 				return SpellService.Instance.Exists(rule.UpgradedEntityName);
@@ -75,7 +75,7 @@ public static class PlayerEntityService
 			case UpgradeType.Unit:           return UnitService.Instance.IsSelectable(upgradeRule);
 			case UpgradeType.Spell:          return SpellService.Instance.IsSelectable(upgradeRule);
 			case UpgradeType.Building:       return BuildingService.Instance.IsSelectable(upgradeRule);
-			case UpgradeType.UltimateUnit:   return UltimateService.Instance.IsSelectable(upgradeRule);
+			case UpgradeType.Ultimate:   return UltimateService.Instance.IsSelectable(upgradeRule);
 	    }
 	    return false;
 	}
@@ -128,7 +128,7 @@ public static class PlayerEntityService
 				return armySelection ? LocationType.ArmySelectSpell : LocationType.WizardTower;
             case UpgradeType.Building:
 				return LocationType.BuildingUpgrade;
-            case UpgradeType.UltimateUnit:
+            case UpgradeType.Ultimate:
                 // Outside army selection, ultimates share the spell inspect screen.
                 return armySelection ? LocationType.ArmySelectUltimate : LocationType.WizardTower;
 		}
@@ -154,13 +154,13 @@ public static class PlayerEntityService
 	public static Upgrade RandomUpgradableEntityOfType(UpgradeType upgradeType)
 	{
 		var upgradables = new List<Upgrade>();
-		if ((upgradeType & UpgradeType.Unit) != 0 || upgradeType == UpgradeType.Undefined)
+		if ((upgradeType & UpgradeType.Unit) != 0 || upgradeType == UpgradeType.None)
 			upgradables.AddRange(GetUpgradablesOrUnlockables(Singleton<UnitService>.Instance.UpgradeableUpgrades, Singleton<UnitService>.Instance.UnlockableUpgrades));
-		else if ((upgradeType & UpgradeType.Spell) != 0 || upgradeType == UpgradeType.Undefined)
+		else if ((upgradeType & UpgradeType.Spell) != 0 || upgradeType == UpgradeType.None)
 			upgradables.AddRange(GetUpgradablesOrUnlockables(Singleton<SpellService>.Instance.UpgradeableUpgrades, Singleton<SpellService>.Instance.UnlockableUpgrades));
-		else if ((upgradeType & UpgradeType.Building) != 0 || upgradeType == UpgradeType.Undefined)
+		else if ((upgradeType & UpgradeType.Building) != 0 || upgradeType == UpgradeType.None)
 			upgradables.AddRange(GetUpgradablesOrUnlockables(Singleton<BuildingService>.Instance.UpgradeableUpgrades, Singleton<BuildingService>.Instance.UnlockableUpgrades));
-		else if ((upgradeType & UpgradeType.UltimateUnit) != 0 || upgradeType == UpgradeType.Undefined)
+		else if ((upgradeType & UpgradeType.Ultimate) != 0 || upgradeType == UpgradeType.None)
 			upgradables.AddRange(GetUpgradablesOrUnlockables(Singleton<UltimateService>.Instance.UpgradeableUpgrades, Singleton<UltimateService>.Instance.UnlockableUpgrades));
 
 		return upgradables.Count > 0 ? upgradables.Random() : null;
@@ -174,7 +174,7 @@ public static class PlayerEntityService
 			case UpgradeType.Building:    return BuildingService.GetRule(upgradeRule);
 			// Ultimates are resolved through SpellService, the same as in GetCost, GetLevelRule
 			// and the icon lookups below.
-			case UpgradeType.UltimateUnit:return SpellService.GetRule(upgradeRule);
+			case UpgradeType.Ultimate:return SpellService.GetRule(upgradeRule);
 		}
 		return null;
 	}
@@ -212,7 +212,7 @@ public static class PlayerEntityService
 		{
 			case UpgradeType.Unit: return UnitService.GetCost(rule);
 			case UpgradeType.Spell: return SpellService.GetCost(rule);
-			case UpgradeType.UltimateUnit: return SpellService.GetCost(rule);
+			case UpgradeType.Ultimate: return SpellService.GetCost(rule);
 		}
 		// Buildings and unknown types cost 0 here.
 		return 0;
@@ -225,7 +225,7 @@ public static class PlayerEntityService
 			case UpgradeType.Unit:           return UnitService.LevelRule(upgrade, level);
             case UpgradeType.Spell:          return SpellService.LevelRule(upgrade, level);
 			case UpgradeType.Building:       return BuildingService.LevelRule(upgrade, level);
-			case UpgradeType.UltimateUnit:   return SpellService.LevelRule(upgrade, level);
+			case UpgradeType.Ultimate:   return SpellService.LevelRule(upgrade, level);
 		}
 		return null;
 	}
@@ -237,7 +237,7 @@ public static class PlayerEntityService
 			case UpgradeType.Unit:           return UnitService.GetIconName(upgrade);
 			case UpgradeType.Spell:          return SpellService.GetIconName(upgrade);
 			case UpgradeType.Building:       return BuildingService.GetIconName(upgrade);
-			case UpgradeType.UltimateUnit:   return SpellService.GetIconName(upgrade);
+			case UpgradeType.Ultimate:   return SpellService.GetIconName(upgrade);
 		}
 		return null;
 	}
@@ -249,7 +249,7 @@ public static class PlayerEntityService
 			case UpgradeType.Unit:           return UnitService.GetOfferIconName(upgrade);
 			case UpgradeType.Spell:          return SpellService.GetOfferIconName(upgrade);
 			case UpgradeType.Building:       return BuildingService.GetOfferIconName(upgrade);
-			case UpgradeType.UltimateUnit:   return SpellService.GetOfferIconName(upgrade);
+			case UpgradeType.Ultimate:   return SpellService.GetOfferIconName(upgrade);
 		}
 		return null;
 	}

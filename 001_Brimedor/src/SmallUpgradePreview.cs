@@ -170,7 +170,7 @@ public class SmallUpgradePreview
                 // prefabLevel picks the building look; level is not used.
                 this.villageEntity.UpdateBuilding(prefabLevel);
                 break;
-            case UpgradeType.Hero:
+            case UpgradeType.Ultimate:
                 break;
         }
     }

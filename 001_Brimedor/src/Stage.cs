@@ -451,7 +451,7 @@ public partial class Stage : PausableSingleton<Stage>
                     SceneService.LoadSceneFadeToBlack(() =>
                      { 
                         SceneService.LoadEntityUpgrade(false, VillageOverlay.Instance.VillageCamera,
-                        LocationType.Village, UpgradeType.Troll, true);
+                        LocationType.Village, UpgradeType.Unit, true);
                      }); 
 
                 }, 1);
@@ -689,7 +689,7 @@ public partial class Stage : PausableSingleton<Stage>
             {
                 LogUpgradeRuleEvent("CastSpell", rule);
             }
-            else if ( rule.Type == UpgradeType.Troll )
+            else if ( rule.Type == UpgradeType.Unit )
             {
                 LogUpgradeRuleEvent("PlaceUnit", rule);
             }
@@ -830,7 +830,7 @@ public partial class Stage : PausableSingleton<Stage>
             // Any other upgrade type, or a call with no stage instance, counts as unaffordable.
             if (PausableSingleton<Stage>.HasInstance())
             {
-                if (rule.Type == UpgradeType.Troll)
+                if (rule.Type == UpgradeType.Unit)
                 {
                     return CanAffordTroll(rule);
                 }

@@ -221,7 +221,7 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 		// info, upgrade, barracks and wizard tower stay hidden.
 		bool anyUpgrade = upgradeData.Level > 0;
 		this.barracksButton.SetActive(anyUpgrade && upgradeType == UpgradeType.Unit);
-		this.wizardTowerButton.SetActive(anyUpgrade && upgradeType == UpgradeType.WizardTower);
+		this.wizardTowerButton.SetActive(anyUpgrade && upgradeType == UpgradeType.Spell);
 		this.infoButton.SetActive(!isMinigameBuilding && anyUpgrade);
 		this.upgradeButton.SetActive(!isMinigameBuilding && EntityPanel<UpgradePanel>.CanOpen(this.VillageEntity) && upgradeData.Level > 0);
 		this.buildButton.SetActive(upgradeData.Level <= 0);

@@ -104,7 +104,7 @@ public class WorldMapPanel : Brimedor.AbstractStateSingleton<WorldMapPanel>
 					// not new.
 					var levelReachedRule = new GameProgressConditionRule
 					{
-						Type = GameProgressConditionType.LevelReached,
+						Type = GameProgressConditionType.HasPlayedStage,
 						Stage = level.LevelRule.Name,
 					};
 					if (GameProgressConditions.Check(levelReachedRule))

@@ -88,7 +88,7 @@ public class WorldmapSpecialArea:WorldmapArea {
                 case SpecialAreaType.League:
                     // The required warchief level comes from the LeagueAlterConquered unlock
                     // condition and fills the first placeholder of the localized banner text.
-                    int requiredWarchiefLevel = Rules.Settings.League.LeagueUnlockConditions.Find(x => x.Type == GameProgressConditionType.LeagueAlterConquered).WarchiefLevel;
+                    int requiredWarchiefLevel = Rules.Settings.League.LeagueUnlockConditions.Find(x => x.Type == GameProgressConditionType.HasWarchiefLevel).WarchiefLevel;
                     SceneService.LoadBannerPopup(string.Format(Localization.Get("LEAGUE_CLOSED_BANNERPOPUP"), requiredWarchiefLevel));
                     break;
                 case SpecialAreaType.Challenges:
@@ -117,7 +117,7 @@ public class WorldmapSpecialArea:WorldmapArea {
                     nameText = Polyglot.Localization.Get("LEAGUE_TITLE");
                     // OffContentDesc is optional. Only League feeds it the unlock level.
                     if (OffContentDesc != null) {
-                        int requiredWarchiefLevel = Rules.Settings.League.LeagueUnlockConditions.Find(x => x.Type == GameProgressConditionType.LeagueAlterConquered).WarchiefLevel;
+                        int requiredWarchiefLevel = Rules.Settings.League.LeagueUnlockConditions.Find(x => x.Type == GameProgressConditionType.HasWarchiefLevel).WarchiefLevel;
                         OffContentDesc.SetParameter(requiredWarchiefLevel);
                     }
                     break;

@@ -134,7 +134,7 @@ public class EntitySlotPanel : BehaviourExt
 
 		if ( !button.CanAffordCard )
 		{
-			if (button.UpgradeType == UpgradeType.Entity)
+			if (button.UpgradeType == UpgradeType.Unit)
 			{
 				SceneService.LoadGemShop( VillageOverlay.Instance.VillageCamera , PlayerEntityService.GetCost(button.Rule), null, null, "UI" );
 			}

@@ -298,7 +298,7 @@ namespace Brimedor
                 switch (rule.Type)
                 {
                     case UpgradeType.Spell:
-                    case UpgradeType.Potion:
+                    case UpgradeType.Ultimate:
                         spriteName = SpellService.GetIconName(rule);
                         break;
                     case UpgradeType.Unit:
@@ -347,7 +347,7 @@ namespace Brimedor
             switch (rule.Type)
             {
                 case UpgradeType.Spell:
-                case UpgradeType.Potion:
+                case UpgradeType.Ultimate:
                     UpdateCost(SpellService.GetCost(rule));
                     break;
                 case UpgradeType.Unit:

@@ -204,7 +204,7 @@ namespace Brimedor
             // cost is checked.
             bool result = GameProgressConditions.Check(new GameProgressConditionRule
             {
-                Type = GameProgressConditionType.BuildingProperty,
+                Type = GameProgressConditionType.HasUpgrade,
                 Upgrade = upgrade.Rule.Levels[upgrade.Level].RequiresUpgrade,
                 UpgradeLevel = upgrade.Rule.Levels[upgrade.Level].RequiresLevel
             });

@@ -160,7 +160,7 @@ namespace Brimedor
                 switch (rule.Type)
                 {
                     case UpgradeType.Spell:
-                    case UpgradeType.Potion:
+                    case UpgradeType.Ultimate:
                         spriteName = SpellService.GetIconName(rule);
                         break;
                     case UpgradeType.Unit:

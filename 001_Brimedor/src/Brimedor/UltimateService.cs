@@ -13,7 +13,7 @@ namespace Brimedor
 		
 		protected override UpgradeType Type()
 		{
-			return UpgradeType.Ult;
+			return UpgradeType.Ultimate;
 		}		
 		
 		/// <summary>

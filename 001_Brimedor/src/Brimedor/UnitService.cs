@@ -321,7 +321,7 @@ namespace Brimedor
 			bool progressConditionSatisfied = GameProgressConditions.Check(
 				new GameProgressConditionRule()
 				{
-					Type = GameProgressConditionType.Upgrade,
+					Type = GameProgressConditionType.HasUpgrade,
 					Upgrade = upgrade.Rule.Levels[upgrade.Level].RequiresUpgrade, 
 					UpgradeLevel = upgrade.Rule.Levels[upgrade.Level].RequiresLevel
 				});

@@ -123,7 +123,7 @@ namespace Brimedor
 
 			// Finishing an Alchemist Tower upgrade only completes the tutorial while its current
 			// step is SpeedupClicked; other upgrades leave the tutorial untouched.
-			if ((upgradeRule.Type == UpgradeType.AlchemistTower) 
+			if ((upgradeRule.Type == UpgradeType.Building) 
                 && Tutorials.IsCurrentTutorialActionId(LocationType.Village, ActionId.HurryUpgrade))
 			{
 				FinishCurrentTutorial();
@@ -141,7 +141,7 @@ namespace Brimedor
 
 			// Collecting the Alchemist Tower upgrade closes the SelectBlacksmith step, which is
 			// how the tutorial moves on after the player collects it.
-			if (upgradeRule.Type == UpgradeType.AlchemistTower
+			if (upgradeRule.Type == UpgradeType.Building
 			    && Tutorials.IsCurrentTutorialActionId(LocationType.Village, ActionId.SelectUpgrade))
 			{
 				FinishCurrentTutorial();

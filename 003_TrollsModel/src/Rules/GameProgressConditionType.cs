@@ -72,5 +72,18 @@ namespace TrollsModel.Rules
         NotHasPlayedTimedContent = 60,
         IsDailyEventOpen = 61,
         IsWeekendEventOpen = 62,
+        UpgradeMaxed = 63,
+        UpgradeNotMaxed = 64,
+        CampaignMaxed = 65,
+        CampaignNotMaxed = 66,
+        UpgradesAvailableNoRules = 67,
+        ConditionsAchieved = 68,
+        UserHasBossKiller = 69,
+        UserNotBossKiller = 70,
+        LocalTrackBurnedFlow = 71,
+        LocalTrackBurnedFlow2 = 72,
+        UpgradeTypeMinLevelCount = 73,
+        OlympicContentOpen = 74,
+        HalloweenContentOpen = 75,
     }
 }

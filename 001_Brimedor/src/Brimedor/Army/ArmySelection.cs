@@ -196,7 +196,7 @@ namespace Brimedor.Army
         {
             switch(upgradeType)
             {
-                case UpgradeType.Troll:
+                case UpgradeType.Unit:
                     UpdateUnitSlot(slotIndex);
                     break;
 
@@ -255,7 +255,7 @@ namespace Brimedor.Army
             }
             // The preview is updated before the GUI slot is checked, so a null GUI slot still
             // leaves the preview current.
-            trollSlot.Rule = ArmyService.FindUpgradeRule(UpgradeType.Troll, index);
+            trollSlot.Rule = ArmyService.FindUpgradeRule(UpgradeType.Unit, index);
 
             var trollGUISlot = trollGUISlots[index];
             if (trollGUISlot == null)
@@ -269,7 +269,7 @@ namespace Brimedor.Army
                 return;
             }
 
-            button.Rule = ArmyService.FindUpgradeRule(UpgradeType.Troll, index);
+            button.Rule = ArmyService.FindUpgradeRule(UpgradeType.Unit, index);
             button.Initialize();
         }
 
@@ -760,7 +760,7 @@ namespace Brimedor.Army
 
             // Ultimate slots are not created here, although DestroyAllSlots returns them to the
             // pool.
-            CreateGUISlots(trollGUISlotPrefab, trollGUISlotContent, UpgradeType.Troll, trollGUISlots);
+            CreateGUISlots(trollGUISlotPrefab, trollGUISlotContent, UpgradeType.Unit, trollGUISlots);
             CreateGUISlots(spellGUISlotPrefab, spellGUISlotContent, UpgradeType.Spell, spellSlots);
 
             CreateTrollPreview();
@@ -777,7 +777,7 @@ namespace Brimedor.Army
             string[] forcedUnits = null;
             switch(upgradeType)
             {
-                case UpgradeType.Troll:
+                case UpgradeType.Unit:
                     // Unit charges override the army rule's forced troll list.
                     if(ArmyService.HasUnitCharges())
                     {
@@ -843,7 +843,7 @@ namespace Brimedor.Army
 
         private void CreateTrollPreview()
         {
-            var count = ArmyService.GetMaxSlotCount(UpgradeType.Troll);
+            var count = ArmyService.GetMaxSlotCount(UpgradeType.Unit);
             trollSlotPositionsLayout.CreateUnitSlots(Facing.Right, count, trollSlots);
 
             // Unlike the GUI slots, unit charges are not checked here, so the preview always uses
@@ -855,7 +855,7 @@ namespace Brimedor.Army
                 var trollSlot = trollSlots[i];
                 trollSlot.ClickEvent = OnSlotClick;
 
-                var rule = ArmyService.FindUpgradeRule(UpgradeType.Troll, i);
+                var rule = ArmyService.FindUpgradeRule(UpgradeType.Unit, i);
 
                 trollSlot.Rule = rule;
                 trollSlot.IsForced = forcedUnits != null && rule != null &&
@@ -964,7 +964,7 @@ namespace Brimedor.Army
 
             lastClickedRuleContainer = slotButton;
 
-            SceneService.LoadEntityUpgrade(true, ArmyCamera, LocationType.ArmySelectUnit, UpgradeType.Troll, false,
+            SceneService.LoadEntityUpgrade(true, ArmyCamera, LocationType.ArmySelectUnit, UpgradeType.Unit, false,
                                            slotButton.Rule);
         }
 

@@ -102,7 +102,7 @@ namespace Brimedor.Preview
         /// </summary>
         private void CreateBuilding(UpgradeRule rule)
         {
-            if (rule.Type != UpgradeType.Village)
+            if (rule.Type != UpgradeType.Building)
             {
                 return;
             }
@@ -175,7 +175,7 @@ namespace Brimedor.Preview
                     case UpgradeType.Spell:
                         this.spell.CreateSpell(this.UpgradeRule);
                         break;
-                    case UpgradeType.Village:
+                    case UpgradeType.Building:
                         this.CreateBuilding(this.UpgradeRule);
                         break;
                     case UpgradeType.Ultimate:
@@ -257,7 +257,7 @@ namespace Brimedor.Preview
                         this.spell.SetDecolor(decolorAmount);
                     }
                     break;
-                case UpgradeType.Village:
+                case UpgradeType.Building:
                     if (this.villageEntity != null)
                     {
                         this.villageEntity.SetDecolor(decolorAmount);

@@ -153,14 +153,14 @@ namespace Brimedor.Village {
 
     private void UpgradesOnUpgradeCompleted(Upgrade upgrade) {
       var upgradeRule = Upgrades.UpgradeRule(upgrade);
-      if (upgradeRule != null && upgradeRule.Type == UpgradeType.Time && Tutorials.IsCurrentTutorialActionId(Location, ActionId.WaitForCompletedUpgrade)) {
+      if (upgradeRule != null && upgradeRule.Type == UpgradeType.Building && Tutorials.IsCurrentTutorialActionId(Location, ActionId.WaitForCompletedUpgrade)) {
         FinishCurrentTutorial();
       }
     }
 
     private void UpgradesOnUpgradeCollected(Upgrade upgrade) {
       var upgradeRule = Upgrades.UpgradeRule(upgrade);
-      if (upgradeRule != null && upgradeRule.Type == UpgradeType.Time && Tutorials.IsCurrentTutorialActionId(Location, ActionId.CollectUpgrade)) {
+      if (upgradeRule != null && upgradeRule.Type == UpgradeType.Building && Tutorials.IsCurrentTutorialActionId(Location, ActionId.CollectUpgrade)) {
         FinishCurrentTutorial();
       }
     }
@@ -170,7 +170,7 @@ namespace Brimedor.Village {
     /// </summary>
     public void UpgradeCollectFinished(Upgrade upgrade) {
       var upgradeRule = Upgrades.UpgradeRule(upgrade);
-      if (upgradeRule != null && upgradeRule.Type != UpgradeType.Time) {
+      if (upgradeRule != null && upgradeRule.Type != UpgradeType.Building) {
         PlayTutorial();
       }
     }
@@ -179,7 +179,7 @@ namespace Brimedor.Village {
     /// Any type other than exactly Time or Unit gets the spell title, including combined flags.
     /// </summary>
     private void UpdateTitle() {
-      if (UpgradeType == UpgradeType.Time) {
+      if (UpgradeType == UpgradeType.Building) {
         title.Key = "ENTITYUPGRADE_TITLE_BUILDING";
       } else if (UpgradeType == UpgradeType.Unit) {
         title.Key = "ENTITYUPGRADE_TITLE_UNIT";

@@ -121,14 +121,14 @@ namespace Brimedor.Village.UI
         {
             var rule = Upgrades.UpgradeRule(upgrade);
               
-            if (rule != null && (rule.Type == UpgradeType.Defense) && Tutorials.IsCurrentTutorialActionId(Location, ActionId.HurryUpgrade))
+            if (rule != null && (rule.Type == UpgradeType.Unit) && Tutorials.IsCurrentTutorialActionId(Location, ActionId.HurryUpgrade))
                 FinishCurrentTutorial();
         }
 
         private void UpgradesOnUpgradeCollected(Upgrade upgrade)
         {
             var rule = Upgrades.UpgradeRule(upgrade);
-            if (rule != null && (rule.Type == UpgradeType.Defense) && Tutorials.IsCurrentTutorialActionId(Location, ActionId.CollectUpgrade))
+            if (rule != null && (rule.Type == UpgradeType.Unit) && Tutorials.IsCurrentTutorialActionId(Location, ActionId.CollectUpgrade))
                 FinishCurrentTutorial();
         }
 
@@ -139,7 +139,7 @@ namespace Brimedor.Village.UI
         public void UpgradeCollectFinished(Upgrade upgrade)
         {
             var rule = Upgrades.UpgradeRule(upgrade);
-            if (rule != null && (rule.Type != UpgradeType.Defense))
+            if (rule != null && (rule.Type != UpgradeType.Unit))
                 PlayTutorial();
         }
 
@@ -494,7 +494,7 @@ namespace Brimedor.Village.UI
             if (!Singleton<Upgrades>.HasInstance())
                 return;
 
-            var list = PlayerEntityService.AllOfType(UpgradeType.Entity).ToList();
+            var list = PlayerEntityService.AllOfType(UpgradeType.Unit).ToList();
             list.RemoveAll(rule => rule.ComingSoon);
             // List.Sort is not stable, so the second sort does not keep the first sort's order.
             // UnitSort alone sets the final order, including the name tie-break.

@@ -237,7 +237,7 @@ namespace Brimedor.Village.UI
             var   type         = Context.Upgrade.Type;
             switch (type)
             {
-                case UpgradeType.TroopLevelUp:
+                case UpgradeType.Unit:
                     const int Troops = 2;
                     UIStack.Stack.PopToRoot(null, Troops);
                     break;

@@ -121,7 +121,7 @@ namespace Brimedor.Village.UI
         {
             Singleton<Sound>.Instance.PlayClick();
 
-            bool isBuilding = UpgradeRule.Type == UpgradeType.BUILDING;
+            bool isBuilding = UpgradeRule.Type == UpgradeType.Building;
 
             Upgrade upgrade = Singleton<Upgrades>.Instance.Upgrade(UpgradeRule);
             // Assumes a next level rule exists. At max level this is expected to be null and the
@@ -201,7 +201,7 @@ namespace Brimedor.Village.UI
             {
                 SceneService.LoadCollect(data, false, null, null, delegate
                 {
-                    ClosePanel(Upgrades.UpgradeRule(data).Type == UpgradeType.BUILDING, delegate()
+                    ClosePanel(Upgrades.UpgradeRule(data).Type == UpgradeType.Building, delegate()
                     {
                         BuildingService.SelectBuilding(this, data);
                     });
@@ -217,7 +217,7 @@ namespace Brimedor.Village.UI
             if (upgradeRule == UpgradeRule)
             {
                 Upgrades.UpgradeStarted -= OnUpgradeStarted;
-                ClosePanel(upgradeRule.Type == UpgradeType.BUILDING, delegate
+                ClosePanel(upgradeRule.Type == UpgradeType.Building, delegate
                 {
                     BuildingService.SelectBuilding(this, data);
                 });

@@ -80,12 +80,12 @@ namespace Brimedor.Village.UI
 			// last gain.
 			warchief.SetSliderValueOverride(Warchief.WarchiefExperience - Warchief.LastExperienceIncrease);
 
-			int slotCount = ArmyService.GetMaxSlotCount(UpgradeType.Army);
+			int slotCount = ArmyService.GetMaxSlotCount(UpgradeType.Unit);
 			for (int i = 0; i < units.Length; i++)
 			{
 				if (i < slotCount)
 				{
-					var unitUpgradeRule = ArmyService.FindUpgradeRule(UpgradeType.Army, i);
+					var unitUpgradeRule = ArmyService.FindUpgradeRule(UpgradeType.Unit, i);
 					if (unitUpgradeRule != null)
 					{
 						units[i].gameObject.SetActive(true);

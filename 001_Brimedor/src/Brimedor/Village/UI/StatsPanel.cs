@@ -90,7 +90,7 @@ namespace Brimedor.Village.UI
                 case UpgradeType.Spell:
                     title.Key = "SKILLS_TITLE_SPELL";
                     break;
-                case UpgradeType.WarChief:
+                case UpgradeType.Ultimate:
                     title.Key = "SKILLS_TITLE_ULTIMATE";
                     break;
                 default:
