@@ -3,10 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using Brimedor;
 using TrollsModel.Rules;
-using Levels;
+using static Levels;
 using Polyglot;
-using Templates;
-using Challenges;
+using static Templates;
+using static Challenges;
 using UnityEngine.UI;
 
 public class ChallengeEntry : BehaviourExt

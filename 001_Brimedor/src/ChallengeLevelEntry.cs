@@ -3,7 +3,7 @@ using System.Collections;
 using Brimedor;
 using TrollsModel.Rules;
 using UnityEngine.UI;
-using Levels;
+using static Levels;
 
 public class ChallengeLevelEntry : BehaviourExt
 {

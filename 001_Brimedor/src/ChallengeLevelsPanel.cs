@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Brimedor;
 using Polyglot;
 using UnityEngine.UI;
-using Challenges;
+using static Challenges;
 using TrollsModel.Rules;
 
 public class ChallengeLevelsPanel : StateDialogSingleton<ChallengeLevelsPanel>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using JetBrains.Annotations;
-using TrollsSerializer;
 using UnityEngine;
 
 /// <summary>

@@ -8,7 +8,6 @@ using Brimedor.Db;
 using Polyglot;
 using TrollsModel;
 using UnityEngine;
-using TrollsSerializer;
 using TrollsModel.Rules;
 
 public class Debug_InspectorMethods : MonoBehaviour

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Brimedor;
-using Troll;
 using TrollsModel;
 using TrollsModel.Detail;
 using TrollsModel.Rules;

@@ -1,11 +1,11 @@
 using Brimedor;
 using Brimedor.Campaign;
-using Brimedor.DialogPopup;
-using Brimedor.LastResort;
-using Brimedor.SystemPopup;
+using static Brimedor.DialogPopup;
+using static Brimedor.LastResort;
+using static Brimedor.SystemPopup;
 using Brimedor.Village;
 using Brimedor.Village.UI;
-using Brimedor.XPReward;
+using static Brimedor.XPReward;
 using Polyglot;
 using System;
 using TrollsModel;

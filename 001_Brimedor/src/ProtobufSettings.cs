@@ -129,7 +129,7 @@ public class ProtobufSettings<T, TData> : Singleton<T> where TData : class, new(
     private void Load()
     {
         // Loading runs only once; later calls are ignored.
-        if (State != LoadedState.Unloaded)
+        if (State != LoadedState.NotLoaded)
         {
             return;
         }

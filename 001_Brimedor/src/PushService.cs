@@ -5,7 +5,6 @@ using System.Text;
 using Brimedor;
 using Prime31;
 using SimpleJSON_Trolls;
-using Log = TrollsShared.Log;
 using TrollsModel;
 
 // Encapsulates the platform specific code (external scripting interface and apple specific stuff)

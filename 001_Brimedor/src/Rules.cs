@@ -181,7 +181,7 @@ public class Rules : ServiceSingleton<Rules>
     /// </summary>
     public static void LoadAllRules()
     {
-        if(State != LoadedState.None)
+        if(State != LoadedState.NotLoaded)
             return;
 
         // Set before loading so a nested call during loading sees a non-None state and returns.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using League;
+using static League;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using JetBrains.Annotations;
 using TrollsModel.Rules;
 using UnityEngine;
-using Log = Brimedor.Log;
 using Random = UnityEngine.Random;
 
 [UsedImplicitly]

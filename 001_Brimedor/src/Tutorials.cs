@@ -20,6 +20,7 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 using Guide = Brimedor.Guide;
 using Random = UnityEngine.Random;
+using ActionId = TrollsModel.TutorialRules.ActionId;
 
 /// <summary>
 /// Coordinates tutorial selection and playback. Only one tutorial runs at a time: CurrentTutorial

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using TrollsModel.Rules;
-using TrollsSerializer;
 using UnityEngine.Events;
 
 public class Unlocks : Singleton<Unlocks>

@@ -2,9 +2,9 @@ namespace Brimedor
 {
     using System;
 
-    using Achievements;
+    using static Achievements;
 
-    using Challenges;
+    using static Challenges;
 
     using JetBrains.Annotations;
 

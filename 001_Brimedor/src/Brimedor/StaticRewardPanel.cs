@@ -191,7 +191,7 @@ namespace Brimedor
             // finish button stays disabled.
             if (Chests.FixedChests.Count > RewardHolders.Length)
             {
-                Debug.LogError("There are more rewards than reward spawnPositions. Canceling method!");
+                UnityEngine.Debug.LogError("There are more rewards than reward spawnPositions. Canceling method!");
                 return;
             }
 

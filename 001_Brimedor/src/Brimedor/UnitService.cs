@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
-using TrollsSerializer;
 using TrollsModel.Rules;
 using UnityEngine;
 using UnityEngine.SceneManagement;

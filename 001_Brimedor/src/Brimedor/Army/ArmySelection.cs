@@ -385,7 +385,7 @@ namespace Brimedor.Army
             }
             else
             {
-                Debug.Log("No specific action for the LevelType of this level");
+                UnityEngine.Debug.Log("No specific action for the LevelType of this level");
                 FSMService.ClearStack();
             }
         }

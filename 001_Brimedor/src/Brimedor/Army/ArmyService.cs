@@ -220,7 +220,7 @@ namespace Brimedor.Army
     {
       ArmyData armyData = ArmyService.FindCurrentArmyData;
       for (int index = 0; index < armyData.Units.Count; ++index)
-        Debug.LogError((object) ("unit " + index.ToString() + ") " + armyData.Units[index]));
+        UnityEngine.Debug.LogError((object) ("unit " + index.ToString() + ") " + armyData.Units[index]));
       return armyData.Units.Count;
     }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Polyglot;
 using TrollsModel.Rules;
-using Levels;
+using static Levels;
 
 namespace Brimedor.Campaign
 {
@@ -79,7 +79,7 @@ namespace Brimedor.Campaign
 					}
 					else
 					{
-						Debug.LogError("Nullref to levelButtonPrefab"); 
+						UnityEngine.Debug.LogError("Nullref to levelButtonPrefab"); 
 					}
 					go.transform.SetParent(buttonPositions[i]);
 					go.transform.localPosition = Vector3.zero;

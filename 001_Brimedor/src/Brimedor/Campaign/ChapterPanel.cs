@@ -172,7 +172,7 @@ namespace Brimedor.Campaign {
 		/// <param name="action">Rule containing flags for tutorial content</param>
 		/// <param name="text">The key for the text to show on the tutorial</param>
 		public void ShowTutorialAtWorldmapButton(TutorialActionRule action, string text) {
-			Debug.Log("Show tutorial at worldmap button");
+			UnityEngine.Debug.Log("Show tutorial at worldmap button");
 			if (worldMapButton == null) {
 				Log.ErrorNullRef("ChapterPanel", "WorldmapButton", this);
 				return;

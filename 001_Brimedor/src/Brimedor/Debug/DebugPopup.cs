@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using JetBrains.Annotations;
 using Brimedor.StateMachine;
 using Brimedor.Village;
-using Troll;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,7 @@
 namespace Brimedor.Village
 {
     using Polyglot;
-    using Achievements;
+    using static Achievements;
 
     using TrollsModel;
     using UnityEngine;

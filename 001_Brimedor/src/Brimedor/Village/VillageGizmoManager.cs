@@ -3,7 +3,6 @@ using JetBrains.Annotations;
 using Brimedor.Tutorial;
 using TrollsModel.Rules;
 using TrollsModel.TutorialRules;
-using TrollsSerializer;
 using UnityEngine;
 
 namespace Brimedor.Village {

@@ -1,6 +1,5 @@
 using TrollsModel.Rules;
 using UnityEngine;
-using Log = Brimedor.Log;
 
 namespace Brimedor.Village.UI {
 	public class DisabledEntitySkill : BaseEntitySkill {

@@ -172,7 +172,7 @@ namespace Brimedor.Village.UI
 				}
 				else
 				{
-					Debug.Log("Could not find campaign: " + timedEvent.Campaign);
+					UnityEngine.Debug.Log("Could not find campaign: " + timedEvent.Campaign);
 				}
 				break;
 			}
@@ -234,8 +234,8 @@ namespace Brimedor.Village.UI
 					PowerLevel = levelRuleEnemy,
 					Tutorial = false
 				};
-				Debug.Log(RestTools.ToJson(Levels.FindLootRule(LevelData.LevelRule)));
-				Debug.Log(RestTools.ToJson(Levels.FindShardLootRule(LevelData.LevelRule)));
+				UnityEngine.Debug.Log(RestTools.ToJson(Levels.FindLootRule(LevelData.LevelRule)));
+				UnityEngine.Debug.Log(RestTools.ToJson(Levels.FindShardLootRule(LevelData.LevelRule)));
 				// Army selection opens only after the server accepts the stage selection.
 				LoginServer.Execute("Stage/Select", selectStageRequest, (response) =>
 				{
@@ -244,7 +244,7 @@ namespace Brimedor.Village.UI
 			}
 			else
 			{
-				Debug.LogError("Error, Campaign: " + timedEvent.Campaign + " or Chapter: " + timedEvent.ChapterIndex + " does not exist!");
+				UnityEngine.Debug.LogError("Error, Campaign: " + timedEvent.Campaign + " or Chapter: " + timedEvent.ChapterIndex + " does not exist!");
 			}
 		}
 

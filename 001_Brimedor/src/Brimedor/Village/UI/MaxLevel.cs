@@ -1,5 +1,4 @@
 using TrollsModel.Rules;
-using TrollsSerializer;
 using UnityEngine;
 using UnityEngine.UI;
 using Polyglot;

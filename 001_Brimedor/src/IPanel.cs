@@ -1,0 +1,6 @@
+/// <summary>
+/// A panel on the UI stack.
+/// </summary>
+public interface IPanel : IStackedObject
+{
+}
