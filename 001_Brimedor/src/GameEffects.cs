@@ -7,7 +7,6 @@ using TrollsModel;
 using TrollsModel.Detail;
 using TrollsModel.Rules;
 using UnityEngine;
-using UnityExtension;
 using Random = UnityEngine.Random;
 
 /// <summary>

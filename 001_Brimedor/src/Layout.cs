@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-using Facebook.Unity.Example;
 using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using Foundation.Tasks;
 using PlayerModel;
 using TrollsModel;
 using TrollsModel.Rules;

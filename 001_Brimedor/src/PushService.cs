@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using Brimedor;
 using Prime31;
-using SimpleJSON_Trolls;
 using Log = TrollsShared.Log;
 using TrollsModel;
 

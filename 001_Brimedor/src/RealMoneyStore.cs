@@ -6,7 +6,6 @@ using TrollsModel;
 using TrollsModel.ShopRules;
 using UnityEngine;
 using UnityEngine.Purchasing;
-using UnityEngine.Purchasing.Extension;
 
 public class GoogleReceiptPayload
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Brimedor;
-using Pathfinding;
 using TrollsModel.Rules;
 using UnityEngine;
 using Object = UnityEngine.Object;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using TrollsModel.Rules;
 using System;
 using UnityEngine.UI;
-using Spine;
 using Polyglot;
 using Brimedor.Db;
 

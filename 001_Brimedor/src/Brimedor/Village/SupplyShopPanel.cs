@@ -4,7 +4,6 @@ using UnityEngine.Serialization;
 using UnityEngine.UI;
 
 using Polyglot;
-using TouchScript.Gestures;
 using TrollsModel;
 using TrollsModel.TutorialRules;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using JetBrains.Annotations;
 using Brimedor.Tutorial;
 using Brimedor.Village.Petition;
-using Swrve;
 using TrollsModel;
 using TrollsModel.Rules;
 using TrollsModel.TutorialRules;
