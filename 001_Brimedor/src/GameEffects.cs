@@ -6,7 +6,6 @@ using TrollsModel;
 using TrollsModel.Detail;
 using TrollsModel.Rules;
 using UnityEngine;
-using UnityExtension;
 using Random = UnityEngine.Random;
 
 /// <summary>
