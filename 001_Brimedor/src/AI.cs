@@ -110,7 +110,7 @@ public class AI : PausableCoroutineBehaviour
         }
         // Movable Vikings always get the three movement abilities, unless a rule already supplied
         // one with the same name.
-        if (Unit.Side == UnitSide.Vikings && !Unit.UnitRule.Immovable)
+        if (Unit.Side == UnitSide.Enemy && !Unit.UnitRule.Immovable)
         {
             AddDefaultAbility("MoveAhead");
             AddDefaultAbility("MoveKnockback");

@@ -66,7 +66,7 @@ public class AdService : ServiceSingleton<AdService>
             VideoAdPriorities = new List<AdNetwork>
             {
                 AdNetwork.Chartboost,
-                AdNetwork.Unity
+                AdNetwork.UnityAds
             }
         };
     }

@@ -19,7 +19,7 @@ public class BarrageEffect : IEffectLogic {
         if (targetRandom) {
             GameEffects.Instance.ApplyEffect(State.Source, new PositionEffectTarget(RectHelper.RandomValue(Stage.Instance.TotalField)), State.EffectRule, true);
         } else {
-            var matcher = new UnitSideMatcher(UnitSide.Vikings, TargetingSelectionType.First, null, hitUnits, null);
+            var matcher = new UnitSideMatcher(UnitSide.Enemy, TargetingSelectionType.First, null, hitUnits, null);
             var viking = Stage.Instance.Registry.FindLeftmostViking(matcher);
 
             if (viking != null) {

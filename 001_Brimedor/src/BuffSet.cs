@@ -306,7 +306,7 @@ public class BuffSet
 			Log.ErrorNullRef("Buff", "buff");
 			return false;
 		}
-		if (!HasStatusEffect(StatusEffectMask.BuffImmunity))
+		if (!HasStatusEffect(StatusEffectMask.BuffImmune))
 		{
 			return false;
 		}
@@ -315,7 +315,7 @@ public class BuffSet
 
 	private static bool RuleGivesTemporaryImmunityToBuff(BuffRule rule, string buffName)
 	{
-		return (rule.Status & StatusEffectMask.BuffImmunity) > StatusEffectMask.None && rule.RemovesBuffs != null && rule.RemovesBuffs.Contains(buffName);
+		return (rule.Status & StatusEffectMask.BuffImmune) > StatusEffectMask.None && rule.RemovesBuffs != null && rule.RemovesBuffs.Contains(buffName);
 	}
 
 	public void ExpireBuff(string buffName)
@@ -530,7 +530,7 @@ public class BuffSet
 
 	public bool CanMove => (CurrentStatus & (StatusEffectMask.Stun | StatusEffectMask.Sleep)) == StatusEffectMask.None;
 
-	public bool IsDamageImmune => HasBuffEffect(BuffEffectType.DamageImmunity);
+	public bool IsDamageImmune => HasBuffEffect(BuffEffectType.DamageImmune);
 
 	public event Action<StatusEffectMask> BuffStatusesAdded;
 

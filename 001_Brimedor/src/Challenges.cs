@@ -115,7 +115,7 @@ public class Challenges : Singleton<Challenges>
 
         AllChallenges = new List<Challenge>();
 
-        IEnumerable<KeyValuePair<string, CampaignRule>> campaigns = Rules.Campaigns.Where(campaign => campaign.Value.Type == LevelType.CHALLENGE);
+        IEnumerable<KeyValuePair<string, CampaignRule>> campaigns = Rules.Campaigns.Where(campaign => campaign.Value.Type == LevelType.Challenge);
 
         foreach (KeyValuePair<string, CampaignRule> campaignPair in campaigns)
         {

@@ -425,7 +425,7 @@ public class ChestSelectPanel : StateDialogSingleton<ChestSelectPanel>
         lostReward.transform.localPosition = Vector3.zero;
         this.rewards.Add(lostReward.transform);
 
-        if (chest.Content == LootContentType.Upgrade)
+        if (chest.Content == LootContentType.Shards)
         {
             if (firstShardPanel.gameObject.activeSelf && !firstShardPanel.IsBeingShown())
             {
@@ -454,7 +454,7 @@ public class ChestSelectPanel : StateDialogSingleton<ChestSelectPanel>
                 {
                     GuideRule rule = new GuideRule(Localization.Get("CHESTREWARD_GOLDSTORAGE_ALREADYFULL"), false, true)
                     {
-                        Position = GuidePosition.BOTTOM
+                        Position = GuidePosition.BottomLeft
                     };
                     SceneService.LoadGuide(LocationType.ChestSelect, rule);
                     hasShowedGoldWarning = true;
@@ -472,7 +472,7 @@ public class ChestSelectPanel : StateDialogSingleton<ChestSelectPanel>
                 {
                     GuideRule rule = new GuideRule(Localization.Get("CHESTREWARD_GOLDSTORAGE_FILLED"), false, true)
                     {
-                        Position = GuidePosition.BOTTOM
+                        Position = GuidePosition.BottomLeft
                     };
                     SceneService.LoadGuide(LocationType.ChestSelect, rule);
                     hasShowedGoldWarning = true;
@@ -484,7 +484,7 @@ public class ChestSelectPanel : StateDialogSingleton<ChestSelectPanel>
             {
                 HarvestingEffectManager.Instance.Harvest(null, button.transform, new CurrencyValue(Currency.Gold, chest.Amount));
             }
-        } else if (chest.Content == LootContentType.Gem)
+        } else if (chest.Content == LootContentType.Gems)
             HarvestingEffectManager.Instance.Harvest(null, button.transform, new CurrencyValue(Currency.Gems, chest.Amount));
         else if (chest.Content == LootContentType.Supply)
             HarvestingEffectManager.Instance.Harvest(null, button.transform, new CurrencyValue(Currency.Supply, chest.Amount));
@@ -514,7 +514,7 @@ public class ChestSelectPanel : StateDialogSingleton<ChestSelectPanel>
                 namedIconColor = expSprite.Color;
                 amount = chest.Amount.ToString();
                 break;
-            case LootContentType.Gem:
+            case LootContentType.Gems:
                 NamedSprite gemSprite = RewardSpriteRegistry.Gems;
                 namedIcon = gemSprite.Sprite;
                 namedIconColor = gemSprite.Color;
@@ -532,7 +532,7 @@ public class ChestSelectPanel : StateDialogSingleton<ChestSelectPanel>
                 namedIconColor = supplySprite.Color;
                 amount = chest.Amount.ToString();
                 break;
-            case LootContentType.Upgrade:
+            case LootContentType.Shards:
                 NamedSprite shardSprite = ShardSpriteRegistry.FindByName(chest.UpgradeId.ToString());
                 namedIcon = shardSprite.Sprite;
                 namedIconColor = shardSprite.Color;

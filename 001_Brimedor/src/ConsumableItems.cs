@@ -11,7 +11,7 @@ public class ConsumableItems : Singleton<ConsumableItems>
 
 	public static event Action<ConsumableItem, int> ItemChanged;
 
-	public static IEnumerable<ConsumableItem> AvailableAddExperienceItems => IdToItemMap.Values.Where((ConsumableItem item) => item.Amount > 0 && item.Rule.Type == ConsumableItemType.Experience);
+	public static IEnumerable<ConsumableItem> AvailableAddExperienceItems => IdToItemMap.Values.Where((ConsumableItem item) => item.Amount > 0 && item.Rule.Type == ConsumableItemType.AddExperience);
 
 	/// <summary>
 	/// Takes the largest experience potion whose amount does not exceed the experience, then rounds
@@ -20,7 +20,7 @@ public class ConsumableItems : Singleton<ConsumableItems>
 	/// </summary>
 	public static void ConvertExperienceToConsumableItems(int experience, out int itemCount, out ConsumableItemRule consumableItemRule)
 	{
-		List<ConsumableItemRule> list = Rules.ConsumableItems.Values.Where((ConsumableItemRule rule) => rule.Type == ConsumableItemType.Experience).OrderBy((ConsumableItemRule rule) => rule.ExperienceAmount).ToList();
+		List<ConsumableItemRule> list = Rules.ConsumableItems.Values.Where((ConsumableItemRule rule) => rule.Type == ConsumableItemType.AddExperience).OrderBy((ConsumableItemRule rule) => rule.ExperienceAmount).ToList();
 		consumableItemRule = list[0];
 		for (int i = 1; i < list.Count; i++)
 		{
@@ -48,7 +48,7 @@ public class ConsumableItems : Singleton<ConsumableItems>
 			{
 				continue;
 			}
-			if (item.Value.Rule.Type != ConsumableItemType.Experience)
+			if (item.Value.Rule.Type != ConsumableItemType.AddExperience)
 			{
 				continue;
 			}
@@ -71,7 +71,7 @@ public class ConsumableItems : Singleton<ConsumableItems>
 			{
 				continue;
 			}
-			if (item.Value.Rule.Type != ConsumableItemType.Experience)
+			if (item.Value.Rule.Type != ConsumableItemType.AddExperience)
 			{
 				continue;
 			}

@@ -118,7 +118,7 @@ public class DeathAnimation : PausableCoroutineBehaviour
                     deathRule = unitDeath;
                     break;
                 }
-                if (unitDeath.Death == Death.Default)
+                if (unitDeath.Death == Death.Regular)
                 {
                     // Default death rule is used if no other rule was found.
                     deathRule = unitDeath;

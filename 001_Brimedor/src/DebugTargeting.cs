@@ -141,9 +141,9 @@ public class DebugTargeting : Singleton<DebugTargeting> {
         switch (entry.Source.Side) {
             case UnitSide.None:
                 return new Color32(255, 255, 255, alpha);
-            case UnitSide.Vikings:
+            case UnitSide.Enemy:
                 return new Color32(trollColor.r, trollColor.g, trollColor.b, alpha);
-            case UnitSide.Trolls:
+            case UnitSide.Player:
                 return new Color32(vikingColor.r, vikingColor.g, vikingColor.b, alpha);
             default:
                 return new Color32(0, 0, 0, 0);

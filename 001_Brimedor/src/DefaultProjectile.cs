@@ -245,7 +245,7 @@ public class DefaultProjectile : Projectile
           }
         }
         break;
-        case ProjectileType.Throwing:
+        case ProjectileType.Falling:
         {
           if (Model)
           {
@@ -340,7 +340,7 @@ public class DefaultProjectile : Projectile
       OnEndAchieved();
     }
 
-    if (Rule.Type == ProjectileType.Throwing)
+    if (Rule.Type == ProjectileType.Falling)
     {
       // The fall starts FallingDist before the range limit, e.g. with Range 8 the fall begins once
       // it has travelled more than 6 from From.
@@ -428,7 +428,7 @@ public class DefaultProjectile : Projectile
     }
 
     // уклонение
-    enemies.RemoveAll(e => e.ProjectileReaction == ProjectileReaction.Miss);
+    enemies.RemoveAll(e => e.ProjectileReaction == ProjectileReaction.Ignore);
 
     // обработка взаимодействий
     for (int i = 0; i < enemies.Count; i++)
@@ -472,9 +472,9 @@ public class DefaultProjectile : Projectile
   {
     Facing = (Facing == Facing.Left) ? Facing.Right : Facing.Left;
     MoveFacing = (MoveFacing == Facing.Left) ? Facing.Right : Facing.Left;
-    Side = (Side == UnitSide.Trolls) ? UnitSide.Vikings : UnitSide.Trolls;
+    Side = (Side == UnitSide.Player) ? UnitSide.Enemy : UnitSide.Player;
     // EnemySide is computed from the Side that was just flipped, so the two always stay opposite.
-    EnemySide = (Side == UnitSide.Vikings) ? UnitSide.Trolls : UnitSide.Vikings;
+    EnemySide = (Side == UnitSide.Enemy) ? UnitSide.Player : UnitSide.Enemy;
     CreateUnitMatcher();
   }
 

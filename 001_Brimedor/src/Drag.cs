@@ -58,7 +58,7 @@ public class Drag : Singleton<Drag>
                 if ( spellRule != null && spellRule.Targeting != null ) return spellRule.Targeting.VisualFlags;
             }
             if ( draggedSpell != null && draggedSpell.Targeting != null ) return draggedSpell.Targeting.VisualFlags;
-            return TargetingFlag.Exact;
+            return TargetingFlag.None;
         }
     }
 
@@ -307,14 +307,14 @@ public class Drag : Singleton<Drag>
         var mouseCoord = Singleton<Layout>.Instance.MouseToWorld();
         var gridCoord = mouseCoord.ToGrid();
         Vector3 result = new Vector3(mouseCoord.x, mouseCoord.y, ZSorter.GetBackLayerZ(gridCoord.y));
-        if ( (flags & TargetingFlag.SnapToColumn) == TargetingFlag.SnapToColumn ) result.x = gridCoord.x;
-        if ( (flags & TargetingFlag.SnapToRow) == TargetingFlag.SnapToRow ) result.y = gridCoord.y;
-        if ( (flags & TargetingFlag.MiddleVertical) == TargetingFlag.MiddleVertical )
+        if ( (flags & TargetingFlag.ColumnLock) == TargetingFlag.ColumnLock ) result.x = gridCoord.x;
+        if ( (flags & TargetingFlag.RowLock) == TargetingFlag.RowLock ) result.y = gridCoord.y;
+        if ( (flags & TargetingFlag.LaneLock) == TargetingFlag.LaneLock )
         {
             result.x = 0;
             result.y = gridCoord.y;
         }
-        if ( (flags & TargetingFlag.Left) == TargetingFlag.Left ) result.z = ZSorter.GetFrontZ();
+        if ( (flags & TargetingFlag.Front) == TargetingFlag.Front ) result.z = ZSorter.GetFrontZ();
         return result;
     }
 

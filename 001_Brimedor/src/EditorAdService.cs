@@ -16,7 +16,7 @@ public class EditorAdService : IAd
     {
         get
         {
-            return AdNetwork.Editor;
+            return AdNetwork.UnityEditor;
         }
     }
 

@@ -46,19 +46,19 @@ public class Experience : MonoBehaviour
 
     private static void OnAchievementCollected(AchievementLevelRule achievementLevelRule)
     {
-        GainExperience(ExperienceEventType.Achievement);
+        GainExperience(ExperienceEventType.AchievementCollected);
     }
 
     private static void OnUpgradeCollected(Upgrade upgrade)
     {
-        GainExperience(ExperienceEventType.Upgrade);
+        GainExperience(ExperienceEventType.UpgradeCollected);
     }
 
     private static void OnLevelEndedEvent(LevelRule levelDesc, LevelEndType levelEndType)
     {
         if (levelEndType == LevelEndType.Victory)
         {
-            GainExperience(ExperienceEventType.Win);
+            GainExperience(ExperienceEventType.LevelWon);
         }
     }
 

@@ -84,7 +84,7 @@ public class FightButton : BehaviourExt
 				        ()=> { StartCoroutine(WaitForAttemptRemovalBeforePlay()); } );
 		    }
 		}
-		else if ( level.Type == LevelType.Event )
+		else if ( level.Type == LevelType.TimedContent )
 		{
 		    var timer = ServerTimers.Get(Brimedor.Village.UI.EventDailyPanel.Category + "TimedContent");
             if (timer.Tickets > 0)

@@ -67,7 +67,7 @@ public class FirstShardPanel : MonoBehaviour {
 
 		yield return new WaitForSeconds(1);
 
-        Tutorials.Instance.OpenGuide(new GuideRule("GUIDE_FIRST_SHARD", false, true) { Position = GuidePosition.Bottom }); // Bottom, because the stage is top aligned
+        Tutorials.Instance.OpenGuide(new GuideRule("GUIDE_FIRST_SHARD", false, true) { Position = GuidePosition.BottomLeft }); // Bottom, because the stage is top aligned
 
         yield return new WaitForSeconds(1);
 

@@ -184,12 +184,12 @@ public class GameEffects : PausableSingleton<GameEffects>
 
             // DefaultVanish and Default act as "no change" values, so the rule can never reset a
             // unit back to them here.
-            if (effectRule.OverrideDeath != Death.DefaultVanish)
+            if (effectRule.OverrideDeath != Death.Regular)
             {
                 SetUnitDeathOverride(source, effectRule.OverrideDeath);
             }
 
-            if (effectRule.SetProjectileReaction != ProjectileReaction.Default)
+            if (effectRule.SetProjectileReaction != ProjectileReaction.None)
             {
                 SetProjectileReaction(source, effectRule.SetProjectileReaction);
             }
@@ -485,7 +485,7 @@ public class GameEffects : PausableSingleton<GameEffects>
 
         // TripleShot fires in up to three rows. Rows that would fall outside the field are left
         // out, so an edge lane fires only two shots.
-        if (spawn.Projectile.Type == ProjectileType.TripleShot)
+        if (spawn.Projectile.Type == ProjectileType.TriLane)
         {
             // next row
             if (source.Grid.y >= (Stage.Instance.TotalField.min.y + 1))
@@ -519,14 +519,14 @@ public class GameEffects : PausableSingleton<GameEffects>
     {
         switch (spawn.Column)
         {
-            case ColumnSpawnType.None:
+            case ColumnSpawnType.Default:
             default:
                 return source.Position;
-            case ColumnSpawnType.Left:
+            case ColumnSpawnType.OffScreenLeft:
                 // Column Left spawns at x = -4 in the source's row. Column Right spawns one column
                 // past the field's right edge.
                 return new Vector2(-4, source.Grid.y);
-            case ColumnSpawnType.Right:
+            case ColumnSpawnType.OffScreenRight:
                 return new Vector2(Stage.Instance.TotalField.max.x + 1, source.Grid.y);
         }
     }
@@ -535,11 +535,11 @@ public class GameEffects : PausableSingleton<GameEffects>
     {
         switch (spawn.Column)
         {
-            case ColumnSpawnType.Left:
+            case ColumnSpawnType.OffScreenLeft:
                 return new Vector2(-4, source.Grid.y);
-            case ColumnSpawnType.Right:
+            case ColumnSpawnType.OffScreenRight:
                 return new Vector2(Stage.Instance.TotalField.max.x + 1, source.Grid.y);
-            case ColumnSpawnType.None:
+            case ColumnSpawnType.Default:
                 if (source.Unit == null)
                 {
                     return source.Position;
@@ -915,10 +915,10 @@ public class GameEffects : PausableSingleton<GameEffects>
         {
             switch (buffCondition.Type)
             {
-                case BuffConditionType.And:
+                case BuffConditionType.HasBuff:
                     applyBuffConditions = target.Buffs.HasBuff(buff) ? true : applyBuffConditions;
                     break;
-                case BuffConditionType.Not:
+                case BuffConditionType.NotHasBuff:
                     applyBuffConditions = target.Buffs.HasBuff(buff) ? applyBuffConditions : true;
                     break;
             }
@@ -1026,19 +1026,19 @@ public class GameEffects : PausableSingleton<GameEffects>
     {
         switch (rule.Type)
         {
-            case RuleType.Attack:
+            case RuleType.ApplyAttack:
                 ApplyAttack(source, target, null, rule as ApplyAttackRule);
                 break;
-            case RuleType.Buff:
+            case RuleType.ApplyBuff:
                 ApplyBuff(source, target, rule as ApplyBuffRule);
                 break;
-            case RuleType.Heal:
+            case RuleType.ApplyHeal:
                 ApplyHeal(source, target, rule as ApplyHealRule);
                 break;
-            case RuleType.Knockback:
+            case RuleType.ApplyKnockback:
                 ApplyKnockback(source, target, rule as ApplyKnockbackRule);
                 break;
-            case RuleType.Spawn:
+            case RuleType.ApplySpawn:
                 ApplySpawn(source, target, rule as ApplySpawnRule);
                 break;
             case RuleType.Fx:

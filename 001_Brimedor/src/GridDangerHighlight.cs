@@ -78,7 +78,7 @@ public class GridDangerHighlight : Singleton<GridDangerHighlight>
         if (firstViking == null) // find it
         {
             firstViking = Stage.Instance.Registry.FindViking(
-                new UnitSideMatcher(UnitSide.Vikings, TargetingSelectionType.Random));
+                new UnitSideMatcher(UnitSide.Enemy, TargetingSelectionType.Random));
             dangerZonesIsOn = false;
             DangerHighlightField.Hide();
             DangerHighlightLane.Hide();

@@ -33,8 +33,8 @@ public class GridHighlights : Singleton<GridHighlights>
     /// </summary>
     public void UpdateHighlights( float gridX, float gridY, TargetingFlag targetingFlag  )
     {
-        UpdateHighlight( gridColumnHighlight, gridX, gridY, targetingFlag, TargetingFlag.Vertical );
-        UpdateHighlight( gridRowHighlight, gridX, gridY, targetingFlag, TargetingFlag.Horizontal );
+        UpdateHighlight( gridColumnHighlight, gridX, gridY, targetingFlag, TargetingFlag.HighlightColumn );
+        UpdateHighlight( gridRowHighlight, gridX, gridY, targetingFlag, TargetingFlag.HighlightRow );
     }
 
     private static void UpdateHighlight( GridHighlight highlight, float gridX, float gridY, TargetingFlag targetingFlag, TargetingFlag barFlag )

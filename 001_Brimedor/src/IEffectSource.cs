@@ -44,10 +44,10 @@ public class UnitEffectSource : IEffectSource {
         get {
             // Any side other than the two armies has no enemy and yields None.
             switch (Side) {
-                case UnitSide.Trolls:
-                    return UnitSide.Vikings;
-                case UnitSide.Vikings:
-                    return UnitSide.Trolls;
+                case UnitSide.Player:
+                    return UnitSide.Enemy;
+                case UnitSide.Enemy:
+                    return UnitSide.Player;
                 default:
                     return UnitSide.None;
             }
@@ -118,10 +118,10 @@ public class EntityEffectSource : IEffectSource {
     public UnitSide EnemySide {
         get {
             switch (Side) {
-                case UnitSide.Trolls:
-                    return UnitSide.Vikings;
-                case UnitSide.Vikings:
-                    return UnitSide.Trolls;
+                case UnitSide.Player:
+                    return UnitSide.Enemy;
+                case UnitSide.Enemy:
+                    return UnitSide.Player;
                 default:
                     return UnitSide.None;
             }
@@ -255,13 +255,13 @@ public class SpellEffectSource : IEffectSource {
 
     public UnitSide Side {
         get {
-            return UnitSide.Trolls;
+            return UnitSide.Player;
         }
     }
 
     public UnitSide EnemySide {
         get {
-            return UnitSide.Vikings;
+            return UnitSide.Enemy;
         }
     }
 
@@ -340,10 +340,10 @@ public class ProjectileEffectSource : IEffectSource {
     public UnitSide EnemySide {
         get {
             switch (Side) {
-                case UnitSide.Trolls:
-                    return UnitSide.Vikings;
-                case UnitSide.Vikings:
-                    return UnitSide.Trolls;
+                case UnitSide.Player:
+                    return UnitSide.Enemy;
+                case UnitSide.Enemy:
+                    return UnitSide.Player;
                 default:
                     return UnitSide.None;
             }

@@ -335,7 +335,7 @@ public class Levels : Singleton<Levels>
                 CompleteCampaignLevel(rule);
                 break;
 
-            case LevelType.Tutorial:
+            case LevelType.UnitTutorial:
                 CompleteTutorialLevel(rule);
                 break;
             case LevelType.League:
@@ -911,7 +911,7 @@ public class Levels : Singleton<Levels>
                     text.UpdateLayout("LEAGUE_TITLE", levelRule.PrevLevels.Count + 1);
                 }
                 break;
-            case LevelType.LootBox:
+            case LevelType.Debug:
                 {
                     text.UpdateLayout("DEBUG_TITLE", 0);
                 }

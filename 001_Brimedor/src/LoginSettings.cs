@@ -14,7 +14,7 @@ public class LoginSettings : ProtobufSettings<LoginSettings, LoginSettingsData>
 #if PRODUCTIVE
         get { return DeploymentType.Live; }
 #else
-            get { return DeploymentType.Development; }
+            get { return DeploymentType.Dev; }
 #endif
     }
 
@@ -53,12 +53,12 @@ public class LoginSettings : ProtobufSettings<LoginSettings, LoginSettingsData>
         if (Data.PlayerIds == null || Data.PlayerIds.IsNullOrEmpty())
         {
             playerIds = new Dictionary<DeploymentType, string>()
-            { { DeploymentType.Development, playerId },
+            { { DeploymentType.Dev, playerId },
               { DeploymentType.Testing, playerId },
               { DeploymentType.Live, playerId },
             };
             Data.PlayerIds = new Dictionary<DeploymentType, string>()
-            { { DeploymentType.Development, Data.PlayerId },
+            { { DeploymentType.Dev, Data.PlayerId },
               { DeploymentType.Testing, Data.PlayerId },
               { DeploymentType.Live, Data.PlayerId },
             };
@@ -66,7 +66,7 @@ public class LoginSettings : ProtobufSettings<LoginSettings, LoginSettingsData>
         else
         {
             playerIds = new Dictionary<DeploymentType, string>()
-            { { DeploymentType.Development, Decrypt(Data.PlayerIds[DeploymentType.Development]) },
+            { { DeploymentType.Dev, Decrypt(Data.PlayerIds[DeploymentType.Dev]) },
               { DeploymentType.Testing, Decrypt(Data.PlayerIds[DeploymentType.Testing]) },
               { DeploymentType.Live, Decrypt(Data.PlayerIds[DeploymentType.Live]) },
             };

@@ -114,7 +114,7 @@ public class MainGuiConnect : PausableSingleton<MainGuiConnect>
         ultimateSlotPanel.EntityPressed+=OnUltimateSlotClicked;
         
         // Planned defense hides the spell panels until the play button is pressed.
-        if (Stage.Instance.GeneratedLevel.GameMode==GameMode.PlannedDefense)
+        if (Stage.Instance.GeneratedLevel.GameMode==GameMode.Preplace)
         {
             ShowSpellPanel(false);
             plannedDefenseButton.SetListener(OnClickPlayButton);
@@ -277,7 +277,7 @@ public class MainGuiConnect : PausableSingleton<MainGuiConnect>
             Drag.Instance.DragSpell(SelectedSpellRule);
         }
 
-        var matcher = Matchers.CreateGridMatcher(world.ToGrid(), UnitSide.Trolls, TargetingSelectionType.Tile);
+        var matcher = Matchers.CreateGridMatcher(world.ToGrid(), UnitSide.Player, TargetingSelectionType.One);
         Troll troll = Stage.Instance.Registry!=null ? Stage.Instance.Registry.FindTroll(matcher) : null;
 
         if (troll == null)
@@ -315,7 +315,7 @@ public class MainGuiConnect : PausableSingleton<MainGuiConnect>
 
         var currentState = gridFSM.CurrentState;
         Drag.Instance.StopDrag();
-        var troll= Stage.Instance.Registry.FindTroll(Matchers.CreateGridMatcher(world.ToGrid(), UnitSide.Trolls, TargetingSelectionType.Tile));
+        var troll= Stage.Instance.Registry.FindTroll(Matchers.CreateGridMatcher(world.ToGrid(), UnitSide.Player, TargetingSelectionType.One));
         bool currentSelectedTroll = troll == SelectedTroll;
         
         if (currentState == trollPressed)

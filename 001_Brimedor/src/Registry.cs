@@ -135,9 +135,9 @@ public class Registry {
         switch (matcher.Selection) {
             case TargetingSelectionType.Random:
                 return FindOneRandomTroll(matcher);
-            case TargetingSelectionType.Leftmost:
+            case TargetingSelectionType.Left:
                 return FindLeftmostTroll(matcher);
-            case TargetingSelectionType.Rightmost:
+            case TargetingSelectionType.Right:
                 return FindRightmostTroll(matcher);
             default:
                 return FindOneTroll(matcher);
@@ -148,9 +148,9 @@ public class Registry {
         switch (matcher.Selection) {
             case TargetingSelectionType.Random:
                 return FindOneRandomViking(matcher);
-            case TargetingSelectionType.Leftmost:
+            case TargetingSelectionType.Left:
                 return FindLeftmostViking(matcher);
-            case TargetingSelectionType.Rightmost:
+            case TargetingSelectionType.Right:
                 return FindRightmostViking(matcher);
             default:
                 return FindOneViking(matcher);
@@ -178,10 +178,10 @@ public class Registry {
             case TargetingSelectionType.Random:
                 Troll oneRandomTroll = FindOneRandomTroll(matcher);
                 return oneRandomTroll == null ? EmptyTrollList : new List<Troll> {oneRandomTroll};
-            case TargetingSelectionType.Leftmost:
+            case TargetingSelectionType.Left:
                 Troll leftmostTroll = FindLeftmostTroll(matcher);
                 return leftmostTroll == null ? EmptyTrollList : new List<Troll> {leftmostTroll};
-            case TargetingSelectionType.Rightmost:
+            case TargetingSelectionType.Right:
                 Troll rightmostTroll = FindRightmostTroll(matcher);
                 return rightmostTroll == null ? EmptyTrollList : new List<Troll> {rightmostTroll};
             default:
@@ -214,13 +214,13 @@ public class Registry {
                     yield return unit;
                 }
                 break;
-            case TargetingSelectionType.Leftmost:
+            case TargetingSelectionType.Left:
                 Viking leftmost = FindLeftmostViking(matcher);
                 if (leftmost) {
                     yield return leftmost;
                 }
                 break;
-            case TargetingSelectionType.Rightmost:
+            case TargetingSelectionType.Right:
                 Viking rightmost = FindRightmostViking(matcher);
                 if (rightmost) {
                     yield return rightmost;
@@ -240,10 +240,10 @@ public class Registry {
     /// an empty list.
     /// </summary>
     public IEnumerable<Unit> FindUnits(IUnitMatcher matcher) {
-        if (matcher.Side == UnitSide.Trolls) {
+        if (matcher.Side == UnitSide.Player) {
             return FindTrolls(matcher).Cast<Unit>();
         }
-        if (matcher.Side == UnitSide.Vikings) {
+        if (matcher.Side == UnitSide.Enemy) {
             return FindVikings(matcher).Cast<Unit>();
         }
         return EmptyUnitList;

@@ -206,7 +206,7 @@ public partial class Stage : PausableSingleton<Stage>
             _askedForPayToWin = false;
             _paidToWin = false;
             _freeUltimate = false;
-			if ( GeneratedLevel.GameMode == GameMode.PlannedDefense)
+			if ( GeneratedLevel.GameMode == GameMode.Preplace)
                 StartPlannedDefense();
 
             // Hide all objective UIs
@@ -219,13 +219,13 @@ public partial class Stage : PausableSingleton<Stage>
                 {
                     switch ( obj.Type )
                     {
-                        case ObjectiveType.Hunt:
+                        case ObjectiveType.Timed:
                             _objectiveDuration = obj.Duration;
                             VikingRushUI.Instance.Show();
                             VikingRushUI.Instance.UpdateTime( _objectiveDuration, _objectiveDuration );
                             VikingRushUI.Instance.UpdateScore(0);
                             break;
-                        case ObjectiveType.Survive:
+                        case ObjectiveType.Default:
                             WaveProgressBar.Instance.Show();
                             break;
                     }
@@ -271,7 +271,7 @@ public partial class Stage : PausableSingleton<Stage>
                 UnitRule rule = unitGridSetup.UnitRule;
                 switch ( rule.Side )
                 {
-                    case UnitSide.Good:
+                    case UnitSide.Player:
                         // A level of 0 or less means "use the player's own upgrade level and
                         // stars".
                         if ( troopLevel <= 0 )
@@ -288,7 +288,7 @@ public partial class Stage : PausableSingleton<Stage>
                         troll.HealthPercent = unitGridSetup.HealthPercent;
                         _registry.Reserve(unitGridSetup.Grid, troll);
                         break;
-                    case UnitSide.Evil:
+                    case UnitSide.Enemy:
                         // Enemies without an explicit level use the stage's enemy level.
                         if ( troopLevel <= 0 )
                             troopLevel = GeneratedLevel.EnemyLevel;
@@ -445,7 +445,7 @@ public partial class Stage : PausableSingleton<Stage>
                     }, 1);
                 }
             }
-            else if (levelRule.Type == LevelType.TrollTrial)
+            else if (levelRule.Type == LevelType.UnitTutorial)
             {
                 UIStack.Stack.PopToRoot(() => { 
                     SceneService.LoadSceneFadeToBlack(() =>
@@ -456,7 +456,7 @@ public partial class Stage : PausableSingleton<Stage>
 
                 }, 1);
             }
-            else if (levelRule.Type == LevelType.Test)
+            else if (levelRule.Type == LevelType.Debug)
             {
                 var lastRootScene = SceneService.LastRootScene;
                 // Test levels return to the league screen over whichever root scene was open last.
@@ -506,7 +506,7 @@ public partial class Stage : PausableSingleton<Stage>
                         break;
                 }
             }
-            else if (levelRule.Type == LevelType.DailyEvent)
+            else if (levelRule.Type == LevelType.TimedContent)
             {
                 UIStack.Stack.PopToRoot(() =>
                 {
@@ -575,7 +575,7 @@ public partial class Stage : PausableSingleton<Stage>
 
 
             TargetingRule targetingRule = levelRule.Targeting;
-            if ( targetingRule != null && targetingRule.Mode == TargetingType.Lane )
+            if ( targetingRule != null && targetingRule.Mode == TargetingType.SpellLane )
             {
                 IEffectTarget target = Targeting.FindSpellLane(position, targetingRule);
                 position = target.Position;
@@ -627,7 +627,7 @@ public partial class Stage : PausableSingleton<Stage>
             }
 
             TargetingRule targetingRule = levelRule.Targeting;
-            if ( targetingRule != null && targetingRule.Mode == TargetingType.Lane )
+            if ( targetingRule != null && targetingRule.Mode == TargetingType.SpellLane )
             {
                 IEffectTarget target = Targeting.FindSpellLane( position, targetingRule );
                 position = target.Position;
@@ -1023,7 +1023,7 @@ public partial class Stage : PausableSingleton<Stage>
             // straight to defeat.
             if ( _gameState.Objectives.AnyObjectivesFailed && !_paidToWin )
             {
-                if ( !_askedForPayToWin && LevelRule.Type != LevelType.Challenge && LevelRule.Type != LevelType.Test )
+                if ( !_askedForPayToWin && LevelRule.Type != LevelType.Challenge && LevelRule.Type != LevelType.Debug )
                 {
                     State = LevelState.AboutToFail;
                 }
@@ -1129,7 +1129,7 @@ public partial class Stage : PausableSingleton<Stage>
             // always earns at least 1 star.
             int starCount = score <= limits[0] ? 3 : score <= limits[1] ? 2 : 1;
             if ( LevelRule != null )
-                if ( LevelRule.Type != LevelType.Test )
+                if ( LevelRule.Type != LevelType.Debug )
                     Levels.Complete( LevelRule.Name, starCount );
 
             

@@ -74,7 +74,7 @@ public static class Targeting
     /// </summary>
     private static UnitSide FindTargetingSide(IEffectSource source, TargetingRule targeting)
     {
-        return targeting.Side == UnitSideTargeting.Ally ? source.Side : source.EnemySide;
+        return targeting.Side == UnitSideTargeting.Friendly ? source.Side : source.EnemySide;
     }
 
     /// <summary>
@@ -89,8 +89,8 @@ public static class Targeting
         }
 
         return source.Unit.Facing == Facing.Right
-            ? TargetingSelectionType.Rightmost
-            : TargetingSelectionType.Leftmost;
+            ? TargetingSelectionType.Right
+            : TargetingSelectionType.Left;
     }
 
     private static IEffectTarget FindArea(

@@ -284,7 +284,7 @@ public class Templates : Singleton<Templates>
 			template.StartingMojoOverride = levelTemplateRule.StartingMojoOverride;
 		}
 
-		if (levelTemplateRule.GameMode != GameMode.None)
+		if (levelTemplateRule.GameMode != GameMode.Default)
 		{
 			template.GameMode = levelTemplateRule.GameMode;
 		}
@@ -705,24 +705,24 @@ public class Templates : Singleton<Templates>
 			return new List<SpawnTime>();
 		}
 
-		int normalBudget = template.SpawnBlockBudgets[BudgetType.NormalUnits].TotalBudget;
-		int specialBudget = template.SpawnBlockBudgets[BudgetType.SpecialUnits].TotalBudget;
+		int normalBudget = template.SpawnBlockBudgets[BudgetType.Normal].TotalBudget;
+		int specialBudget = template.SpawnBlockBudgets[BudgetType.Special].TotalBudget;
 		int budgetLeftOverFromSpecialEnemies;
 
 		// Exit if enemy budgets are not found
 		var enemyBudgets = template.EnemyBudgets;
-		if (!enemyBudgets.ContainsKey(BudgetType.SpecialUnits))
+		if (!enemyBudgets.ContainsKey(BudgetType.Special))
 		{
 			Log.Error("CreateLevel", "Missing special enemy budget when generating level " + levelRule.Name + ".",
 					  null);
 			return new List<SpawnTime>();
 		}
 
-		var specialEnemies = CreateEnemyList(enemyBudgets[BudgetType.SpecialUnits], specialBudget,
+		var specialEnemies = CreateEnemyList(enemyBudgets[BudgetType.Special], specialBudget,
 											 out budgetLeftOverFromSpecialEnemies);
 
 		// Exit if enemy budgets are not found
-		if (!enemyBudgets.ContainsKey(BudgetType.NormalUnits))
+		if (!enemyBudgets.ContainsKey(BudgetType.Normal))
 		{
 			Log.Error("CreateLevel", "Missing normal enemy budget when generating level " + levelRule.Name + ".",
 					  null);
@@ -731,7 +731,7 @@ public class Templates : Singleton<Templates>
 
 		// Budget left over from special enemies (it can be negative) is added to the normal
 		// budget. The out variable is reused afterwards and then ignored.
-		var normalEnemies = CreateEnemyList(enemyBudgets[BudgetType.NormalUnits], normalBudget + budgetLeftOverFromSpecialEnemies,
+		var normalEnemies = CreateEnemyList(enemyBudgets[BudgetType.Normal], normalBudget + budgetLeftOverFromSpecialEnemies,
 											out budgetLeftOverFromSpecialEnemies);
 
 		// Create the spawns for each power setting
@@ -755,8 +755,8 @@ public class Templates : Singleton<Templates>
 			int blockDuration = template.Durations[powerSetting];
 			var enemiesInBlock = new List<SpawnTime>();
 
-			int normalBlockBudget = template.SpawnBlockBudgets[BudgetType.NormalUnits].Budgets[powerSetting];
-			int specialBlockBudget = template.SpawnBlockBudgets[BudgetType.SpecialUnits].Budgets[powerSetting];
+			int normalBlockBudget = template.SpawnBlockBudgets[BudgetType.Normal].Budgets[powerSetting];
+			int specialBlockBudget = template.SpawnBlockBudgets[BudgetType.Special].Budgets[powerSetting];
 
 			normalBudgetSpend += normalBlockBudget;
 			specialBudgetSpend += specialBlockBudget;
@@ -1089,8 +1089,8 @@ public class Templates : Singleton<Templates>
 		template.Waves = waves;
 		template.Breaks = breaks;
 		template.Durations = durations;
-		template.SpawnBlockBudgets[BudgetType.NormalUnits] = new SpawnBlockBudget(BudgetType.NormalUnits) { Budgets = normalBudgets };
-		template.SpawnBlockBudgets[BudgetType.SpecialUnits] = new SpawnBlockBudget(BudgetType.SpecialUnits) { Budgets = specialBudgets };
+		template.SpawnBlockBudgets[BudgetType.Normal] = new SpawnBlockBudget(BudgetType.Normal) { Budgets = normalBudgets };
+		template.SpawnBlockBudgets[BudgetType.Special] = new SpawnBlockBudget(BudgetType.Special) { Budgets = specialBudgets };
 	}
 
 	static void ComputeBlockBudget(int difficulty, PowerCurveRule powerCurve, Template template)
@@ -1121,15 +1121,15 @@ public class Templates : Singleton<Templates>
 
 			// The high entry's lists are indexed with the low entry's count, so both lists must be
 			// at least that long.
-			for (int i = 0; i < lowPowerCurve.Budgets[BudgetType.NormalUnits].Count; ++i)
+			for (int i = 0; i < lowPowerCurve.Budgets[BudgetType.Normal].Count; ++i)
 			{
-				int budget = Mathf.RoundToInt(lowPowerCurve.Budgets[BudgetType.NormalUnits][i] * (1.0f - t) + highPowerCurve.Budgets[BudgetType.NormalUnits][i]*t);
+				int budget = Mathf.RoundToInt(lowPowerCurve.Budgets[BudgetType.Normal][i] * (1.0f - t) + highPowerCurve.Budgets[BudgetType.Normal][i]*t);
 				normalBudgets.Add(budget);
 			}
 
-			for (int i = 0; i < lowPowerCurve.Budgets[BudgetType.SpecialUnits].Count; ++i)
+			for (int i = 0; i < lowPowerCurve.Budgets[BudgetType.Special].Count; ++i)
 			{
-				int budget = Mathf.RoundToInt(lowPowerCurve.Budgets[BudgetType.SpecialUnits][i] * (1.0f - t) + highPowerCurve.Budgets[BudgetType.SpecialUnits][i]*t);
+				int budget = Mathf.RoundToInt(lowPowerCurve.Budgets[BudgetType.Special][i] * (1.0f - t) + highPowerCurve.Budgets[BudgetType.Special][i]*t);
 				specialBudgets.Add(budget);
 			}
 		}
@@ -1144,8 +1144,8 @@ public class Templates : Singleton<Templates>
 		template.Waves = powerCurve.Waves;
 		template.Breaks = powerCurve.Breaks;
 		template.Durations = powerCurve.Durations;
-		template.SpawnBlockBudgets[BudgetType.NormalUnits] = new SpawnBlockBudget(BudgetType.NormalUnits) { Budgets = normalBudgets };
-		template.SpawnBlockBudgets[BudgetType.SpecialUnits] = new SpawnBlockBudget(BudgetType.SpecialUnits) { Budgets = specialBudgets };
+		template.SpawnBlockBudgets[BudgetType.Normal] = new SpawnBlockBudget(BudgetType.Normal) { Budgets = normalBudgets };
+		template.SpawnBlockBudgets[BudgetType.Special] = new SpawnBlockBudget(BudgetType.Special) { Budgets = specialBudgets };
 	}
 
 	static void FindClosestPowerCurveEntries(int powerLevel, PowerCurveRule powerCurves, out PowerLevelBudgetRule lowPowerCurve,

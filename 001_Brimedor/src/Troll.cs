@@ -12,7 +12,7 @@ public class Troll: Unit {
   }
 
   public override UnitSide Side {
-    get { return UnitSide.Trolls; }
+    get { return UnitSide.Player; }
   }
 
   private static readonly string HealthRegenBuffName = "HealthRegenVisual";

@@ -114,7 +114,7 @@ public class UIGenerateLevelPanel : MonoBehaviour
             EnemyLevel = enemyLevel,
             Difficulty = difficulty,
             Templates = this.templatePanel.SelectedTemplates,
-            Type = LevelType.Secret
+            Type = LevelType.Debug
         };
         return rule;
     }

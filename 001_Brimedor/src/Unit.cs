@@ -11,7 +11,7 @@ using Random = System.Random;
 
 public class Unit : Entity
 {
-	private ProjectileReaction projectileReaction = ProjectileReaction.ALLOW;
+	private ProjectileReaction projectileReaction = ProjectileReaction.Impact;
 
     [NonSerialized]
     private UnitSettings settings;
@@ -31,7 +31,7 @@ public class Unit : Entity
     [NonSerialized]
 	private int minimumHitPoints;
 
-	public Death OverrideDeath = Death.BLOOD;
+	public Death OverrideDeath = Death.None;
 	public float StartingHealthPercent = 1f;
 
 	private bool dead;
@@ -103,7 +103,7 @@ public class Unit : Entity
 
 	public UnitLevelRule Rule { get; private set; }
 
-	public bool Targetable { get { return !buffs.HasStatusEffect(StatusEffectMask.UNTARGETABLE); } }
+	public bool Targetable { get { return !buffs.HasStatusEffect(StatusEffectMask.Untargetable); } }
 
 	public virtual UnitSide Side { get { return UnitSide.None; } }
 
@@ -111,11 +111,11 @@ public class Unit : Entity
 
 	public bool Dead { get { return dead; } }
 
-	public bool Stunned { get { return buffs.HasStatusEffect(StatusEffectMask.STUN); } }
+	public bool Stunned { get { return buffs.HasStatusEffect(StatusEffectMask.Stun); } }
 
-	public bool Frozen { get { return buffs.HasStatusEffect(StatusEffectMask.FREEZE); } }
+	public bool Frozen { get { return buffs.HasStatusEffect(StatusEffectMask.Freeze); } }
 
-	public bool LightningStroke { get { return buffs.HasStatusEffect(StatusEffectMask.LIGHTNING_STROKE); } }
+	public bool LightningStroke { get { return buffs.HasStatusEffect(StatusEffectMask.LightningStroke); } }
 
 	public bool Hidden { get; set; }
 
@@ -130,7 +130,7 @@ public class Unit : Entity
 
 	public override Facing DefaultFacing
 	{
-		get { return Side == UnitSide.Vikings ? Facing.Left : Facing.Right; }
+		get { return Side == UnitSide.Enemy ? Facing.Left : Facing.Right; }
 	}
 
 	public bool IsImmuneToBuff(string buffName)
@@ -146,8 +146,8 @@ public class Unit : Entity
 		{
 			switch (Side)
 			{
-				case UnitSide.Trolls: return UnitSide.Vikings;
-				case UnitSide.Vikings: return UnitSide.Trolls;
+				case UnitSide.Player: return UnitSide.Enemy;
+				case UnitSide.Enemy: return UnitSide.Player;
 				default: return UnitSide.None;
 			}
 		}
@@ -224,7 +224,7 @@ public class Unit : Entity
 		// 75.
 		HitPoints = Mathf.RoundToInt(MaxHitPoints * StartingHealthPercent);
 
-		ApplyTriggers(Source, Target, UnitEffectTriggerType.ON_ENTITY_CREATED, null);
+		ApplyTriggers(Source, Target, UnitEffectTriggerType.Spawn, null);
 
 		if (GameOverlay.HasInstance())
 		{
@@ -307,14 +307,14 @@ public class Unit : Entity
 		switch (attachmentPoint)
 		{
 			case AttachmentPoint.CENTER: return Transform;
-			case AttachmentPoint.DAMAGE_NUMBER: return DamageNumberPoint;
-			case AttachmentPoint.HEALTH_BAR: return HealthbarPoint;
-			case AttachmentPoint.PROJECTILE: return ProjectilePoint;
-			case AttachmentPoint.OVERHEAD_ICON: return OverheadIconPoint;
-			case AttachmentPoint.GROUND: return GroundPoint;
-			case AttachmentPoint.CHEST: return ChestPoint;
-			case AttachmentPoint.HEAD: return HeadPoint;
-			case AttachmentPoint.BACK: return BackPoint;
+			case AttachmentPoint.DamageNumber: return DamageNumberPoint;
+			case AttachmentPoint.Healthbar: return HealthbarPoint;
+			case AttachmentPoint.Projectile: return ProjectilePoint;
+			case AttachmentPoint.OverheadIcon: return OverheadIconPoint;
+			case AttachmentPoint.Ground: return GroundPoint;
+			case AttachmentPoint.Chest: return ChestPoint;
+			case AttachmentPoint.Head: return HeadPoint;
+			case AttachmentPoint.Back: return BackPoint;
 			default: return Transform;
 		}
 	}
@@ -335,12 +335,12 @@ public class Unit : Entity
 
 		// Freeze and Hidden also get handlers here, outside the per-type loop, so they act for the
 		// whole mask.
-		if ((statusEffectMask & StatusEffectMask.FREEZE) > 0)
+		if ((statusEffectMask & StatusEffectMask.Freeze) > 0)
 		{
 			FreezeScripts();
 		}
 
-		if ((statusEffectMask & StatusEffectMask.HIDDEN) > 0)
+		if ((statusEffectMask & StatusEffectMask.Invisible) > 0)
 		{
 			RenderUtils.ToggleRenderers(gameObject, false);
 		}
@@ -358,12 +358,12 @@ public class Unit : Entity
 			OnStatusEffectRemoved(statusEffectTypes[i]);
 		}
 
-		if ((statusEffectMask & StatusEffectMask.FREEZE) > 0)
+		if ((statusEffectMask & StatusEffectMask.Freeze) > 0)
 		{
 			UnFreezeScripts();
 		}
 
-		if ((statusEffectMask & StatusEffectMask.HIDDEN) > 0)
+		if ((statusEffectMask & StatusEffectMask.Invisible) > 0)
 		{
 			RenderUtils.ToggleRenderers(gameObject, true);
 		}
@@ -416,7 +416,7 @@ public class Unit : Entity
 
 		// The order is vulnerability, then shield, then the zero check. Example: 10 damage with
 		// add 2 and multiply 1.5 rounds to 18 before the shield absorbs any of it.
-		if (buffs.HasStatusEffect(StatusEffectMask.VULNERABLE))
+		if (buffs.HasStatusEffect(StatusEffectMask.Vulnerable))
 		{
 			int add;
 			float multiply;
@@ -425,7 +425,7 @@ public class Unit : Entity
 			damage = Mathf.RoundToInt(damage * multiply);
 		}
 
-		if (buffs.HasStatusEffect(StatusEffectMask.SHIELD))
+		if (buffs.HasStatusEffect(StatusEffectMask.Shield))
 		{
 			if (!hitArgs.IgnoreShield)
 			{
@@ -454,7 +454,7 @@ public class Unit : Entity
 
 		LeechHealth(hitArgs, damage);
 
-		if (hitArgs.StatusEffect == StatusEffectMask.STUN)
+		if (hitArgs.StatusEffect == StatusEffectMask.Stun)
 		{
 			OnStun(hitArgs.StatusEffectTickCount);
 		}
@@ -558,7 +558,7 @@ public class Unit : Entity
 		// buffs.
 		buffs.ExpireAllBuffs();
 
-		ApplyTriggers(Source, Target, UnitEffectTriggerType.ON_ENTITY_ERASED, null);
+		ApplyTriggers(Source, Target, UnitEffectTriggerType.Death, null);
 
 		var deathArgs = new DeathArgs
 		{
@@ -582,7 +582,7 @@ public class Unit : Entity
 		}
 	}
 
-	public UnitClass Class { get { return UnitRule != null ? UnitRule.Class : UnitClass.BIG; } }
+	public UnitClass Class { get { return UnitRule != null ? UnitRule.Class : UnitClass.Normal; } }
 
 	public void Hit(HitArgs args)
 	{
@@ -601,7 +601,7 @@ public class Unit : Entity
 
 		// A one-shot kills BIG units outright, skipping DoHit, shield and leech. Other classes
 		// take the hit as normal damage.
-		if (args.OneShot && Class == UnitClass.BIG)
+		if (args.OneShot && Class == UnitClass.Normal)
 		{
 			Settings.OnHit(args);
 			Kill(args.Death, args.Attacker != null ? args.Attacker.UnitRule : null);
@@ -633,7 +633,7 @@ public class Unit : Entity
 
 				if (args.TriggerInjured)
 				{
-					ApplyTriggers(Source, args.Attacker != null ? args.Attacker.Target : NoEffectTarget.Default, UnitEffectTriggerType.ON_INJURED, args.AttackRule.Categories);
+					ApplyTriggers(Source, args.Attacker != null ? args.Attacker.Target : NoEffectTarget.Default, UnitEffectTriggerType.Injured, args.AttackRule.Categories);
 				}
 			}
 		}
@@ -648,7 +648,7 @@ public class Unit : Entity
 			args.Attacker.Hit(new HitArgs
 			{
 				Attacker = this,
-				AttackType = AttackType.Reflect,
+				AttackType = AttackType.Reactive,
 				Damage = Rule.ReflectMeleeDamage
 			});
 		}
@@ -852,8 +852,8 @@ public class Unit : Entity
 
 		switch (statusEffect)
 		{
-			case StatusEffectMask.LIGHTNING_STROKE:
-				if (Class == UnitClass.BIG)
+			case StatusEffectMask.LightningStroke:
+				if (Class == UnitClass.Normal)
 				{
 					PauseScripts();
 					zappedSelection = (GameObject)PoolService.Instantiate(GameConstants.Instance.ZappedSkeletonPrefab);
@@ -865,7 +865,7 @@ public class Unit : Entity
 					Hide();
 				}
 				break;
-			case StatusEffectMask.FREEZE:
+			case StatusEffectMask.Freeze:
 				iceBlock = (GameObject)PoolService.Instantiate(GameConstants.Instance.IceBlockPrefab);
 				if (iceBlock)
 				{
@@ -877,7 +877,7 @@ public class Unit : Entity
 							GameConstants.Instance.UnitThickness * 0.5f);
 				}
 				break;
-			case StatusEffectMask.STUN:
+			case StatusEffectMask.Stun:
 				if (AI)
 				{
 					AI.InterruptAbility();
@@ -941,20 +941,20 @@ public class Unit : Entity
 	{
 		switch (statusEffect)
 		{
-			case StatusEffectMask.LIGHTNING_STROKE:
-				if (Class == UnitClass.BIG)
+			case StatusEffectMask.LightningStroke:
+				if (Class == UnitClass.Normal)
 				{
 					ResumeScripts();
 					PoolService.Destroy(zappedSelection);
 					Show();
 				}
 				break;
-			case StatusEffectMask.FREEZE:
+			case StatusEffectMask.Freeze:
 				PoolService.Destroy(iceBlock);
 				PoolService.Instantiate(GameConstants.Instance.IcingEndEffect,
 					new Vector3(Position.x, Position.y, ZSorter.GetFrontLayerZ(Grid.y)), Quaternion.identity);
 				break;
-			case StatusEffectMask.STUN:
+			case StatusEffectMask.Stun:
 				if (Settings && Settings.PausableAnimation != null)
 				{
 					Settings.PausableAnimation.Stunned = false;
@@ -986,12 +986,12 @@ public class Unit : Entity
 	protected virtual void OnDie(DeathArgs args)
 	{
 		// Frozen scripts are resumed before the pooled object is destroyed.
-		if (buffs.HasStatusEffect(StatusEffectMask.FREEZE))
+		if (buffs.HasStatusEffect(StatusEffectMask.Freeze))
 		{
 			UnFreezeScripts();
 		}
 
-		if (buffs.HasStatusEffect(StatusEffectMask.HIDDEN))
+		if (buffs.HasStatusEffect(StatusEffectMask.Invisible))
 		{
 			RenderUtils.ToggleRenderers(gameObject, true);
 		}

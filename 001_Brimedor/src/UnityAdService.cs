@@ -16,7 +16,7 @@ public class UnityAdService : IAd
 
     public bool Enabled { get; set; }
 
-    public AdNetwork AdNetwork => AdNetwork.Unity;
+    public AdNetwork AdNetwork => AdNetwork.UnityAds;
 
     /// <summary>
     /// Initialize does nothing on platforms the SDK does not support.

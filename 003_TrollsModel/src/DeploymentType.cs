@@ -8,5 +8,6 @@ namespace TrollsModel
         Live = 0,
         Dev = 1,
         Local = 2,
+        Testing = 3,
     }
 }

@@ -256,8 +256,8 @@ namespace Brimedor
         {
             // Left is active for BottomLeft or MiddleLeft and uses the top bubble only for
             // MiddleLeft. Right works the same way.
-            this.left.SetActive(context.Rule.Position == GuidePosition.BottomLeft || context.Rule.Position == GuidePosition.MiddleLeft, context.Rule.Position == GuidePosition.MiddleLeft);
-            this.right.SetActive(context.Rule.Position == GuidePosition.BottomRight || context.Rule.Position == GuidePosition.MiddleRight, context.Rule.Position == GuidePosition.MiddleRight);
+            this.left.SetActive(context.Rule.Position == GuidePosition.BottomLeft || context.Rule.Position == GuidePosition.TopLeft, context.Rule.Position == GuidePosition.TopLeft);
+            this.right.SetActive(context.Rule.Position == GuidePosition.BottomRight || context.Rule.Position == GuidePosition.TopRight, context.Rule.Position == GuidePosition.TopRight);
             this.left.UpdateText(context.Rule.Textkey);
             this.right.UpdateText(context.Rule.Textkey);
             this.left.Idle();

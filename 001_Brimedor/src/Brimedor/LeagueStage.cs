@@ -53,7 +53,7 @@ namespace Brimedor
 				EnemyLevel = dbStage.PowerLevel,
 				Difficulty = dbStage.Difficulty,
 				Templates = new List<string> { "Forest", "League", "ForestLeague" },
-				Type = LevelType.Final,
+				Type = LevelType.League,
 			};
 
 			// The stage's own seed is passed with the rule, so generation depends on this stage

@@ -154,7 +154,7 @@ namespace Brimedor
 
             // Chest rewards come only from stage or special-quest loot; fixed chests use the
             // static panel, the others let the player choose.
-            if (!Chests.Empty && ( (Chests.CurrentSource == TrollsModel.Rules.LootSourceType.Stage) || (Chests.CurrentSource == TrollsModel.Rules.LootSourceType.SpecialQuest)))
+            if (!Chests.Empty && ( (Chests.CurrentSource == TrollsModel.Rules.LootSourceType.Campaign) || (Chests.CurrentSource == TrollsModel.Rules.LootSourceType.SpecialQuest)))
             {
                 if(Chests.FixedChests.Count>0)
                     StaticRewardPanel.CheckForDisplay(this, dialogPanel.Background.mainTexture, true, Close);

@@ -303,7 +303,7 @@ namespace Brimedor
 
             switch (chest.Content)
             {
-                case LootContentType.Missing:
+                case LootContentType.None:
                     break;
                 case LootContentType.Experience:
                     // Uses a sprite named after the consumable item when one exists and falls back
@@ -360,13 +360,13 @@ namespace Brimedor
         {
             switch (Chests.FixedChests[0].Source)
             {
-                case LootSourceType.LeagueDailyReward:
+                case LootSourceType.DailyLeague:
                     TitleText.Key = "LEAGUE_DAILYREWARD_TITLE";
                     break;
-                case LootSourceType.LeagueSeasonReward:
+                case LootSourceType.League:
                     TitleText.Key = "LEAGUE_SEASONREWARD_TITLE";
                     break;
-                case LootSourceType.EventReward:
+                case LootSourceType.TimedContent:
                     TitleText.Key = "EVENT_REWARD_TITLE";
                     break;
                 default:

@@ -37,7 +37,7 @@ namespace Brimedor
 
 		private static bool IsSelectableTroll(UnitRule unitRule)
 		{
-			return unitRule.Selectable && unitRule.Side.Equals(UnitSide.Ally);
+			return unitRule.Selectable && unitRule.Side.Equals(UnitSide.Player);
 		}
 
 		private static bool IsUnit(Upgrade upgrade)
@@ -162,7 +162,7 @@ namespace Brimedor
 			
 			// Non-ally units always use the first level entry.
 			int currentLevel = 0;
-			if (unit.Side == UnitSide.Ally)
+			if (unit.Side == UnitSide.Player)
 			{
 				// i.e if we're current level 1, currentLevel index = 0, unless there's
 				// something wrong 

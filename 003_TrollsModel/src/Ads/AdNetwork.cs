@@ -15,5 +15,6 @@ namespace TrollsModel.Ads
         AdMob = 6,
         UnityAds = 7,
         UnityEditor = 8,
+        Microsoft = 9,
     }
 }

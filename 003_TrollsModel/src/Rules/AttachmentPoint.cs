@@ -14,5 +14,6 @@ namespace TrollsModel.Rules
         Chest = 6,
         Head = 7,
         Back = 8,
+        CENTER = 9,
     }
 }

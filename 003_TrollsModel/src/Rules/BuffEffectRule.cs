@@ -47,5 +47,6 @@ namespace TrollsModel.Rules
         Shield,
         Vulnerable,
         CooldownReduction,
+        ShieldBreaker,
     }
 }

@@ -12,5 +12,9 @@ namespace TrollsModel.Rules
         Electrocute = 4,
         Squash = 5,
         LastStand = 6,
+        BARF = 7,
+        EXPLODE = 8,
+        DirectHealthLoss = 9,
+        Terminated = 10,
     }
 }

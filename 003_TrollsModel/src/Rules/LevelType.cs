@@ -12,5 +12,6 @@ namespace TrollsModel.Rules
         UnitTutorial = 4,
         TimedContent = 5,
         Debug = 6,
+        Boss = 7,
     }
 }

@@ -12,5 +12,9 @@ namespace TrollsModel.Rules
         Supply = 4,
         Shards = 5,
         WarchiefExperience = 6,
+        Mojo = 7,
+        Troll = 8,
+        Upgrade = 9,
+        Genie = 10,
     }
 }

@@ -12,5 +12,6 @@ namespace TrollsModel.Rules
         DailyLeague = 4,
         League = 5,
         TimedContent = 6,
+        SpecialQuest = 7,
     }
 }

@@ -20,5 +20,6 @@ namespace TrollsModel.Rules
         BuffImmune = 1 << 7,
         Untargetable = 1 << 8,
         Invisible = 1 << 9,
+        Sleep = 1 << 10,
     }
 }

@@ -14,6 +14,7 @@ namespace TrollsModel.Rules
         RowLock = 1 << 2,
         ColumnLock = 1 << 3,
         LaneLock = 1 << 4,
-        Front = 1 << 5
+        Front = 1 << 5,
+        Ground = 1 << 6
     }
 }

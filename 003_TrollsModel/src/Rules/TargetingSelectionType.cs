@@ -11,5 +11,10 @@ namespace TrollsModel.Rules
         First = 3,
         Left = 4,
         Right = 5,
+        Forward = 6,
+        Closest = 7,
+        FURTHEST_NOT_FLYING = 8,
+        LeftmostDamage = 9,
+        Units = 10,
     }
 }

@@ -35,5 +35,6 @@ namespace TrollsModel.Rules
         Self = 6,
         Grid = 7,
         SpellLane = 8,
+        NoTarget = 9,
     }
 }

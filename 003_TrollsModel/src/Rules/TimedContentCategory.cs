@@ -7,6 +7,8 @@ namespace TrollsModel.Rules
 	{
 		Daily,
 		Weekend,
-		Holiday
+		Holiday,
+		ComingEvent,
+		Event
 	}
 }

@@ -7,6 +7,7 @@ namespace TrollsModel.Rules
 	{
 		None,
 		Player,
-		Enemy
+		Enemy,
+		Neutral
 	}
 }

@@ -48,6 +48,7 @@ namespace TrollsModel.Rules
 		TrollDragonAcid,
 		TrollHildurFrost,
 		SpellHealingTotem,
-		TrollFuseCannon
+		TrollFuseCannon,
+		VILLAGER
 	}
 }

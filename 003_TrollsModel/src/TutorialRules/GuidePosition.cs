@@ -8,6 +8,7 @@ namespace TrollsModel.TutorialRules
 		BottomLeft,
 		TopLeft,
 		BottomRight,
-		TopRight
+		TopRight,
+		Center
 	}
 }

@@ -376,7 +376,7 @@ namespace Brimedor.Army
                     }
                 }
             }
-            else if(level.Type == LevelType.DailyEvent)
+            else if(level.Type == LevelType.TimedContent)
             {
                 SceneService.LoadWorldmap(null, () =>
                 {
@@ -600,7 +600,7 @@ namespace Brimedor.Army
                 // purchase values are 0.
                 CurrentAttemptPanel.Initialize(League.MaxFreeTickets, League.MaxTicketsAvailableForPurchase, League.CurrentFreeTickets, League.TicketsAvailableForPurchase);
             }
-            else if (level.Type == LevelType.DailyEvent)
+            else if (level.Type == LevelType.TimedContent)
             {
                 var timer = ServerTimers.Get(string.Empty + Brimedor.Village.UI.EventDailyPanel.Category + "TimedContent");
                 CurrentAttemptPanel.Initialize(timer.MaxTickets, 0, timer.Tickets, 0);
@@ -695,7 +695,7 @@ namespace Brimedor.Army
             {
                 cost.ShowCost(false);
             }
-            else if(level.Type == LevelType.DailyEvent)
+            else if(level.Type == LevelType.TimedContent)
             {
                 cost.ShowCost(false);
             }

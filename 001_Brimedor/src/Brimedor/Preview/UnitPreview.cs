@@ -98,7 +98,7 @@ namespace Brimedor.Preview
             this.unit.Preview = true;
 
             // Units on the Bad side are mirrored on x so they face the other way.
-            float side = this.unitRule.Side == UnitSide.Bad ? -1 : 1;
+            float side = this.unitRule.Side == UnitSide.Enemy ? -1 : 1;
 
             this.unit.transform.localScale = new Vector3(side, 1,1);
 

@@ -17,7 +17,7 @@ namespace Brimedor.Tutorial {
 		[RuleName ("Levels"), SerializeField]
 		string levelName = "Tutorial1_5";
 
-		readonly UnitNameMatcher BruteMatcher = new UnitNameMatcher (UnitSide.Trolls, "TrollFighterBrute");
+		readonly UnitNameMatcher BruteMatcher = new UnitNameMatcher (UnitSide.Player, "TrollFighterBrute");
 
 		[SerializeField]
 		Vector2 placeBruteGrid = new Vector2 (3f, 1f);
@@ -58,7 +58,7 @@ namespace Brimedor.Tutorial {
 			Stage.Instance.AllowFreeUltimate ();
 			// Captured before the wait so the lesson tracks the viking that was leftmost when the
 			// tutorial started.
-			Viking firstViking = Stage.Instance.Registry.FindViking (new UnitSideMatcher (UnitSide.Vikings, TargetingSelectionType.Leftmost, null, null, null));
+			Viking firstViking = Stage.Instance.Registry.FindViking (new UnitSideMatcher (UnitSide.Enemy, TargetingSelectionType.Left, null, null, null));
 			yield return new WaitForSeconds (initialWait);
 			if (ArmyService.FindCurrentArmyData.Units.Contains (BruteName)) {
 				SetUnitButtonActive (BruteName, true);
@@ -78,11 +78,11 @@ namespace Brimedor.Tutorial {
 			while (firstViking != null) {
 				yield return null;
 			}
-			Viking secondViking = Stage.Instance.Registry.FindViking (new UnitSideMatcher (UnitSide.Vikings, TargetingSelectionType.Leftmost, null, null, null));
+			Viking secondViking = Stage.Instance.Registry.FindViking (new UnitSideMatcher (UnitSide.Enemy, TargetingSelectionType.Left, null, null, null));
 			yield return new WaitForSeconds (2f);
 			// The brute is looked up after the first viking is gone, when it is expected to be on
 			// the field.
-			Troll brute = Stage.Instance.Registry.FindTroll (new UnitNameMatcher (UnitSide.Trolls, BruteName));
+			Troll brute = Stage.Instance.Registry.FindTroll (new UnitNameMatcher (UnitSide.Player, BruteName));
 			yield return StartCoroutine (ShowCastAbility ("TUTORIAL_USE_BRUTE_TARGETING", brute, secondViking.Grid - Vector2.right * 2f, null));
 			BlockInteractionArea ();
 			yield return WaitForGuideToClose ();
@@ -104,7 +104,7 @@ namespace Brimedor.Tutorial {
 
 			yield return new WaitForSeconds (1.5f);
 			Pause.Instance.PauseCount++;
-			OpenGuide ("TUTORIAL_BRUTE_FINISH", GuidePosition.Default, true, true);
+			OpenGuide ("TUTORIAL_BRUTE_FINISH", GuidePosition.BottomLeft, true, true);
 			yield return WaitForGuideToClose ();
 			Pause.Instance.PauseCount--;
 			ClearAllTutorial ();

@@ -54,7 +54,7 @@ namespace Brimedor.Tutorial {
 				Viking nextClosestViking = null;
 				// Skips the first viking and its lane so the second prompt targets a different
 				// lane.
-				UnitSideMatcher matcher = new UnitSideMatcher (UnitSide.Vikings, TargetingSelectionType.LeftmostDamage, null, new List<Unit> { closestViking }, new List<int> { lane });
+				UnitSideMatcher matcher = new UnitSideMatcher (UnitSide.Enemy, TargetingSelectionType.LeftmostDamage, null, new List<Unit> { closestViking }, new List<int> { lane });
 				while (Stage.Instance.Fight && nextClosestViking == null) {
 					nextClosestViking = Stage.Instance.Registry.FindViking (matcher);
 					yield return null;

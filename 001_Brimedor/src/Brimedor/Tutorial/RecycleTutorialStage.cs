@@ -39,8 +39,8 @@ namespace Brimedor.Tutorial {
 
 		IEnumerator ShowRecycleTutorial () {
 			// Looked up once at the start; the drag hand and the wait below both use this troll.
-			Troll trollRock = Stage.Instance.Registry.FindTroll (new UnitNameMatcher (UnitSide.Trolls, unitRuleName));
-			OpenGuide ("TUTORIAL_USE_RECYCLE_GUIDE", GuidePosition.Default, false, true);
+			Troll trollRock = Stage.Instance.Registry.FindTroll (new UnitNameMatcher (UnitSide.Player, unitRuleName));
+			OpenGuide ("TUTORIAL_USE_RECYCLE_GUIDE", GuidePosition.BottomLeft, false, true);
 
 			yield return new WaitForSeconds (0.2f);
 			ShowTutorialAtRecycleButton (true);
@@ -73,7 +73,7 @@ namespace Brimedor.Tutorial {
 			Pause.Instance.PauseCount++;
 			yield return ShowRecycleTutorial ();
 			yield return new WaitForSeconds (finishWait);
-			OpenGuide ("TUTORIAL_USE_RECYCLE_GUIDE_FINISH", GuidePosition.Default, true, true);
+			OpenGuide ("TUTORIAL_USE_RECYCLE_GUIDE_FINISH", GuidePosition.BottomLeft, true, true);
 			yield return WaitForGuideToClose ();
 			Pause.Instance.PauseCount--;
 			SetPauseButtonActive (true);

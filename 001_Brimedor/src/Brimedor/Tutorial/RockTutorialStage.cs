@@ -43,7 +43,7 @@ namespace Brimedor.Tutorial {
 		IEnumerator DoTutorial () {
 			Stage.Instance.AllowFreeUltimate ();
 
-			Viking viking = Stage.Instance.Registry.FindViking (new UnitSideMatcher (UnitSide.Vikings, TargetingSelectionType.Leftmost, null, null, null));
+			Viking viking = Stage.Instance.Registry.FindViking (new UnitSideMatcher (UnitSide.Enemy, TargetingSelectionType.Left, null, null, null));
 
 			yield return new WaitForSeconds (initialWait);
 			// The lesson is skipped if the unit is not in the current army, but the controls are

@@ -49,7 +49,7 @@ namespace Brimedor.Tutorial {
 		IEnumerator DoTutorial () {
 			Stage.Instance.AllowFreeUltimate ();
 
-			Viking viking = Stage.Instance.Registry.FindViking (new UnitSideMatcher (UnitSide.Vikings, TargetingSelectionType.Leftmost, null, null, null));
+			Viking viking = Stage.Instance.Registry.FindViking (new UnitSideMatcher (UnitSide.Enemy, TargetingSelectionType.Left, null, null, null));
 
 			yield return new WaitForSeconds (initialWait);
 			if (ArmyService.FindCurrentArmyData.Units.Contains (unitRule)) {
@@ -89,7 +89,7 @@ namespace Brimedor.Tutorial {
 				EndDuration = 0.5f
 			});
 			yield return WaitForFocusToComplete ();
-			OpenGuide ("TUTORIAL_MOJO_GUIDE", GuidePosition.Bottom, true, false);
+			OpenGuide ("TUTORIAL_MOJO_GUIDE", GuidePosition.BottomLeft, true, false);
 			yield return WaitForGuideToClose ();
 			// Ends the focus only after the guide is closed.
 			Singleton<TutorialFocus>.Instance.FinishStart ();

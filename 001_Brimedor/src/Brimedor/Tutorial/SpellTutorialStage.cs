@@ -52,7 +52,7 @@ namespace Brimedor.Tutorial {
 		}
 
 		IEnumerator DoTutorial () {
-			OpenGuide ("TUTORIAL_WELCOME_GUIDE", GuidePosition.Top, true, true);
+			OpenGuide ("TUTORIAL_WELCOME_GUIDE", GuidePosition.TopLeft, true, true);
 			yield return WaitForGuideToClose ();
 			Sound.Instance.SfxVolume = soundVolume;
 			yield return WaitForSeconds (4f);

@@ -141,7 +141,7 @@ namespace Brimedor.Tutorial
 		/// </summary>
 		protected IEnumerator ShowSpellTutorial(string guide, string spellName, Vector2 grid)
 		{
-			OpenGuide(guide, GuidePosition.MIDDLE, false, false);
+			OpenGuide(guide, GuidePosition.Center, false, false);
 			yield return new WaitForSeconds(0.2f);
 			ShowTutorialAtSpell(spellName, true, false, TutorialFocusRule.Default, false, null);
 			yield return new WaitForSeconds(0.5f);
@@ -180,7 +180,7 @@ namespace Brimedor.Tutorial
 
 			if (!string.IsNullOrEmpty(guide))
 			{
-				OpenGuide(guide, GuidePosition.BOTTOM, false, false);
+				OpenGuide(guide, GuidePosition.BottomLeft, false, false);
 			}
 
 			// The unit must be affordable before its button is highlighted, or the player could
@@ -228,7 +228,7 @@ namespace Brimedor.Tutorial
 			// this is mostly for when the unit has a loadingSpeed>0, and has to wait for reload (In that case, we need to wait for the guide to close the first time..)
 			if (!string.IsNullOrEmpty(guide))
 			{
-				OpenGuide(guide, GuidePosition.BOTTOM, false, false);
+				OpenGuide(guide, GuidePosition.BottomLeft, false, false);
 			}
 			
 			yield return new WaitForSeconds(0.5f);
@@ -250,7 +250,7 @@ namespace Brimedor.Tutorial
 		protected IEnumerator ShowCastAbility(string guide, Troll unit, Vector2 target, Action callback = null)
 		{
 			if (!string.IsNullOrEmpty(guide))
-				OpenGuide(guide, GuidePosition.BOTTOM, false, false);
+				OpenGuide(guide, GuidePosition.BottomLeft, false, false);
 			
 			// The hand is shown before gameplay pauses so it is placed where the unit stands right
 			// now.
@@ -289,7 +289,7 @@ namespace Brimedor.Tutorial
 		{
 			if (!string.IsNullOrEmpty(guide))
 			{
-				OpenGuide(guide, GuidePosition.BOTTOM, false, false);
+				OpenGuide(guide, GuidePosition.BottomLeft, false, false);
 			}
 			
 			yield return new WaitForSeconds(0.5f);
@@ -310,7 +310,7 @@ namespace Brimedor.Tutorial
 		{
 			if (!string.IsNullOrEmpty(guide))
 			{
-				OpenGuide(guide, GuidePosition.BOTTOM, false, false);
+				OpenGuide(guide, GuidePosition.BottomLeft, false, false);
 			}
 			yield return new WaitForSeconds(0.5f);
 

@@ -80,9 +80,9 @@ namespace Brimedor.Tutorial
 
 			// Assumes the rock troll is already on the field; if it is missing, trollRock.Grid
 			// below fails.
-			Troll trollRock = Stage.Instance.Registry.FindTroll(new UnitNameMatcher(UnitSide.Trolls, unitRuleName));
+			Troll trollRock = Stage.Instance.Registry.FindTroll(new UnitNameMatcher(UnitSide.Player, unitRuleName));
 			
-			OpenGuide("TUTORIAL_USE_RECYCLE_GUIDE", GuidePosition.BOTTOM, false);
+			OpenGuide("TUTORIAL_USE_RECYCLE_GUIDE", GuidePosition.BottomLeft, false);
 			yield return new WaitForSeconds(0.2f);
 			ShowTutorialAtRecycleButton(true, false, TutorialFocusRule.Quick, false, null);
 			yield return new WaitForSeconds(1.0f);
@@ -117,7 +117,7 @@ namespace Brimedor.Tutorial
 			BlockInteractionArea();
 			// in order to be sure that the vikings drew its path lines, and would not cover our tutorial.
 			yield return new WaitForSeconds(1f); 
-			var viking = Stage.Instance.Registry.FindViking(new UnitSideMatcher(UnitSide.Vikings,
+			var viking = Stage.Instance.Registry.FindViking(new UnitSideMatcher(UnitSide.Enemy,
 				TargetingSelectionType.FURTHEST_NOT_FLYING));
 
 			// Waits until the viking is within 0.1 of a whole cell on x, so its Grid cell matches
@@ -140,7 +140,7 @@ namespace Brimedor.Tutorial
 			
 			SetRecycleButtonInteractable(false);
 
-			Troll zap = Stage.Instance.Registry.FindTroll(new UnitNameMatcher(UnitSide.Trolls, zapUnitRule));
+			Troll zap = Stage.Instance.Registry.FindTroll(new UnitNameMatcher(UnitSide.Player, zapUnitRule));
 			// zap is null if the army lacks the unit and none stands on the field, and
 			// ShowCastAbility then fails on unit.Grid.
 			yield return StartCoroutine(ShowCastAbility("TUTORIAL_USE_ZAP_TARGETING", zap, viking.Grid));
@@ -149,7 +149,7 @@ namespace Brimedor.Tutorial
 			ClearAllTutorial();
 			yield return new WaitForSeconds(1.5f);
 			Pause.Instance.PauseCount++;
-			OpenGuide("TUTORIAL_ZAP_FINISH", GuidePosition.BOTTOM);
+			OpenGuide("TUTORIAL_ZAP_FINISH", GuidePosition.BottomLeft);
 			yield return new WaitForSeconds(0.5f);
 			yield return WaitForGuideToClose();
 

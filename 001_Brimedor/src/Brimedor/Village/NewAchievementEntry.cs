@@ -172,7 +172,7 @@ namespace Brimedor.Village
 
 					switch (content.Type)
 					{
-						case TrollsModel.Rules.LootContentType.Gem:
+						case TrollsModel.Rules.LootContentType.Gems:
 							var rewardIconDisplayGem = Instantiate<RewardIconDisplay>(rewardEntryPrefeb, rewardEntryParent);
 							var namedSpriteGem = RewardSpriteRegistry.FindByName("Gems");
 
@@ -211,7 +211,7 @@ namespace Brimedor.Village
 							rewards.Add(rewardIconDisplayXp);
 							break;
 
-						case TrollsModel.Rules.LootContentType.Shard:
+						case TrollsModel.Rules.LootContentType.Shards:
 							var rewardIconDisplayShard = Instantiate<RewardIconDisplay>(rewardEntryPrefeb, rewardEntryParent);
 
 							var shardLootRule = Loot.GetShardLoot(achievementlevel.ShardLoot);
@@ -225,7 +225,7 @@ namespace Brimedor.Village
 							rewards.Add(rewardIconDisplayShard);
 							break;
 
-						case TrollsModel.Rules.LootContentType.WarchiefXP:
+						case TrollsModel.Rules.LootContentType.WarchiefExperience:
 							var rewardIconDisplayWarchief = Instantiate<RewardIconDisplay>(rewardEntryPrefeb, rewardEntryParent);
 							var namedSpriteWarchief = RewardSpriteRegistry.FindByName("WarchiefXP");
 

@@ -111,7 +111,7 @@ namespace Brimedor.CSV.CSVLoaders
                     ParseLootWeight(rarityRule, rarityTable, LootContentType.Troll);
                     ParseLootWeight(rarityRule, rarityTable, LootContentType.Upgrade);
                     ParseLootWeight(rarityRule, rarityTable, LootContentType.Genie);
-                    ParseLootWeight(rarityRule, rarityTable, LootContentType.Shard);
+                    ParseLootWeight(rarityRule, rarityTable, LootContentType.Shards);
                     NormalizeLootWeights(rarityRule);
                     rule.Tables.Add(rarityRule);
                 }
@@ -148,7 +148,7 @@ namespace Brimedor.CSV.CSVLoaders
                 ParseFixedLootContent(rule, fixedTable, LootContentType.Troll);
                 ParseFixedLootContent(rule, fixedTable, LootContentType.Upgrade);
                 ParseFixedLootContent(rule, fixedTable, LootContentType.Genie);
-                ParseFixedLootContent(rule, fixedTable, LootContentType.Shard);
+                ParseFixedLootContent(rule, fixedTable, LootContentType.Shards);
 
                 // One chest selection is read per fixed level, so ChestSelect needs at least as
                 // many rows as the Fixed table has levels.

@@ -40,7 +40,7 @@ namespace Brimedor.Village.UI
         [SerializeField] VisualEffect      visualEffect;
 
 #if UNITY_EDITOR
-        [SerializeField] UpgradeId debugUpgradeId    = UpgradeId.Goldmine;
+        [SerializeField] UpgradeId debugUpgradeId    = UpgradeId.GoldMine1;
         [SerializeField] int       debugUpgradeLevel = 2;
 #endif
 

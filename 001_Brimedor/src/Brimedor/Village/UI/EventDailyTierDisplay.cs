@@ -77,7 +77,7 @@ namespace Brimedor.Village.UI
 					// One shard content yields one icon per shard weight, and each icon shows the
 					// same MinAmount. The shards argument must not be null when this content type
 					// is present.
-					if (lootContentRule.Type == LootContentType.Shard)
+					if (lootContentRule.Type == LootContentType.Shards)
 					{
 						foreach (var weight in shards.Weights)
 						{
