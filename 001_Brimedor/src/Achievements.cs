@@ -7,7 +7,6 @@ using TrollsModel;
 using TrollsModel.Constants;
 using TrollsModel.Rules;
 using UnityEngine;
-using Warchief = Brimedor.Warchief;
 
 public class Achievements : Singleton<Achievements>
 {

@@ -4,6 +4,7 @@ using Brimedor.StateMachine;
 using Brimedor.Village;
 using Brimedor.Village.Edit;
 using Polyglot;
+using TrollsModel;
 using TrollsModel.Rules;
 using UnityEngine;
 

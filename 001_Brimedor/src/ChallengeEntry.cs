@@ -89,7 +89,7 @@ public class ChallengeEntry : BehaviourExt
 		comingSoon.SetActive(Challenge.ComingSoon);
 		if(!isUnlocked && Challenge.Campaign.Chapters[0] != null)
 		{
-			requirementValue.Key = Levels.Levels.GetChapterRequirementText(Challenge.Campaign.Chapters[0]);
+			requirementValue.Key = Levels.GetChapterRequirementText(Challenge.Campaign.Chapters[0]);
 		}
 
 		level.text = levelInfo != null ? levelInfo.EnemyLevel.ToString() : string.Empty;
@@ -105,13 +105,13 @@ public class ChallengeEntry : BehaviourExt
 	{
 		var levels = Challenge.Stages;
 		// A challenge counts as completed when its last stage is completed.
-		return Levels.Levels.GetLevel(levels[levels.Count-1]).Completed;
+		return Levels.GetLevel(levels[levels.Count-1]).Completed;
 	}
 
 	bool IsUnlocked()
 	{
 		var levels = Challenge.Stages;
-		return Levels.Levels.GetLevel(levels[0]).Unlocked;
+		return Levels.GetLevel(levels[0]).Unlocked;
 	}
 
 	/// <summary>
@@ -123,7 +123,7 @@ public class ChallengeEntry : BehaviourExt
 		var levels = Challenge.Stages;
 		for(int i = 0; i < levels.Count; ++i)
 		{
-			var level = Levels.Levels.GetLevel(levels[i]);
+			var level = Levels.GetLevel(levels[i]);
 			if(level.Available && !level.Completed)
 			{
 				return levels[i];
@@ -148,7 +148,7 @@ public class ChallengeEntry : BehaviourExt
 			Name = level.Name,
 			Reward = "Default",
 			PowerLevel = level.EnemyLevel,
-			Tutorial = Levels.Levels.IsTutorial(level)
+			Tutorial = Levels.IsTutorial(level)
 		};
 
 		// Army selection opens only after the server answers the stage selection.
@@ -173,7 +173,7 @@ public class ChallengeEntry : BehaviourExt
 		// The level is generated from the seed held on the account, so it matches the stage just
 		// selected.
 		var seed = LoginServer.Instance.Account.CurrentStageSeed;
-		var generatedLevel = Templates.Templates.Instance.GenerateLevel(rule, seed);
+		var generatedLevel = Templates.Instance.GenerateLevel(rule, seed);
 		SceneService.LoadArmySelection(generatedLevel, itemToAdd: null);
 	}
 }

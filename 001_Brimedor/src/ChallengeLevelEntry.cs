@@ -45,7 +45,7 @@ public class ChallengeLevelEntry : BehaviourExt
 			}
 			else
 			{
-				level = Levels.Levels.GetLevel(value);
+				level = Levels.GetLevel(value);
 			}
 		}
 	}
@@ -86,7 +86,7 @@ public class ChallengeLevelEntry : BehaviourExt
 			Name = level.Name,
 			Reward = "Default",
 			PowerLevel = level.EnemyLevel,
-			Tutorial = Levels.Levels.IsTutorial(level)
+			Tutorial = Levels.IsTutorial(level)
 		};
 
 		// The scene change waits for the server to accept the stage selection.
@@ -106,7 +106,7 @@ public class ChallengeLevelEntry : BehaviourExt
 		}
 
 		var seed = LoginServer.Instance.Account.CurrentStageSeed;
-		var generatedLevel = Templates.Templates.Instance.GenerateLevel(LevelRule, seed);
+		var generatedLevel = Templates.Instance.GenerateLevel(LevelRule, seed);
 		SceneService.LoadArmySelection(generatedLevel, itemToAdd: null);
 	}
 }

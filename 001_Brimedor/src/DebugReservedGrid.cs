@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Diagnostics;
 using JetBrains.Annotations;
+using TrollsModel.Rules;
 using UnityEngine;
 
 /// <summary>

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using JetBrains.Annotations;
+using TrollsModel.Rules;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 

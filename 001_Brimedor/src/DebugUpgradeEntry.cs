@@ -1,4 +1,3 @@
-using Brimedor.Upgrades;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -163,7 +163,7 @@ public class FightButton : BehaviourExt
 
 	private static void FinishStartStageTutorial()
 	{
-	    if ( Tutorials.IsCurrentTutorialActionId( LocationType.Army, TutorialRules.ActionId.Start ))
+	    if ( Tutorials.IsCurrentTutorialActionId( LocationType.Army, TrollsModel.TutorialRules.ActionId.Start ))
 	    {
 			Tutorials.FinishCurrentTutorial();
 		}

@@ -1,5 +1,6 @@
 using System;
 using TrollsModel;
+using TrollsModel.Rules;
 using UnityEngine;
 
 /// <summary>

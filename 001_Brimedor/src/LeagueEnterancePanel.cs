@@ -149,7 +149,7 @@ public class LeagueEnterancePanel : StateDialogSingleton<LeagueEnterancePanel>
     public void JoinLeague()
     {
 		// The tutorial step is finished on the click even if the join is then refused.
-		if (Tutorials.IsCurrentTutorialActionId(LocationType.LeagueEnterance, TutorialRules.ActionId.CLICK))
+		if (Tutorials.IsCurrentTutorialActionId(LocationType.LeagueEnterance, TrollsModel.TutorialRules.ActionId.CLICK))
 		{
 			Singleton<Tutorials>.Instance.FinishTutorial(Tutorials.CurrentTutorial);
 		}
@@ -291,11 +291,11 @@ public class LeagueEnterancePanel : StateDialogSingleton<LeagueEnterancePanel>
     }
 
 
-    public override void DoAction(TutorialRules.TutorialRule tutorial, TutorialRules.TutorialActionRule action)
+    public override void DoAction(TrollsModel.TutorialRules.TutorialRule tutorial, TrollsModel.TutorialRules.TutorialActionRule action)
     {
 		switch (action.Id)
 		{
-		case TutorialRules.ActionId.CLICK:
+		case TrollsModel.TutorialRules.ActionId.CLICK:
 			if (action.Entity == "JoinButton")
 			{
                 JoinButton.ShowTutorial(dialogPanel.camera, action);

@@ -236,7 +236,7 @@ public class LoginServer : ServiceSingleton<LoginServer>
 
         AnalyticsService.UpdateUser(player._id, 0, null);
 
-        Brimedor.Mailbox.UpdateFromDb(player.Mailbox);
+        Mailbox.UpdateFromDb(player.Mailbox);
 
         UnityCrashService.SetUser(player._id);
 
@@ -489,7 +489,7 @@ public class LoginServer : ServiceSingleton<LoginServer>
         if (response.Mailbox != null && response.Mailbox.Count > 0)
         {
             Instance.Account.Mailbox = response.Mailbox;
-            Brimedor.Mailbox.UpdateFromDb(response.Mailbox);
+            Mailbox.UpdateFromDb(response.Mailbox);
         }
 
         if (response.DailyGems != null)
@@ -499,7 +499,7 @@ public class LoginServer : ServiceSingleton<LoginServer>
 
         if (response.Achievements != null && response.Achievements.Count > 0)
         {
-            Brimedor.Achievements.UpdateFromServer(response.Achievements, false);
+            Achievements.UpdateFromServer(response.Achievements, false);
         }
 
         if (response.Message != PlayerResponseCode.None)

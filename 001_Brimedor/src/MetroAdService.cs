@@ -134,7 +134,7 @@ public class MetroAdService : IAd
     {
     }
 
-    public void DestroyBanner(AdUnitEnum adUnitId)
+    public void DestroyBanner(MicrosoftAdService.AdUnitEnum adUnitId)
     {
     }
 

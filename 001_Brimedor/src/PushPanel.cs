@@ -19,10 +19,10 @@ public class PushPanel : Brimedor.StateDialogSingleton<PushPanel>
 
 	public static PushContext Context { get; set; }
 	public class PushContext {
-		public TutorialRules.TutorialRule Tutorial { get; set; }
+		public TrollsModel.TutorialRules.TutorialRule Tutorial { get; set; }
 		public string Text { get { return Tutorial.TextLocalizationKey; } }
 		public string Guide { get { return Tutorial.GuideLocalizationKey; } }
-		public Push.PushType Type { get; set; }
+		public TrollsModel.Push.PushType Type { get; set; }
 		public RenderTexture texture;
 	}
 
@@ -50,7 +50,7 @@ public class PushPanel : Brimedor.StateDialogSingleton<PushPanel>
 		GameProgress.UpdatePushAskCount(context.Type);
 	}
 
-	void OnButton(Push.PushType type, bool on)
+	void OnButton(TrollsModel.Push.PushType type, bool on)
 	{
 		// Finishes Context.Tutorial as read when the button is pressed, not the one captured at
 		// open.

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Brimedor;
 using Pathfinding;
+using TrollsModel;
 using TrollsModel.Rules;
 using UnityEngine;
 using Object = UnityEngine.Object;

@@ -5,6 +5,7 @@ using Brimedor;
 using Brimedor.Village;
 using Brimedor.Village.UI;
 using Polyglot;
+using TrollsModel;
 using TrollsModel.Rules;
 using UnityEngine;
 using UnityEngine.Events;
@@ -440,7 +441,7 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 	{
 		CommonButtonFunctionality();
 
-		if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TutorialRules.ActionId.OpenInfo)) {
+		if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TrollsModel.TutorialRules.ActionId.OpenInfo)) {
 			Tutorials.FinishCurrentTutorial();
 		}
 		RenderTexture capture = DownscaleAndBlur.Instance.CaptureAndBlur(
@@ -457,7 +458,7 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 	{
 		CommonButtonFunctionality();
 
-		if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TutorialRules.ActionId.OpenUpgrades)) {
+		if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TrollsModel.TutorialRules.ActionId.OpenUpgrades)) {
 			Tutorials.FinishCurrentTutorial();
 		}
 		int level = this.VillageEntity.Upgrade.Level;
@@ -477,9 +478,9 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 	{
 		CommonButtonFunctionality();
 
-		if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TutorialRules.ActionId.OpenUnits)) {
+		if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TrollsModel.TutorialRules.ActionId.OpenUnits)) {
 			Tutorials.FinishCurrentTutorial();
-		} else if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TutorialRules.ActionId.OpenSpells)) {
+		} else if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TrollsModel.TutorialRules.ActionId.OpenSpells)) {
 			Tutorials.FinishCurrentTutorial();
 		}
 
@@ -502,7 +503,7 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 	{
 		CommonButtonFunctionality();
 
-		if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TutorialRules.ActionId.OpenShop)) {
+		if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TrollsModel.TutorialRules.ActionId.OpenShop)) {
 			Tutorials.FinishCurrentTutorial();
 		}
 

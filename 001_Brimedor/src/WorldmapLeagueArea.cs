@@ -20,16 +20,16 @@ public class WorldmapLeagueArea : WorldmapSpecialArea {
     /// every other case.
     /// </summary>
     public void UpdateLayout() {
-        if (Brimedor.League.InLeague && !Brimedor.League.Finished) {
+        if (League.InLeague && !League.Finished) {
             LeagueAttemptPanel.gameObject.SetActive(true);
             StatePanel.SetActive(false);
-            LeagueAttemptPanel.Initialize(Brimedor.League.MaxFreeTickets, Brimedor.League.MaxTicketsAvailableForPurchase, Brimedor.League.CurrentFreeTickets, Brimedor.League.TicketsAvailableForPurchase);
+            LeagueAttemptPanel.Initialize(League.MaxFreeTickets, League.MaxTicketsAvailableForPurchase, League.CurrentFreeTickets, League.TicketsAvailableForPurchase);
         } else {
             LeagueAttemptPanel.gameObject.SetActive(false);
             StatePanel.SetActive(true);
-            if (!Brimedor.League.InLeague && Singleton<Brimedor.League>.Instance.LeagueIsOpen){
+            if (!League.InLeague && Singleton<League>.Instance.LeagueIsOpen){
                 stateText.Key = Polyglot.Localization.Get("LEAGUE_STATELABEL_OPEN");
-            } else if (Brimedor.League.InLeague && Brimedor.League.Finished && !string.IsNullOrEmpty(Singleton<LoginServer>.Instance.Account.LeagueGroup.Id)) {
+            } else if (League.InLeague && League.Finished && !string.IsNullOrEmpty(Singleton<LoginServer>.Instance.Account.LeagueGroup.Id)) {
                 stateText.Key = Polyglot.Localization.Get("LEAGUE_STATELABEL_GETREWARD");
             } else {
                 stateText.Key = Polyglot.Localization.Get("LEAGUE_STATELABEL_CLOSED");

@@ -406,7 +406,7 @@ namespace Brimedor
 
         //--- Guide
 
-        public static void LoadGuide(TrollsModel.LocationType locationType = TrollsModel.LocationType.Village, TutorialRules.GuideRule rule = null, Action closeAction = null, Action pre = null, Action done = null)
+        public static void LoadGuide(TrollsModel.LocationType locationType = TrollsModel.LocationType.Village, TrollsModel.TutorialRules.GuideRule rule = null, Action closeAction = null, Action pre = null, Action done = null)
         {
             Guide.Context = new Guide.GuideContext(locationType, rule, closeAction);
             guide.LoadAsync(null, pre, done);
@@ -540,7 +540,7 @@ namespace Brimedor
 
         //--- Barracks
 
-        public static void LoadEntityUpgrade(bool army, UnityEngine.Camera camera, LocationType location, Rules.UpgradeType type, bool showAll = false, UpgradeRule rule = null, bool scrollInsta = false, Action<UpgradeEntry> scrollDone = null, Action pre = null, Action done = null)
+        public static void LoadEntityUpgrade(bool army, UnityEngine.Camera camera, LocationType location, UpgradeType type, bool showAll = false, UpgradeRule rule = null, bool scrollInsta = false, Action<UpgradeEntry> scrollDone = null, Action pre = null, Action done = null)
         {
             string[] bannedCategories = null;
             string[] onlyCategories = null;
@@ -573,7 +573,7 @@ namespace Brimedor
 
             // The barracks always opens with army set to false and unit upgrades, whatever the
             // caller is viewing.
-            var context = new BarracksPanel.BarracksPanelContext(false, Blur(camera, "UI"), location, Rules.UpgradeType.Unit, showAll, rule, scrollInsta, scrollDone, onlyCategories, bannedCategories);
+            var context = new BarracksPanel.BarracksPanelContext(false, Blur(camera, "UI"), location, UpgradeType.Unit, showAll, rule, scrollInsta, scrollDone, onlyCategories, bannedCategories);
 
             barracks.LoadAsync(context, pre, done);
 
@@ -900,11 +900,11 @@ namespace Brimedor
         {
             switch (context.CurrencyValue.Type)
             {
-                case Rules.Currency.Supply:
+                case Currency.Supply:
                     supplyHarvest.LoadAsync(context, pre, done);
                     break;
 
-                case Rules.Currency.Gems:
+                case Currency.Gems:
                     gemHarvest.LoadAsync(context, pre, done);
                     break;
 
@@ -921,11 +921,11 @@ namespace Brimedor
         {
             switch (context.CurrencyValue.Type)
             {
-                case Rules.Currency.Supply:
+                case Currency.Supply:
                     supplyOffer.LoadAsync(context, pre, done);
                     break;
 
-                case Rules.Currency.Gems:
+                case Currency.Gems:
                     // Gems have no separate offer screen; the gem shop receives the
                     // missing-currency context in place of a background texture.
                     gemShop.LoadAsync(context, pre, done);
@@ -967,7 +967,7 @@ namespace Brimedor
 
 		//----------------------
 
-		public static void LoadPush(UnityEngine.Camera camera, Push.PushType type, TutorialRules.TutorialRule rule, Action pre = null, Action done = null)
+		public static void LoadPush(UnityEngine.Camera camera, TrollsModel.Push.PushType type, TrollsModel.TutorialRules.TutorialRule rule, Action pre = null, Action done = null)
         {
             PushPanel.Context = new PushPanel.PushContext() {
 				Tutorial = rule,

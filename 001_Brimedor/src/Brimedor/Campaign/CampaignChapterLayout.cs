@@ -89,7 +89,7 @@ namespace Brimedor.Campaign
 
 
 					var levelButton = go.GetComponent<LevelButton>();
-					levelButton.Level = Levels.Levels.AllLevels().Find(x => x.LevelRule.Name == Rule.LevelNames[i]);
+					levelButton.Level = Levels.AllLevels().Find(x => x.LevelRule.Name == Rule.LevelNames[i]);
 					// Levels are walked in order, so availableIndex ends on the last available or
 					// unlocked level. Unlocked is tested second, so it wins when both are true.
 					if (levelButton.Level.Available)
@@ -146,7 +146,7 @@ namespace Brimedor.Campaign
 				if(i < buttonPositions.Length)
 				{
 					var levelButton = buttonPositions[i].GetComponentInChildren<LevelButton>();
-					levelButton.Level = Levels.Levels.AllLevels().Find(x => x.LevelRule.Name == Rule.LevelNames[i]);
+					levelButton.Level = Levels.AllLevels().Find(x => x.LevelRule.Name == Rule.LevelNames[i]);
 					if (levelButton.Level.Available)
 					{
 						availableIndex = i;

@@ -1,5 +1,6 @@
 using System.Linq;
 using Brimedor.Campaign.UI;
+using TrollsModel.Rules;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -4,6 +4,7 @@ using System.Linq;
 using JetBrains.Annotations;
 using Brimedor.Campaign;
 using Brimedor.StateMachine;
+using TrollsModel.Rules;
 using UnityEngine;
 using UnityEngine.UI;
 

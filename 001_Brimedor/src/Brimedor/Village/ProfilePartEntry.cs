@@ -85,7 +85,7 @@ namespace Brimedor.Village
             this.collectButton.Interactable = ProfilePart.IsUnlocked;
         }
 
-        public void ShowTutorialAtCollectButton(TutorialRules.TutorialActionRule action, string arrowTextLocalizationKey)
+        public void ShowTutorialAtCollectButton(TrollsModel.TutorialRules.TutorialActionRule action, string arrowTextLocalizationKey)
         {
             this.collectButton.ShowTutorial(null, action, arrowTextLocalizationKey);
         }

@@ -254,7 +254,7 @@ namespace Brimedor.Village
 			RemoveUpgradeCompleteIcon();
 		}
 
-		private void FinishTutorial(TutorialRules.ActionId action)
+		private void FinishTutorial(TrollsModel.TutorialRules.ActionId action)
 		{
             if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, action))
 			{
@@ -341,7 +341,7 @@ namespace Brimedor.Village
                 resourceIcon.Harvest();
 			}
 			if (Tutorials.IsCurrentTutorialActionId(
-				LocationType.Village, TutorialRules.ActionId.CollectCurrency))
+				LocationType.Village, TrollsModel.TutorialRules.ActionId.CollectCurrency))
 			{
 				Tutorials.FinishCurrentTutorial();
 			}

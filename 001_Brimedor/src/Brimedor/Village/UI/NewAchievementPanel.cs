@@ -139,7 +139,7 @@ namespace Brimedor.Village.UI
         {
             this.UpdateEntries();
 
-            if (Tutorials.IsCurrentTutorialActionId(this.Location, TutorialRules.ActionId.CollectAchievement))
+            if (Tutorials.IsCurrentTutorialActionId(this.Location, TrollsModel.TutorialRules.ActionId.CollectAchievement))
             {
                 this.FinishCurrentTutorial();
             }
@@ -239,7 +239,7 @@ namespace Brimedor.Village.UI
 
         private void Harvest(Transform buttonTransform, CurrencyValue value)
         {
-            if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TutorialRules.ActionId.CollectAchievement))
+            if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TrollsModel.TutorialRules.ActionId.CollectAchievement))
             {
                 Tutorials.FinishCurrentTutorial();
             }

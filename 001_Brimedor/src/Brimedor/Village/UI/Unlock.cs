@@ -4,7 +4,6 @@ using TrollsModel.Rules;
 using TrollsModel.TutorialRules;
 using UnityEngine.UI;
 using Action = TrollsModel.Unit.Action;
-using Upgrades = Brimedor.Upgrades;
 
 namespace Brimedor.Village.UI {
     /// <summary>

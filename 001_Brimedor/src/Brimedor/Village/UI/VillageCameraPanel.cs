@@ -244,13 +244,13 @@ namespace Brimedor.Village.UI
 	    private void FinishCampaignTutorial()
 	    {
 	        if (Tutorials.IsCurrentTutorialActionId(LocationType.Village,
-	            TutorialRules.ActionId.OpenCampaign))
+	            TrollsModel.TutorialRules.ActionId.OpenCampaign))
 	        {
 	            Tutorials.FinishCurrentTutorial();
 	        }
 	        // Both tutorial steps are checked in turn, so one load can finish two steps in a row.
 	        if (Tutorials.IsCurrentTutorialActionId(LocationType.Village,
-	            TutorialRules.ActionId.TemporaryEnded))
+	            TrollsModel.TutorialRules.ActionId.TemporaryEnded))
 	        {
 	            Tutorials.FinishCurrentTutorial();
 	        }

@@ -1,6 +1,5 @@
 namespace Brimedor.Village.UI
 {
-    using Brimedor.Warchief;
     using UnityEngine;
     using UnityEngine.UI;
 
