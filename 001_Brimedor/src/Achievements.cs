@@ -412,7 +412,7 @@ public class Achievements : Singleton<Achievements>
         {
             AchievementLevelRule achievementLevelRule = achievementLevelRules[currentLevelIndex];
 
-            // Progress is recomputed for every level because some types (CampaignChapterStars,
+            // Progress is recomputed for every level because some types (CampaignStars,
             // UpgradeTypeLevelCount) depend on the level rule. Most types give the same value each
             // pass.
             switch (achievementRule.Type)

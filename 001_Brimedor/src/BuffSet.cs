@@ -107,7 +107,7 @@ public class BuffSet
 
 	private void AddBuff(Buff buff)
 	{
-		// Temporary immunity applies when an active buff carries BuffImmunity and names this buff
+		// Temporary immunity applies when an active buff carries BuffImmune and names this buff
 		// in its RemovesBuffs. When the buff is rejected, ApplyShield still runs on the discarded
 		// instance, so no shield reaches the unit.
 		if (!Unit.IsImmuneToBuff(buff.Name) && !IsTemporarilyBuffImmune(buff))

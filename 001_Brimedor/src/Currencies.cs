@@ -39,7 +39,7 @@ public class Currencies : Singleton<Currencies> {
   static public System.Action<Currency, int> CurrencyChanged;
 
   /// <summary>
-  /// The list position must match the enum value minus one. Gold, Supply and Gem sit at 0, 1 and 2
+  /// The list position must match the enum value minus one. Gold, Supply and Gems sit at 0, 1 and 2
   /// because GetCurrency and UpdateCurrencies both rely on that mapping.
   /// </summary>
   static Currencies()
@@ -117,7 +117,7 @@ public class Currencies : Singleton<Currencies> {
   }
 
   /// <summary>
-  /// Ticket gets a fresh record with only Gathered set, so its Amount equals the ticket count. An
+  /// Tickets gets a fresh record with only Gathered set, so its Amount equals the ticket count. An
   /// unknown currency logs an error and yields null.
   /// </summary>
   static private ServerCurrency GetCurrency(Currency currency)
@@ -250,7 +250,7 @@ public struct CurrencyValue {
   }
 
   /// <summary>
-  /// Only Gold, Supply and Gem have uppercase labels; every other type yields NONE.
+  /// Only Gold, Supply and Gems have uppercase labels; every other type yields NONE.
   /// </summary>
   public string ToUpper()
   {

@@ -422,7 +422,7 @@ public class DefaultProjectile : Projectile
     // зардов меньше чем имеется целей => обрезать список целей
     if (enemies.Count > chargesLeft)
     {
-      // The list is cut to the remaining charges before dodgers are removed, so a Miss unit still
+      // The list is cut to the remaining charges before dodgers are removed, so an Ignore unit still
       // uses up a slot in this frame.
       enemies.RemoveRange(chargesLeft, enemies.Count - chargesLeft);
     }

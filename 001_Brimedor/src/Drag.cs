@@ -45,7 +45,7 @@ public class Drag : Singleton<Drag>
 
     /// <summary>
     /// Order matters: special ability first, then a spell upgrade's current level, then the dragged
-    /// spell; Exact when none applies.
+    /// spell; None when none applies.
     /// </summary>
     public TargetingFlag DraggedAbilityVisualFlags
     {
@@ -299,7 +299,7 @@ public class Drag : Singleton<Drag>
     public SpellLevelRule   DraggedSpell   { get { return draggedSpell;   } set { draggedSpell = value; } }
 
     /// <summary>
-    /// Keeps the free mouse position unless flags snap it; MiddleVertical overrides x to 0 and y to
+    /// Keeps the free mouse position unless flags snap it; LaneLock overrides x to 0 and y to
     /// the row. Left moves it to the front layer.
     /// </summary>
     private static Vector3 MouseTargetingToWorld( TargetingFlag flags )

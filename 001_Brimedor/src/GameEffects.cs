@@ -182,8 +182,8 @@ public class GameEffects : PausableSingleton<GameEffects>
                 SetAI(source, effectRule.AI);
             }
 
-            // DefaultVanish and Default act as "no change" values, so the rule can never reset a
-            // unit back to them here.
+            // Regular acts as the "no change" value, so the rule can never reset a
+            // unit back to it here.
             if (effectRule.OverrideDeath != Death.Regular)
             {
                 SetUnitDeathOverride(source, effectRule.OverrideDeath);
@@ -483,7 +483,7 @@ public class GameEffects : PausableSingleton<GameEffects>
             return;
         }
 
-        // TripleShot fires in up to three rows. Rows that would fall outside the field are left
+        // TriLane fires in up to three rows. Rows that would fall outside the field are left
         // out, so an edge lane fires only two shots.
         if (spawn.Projectile.Type == ProjectileType.TriLane)
         {
@@ -903,8 +903,8 @@ public class GameEffects : PausableSingleton<GameEffects>
     }
 
     /// <summary>
-    /// The result starts false. Under And, it turns true if the unit has any listed buff. Under
-    /// Not, it turns true if the unit lacks any listed buff. An empty list never applies.
+    /// The result starts false. Under HasBuff, it turns true if the unit has any listed buff. Under
+    /// NotHasBuff, it turns true if the unit lacks any listed buff. An empty list never applies.
     /// </summary>
     private bool BuffConditionsApply(Unit target, ApplyBuffRule buffRule)
     {

@@ -47,7 +47,7 @@ public static class GameProgressConditions {
 
             case GameProgressConditionType.HasRecruitedUnitsMoreThan:
                 // Note: If more content is added, update this to use condition.ArmyType
-                return ArmyService.GetCurrentArmySize(UpgradeType.Building) >= condition.Amount;
+                return ArmyService.GetCurrentArmySize(UpgradeType.Unit) >= condition.Amount;
 
             case GameProgressConditionType.HasPlayedStage:
                 return Levels.IsCompleted(condition.Stage);
@@ -188,7 +188,7 @@ public static class GameProgressConditions {
             }
 
             case GameProgressConditionType.HasKilledVikings: {
-                // A unit that has never been killed reads as 0, so VikingNotKilled with Amount 1
+                // A unit that has never been killed reads as 0, so HasNotKilledVikings with Amount 1
                 // is true until the first kill.
                 int killCount = Singleton<GameProgress>.Instance.Data.VikingKillCounts.TryGetValue(condition.Unit);
                 return killCount >= condition.Amount;

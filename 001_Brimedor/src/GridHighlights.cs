@@ -28,8 +28,8 @@ public class GridHighlights : Singleton<GridHighlights>
     }
 
     /// <summary>
-    /// The column bar shows only when the flags hold all of Vertical, the row bar all of
-    /// Horizontal.
+    /// The column bar shows only when the flags hold all of HighlightColumn, the row bar all of
+    /// HighlightRow.
     /// </summary>
     public void UpdateHighlights( float gridX, float gridY, TargetingFlag targetingFlag  )
     {

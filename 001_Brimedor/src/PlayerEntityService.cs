@@ -116,7 +116,7 @@ public static class PlayerEntityService
 
     /// <summary>
     /// Buildings map to BuildingUpgrade whether or not armySelection is set. Unknown types map to
-    /// Undefined.
+    /// None.
     /// </summary>
     public static LocationType Location(UpgradeType type, bool armySelection = false)
     {
@@ -148,7 +148,7 @@ public static class PlayerEntityService
 
 	/// <summary>
 	/// The chain is else-if, so only the first matching kind in Unit, Spell, Building, UltimateUnit
-	/// order contributes. Undefined always takes the unit branch. Returns null when nothing was
+	/// order contributes. None always takes the unit branch. Returns null when nothing was
 	/// found.
 	/// </summary>
 	public static Upgrade RandomUpgradableEntityOfType(UpgradeType upgradeType)

@@ -459,7 +459,7 @@ public partial class Stage : PausableSingleton<Stage>
             else if (levelRule.Type == LevelType.Debug)
             {
                 var lastRootScene = SceneService.LastRootScene;
-                // Test levels return to the league screen over whichever root scene was open last.
+                // Debug levels return to the league screen over whichever root scene was open last.
                 // Other root scenes get no transition.
                 switch (lastRootScene)
                 {
@@ -1019,7 +1019,7 @@ public partial class Stage : PausableSingleton<Stage>
             WaveProgressBar.Instance.UpdateWaveProgressBar(Time, GeneratedLevel.TotalDuration);
             _gameState.Update();
             // Paying to win suppresses failure while the ultimate runs. The last-resort offer
-            // comes only once per attempt, and never in Challenge or Test levels, which go
+            // comes only once per attempt, and never in Challenge or Debug levels, which go
             // straight to defeat.
             if ( _gameState.Objectives.AnyObjectivesFailed && !_paidToWin )
             {

@@ -70,7 +70,7 @@ public static class Targeting
     }
 
     /// <summary>
-    /// Any side setting other than Ally resolves to the enemy side.
+    /// Any side setting other than Friendly resolves to the enemy side.
     /// </summary>
     private static UnitSide FindTargetingSide(IEffectSource source, TargetingRule targeting)
     {
@@ -78,7 +78,7 @@ public static class Targeting
     }
 
     /// <summary>
-    /// Forward becomes Rightmost or Leftmost from the unit's facing; it reads source.Unit, so
+    /// Forward becomes Right or Left from the unit's facing; it reads source.Unit, so
     /// Forward needs a source with a unit.
     /// </summary>
     private static TargetingSelectionType FindTargetingSelection(IEffectSource source, TargetingRule targeting)

@@ -555,7 +555,7 @@ public class Unit : Entity
 
 		DropItem();
 
-		// Buffs expire before the death triggers, so ON_ENTITY_ERASED effects see a unit without
+		// Buffs expire before the death triggers, so Death-trigger effects see a unit without
 		// buffs.
 		buffs.ExpireAllBuffs();
 
@@ -600,7 +600,7 @@ public class Unit : Entity
 
 		var ability = args.Ability;
 
-		// A one-shot kills BIG units outright, skipping DoHit, shield and leech. Other classes
+		// A one-shot kills Normal units outright, skipping DoHit, shield and leech. Other classes
 		// take the hit as normal damage.
 		if (args.OneShot && Class == UnitClass.Normal)
 		{

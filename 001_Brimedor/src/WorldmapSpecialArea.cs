@@ -86,7 +86,7 @@ public class WorldmapSpecialArea:WorldmapArea {
                     SceneService.LoadSceneFadeToBlack(() => SceneService.LoadVillage());
                     break;
                 case SpecialAreaType.League:
-                    // The required warchief level comes from the LeagueAlterConquered unlock
+                    // The required warchief level comes from the HasWarchiefLevel unlock
                     // condition and fills the first placeholder of the localized banner text.
                     int requiredWarchiefLevel = Rules.Settings.League.LeagueUnlockConditions.Find(x => x.Type == GameProgressConditionType.HasWarchiefLevel).WarchiefLevel;
                     SceneService.LoadBannerPopup(string.Format(Localization.Get("LEAGUE_CLOSED_BANNERPOPUP"), requiredWarchiefLevel));

@@ -52,7 +52,7 @@ namespace Brimedor {
 				Loading.SetActive(isLoading);
 			}
 
-			// Premium currency uses the gems icon. Any other currency hides all three icons.
+			// Gems uses the gems icon. Any other currency hides all three icons.
 			switch (currency) {
 			case Currency.Gold:
 				UpdateLayout(true, false, false);

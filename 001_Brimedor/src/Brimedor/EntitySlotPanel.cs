@@ -127,7 +127,7 @@ public class EntitySlotPanel : BehaviourExt
 
 	private void OnSlotButtonCardClick( SlotButton button )
 	{
-		// Recharging or unusable cards do nothing; unaffordable Entity cards open the gem shop
+		// Recharging or unusable cards do nothing; unaffordable Unit cards open the gem shop
 		// with the card's cost instead.
 		if ( !button.CanBeUsed() ) return;
 		if ( button.IsRecharging ) return;

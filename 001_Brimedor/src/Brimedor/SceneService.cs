@@ -908,7 +908,7 @@ namespace Brimedor
                     gemHarvest.LoadAsync(context, pre, done);
                     break;
 
-                // Every currency other than Supply and Gem uses the gold screens.
+                // Every currency other than Supply and Gems uses the gold screens.
                 default:
                     goldHarvest.LoadAsync(context, pre, done);
                     break;

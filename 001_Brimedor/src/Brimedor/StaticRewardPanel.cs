@@ -296,7 +296,7 @@ namespace Brimedor
 
         void SetSpriteAndColor(RewardIconDisplay iconDisplay, Chest chest)
         {
-            // Missing content keeps a blank sprite and a fully transparent colour.
+            // None content keeps a blank sprite and a fully transparent colour.
             Sprite iconSprite = new Sprite();
             Color iconColor = new Color(0, 0, 0, 0);
             string displayAmount = string.Empty;

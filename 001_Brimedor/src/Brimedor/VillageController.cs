@@ -121,8 +121,8 @@ namespace Brimedor
 				return;
 			}
 
-			// Finishing an Alchemist Tower upgrade only completes the tutorial while its current
-			// step is SpeedupClicked; other upgrades leave the tutorial untouched.
+			// Finishing a Building upgrade only completes the tutorial while its current
+			// step is HurryUpgrade; other upgrades leave the tutorial untouched.
 			if ((upgradeRule.Type == UpgradeType.Building) 
                 && Tutorials.IsCurrentTutorialActionId(LocationType.Village, ActionId.HurryUpgrade))
 			{
@@ -139,7 +139,7 @@ namespace Brimedor
 				return;
 			}
 
-			// Collecting the Alchemist Tower upgrade closes the SelectBlacksmith step, which is
+			// Collecting a Building upgrade closes the SelectUpgrade step, which is
 			// how the tutorial moves on after the player collects it.
 			if (upgradeRule.Type == UpgradeType.Building
 			    && Tutorials.IsCurrentTutorialActionId(LocationType.Village, ActionId.SelectUpgrade))

@@ -194,7 +194,7 @@ namespace Brimedor.Debug
 			{
 				AddButton(string.Empty, "WIN", () => DebugLibrary.CompleteCurrentLevel(100), true);
 
-				// Lists only Viking-side units whose names start with the prefix, then strips it
+				// Lists only Enemy-side units whose names start with the prefix, then strips it
 				// for display, e.g. "VikingArcher" shows as "Archer".
 				templateNames = Rules.Units.Values.Where(rule => rule.Side == UnitSide.Enemy && rule.Name.StartsWith(VikingNamePrefix)).Select(rule => rule.Name).ToList();
 				for (var i = 0; i < templateNames.Count; i++)

@@ -97,7 +97,7 @@ namespace Brimedor.Preview
             this.unit.UpdateSortOrder(this.sortingLayerID, this.sortOrder + 1);
             this.unit.Preview = true;
 
-            // Units on the Bad side are mirrored on x so they face the other way.
+            // Units on the Enemy side are mirrored on x so they face the other way.
             float side = this.unitRule.Side == UnitSide.Enemy ? -1 : 1;
 
             this.unit.transform.localScale = new Vector3(side, 1,1);

@@ -97,7 +97,7 @@ namespace Brimedor.Preview
         }
 
         /// <summary>
-        /// Only buildings (Village type) are taken from the pool. villageEntity stays null on
+        /// Only buildings (Building type) are taken from the pool. villageEntity stays null on
         /// failure, which hides villageEntityContent in Create.
         /// </summary>
         private void CreateBuilding(UpgradeRule rule)

@@ -143,7 +143,7 @@ namespace Brimedor.Village {
     }
 
     /// <summary>
-    /// These static handlers only finish tutorial steps for Time-type upgrades.
+    /// These static handlers only finish tutorial steps for Building-type upgrades.
     /// </summary>
     public override IEnumerator Start() {
       yield return StartCoroutine(base.Start());
@@ -166,7 +166,7 @@ namespace Brimedor.Village {
     }
 
     /// <summary>
-    /// Collections of non-Time upgrades replay the tutorial instead.
+    /// Collections of non-Building upgrades replay the tutorial instead.
     /// </summary>
     public void UpgradeCollectFinished(Upgrade upgrade) {
       var upgradeRule = Upgrades.UpgradeRule(upgrade);
@@ -176,7 +176,7 @@ namespace Brimedor.Village {
     }
 
     /// <summary>
-    /// Any type other than exactly Time or Unit gets the spell title, including combined flags.
+    /// Any type other than exactly Building or Unit gets the spell title, including combined flags.
     /// </summary>
     private void UpdateTitle() {
       if (UpgradeType == UpgradeType.Building) {

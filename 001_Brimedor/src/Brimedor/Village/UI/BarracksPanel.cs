@@ -114,8 +114,8 @@ namespace Brimedor.Village.UI
         }
 
         /// <summary>
-        /// Only a Defense upgrade finishing ends the tutorial, and only while the current step is
-        /// UnitCollectFinished for this location.
+        /// Only a Unit upgrade finishing ends the tutorial, and only while the current step is
+        /// HurryUpgrade for this location.
         /// </summary>
         private void UpgradesOnUpgradeCompleted(Upgrade upgrade)
         {
@@ -133,7 +133,7 @@ namespace Brimedor.Village.UI
         }
 
         /// <summary>
-        /// Non-Defense upgrades re-run the tutorial after collection; Defense upgrades are handled
+        /// Non-Unit upgrades re-run the tutorial after collection; Unit upgrades are handled
         /// by the collect and complete handlers instead.
         /// </summary>
         public void UpgradeCollectFinished(Upgrade upgrade)
