@@ -84,7 +84,7 @@ public class FightButton : BehaviourExt
 				        ()=> { StartCoroutine(WaitForAttemptRemovalBeforePlay()); } );
 		    }
 		}
-		else if ( level.Type == LevelType.Event )
+		else if ( level.Type == LevelType.TimedContent )
 		{
 		    var timer = ServerTimers.Get(Brimedor.Village.UI.EventDailyPanel.Category + "TimedContent");
             if (timer.Tickets > 0)
@@ -163,7 +163,7 @@ public class FightButton : BehaviourExt
 
 	private static void FinishStartStageTutorial()
 	{
-	    if ( Tutorials.IsCurrentTutorialActionId( LocationType.Army, TutorialRules.ActionId.Start ))
+	    if ( Tutorials.IsCurrentTutorialActionId( LocationType.Army, TrollsModel.TutorialRules.ActionId.Start ))
 	    {
 			Tutorials.FinishCurrentTutorial();
 		}

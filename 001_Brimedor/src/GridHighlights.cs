@@ -28,13 +28,13 @@ public class GridHighlights : Singleton<GridHighlights>
     }
 
     /// <summary>
-    /// The column bar shows only when the flags hold all of Vertical, the row bar all of
-    /// Horizontal.
+    /// The column bar shows only when the flags hold all of HighlightColumn, the row bar all of
+    /// HighlightRow.
     /// </summary>
     public void UpdateHighlights( float gridX, float gridY, TargetingFlag targetingFlag  )
     {
-        UpdateHighlight( gridColumnHighlight, gridX, gridY, targetingFlag, TargetingFlag.Vertical );
-        UpdateHighlight( gridRowHighlight, gridX, gridY, targetingFlag, TargetingFlag.Horizontal );
+        UpdateHighlight( gridColumnHighlight, gridX, gridY, targetingFlag, TargetingFlag.HighlightColumn );
+        UpdateHighlight( gridRowHighlight, gridX, gridY, targetingFlag, TargetingFlag.HighlightRow );
     }
 
     private static void UpdateHighlight( GridHighlight highlight, float gridX, float gridY, TargetingFlag targetingFlag, TargetingFlag barFlag )
