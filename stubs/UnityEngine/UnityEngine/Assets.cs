@@ -144,7 +144,8 @@ namespace UnityEngine
             values = new Dictionary<string, object>(source.values);
         }
 
-        internal Material() : this((Shader)null)
+        // A blank material has a blank shader.
+        internal Material() : this(new Shader { name = "Blank" })
         {
         }
 
