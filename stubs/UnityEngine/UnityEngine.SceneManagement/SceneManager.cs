@@ -88,6 +88,7 @@ namespace UnityEngine.SceneManagement
         internal static void Clear()
         {
             active = default(Scene);
+            sceneLoaded = null;
         }
     }
 }

@@ -35,6 +35,8 @@ namespace UnityEngine
 
         internal static bool HasLogListeners { get { return logMessageReceived != null; } }
 
+        internal static void ClearLogListeners() { logMessageReceived = null; }
+
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
             LogCallback handler = logMessageReceived;

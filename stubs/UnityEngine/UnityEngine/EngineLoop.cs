@@ -171,8 +171,9 @@ namespace UnityEngine
 
         /// <summary>
         /// Destroys every object (OnDisable and OnDestroy run), forgets coroutines, loaded assets,
-        /// registered resources, scenes and PlayerPrefs read from disk, and sets the clock to zero.
-        /// The settings stay.
+        /// registered resources, scenes, PlayerPrefs read from disk and the handlers of
+        /// SceneManager.sceneLoaded and Application.logMessageReceived; the clock and Random start
+        /// again. The settings stay.
         /// </summary>
         public static void Reset()
         {
@@ -197,6 +198,7 @@ namespace UnityEngine
             PlayerPrefs.Forget();
             Random.Reset();
             SceneManager.Clear();
+            Application.ClearLogListeners();
             ScaledTime = UnscaledTime = 0;
             DeltaTime = UnscaledDeltaTime = 0f;
             FrameCount = 0;

@@ -114,7 +114,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 
         /// <summary>
-        /// The first live component of type T on an active object of the loaded scenes.
+        /// The first component (or GameObject) of type T on an active object of the loaded scenes.
         /// </summary>
         public static T FindObjectOfType<T>() where T : Object
         {
@@ -148,7 +148,7 @@ namespace UnityEngine
                 }
                 foreach (Component c in go.ComponentList)
                 {
-                    if (type.IsInstanceOfType(c) && !(c is Behaviour && !((Behaviour)c).enabled))
+                    if (type.IsInstanceOfType(c))
                     {
                         found.Add(c);
                     }
