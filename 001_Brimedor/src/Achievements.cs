@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 using TrollsModel;
-using TrollsModel.Constants;
 using TrollsModel.Rules;
 using UnityEngine;
 

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Brimedor.Army;
-using Brimedor.Settings;
 using TrollsModel;
 using TrollsModel.Rules;
 using UnityEngine;

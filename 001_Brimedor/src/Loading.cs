@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Facebook.Unity;
-using GameLogStructures;
 using JetBrains.Annotations;
 using Brimedor;
 using Polyglot;
@@ -424,11 +423,11 @@ public class Loading : Singleton<Loading>
 
 		if (FB.IsLoggedIn)
 		{
-			LogEvent(SocialPlatform.Facebook);
+			LogEvent(SocialNetwork.Facebook);
 		}
 	}
 
-	private static void LogEvent(SocialPlatform platform)
+	private static void LogEvent(SocialNetwork platform)
 	{
 		AnalyticsService.LogEvent("Social", "AnalyticsId", (int)platform);
 	}

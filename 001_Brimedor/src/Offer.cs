@@ -2,7 +2,6 @@ using System;
 using JetBrains.Annotations;
 using Brimedor;
 using Brimedor.Db;
-using Brimedor.Settings;
 using TrollsModel;
 using TrollsModel.Rules;
 using TrollsModel.ShopRules;

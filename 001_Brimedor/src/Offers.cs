@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TrollsModel;
 using TrollsModel.Rules;
-using TrollsModel.Requests;
 
 using JetBrains.Annotations;
 
