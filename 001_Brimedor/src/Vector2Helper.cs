@@ -10,7 +10,7 @@ public static class Vector2Helper
     /// </summary>
     public static Vector2 ToGrid(this Vector2 position)
     {
-        return new Vector2(Mathf.Round(position.x), Mathf.Round(position.y));
+        return new Vector2(Mathf.RoundToInt(position.x), Mathf.RoundToInt(position.y));
     }
 
     /// <summary>
