@@ -45,6 +45,21 @@ public static class CollectionExtension
         return default(T);
     }
 
+    /// <summary>
+    /// The value of the first entry that matches, or the type's default when none does.
+    /// </summary>
+    public static TValue FindFirstOrDefault<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, Predicate<KeyValuePair<TKey, TValue>> match)
+    {
+        foreach (var entry in dictionary)
+        {
+            if (match(entry))
+            {
+                return entry.Value;
+            }
+        }
+        return default(TValue);
+    }
+
     public static bool FindAny<T>(this IEnumerable<T> collection, Predicate<T> match)
     {
         foreach (var item in collection)
