@@ -29,47 +29,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                     }
                     {
                         int __pbn__type = source.ReadInt32();
-                        switch (__pbn__type)
-                        {
-                            case 0:
-                                __pbn__Type = global::TrollsModel.Rules.BuffEffectType.MaxHpMultiplier;
-                                break;
-                            case 1:
-                                __pbn__Type = global::TrollsModel.Rules.BuffEffectType.MaxHpFlat;
-                                break;
-                            case 2:
-                                __pbn__Type = global::TrollsModel.Rules.BuffEffectType.MaxMpMultiplier;
-                                break;
-                            case 3:
-                                __pbn__Type = global::TrollsModel.Rules.BuffEffectType.MaxMpFlat;
-                                break;
-                            case 4:
-                                __pbn__Type = global::TrollsModel.Rules.BuffEffectType.MaxHealMultiplier;
-                                break;
-                            case 5:
-                                __pbn__Type = global::TrollsModel.Rules.BuffEffectType.MaxHealFlat;
-                                break;
-                            case 6:
-                                __pbn__Type = global::TrollsModel.Rules.BuffEffectType.CurrentHpMultiplier;
-                                break;
-                            case 7:
-                                __pbn__Type = global::TrollsModel.Rules.BuffEffectType.CurrentHpFlat;
-                                break;
-                            case 8:
-                                __pbn__Type = global::TrollsModel.Rules.BuffEffectType.CurrentMpMultiplier;
-                                break;
-                            case 9:
-                                __pbn__Type = global::TrollsModel.Rules.BuffEffectType.CurrentMpFlat;
-                                break;
-                            case 10:
-                                __pbn__Type = global::TrollsModel.Rules.BuffEffectType.Status;
-                                break;
-                            // A wire value with no case here throws, so a new BuffEffectType
-                            // member needs a case before data using it can be read.
-                            default:
-                                source.ThrowEnumException(typeof(global::TrollsModel.Rules.BuffEffectType), __pbn__type);
-                                break;
-                        }
+                        __pbn__Type = (global::TrollsModel.Rules.BuffEffectType)__pbn__type;
                         obj.Type = __pbn__Type;
                     }
                     continue;
@@ -125,35 +85,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                     }
                     {
                         int __pbn__death = source.ReadInt32();
-                        switch (__pbn__death)
-                        {
-                            case 0:
-                                __pbn__Death = global::TrollsModel.Rules.Death.None;
-                                break;
-                            case 1:
-                                __pbn__Death = global::TrollsModel.Rules.Death.Fall;
-                                break;
-                            case 2:
-                                __pbn__Death = global::TrollsModel.Rules.Death.Twist;
-                                break;
-                            case 3:
-                                __pbn__Death = global::TrollsModel.Rules.Death.Freeze;
-                                break;
-                            case 4:
-                                __pbn__Death = global::TrollsModel.Rules.Death.Meltdown;
-                                break;
-                            case 5:
-                                __pbn__Death = global::TrollsModel.Rules.Death.Explode;
-                                break;
-                            case 6:
-                                __pbn__Death = global::TrollsModel.Rules.Death.Gassified;
-                                break;
-                            default:
-                                // Same rule as for BuffEffectType. Wire values 0 to 6 are the only
-                                // ones accepted for Death.
-                                source.ThrowEnumException(typeof(global::TrollsModel.Rules.Death), __pbn__death);
-                                break;
-                        }
+                        __pbn__Death = (global::TrollsModel.Rules.Death)__pbn__death;
                         obj.Death = __pbn__Death;
                     }
                     continue;
@@ -410,41 +342,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                 // Each member is written as its own numeric value, while the reader maps wire
                 // numbers 0 to 8 to Top through BottomRight in that order. The members' numeric
                 // values must follow the same order, or a round-trip changes the attachment point.
-                switch (__pbn__attachmentPoint)
-                {
-                    case global::TrollsModel.Rules.AttachmentPoint.Top:
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)global::TrollsModel.Rules.AttachmentPoint.Top, dest);
-                        break;
-                    case global::TrollsModel.Rules.AttachmentPoint.Bottom:
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)global::TrollsModel.Rules.AttachmentPoint.Bottom, dest);
-                        break;
-                    case global::TrollsModel.Rules.AttachmentPoint.Right:
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)global::TrollsModel.Rules.AttachmentPoint.Right, dest);
-                        break;
-                    case global::TrollsModel.Rules.AttachmentPoint.Left:
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)global::TrollsModel.Rules.AttachmentPoint.Left, dest);
-                        break;
-                    case global::TrollsModel.Rules.AttachmentPoint.Center:
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)global::TrollsModel.Rules.AttachmentPoint.Center, dest);
-                        break;
-                    case global::TrollsModel.Rules.AttachmentPoint.TopLeft:
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)global::TrollsModel.Rules.AttachmentPoint.TopLeft, dest);
-                        break;
-                    case global::TrollsModel.Rules.AttachmentPoint.TopRight:
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)global::TrollsModel.Rules.AttachmentPoint.TopRight, dest);
-                        break;
-                    case global::TrollsModel.Rules.AttachmentPoint.BottomLeft:
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)global::TrollsModel.Rules.AttachmentPoint.BottomLeft, dest);
-                        break;
-                    case global::TrollsModel.Rules.AttachmentPoint.BottomRight:
-                        global::ProtoBuf.ProtoWriter.WriteInt32((int)global::TrollsModel.Rules.AttachmentPoint.BottomRight, dest);
-                        break;
-                    // A value matching no named member, such as a cast integer, throws here
-                    // instead of writing a number the reader would reject.
-                    default:
-                        global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, __pbn__attachmentPoint);
-                        break;
-                }
+                global::ProtoBuf.ProtoWriter.WriteInt32((int)__pbn__attachmentPoint, dest);
             }
         }
         
@@ -485,39 +383,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                         // Wire value 0 is accepted here and mapped to Top, even though the writer
                         // never sends the zero value.
                         int __pbn__attachmentPoint = source.ReadInt32();
-                        switch (__pbn__attachmentPoint)
-                        {
-                            case 0:
-                                __pbn__AttachmentPoint = global::TrollsModel.Rules.AttachmentPoint.Top;
-                                break;
-                            case 1:
-                                __pbn__AttachmentPoint = global::TrollsModel.Rules.AttachmentPoint.Bottom;
-                                break;
-                            case 2:
-                                __pbn__AttachmentPoint = global::TrollsModel.Rules.AttachmentPoint.Right;
-                                break;
-                            case 3:
-                                __pbn__AttachmentPoint = global::TrollsModel.Rules.AttachmentPoint.Left;
-                                break;
-                            case 4:
-                                __pbn__AttachmentPoint = global::TrollsModel.Rules.AttachmentPoint.Center;
-                                break;
-                            case 5:
-                                __pbn__AttachmentPoint = global::TrollsModel.Rules.AttachmentPoint.TopLeft;
-                                break;
-                            case 6:
-                                __pbn__AttachmentPoint = global::TrollsModel.Rules.AttachmentPoint.TopRight;
-                                break;
-                            case 7:
-                                __pbn__AttachmentPoint = global::TrollsModel.Rules.AttachmentPoint.BottomLeft;
-                                break;
-                            case 8:
-                                __pbn__AttachmentPoint = global::TrollsModel.Rules.AttachmentPoint.BottomRight;
-                                break;
-                            default:
-                                source.ThrowEnumException(typeof(global::TrollsModel.Rules.AttachmentPoint), __pbn__attachmentPoint);
-                                break;
-                        }
+                        __pbn__AttachmentPoint = (global::TrollsModel.Rules.AttachmentPoint)__pbn__attachmentPoint;
                         obj.AttachmentPoint = __pbn__AttachmentPoint;
                     }
                     continue;

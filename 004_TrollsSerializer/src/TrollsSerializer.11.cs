@@ -31,32 +31,12 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
 		var layerValue = o.Layer;
 		// Bottom is the default and is never written, so the Bottom case inside the switch cannot
 		// run.
-		if (layerValue != TrollsModel.Rules.TemplateLayer.Bottom)
+		if (layerValue != TrollsModel.Rules.TemplateLayer.Undefined)
 		{
 			ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);
 			// Only the listed layers pass; any other integer cast to the enum throws after the
 			// field header is already written, so the stream must be discarded.
-			switch (layerValue)
-			{
-				case TrollsModel.Rules.TemplateLayer.Bottom:
-					ProtoBuf.ProtoWriter.WriteInt32((int)TrollsModel.Rules.TemplateLayer.Bottom, writer);
-					break;
-				case TrollsModel.Rules.TemplateLayer.AirUp:
-					ProtoBuf.ProtoWriter.WriteInt32((int)TrollsModel.Rules.TemplateLayer.AirUp, writer);
-					break;
-				case TrollsModel.Rules.TemplateLayer.AirLow:
-					ProtoBuf.ProtoWriter.WriteInt32((int)TrollsModel.Rules.TemplateLayer.AirLow, writer);
-					break;
-				case TrollsModel.Rules.TemplateLayer.Underground:
-					ProtoBuf.ProtoWriter.WriteInt32((int)TrollsModel.Rules.TemplateLayer.Underground, writer);
-					break;
-				case TrollsModel.Rules.TemplateLayer.Res5:
-					ProtoBuf.ProtoWriter.WriteInt32((int)TrollsModel.Rules.TemplateLayer.Res5, writer);
-					break;
-				default:
-					ProtoBuf.ProtoWriter.ThrowEnumException(writer, layerValue);
-					break;
-			}
+			ProtoBuf.ProtoWriter.WriteInt32((int)layerValue, writer);
 		}
 		var resourceValue = o.Resource;
 		if (resourceValue != null)
@@ -100,21 +80,10 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
 		var gameModeValue = o.GameMode;
 		// Normal is the default and is omitted; the switch rejects any value other than
 		// Multiplayer.
-		if (gameModeValue != TrollsModel.Rules.GameMode.Normal)
+		if (gameModeValue != TrollsModel.Rules.GameMode.Default)
 		{
 			ProtoBuf.ProtoWriter.WriteFieldHeader(18, ProtoBuf.WireType.Variant, writer);
-			switch (gameModeValue)
-			{
-				case TrollsModel.Rules.GameMode.Normal:
-					ProtoBuf.ProtoWriter.WriteInt32((int)TrollsModel.Rules.GameMode.Normal, writer);
-					break;
-				case TrollsModel.Rules.GameMode.Multiplayer:
-					ProtoBuf.ProtoWriter.WriteInt32((int)TrollsModel.Rules.GameMode.Multiplayer, writer);
-					break;
-				default:
-					ProtoBuf.ProtoWriter.ThrowEnumException(writer, gameModeValue);
-					break;
-			}
+			ProtoBuf.ProtoWriter.WriteInt32((int)gameModeValue, writer);
 		}
 		var ambienceSoundValue = o.AmbienceSound;
 		if (ambienceSoundValue != null)

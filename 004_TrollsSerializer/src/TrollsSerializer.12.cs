@@ -160,18 +160,7 @@ public sealed partial class TrollsSerializer : TypeModel {
 		if (tmp1 != default(TrollsModel.Rules.ObjectiveType)) {
 			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			TrollsModel.Rules.ObjectiveType writer = tmp1;
-			switch (writer) {
-				// The wire values are fixed per member rather than taken from the enum's
-				// underlying numbers. Renumbering the enum does not change the format, but a new
-				// member needs a case here and in Read.
-				case TrollsModel.Rules.ObjectiveType.Normal: ProtoWriter.WriteInt32((int)0, dest);
-					break;
-				case TrollsModel.Rules.ObjectiveType.Endless: ProtoWriter.WriteInt32((int)1, dest);
-					break;
-				// Any value outside the listed members throws instead of writing an unmapped
-				// number.
-				default: ProtoWriter.ThrowEnumException(dest, writer); break;
-			}
+			ProtoWriter.WriteInt32((int)writer, dest);
 		}
 		int tmp2 = value.Column;
 		if (tmp2 != default(int)) {
@@ -202,13 +191,7 @@ public sealed partial class TrollsSerializer : TypeModel {
 						ProtoReader.NoteObject((object)value, source);
 					}
 					int enumValue = source.ReadInt32();
-					switch (enumValue) {
-						case 0: writer = TrollsModel.Rules.ObjectiveType.Normal; break;
-						case 1: writer = TrollsModel.Rules.ObjectiveType.Endless; break;
-						// An unknown wire value throws, so data written with a newer enum member
-						// cannot be loaded here.
-						default: source.ThrowEnumException(typeof(TrollsModel.Rules.ObjectiveType), enumValue); break;
-					}
+					writer = (TrollsModel.Rules.ObjectiveType)enumValue;
 					value.Type = writer;
 					break;
 				case 3: if (value == null) {

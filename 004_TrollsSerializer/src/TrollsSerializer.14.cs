@@ -22,19 +22,10 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
         TrollsModel.Rules.ProjectileType val2 = obj.Type;
         // Missile is the default and is omitted. The reader maps 0 to Missile, and an absent field
         // 2 leaves Type at the zeroed state of the uninitialized object.
-        if (val2 != TrollsModel.Rules.ProjectileType.Missile)
+        if (val2 != TrollsModel.Rules.ProjectileType.Default)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
-            switch(val2) {
-	            case TrollsModel.Rules.ProjectileType.Missile: ProtoWriter.WriteInt32((int)TrollsModel.Rules.ProjectileType.Missile, dest); break;
-	            case TrollsModel.Rules.ProjectileType.Cross: ProtoWriter.WriteInt32((int)TrollsModel.Rules.ProjectileType.Cross, dest); break;
-	            case TrollsModel.Rules.ProjectileType.Bolt: ProtoWriter.WriteInt32((int)TrollsModel.Rules.ProjectileType.Bolt, dest); break;
-	            case TrollsModel.Rules.ProjectileType.Missile_IL: ProtoWriter.WriteInt32((int)TrollsModel.Rules.ProjectileType.Missile_IL, dest); break;
-	            case TrollsModel.Rules.ProjectileType.Cross_IL: ProtoWriter.WriteInt32((int)TrollsModel.Rules.ProjectileType.Cross_IL, dest); break;
-	            // This is reached for any value outside the named members, for example an integer
-	            // cast to ProjectileType.
-	            default: ProtoWriter.ThrowEnumException(dest, val2); break;
-            }
+            ProtoWriter.WriteInt32((int)val2, dest);
         }
         float val3 = obj.Speed;
         // The value 0.0F is omitted. Since -0.0F == 0.0F, negative zero is also dropped and reads
@@ -188,17 +179,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
                         }
 
                         int val = source.ReadInt32();
-                        switch (val)
-                        {
-                            case 0: tmp = TrollsModel.Rules.ProjectileType.Missile; break;
-                            case 1: tmp = TrollsModel.Rules.ProjectileType.Cross; break;
-                            case 2: tmp = TrollsModel.Rules.ProjectileType.Bolt; break;
-                            case 3: tmp = TrollsModel.Rules.ProjectileType.Missile_IL; break;
-                            case 4: tmp = TrollsModel.Rules.ProjectileType.Cross_IL; break;
-                            // An integer with no matching member throws instead of being stored as
-                            // an unnamed enum value.
-                            default: source.ThrowEnumException(typeof(TrollsModel.Rules.ProjectileType), val); break;
-                        }
+                        tmp = (TrollsModel.Rules.ProjectileType)val;
                         claim.Type = (TrollsModel.Rules.ProjectileType)tmp;
                         continue;
                     }
@@ -422,53 +403,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
         if (val != TrollsModel.Rules.UpgradeId.None)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-            switch(val) {
-	            case TrollsModel.Rules.UpgradeId.None: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.None, dest); break;
-	            case TrollsModel.Rules.UpgradeId.AddFullMana: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.AddFullMana, dest); break;
-	            case TrollsModel.Rules.UpgradeId.AddManaCharge: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.AddManaCharge, dest); break;
-	            case TrollsModel.Rules.UpgradeId.AddLife: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.AddLife, dest); break;
-	            case TrollsModel.Rules.UpgradeId.AddShield: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.AddShield, dest); break;
-	            case TrollsModel.Rules.UpgradeId.AddTeleport: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.AddTeleport, dest); break;
-	            case TrollsModel.Rules.UpgradeId.AddCrossfield: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.AddCrossfield, dest); break;
-	            case TrollsModel.Rules.UpgradeId.AddBolt: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.AddBolt, dest); break;
-	            case TrollsModel.Rules.UpgradeId.AddMagicMissile: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.AddMagicMissile, dest); break;
-	            case TrollsModel.Rules.UpgradeId.AddFireball: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.AddFireball, dest); break;
-	            case TrollsModel.Rules.UpgradeId.IncreaseMaxMana: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.IncreaseMaxMana, dest); break;
-	            case TrollsModel.Rules.UpgradeId.IncreaseMaxLife: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.IncreaseMaxLife, dest); break;
-	            case TrollsModel.Rules.UpgradeId.IncreaseMaxShield: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.IncreaseMaxShield, dest); break;
-	            case TrollsModel.Rules.UpgradeId.IncreasePickupField: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.IncreasePickupField, dest); break;
-	            case TrollsModel.Rules.UpgradeId.IncreaseDropField: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.IncreaseDropField, dest); break;
-	            case TrollsModel.Rules.UpgradeId.IncreaseMoveSpeed: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.IncreaseMoveSpeed, dest); break;
-	            case TrollsModel.Rules.UpgradeId.IncreaseJumpHeight: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.IncreaseJumpHeight, dest); break;
-	            case TrollsModel.Rules.UpgradeId.IncreaseMagicMissilePower: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.IncreaseMagicMissilePower, dest); break;
-	            case TrollsModel.Rules.UpgradeId.IncreaseFireballPower: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.IncreaseFireballPower, dest); break;
-	            case TrollsModel.Rules.UpgradeId.IncreaseBoltPower: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.IncreaseBoltPower, dest); break;
-	            case TrollsModel.Rules.UpgradeId.IncreaseCrossfieldPower: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.IncreaseCrossfieldPower, dest); break;
-	            case TrollsModel.Rules.UpgradeId.DecreasesManaCosts: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.DecreasesManaCosts, dest); break;
-	            case TrollsModel.Rules.UpgradeId.MakesSpellsEasilyPickup: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.MakesSpellsEasilyPickup, dest); break;
-	            case TrollsModel.Rules.UpgradeId.MakesSpellsEasilyDrop: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.MakesSpellsEasilyDrop, dest); break;
-	            case TrollsModel.Rules.UpgradeId.MakesItemsEasilyPickup: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.MakesItemsEasilyPickup, dest); break;
-	            case TrollsModel.Rules.UpgradeId.MakesItemsEasilyDrop: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.MakesItemsEasilyDrop, dest); break;
-	            case TrollsModel.Rules.UpgradeId.MakesSpellsMovable: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.MakesSpellsMovable, dest); break;
-	            case TrollsModel.Rules.UpgradeId.MakesItemsMovable: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.MakesItemsMovable, dest); break;
-	            case TrollsModel.Rules.UpgradeId.Health: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.Health, dest); break;
-	            case TrollsModel.Rules.UpgradeId.Mana: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.Mana, dest); break;
-	            case TrollsModel.Rules.UpgradeId.Shield: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.Shield, dest); break;
-	            case TrollsModel.Rules.UpgradeId.Pickup: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.Pickup, dest); break;
-	            case TrollsModel.Rules.UpgradeId.Drop: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.Drop, dest); break;
-	            case TrollsModel.Rules.UpgradeId.CastingCosts: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.CastingCosts, dest); break;
-	            case TrollsModel.Rules.UpgradeId.Power: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.Power, dest); break;
-	            case TrollsModel.Rules.UpgradeId.MovableSpells: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.MovableSpells, dest); break;
-	            case TrollsModel.Rules.UpgradeId.MovableItems: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.MovableItems, dest); break;
-	            case TrollsModel.Rules.UpgradeId.ChargeLife: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.ChargeLife, dest); break;
-	            case TrollsModel.Rules.UpgradeId.ChargeMana: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.ChargeMana, dest); break;
-	            case TrollsModel.Rules.UpgradeId.ChargeShield: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.ChargeShield, dest); break;
-	            case TrollsModel.Rules.UpgradeId.ChargeMaxLife: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.ChargeMaxLife, dest); break;
-	            case TrollsModel.Rules.UpgradeId.ChargeMaxMana: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.ChargeMaxMana, dest); break;
-	            case TrollsModel.Rules.UpgradeId.ChargeMaxShield: ProtoWriter.WriteInt32((int)TrollsModel.Rules.UpgradeId.ChargeMaxShield, dest); break;
-	            // Values with no named member throw rather than writing a raw integer.
-	            default: ProtoWriter.ThrowEnumException(dest, val); break;
-            }
+            ProtoWriter.WriteInt32((int)val, dest);
         }
         int val2 = obj.Id;
         // Id 0 is omitted, so an absent field 2 and an explicit 0 are indistinguishable when read

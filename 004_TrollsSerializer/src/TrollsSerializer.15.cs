@@ -27,16 +27,7 @@ public sealed partial class TrollsSerializer : TypeModel
 					value = obj;
 				}
 				var num2 = source.ReadInt32();
-				// Only 0 to 42 are accepted as an UpgradeId. Any other number makes the read throw
-				// instead of storing an unnamed enum value.
-				if (num2 >= 0 && num2 <= 42)
-				{
-					upgradeId = (UpgradeId)num2;
-				}
-				else
-				{
-					source.ThrowEnumException(typeof(UpgradeId), num2);
-				}
+				upgradeId = (UpgradeId)num2;
 				value.UpgradeId = upgradeId;
 				continue;
 			case 2:

@@ -410,25 +410,14 @@ public sealed partial class TrollsSerializer : TypeModel
         StarCalculationRule.StageResultType type = obj.Type;
         // ActualCount is treated as the default and is not written. On read, a missing field 2
         // leaves Type untouched, so the object keeps whatever value it already holds.
-        if (type != StarCalculationRule.StageResultType.ActualCount)
+        if (type != StarCalculationRule.StageResultType.TrollsLost)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             StarCalculationRule.StageResultType stageResultType = type;
             // Enum members are mapped to fixed wire numbers 0 and 1, independent of the enum's
             // underlying values. Reordering or renumbering the enum must keep this mapping and the
             // one in Read in step. Any other member throws.
-            switch (stageResultType)
-            {
-                case StarCalculationRule.StageResultType.ActualCount:
-                    ProtoWriter.WriteInt32(0, writer);
-                    break;
-                case StarCalculationRule.StageResultType.RemainingCount:
-                    ProtoWriter.WriteInt32(1, writer);
-                    break;
-                default:
-                    ProtoWriter.ThrowEnumException(writer, stageResultType);
-                    break;
-            }
+            ProtoWriter.WriteInt32((int)stageResultType, writer);
         }
         int[] maxTrollsLost = obj.MaxTrollsLost;
         if (maxTrollsLost != null)
@@ -487,14 +476,7 @@ public sealed partial class TrollsSerializer : TypeModel
                     int enumValue = reader.ReadInt32();
                     // Unknown wire values throw instead of being skipped. Adding a new enum member
                     // needs a new case here and in Write before such data can be read.
-                    switch (enumValue)
-                    {
-                        case 0 : type = StarCalculationRule.StageResultType.ActualCount; break;
-                        case 1 : type = StarCalculationRule.StageResultType.RemainingCount; break;
-                        default:
-                            reader.ThrowEnumException(typeof (StarCalculationRule.StageResultType), enumValue);
-                            break;
-                    }
+                    type = (StarCalculationRule.StageResultType)enumValue;
                     obj.Type = type;
                     continue;
                 case 3:

@@ -19,62 +19,19 @@ public sealed partial class TrollsSerializer : TypeModel
         // Each field is written only when it differs from its default, so a default value takes no
         // bytes. The reader never assigns an absent field. It keeps whatever the target object
         // already holds, or the zeroed field of a freshly created object.
-        if (targetingRule.Mode != TargetingType.Enemy)
+        if (targetingRule.Mode != TargetingType.Default)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             // Wire numbers are bound to member names, not to the enum's underlying values, so
             // reordering the enum leaves saved data readable. A new member needs a case here and
             // in Read, or both sides throw.
-            switch (targetingRule.Mode)
-            {
-                case TargetingType.Enemy:
-                    ProtoWriter.WriteInt32(0, b);
-                    break;
-                case TargetingType.Friendly:
-                    ProtoWriter.WriteInt32(1, b);
-                    break;
-                case TargetingType.Empty:
-                    ProtoWriter.WriteInt32(2, b);
-                    break;
-                case TargetingType.All:
-                    ProtoWriter.WriteInt32(3, b);
-                    break;
-                case TargetingType.Self:
-                    ProtoWriter.WriteInt32(4, b);
-                    break;
-                case TargetingType.Marked:
-                    ProtoWriter.WriteInt32(5, b);
-                    break;
-                case TargetingType.OwnedByQuest:
-                    ProtoWriter.WriteInt32(6, b);
-                    break;
-                case TargetingType.MainBuilding:
-                    ProtoWriter.WriteInt32(7, b);
-                    break;
-                case TargetingType.Battlehframe:
-                    ProtoWriter.WriteInt32(8, b);
-                    break;
-                default:
-                    ProtoWriter.ThrowEnumException(b, targetingRule.Mode);
-                    break;
-            }
+            ProtoWriter.WriteInt32((int)targetingRule.Mode, b);
         }
 
-        if (targetingRule.Side != UnitSideTargeting.Source)
+        if (targetingRule.Side != UnitSideTargeting.Hostile)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
-            switch (targetingRule.Side)
-            {
-                case UnitSideTargeting.Source:
-                    ProtoWriter.WriteInt32(0, b);
-                    break;
-                case UnitSideTargeting.Enemy:
-                    ProtoWriter.WriteInt32(1, b);
-                    break;
-                default:
-                    ProtoWriter.ThrowEnumException(b, targetingRule.Side);
-                    break;
-            }
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
+            ProtoWriter.WriteInt32((int)targetingRule.Side, b);
         }
 
         // The float is widened to double for the compare. -0.0 equals 0.0, so it is dropped and
@@ -103,7 +60,7 @@ public sealed partial class TrollsSerializer : TypeModel
         // wire.
         if (targetingRule.Height != 0)
         {
-            ProtoWriter.WriteFieldHeader(8, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(8, WireType.Variant, b);
             ProtoWriter.WriteInt32(targetingRule.Height, b);
         }
 
@@ -111,59 +68,25 @@ public sealed partial class TrollsSerializer : TypeModel
         // unlike the enum fields above.
         if (targetingRule.VisualFlags != 0)
         {
-            ProtoWriter.WriteFieldHeader(10, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(10, WireType.Variant, b);
             ProtoWriter.WriteInt32((int)targetingRule.VisualFlags, b);
         }
 
-        if (targetingRule.Selection != TargetingSelectionType.Nearest)
+        if (targetingRule.Selection != TargetingSelectionType.One)
         {
-            ProtoWriter.WriteFieldHeader(11, WireType.Varint, b);
-            switch (targetingRule.Selection)
-            {
-                case TargetingSelectionType.Nearest:
-                    ProtoWriter.WriteInt32(0, b);
-                    break;
-                case TargetingSelectionType.NearestLeftTie:
-                    ProtoWriter.WriteInt32(1, b);
-                    break;
-                case TargetingSelectionType.NearestRightTie:
-                    ProtoWriter.WriteInt32(2, b);
-                    break;
-                case TargetingSelectionType.NearestRandomTie:
-                    ProtoWriter.WriteInt32(3, b);
-                    break;
-                case TargetingSelectionType.HighestValue:
-                    ProtoWriter.WriteInt32(4, b);
-                    break;
-                case TargetingSelectionType.LowestValue:
-                    ProtoWriter.WriteInt32(5, b);
-                    break;
-                default:
-                    ProtoWriter.ThrowEnumException(b, targetingRule.Selection);
-                    break;
-            }
+            ProtoWriter.WriteFieldHeader(11, WireType.Variant, b);
+            ProtoWriter.WriteInt32((int)targetingRule.Selection, b);
         }
 
-        if (targetingRule.CenterAt != RelativeTargetingType.Source)
+        if (targetingRule.CenterAt != RelativeTargetingType.Target)
         {
-            ProtoWriter.WriteFieldHeader(12, WireType.Varint, b);
-            switch (targetingRule.CenterAt)
-            {
-                case RelativeTargetingType.Source:
-                    ProtoWriter.WriteInt32(0, b);
-                    break;
-                case RelativeTargetingType.Target:
-                    ProtoWriter.WriteInt32(1, b);
-                    break;
-                default:
-                    ProtoWriter.ThrowEnumException(b, targetingRule.CenterAt);
-                    break;
-            }
+            ProtoWriter.WriteFieldHeader(12, WireType.Variant, b);
+            ProtoWriter.WriteInt32((int)targetingRule.CenterAt, b);
         }
 
         if (targetingRule.GroundTarget)
         {
-            ProtoWriter.WriteFieldHeader(13, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(13, WireType.Variant, b);
             ProtoWriter.WriteBoolean(targetingRule.GroundTarget, b);
         }
 
@@ -193,37 +116,37 @@ public sealed partial class TrollsSerializer : TypeModel
         // field 13.
         if (targetingRule.RowLock)
         {
-            ProtoWriter.WriteFieldHeader(16, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(16, WireType.Variant, b);
             ProtoWriter.WriteBoolean(targetingRule.RowLock, b);
         }
 
         if (targetingRule.ColumnLock)
         {
-            ProtoWriter.WriteFieldHeader(17, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(17, WireType.Variant, b);
             ProtoWriter.WriteBoolean(targetingRule.ColumnLock, b);
         }
 
         if (targetingRule.SkipPreviousTargets)
         {
-            ProtoWriter.WriteFieldHeader(18, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(18, WireType.Variant, b);
             ProtoWriter.WriteBoolean(targetingRule.SkipPreviousTargets, b);
         }
 
         if (targetingRule.FlatProjectile)
         {
-            ProtoWriter.WriteFieldHeader(20, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(20, WireType.Variant, b);
             ProtoWriter.WriteBoolean(targetingRule.FlatProjectile, b);
         }
 
         if (targetingRule.CheckReserved)
         {
-            ProtoWriter.WriteFieldHeader(21, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(21, WireType.Variant, b);
             ProtoWriter.WriteBoolean(targetingRule.CheckReserved, b);
         }
 
         if (targetingRule.LaneLock)
         {
-            ProtoWriter.WriteFieldHeader(22, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(22, WireType.Variant, b);
             ProtoWriter.WriteBoolean(targetingRule.LaneLock, b);
         }
     }
@@ -254,41 +177,7 @@ public sealed partial class TrollsSerializer : TypeModel
                     }
 
                     int num2 = b.ReadInt32();
-                    switch (num2)
-                    {
-                        case 0:
-                            a.Mode = TargetingType.Enemy;
-                            break;
-                        case 1:
-                            a.Mode = TargetingType.Friendly;
-                            break;
-                        case 2:
-                            a.Mode = TargetingType.Empty;
-                            break;
-                        case 3:
-                            a.Mode = TargetingType.All;
-                            break;
-                        case 4:
-                            a.Mode = TargetingType.Self;
-                            break;
-                        case 5:
-                            a.Mode = TargetingType.Marked;
-                            break;
-                        case 6:
-                            a.Mode = TargetingType.OwnedByQuest;
-                            break;
-                        case 7:
-                            a.Mode = TargetingType.MainBuilding;
-                            break;
-                        case 8:
-                            a.Mode = TargetingType.Battlehframe;
-                            break;
-                        default:
-                            // Unknown numbers throw, so a stream holding a member this switch does
-                            // not list fails to load instead of being clamped.
-                            b.ThrowEnumException(typeof(TargetingType), num2);
-                            break;
-                    }
+                    a.Mode = (TargetingType)num2;
 
                     continue;
                 case 2:
@@ -300,18 +189,7 @@ public sealed partial class TrollsSerializer : TypeModel
                     }
 
                     int num3 = b.ReadInt32();
-                    switch (num3)
-                    {
-                        case 0:
-                            a.Side = UnitSideTargeting.Source;
-                            break;
-                        case 1:
-                            a.Side = UnitSideTargeting.Enemy;
-                            break;
-                        default:
-                            b.ThrowEnumException(typeof(UnitSideTargeting), num3);
-                            break;
-                    }
+                    a.Side = (UnitSideTargeting)num3;
 
                     continue;
                 case 5:
@@ -378,30 +256,7 @@ public sealed partial class TrollsSerializer : TypeModel
                     }
 
                     int num4 = b.ReadInt32();
-                    switch (num4)
-                    {
-                        case 0:
-                            a.Selection = TargetingSelectionType.Nearest;
-                            break;
-                        case 1:
-                            a.Selection = TargetingSelectionType.NearestLeftTie;
-                            break;
-                        case 2:
-                            a.Selection = TargetingSelectionType.NearestRightTie;
-                            break;
-                        case 3:
-                            a.Selection = TargetingSelectionType.NearestRandomTie;
-                            break;
-                        case 4:
-                            a.Selection = TargetingSelectionType.HighestValue;
-                            break;
-                        case 5:
-                            a.Selection = TargetingSelectionType.LowestValue;
-                            break;
-                        default:
-                            b.ThrowEnumException(typeof(TargetingSelectionType), num4);
-                            break;
-                    }
+                    a.Selection = (TargetingSelectionType)num4;
 
                     continue;
                 case 12:
@@ -413,18 +268,7 @@ public sealed partial class TrollsSerializer : TypeModel
                     }
 
                     int num5 = b.ReadInt32();
-                    switch (num5)
-                    {
-                        case 0:
-                            a.CenterAt = RelativeTargetingType.Source;
-                            break;
-                        case 1:
-                            a.CenterAt = RelativeTargetingType.Target;
-                            break;
-                        default:
-                            b.ThrowEnumException(typeof(RelativeTargetingType), num5);
-                            break;
-                    }
+                    a.CenterAt = (RelativeTargetingType)num5;
 
                     continue;
                 case 13:
@@ -709,19 +553,19 @@ public sealed partial class TrollsSerializer : TypeModel
         // back as a fresh object with all flags false.
         if (tileRule.ReserveGrid)
         {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, b);
             ProtoWriter.WriteBoolean(tileRule.ReserveGrid, b);
         }
 
         if (tileRule.BlockVikings)
         {
-            ProtoWriter.WriteFieldHeader(6, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(6, WireType.Variant, b);
             ProtoWriter.WriteBoolean(tileRule.BlockVikings, b);
         }
 
         if (tileRule.BlockFlatProjectileTargeting)
         {
-            ProtoWriter.WriteFieldHeader(7, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(7, WireType.Variant, b);
             ProtoWriter.WriteBoolean(tileRule.BlockFlatProjectileTargeting, b);
         }
     }
@@ -804,25 +648,25 @@ public sealed partial class TrollsSerializer : TypeModel
         // ten bytes.
         if (timeConversionRule.GemsPerMinute != 0)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             ProtoWriter.WriteInt32(timeConversionRule.GemsPerMinute, b);
         }
 
         if (timeConversionRule.GemsPerHour != 0)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
             ProtoWriter.WriteInt32(timeConversionRule.GemsPerHour, b);
         }
 
         if (timeConversionRule.GemsPerDay != 0)
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
             ProtoWriter.WriteInt32(timeConversionRule.GemsPerDay, b);
         }
 
         if (timeConversionRule.GemsPerWeek != 0)
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, b);
             ProtoWriter.WriteInt32(timeConversionRule.GemsPerWeek, b);
         }
     }

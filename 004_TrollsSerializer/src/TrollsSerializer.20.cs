@@ -113,26 +113,12 @@ public sealed partial class TrollsSerializer : TypeModel
         global::TrollsModel.Rules.TimedContentCategory category = obj.Category;
         // Normal is never written. A reader then sees no field 2 and leaves Category at the zeroed
         // value of a freshly created object.
-        if (category != global::TrollsModel.Rules.TimedContentCategory.Normal)
+        if (category != global::TrollsModel.Rules.TimedContentCategory.Daily)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
             // The wire numbers 0, 1 and 2 are fixed per member here and must match the switch in
             // Read. Any member outside this list throws.
-            switch (category)
-            {
-            case global::TrollsModel.Rules.TimedContentCategory.Normal:
-                global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
-                break;
-            case global::TrollsModel.Rules.TimedContentCategory.Underworld:
-                global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
-                break;
-            case global::TrollsModel.Rules.TimedContentCategory.Limited:
-                global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
-                break;
-            default:
-                global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, category);
-                break;
-            }
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)category, writer);
         }
         int num = obj.DaysSinceAccountCreation;
         if (num != 0)
@@ -179,32 +165,12 @@ public sealed partial class TrollsSerializer : TypeModel
         }
         global::TrollsModel.Rules.HolidayEventType holidayEvent = obj.HolidayEvent;
         // ChristmasEvent, wire value 0, is skipped the same way Normal is for field 2.
-        if (holidayEvent != global::TrollsModel.Rules.HolidayEventType.ChristmasEvent)
+        if (holidayEvent != global::TrollsModel.Rules.HolidayEventType.None)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Variant, writer);
             // The wire values 0 to 4 for the five events must mirror the switch in Read. Changing
             // them changes how data already written is read.
-            switch (holidayEvent)
-            {
-            case global::TrollsModel.Rules.HolidayEventType.ChristmasEvent:
-                global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
-                break;
-            case global::TrollsModel.Rules.HolidayEventType.HalloweenEvent:
-                global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
-                break;
-            case global::TrollsModel.Rules.HolidayEventType.NewYearsEvent:
-                global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
-                break;
-            case global::TrollsModel.Rules.HolidayEventType.ValentinesEvent:
-                global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
-                break;
-            case global::TrollsModel.Rules.HolidayEventType.GhostCityEvent:
-                global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
-                break;
-            default:
-                global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, holidayEvent);
-                break;
-            }
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)holidayEvent, writer);
         }
     }
 
@@ -248,21 +214,7 @@ public sealed partial class TrollsSerializer : TypeModel
                     num2 = reader.ReadInt32();
                     // A number outside 0 to 2 throws, so an unknown category stops the read
                     // instead of being stored as a raw integer.
-                    switch (num2)
-                    {
-                    case 0:
-                        timedContentCategory = global::TrollsModel.Rules.TimedContentCategory.Normal;
-                        break;
-                    case 1:
-                        timedContentCategory = global::TrollsModel.Rules.TimedContentCategory.Underworld;
-                        break;
-                    case 2:
-                        timedContentCategory = global::TrollsModel.Rules.TimedContentCategory.Limited;
-                        break;
-                    default:
-                        reader.ThrowEnumException(typeof(global::TrollsModel.Rules.TimedContentCategory), num2);
-                        break;
-                    }
+                    timedContentCategory = (global::TrollsModel.Rules.TimedContentCategory)num2;
                     global::TrollsModel.Rules.TimedContentCategory v = timedContentCategory;
                     obj.Category = v;
                 }
@@ -365,27 +317,7 @@ public sealed partial class TrollsSerializer : TypeModel
                     num2 = reader.ReadInt32();
                     // A number outside 0 to 4 throws. The mapping must stay in step with the
                     // switch in Write.
-                    switch (num2)
-                    {
-                    case 0:
-                        holidayEventType = global::TrollsModel.Rules.HolidayEventType.ChristmasEvent;
-                        break;
-                    case 1:
-                        holidayEventType = global::TrollsModel.Rules.HolidayEventType.HalloweenEvent;
-                        break;
-                    case 2:
-                        holidayEventType = global::TrollsModel.Rules.HolidayEventType.NewYearsEvent;
-                        break;
-                    case 3:
-                        holidayEventType = global::TrollsModel.Rules.HolidayEventType.ValentinesEvent;
-                        break;
-                    case 4:
-                        holidayEventType = global::TrollsModel.Rules.HolidayEventType.GhostCityEvent;
-                        break;
-                    default:
-                        reader.ThrowEnumException(typeof(global::TrollsModel.Rules.HolidayEventType), num2);
-                        break;
-                    }
+                    holidayEventType = (global::TrollsModel.Rules.HolidayEventType)num2;
                     global::TrollsModel.Rules.HolidayEventType v2 = holidayEventType;
                     obj.HolidayEvent = v2;
                 }
@@ -484,27 +416,10 @@ public sealed partial class TrollsSerializer : TypeModel
         global::TrollsModel.Rules.UnitEffectTriggerType type = obj.Type;
         // TrainingComplete, wire value 0, is omitted. A reader then leaves Type at the zeroed
         // value of a new object.
-        if (type != global::TrollsModel.Rules.UnitEffectTriggerType.TrainingComplete)
+        if (type != global::TrollsModel.Rules.UnitEffectTriggerType.None)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
-            switch (type)
-            {
-            case global::TrollsModel.Rules.UnitEffectTriggerType.TrainingComplete:
-                global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
-                break;
-            case global::TrollsModel.Rules.UnitEffectTriggerType.TrainingBegin:
-                global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
-                break;
-            case global::TrollsModel.Rules.UnitEffectTriggerType.HatchComplete:
-                global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
-                break;
-            case global::TrollsModel.Rules.UnitEffectTriggerType.FusionComplete:
-                global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
-                break;
-            default:
-                global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, type);
-                break;
-            }
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)type, writer);
         }
         // A null Conditions writes nothing. A non-null one with a null Category still writes field
         // 2 with zero length.
@@ -554,24 +469,7 @@ public sealed partial class TrollsSerializer : TypeModel
                     obj = triggerRule;
                 }
                 int num2 = reader.ReadInt32();
-                switch (num2)
-                {
-                case 0:
-                    unitEffectTriggerType = global::TrollsModel.Rules.UnitEffectTriggerType.TrainingComplete;
-                    break;
-                case 1:
-                    unitEffectTriggerType = global::TrollsModel.Rules.UnitEffectTriggerType.TrainingBegin;
-                    break;
-                case 2:
-                    unitEffectTriggerType = global::TrollsModel.Rules.UnitEffectTriggerType.HatchComplete;
-                    break;
-                case 3:
-                    unitEffectTriggerType = global::TrollsModel.Rules.UnitEffectTriggerType.FusionComplete;
-                    break;
-                default:
-                    reader.ThrowEnumException(typeof(global::TrollsModel.Rules.UnitEffectTriggerType), num2);
-                    break;
-                }
+                unitEffectTriggerType = (global::TrollsModel.Rules.UnitEffectTriggerType)num2;
                 global::TrollsModel.Rules.UnitEffectTriggerType v = unitEffectTriggerType;
                 obj.Type = v;
             }

@@ -44,7 +44,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                     {
                         newList.Add(reader.ReadString());
                     } while (reader.TryReadFieldHeader(field));
-                    if (!global::System.ReferenceEquals(oldList, newList)) obj.PreviewAnimations = newList;
+                    if (!object.ReferenceEquals(oldList, newList)) obj.PreviewAnimations = newList;
                     break;
                 case 6:
                     if (obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = (global::TrollsModel.Rules.UnitAnimationRule)global::ProtoBuf.BclHelpers.GetUninitializedObject(typeof(global::TrollsModel.Rules.UnitAnimationRule)), reader);
@@ -82,7 +82,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
         // already holds.
         if (tmpPowerLevel != default(int))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
             global::ProtoBuf.ProtoWriter.WriteInt32(tmpPowerLevel, writer);
         }
         else
@@ -163,7 +163,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
         // take ten bytes each.
         if (tmpCharges != default(int))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
             global::ProtoBuf.ProtoWriter.WriteInt32(tmpCharges, writer);
         }
         else
@@ -215,37 +215,11 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
         // unchanged, so merging into an existing object cannot reset it to the default.
         if (tmpDeath != default(global::TrollsModel.Rules.Death))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
             // The wire numbers 0 to 6 are fixed here, independent of the enum's underlying values.
             // They must stay in step with the mapping in Read, or stored data will load as a
             // different death type.
-            switch (tmpDeath)
-            {
-                case global::TrollsModel.Rules.Death.Decay:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
-                    break;
-                case global::TrollsModel.Rules.Death.Explode:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
-                    break;
-                case global::TrollsModel.Rules.Death.Self:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
-                    break;
-                case global::TrollsModel.Rules.Death.Melee:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer);
-                    break;
-                case global::TrollsModel.Rules.Death.Air:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)4, writer);
-                    break;
-                case global::TrollsModel.Rules.Death.Water:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)5, writer);
-                    break;
-                case global::TrollsModel.Rules.Death.Fire:
-                    global::ProtoBuf.ProtoWriter.WriteInt32((int)6, writer);
-                    break;
-                default:
-                    global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, tmpDeath);
-                    break;
-            }
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)tmpDeath, writer);
         }
         else
         {
@@ -339,7 +313,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
         // the target survives a merge.
         if (tmpFadeWaitForClip != default(bool))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, writer);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
             global::ProtoBuf.ProtoWriter.WriteBoolean(tmpFadeWaitForClip, writer);
         }
         else
@@ -384,19 +358,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                     if (obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = (global::TrollsModel.Rules.UnitDeathRule)global::ProtoBuf.BclHelpers.GetUninitializedObject(typeof(global::TrollsModel.Rules.UnitDeathRule)), reader);
                     var val = reader.ReadInt32();
                     global::TrollsModel.Rules.Death death = default(global::TrollsModel.Rules.Death);
-                    switch (val)
-                    {
-                        case 0: death = global::TrollsModel.Rules.Death.Decay; break;
-                        case 1: death = global::TrollsModel.Rules.Death.Explode; break;
-                        case 2: death = global::TrollsModel.Rules.Death.Self; break;
-                        case 3: death = global::TrollsModel.Rules.Death.Melee; break;
-                        case 4: death = global::TrollsModel.Rules.Death.Air; break;
-                        case 5: death = global::TrollsModel.Rules.Death.Water; break;
-                        case 6: death = global::TrollsModel.Rules.Death.Fire; break;
-                        // Numbers outside 0 to 6 raise an error instead of storing an undefined
-                        // enum value.
-                        default: reader.ThrowEnumException(typeof(global::TrollsModel.Rules.Death), val); break;
-                    }
+                    death = (global::TrollsModel.Rules.Death)val;
                     obj.Death = death;
                     break;
                 case 2:
@@ -415,7 +377,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                     {
                         newList.Add(reader.ReadString());
                     } while (reader.TryReadFieldHeader(field));
-                    if (!global::System.ReferenceEquals(oldList, newList)) obj.HideRenderers = newList;
+                    if (!object.ReferenceEquals(oldList, newList)) obj.HideRenderers = newList;
                     break;
                 case 4:
                     if (obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = (global::TrollsModel.Rules.UnitDeathRule)global::ProtoBuf.BclHelpers.GetUninitializedObject(typeof(global::TrollsModel.Rules.UnitDeathRule)), reader);

@@ -1,6 +1,3 @@
-using TrollsModel.Airborn;
-using TrollsModel.Buff;
-using TrollsModel.Libraries;
 using TrollsModel.Rules;
 using System;
 using System.Collections.Generic;

@@ -81,15 +81,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                         if (obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = (global::TrollsModel.Rules.UnitRule)global::ProtoBuf.BclHelpers.GetUninitializedObject(typeof(global::TrollsModel.Rules.UnitRule)), reader);
                         var sideValue = reader.ReadInt32();
                         var side = default(global::TrollsModel.Rules.UnitSide);
-                        switch (sideValue)
-                        {
-                            case 0: side = global::TrollsModel.Rules.UnitSide.Player; break;
-                            case 1: side = global::TrollsModel.Rules.UnitSide.Enemy; break;
-                            case 2: side = global::TrollsModel.Rules.UnitSide.Neutral; break;
-                            // Only 0, 1 and 2 are accepted. Any other wire value stops the read
-                            // with an exception instead of storing an undefined UnitSide.
-                            default: reader.ThrowEnumException(typeof(global::TrollsModel.Rules.UnitSide), sideValue); break;
-                        }
+                        side = (global::TrollsModel.Rules.UnitSide)sideValue;
                         obj.Side = side;
                         continue;
                     }
@@ -266,21 +258,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                         if (obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = (global::TrollsModel.Rules.UnitRule)global::ProtoBuf.BclHelpers.GetUninitializedObject(typeof(global::TrollsModel.Rules.UnitRule)), reader);
                         var layerValue = reader.ReadInt32();
                         var layer = default(global::TrollsModel.Rules.UnitLayer);
-                        switch (layerValue)
-                        {
-                            case 0: layer = global::TrollsModel.Rules.UnitLayer.Unit; break;
-                            case 1: layer = global::TrollsModel.Rules.UnitLayer.Projectile; break;
-                            case 2: layer = global::TrollsModel.Rules.UnitLayer.Height; break;
-                            case 3: layer = global::TrollsModel.Rules.UnitLayer.Text; break;
-                            case 4: layer = global::TrollsModel.Rules.UnitLayer.TalkingBubble; break;
-                            case 5: layer = global::TrollsModel.Rules.UnitLayer.InteractionMarker; break;
-                            case 6: layer = global::TrollsModel.Rules.UnitLayer.GodBubble; break;
-                            // Wire values jump from 6 to 14. Values 7 to 13, and anything above
-                            // 15, are rejected like any other unknown value.
-                            case 14: layer = global::TrollsModel.Rules.UnitLayer.Attachment; break;
-                            case 15: layer = global::TrollsModel.Rules.UnitLayer.AfterAttachment; break;
-                            default: reader.ThrowEnumException(typeof(global::TrollsModel.Rules.UnitLayer), layerValue); break;
-                        }
+                        layer = (global::TrollsModel.Rules.UnitLayer)layerValue;
                         obj.Layer = layer;
                         continue;
                     }
@@ -320,15 +298,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                         if (obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = (global::TrollsModel.Rules.UnitRule)global::ProtoBuf.BclHelpers.GetUninitializedObject(typeof(global::TrollsModel.Rules.UnitRule)), reader);
                         var reactionValue = reader.ReadInt32();
                         var reaction = default(global::TrollsModel.Rules.ProjectileReaction);
-                        switch (reactionValue)
-                        {
-                            case 0: reaction = global::TrollsModel.Rules.ProjectileReaction.Explode; break;
-                            case 1: reaction = global::TrollsModel.Rules.ProjectileReaction.Stop; break;
-                            case 2: reaction = global::TrollsModel.Rules.ProjectileReaction.Remove; break;
-                            case 3: reaction = global::TrollsModel.Rules.ProjectileReaction.Bounce; break;
-                            // Only 0 to 3 are accepted, and any other value throws.
-                            default: reader.ThrowEnumException(typeof(global::TrollsModel.Rules.ProjectileReaction), reactionValue); break;
-                        }
+                        reaction = (global::TrollsModel.Rules.ProjectileReaction)reactionValue;
                         obj.ProjectileReaction = reaction;
                         continue;
                     }

@@ -11,12 +11,12 @@ public sealed partial class TrollsSerializer : TypeModel {
         // (field 1, varint, value 3), and both zero encodes as nothing. A negative value is still
         // written, as a 10-byte varint.
         if(val != default(int)) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
         var val2 = obj.Attempts;
         if(val2 != default(int)) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val2, dest);
         }
     }
@@ -211,12 +211,12 @@ public sealed partial class TrollsSerializer : TypeModel {
         if(val2 != default(bool)) {
             // Field 2 is neither written nor read in this message; if it appears in the data, the
             // default case skips it.
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteBoolean(val2, dest);
         }
         bool val3 = obj.CloseOnClick;
         if(val3 != default(bool)) {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             ProtoWriter.WriteBoolean(val3, dest);
         }
         TrollsModel.TutorialRules.GuidePosition val4 = obj.Position;
@@ -224,27 +224,9 @@ public sealed partial class TrollsSerializer : TypeModel {
         // numbers 0..3 in this switch are what is stored, so reordering or renumbering the enum
         // members must keep each name on its number.
         if(val4 != default(TrollsModel.TutorialRules.GuidePosition)) {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             var tmp = val4;
-            switch(tmp) {
-                case TrollsModel.TutorialRules.GuidePosition.Auto:
-                    ProtoWriter.WriteInt32(0, dest);
-                break;
-                case TrollsModel.TutorialRules.GuidePosition.Left:
-                    ProtoWriter.WriteInt32(1, dest);
-                break;
-                case TrollsModel.TutorialRules.GuidePosition.Right:
-                    ProtoWriter.WriteInt32(2, dest);
-                break;
-                case TrollsModel.TutorialRules.GuidePosition.Bottom:
-                    ProtoWriter.WriteInt32(3, dest);
-                break;
-                default:
-                    // A value outside the named members throws rather than writing an arbitrary
-                    // integer.
-                    ProtoWriter.ThrowEnumException(dest, tmp);
-                break;
-            }
+            ProtoWriter.WriteInt32((int)tmp, dest);
         }
         float val5 = obj.Delay;
         // -0.0f compares equal to 0, so it is skipped too and reads back as 0; NaN compares
@@ -314,23 +296,7 @@ public sealed partial class TrollsSerializer : TypeModel {
                     int num2 = source.ReadInt32();
                     // Wire values 0..3 map back to members by name; any other number throws
                     // instead of being cast.
-                    switch(num2) {
-                        case 0:
-                            val = TrollsModel.TutorialRules.GuidePosition.Auto;
-                        break;
-                        case 1:
-                            val = TrollsModel.TutorialRules.GuidePosition.Left;
-                        break;
-                        case 2:
-                            val = TrollsModel.TutorialRules.GuidePosition.Right;
-                        break;
-                        case 3:
-                            val = TrollsModel.TutorialRules.GuidePosition.Bottom;
-                        break;
-                        default:
-                            source.ThrowEnumException(typeof(TrollsModel.TutorialRules.GuidePosition), num2);
-                        break;
-                    }
+                    val = (TrollsModel.TutorialRules.GuidePosition)num2;
                     obj.Position = val;
                 } break;
                 case 6: {
@@ -384,144 +350,9 @@ public sealed partial class TrollsSerializer : TypeModel {
         // stored, so inserting, removing or reordering members must keep each existing name on its
         // number.
         if(val != default(TrollsModel.TutorialRules.ActionId)) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             var tmp = val;
-            switch(tmp) {
-                case TrollsModel.TutorialRules.ActionId.WorldWin:
-                    ProtoWriter.WriteInt32(0, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.WorldWinGroup1:
-                    ProtoWriter.WriteInt32(1, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.WorldWinGroup2:
-                    ProtoWriter.WriteInt32(2, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.WorldWinGroup3:
-                    ProtoWriter.WriteInt32(3, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.WorldWinGroup4:
-                    ProtoWriter.WriteInt32(4, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.WorldStart:
-                    ProtoWriter.WriteInt32(5, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.WorldHere:
-                    ProtoWriter.WriteInt32(6, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.WorldNext:
-                    ProtoWriter.WriteInt32(7, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.FreehandStarsCollectible:
-                    ProtoWriter.WriteInt32(8, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ClickWinButton:
-                    ProtoWriter.WriteInt32(9, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ClickReplayButton:
-                    ProtoWriter.WriteInt32(10, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ClickStoryButton:
-                    ProtoWriter.WriteInt32(11, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.AchievementUnlocked:
-                    ProtoWriter.WriteInt32(12, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ResourceArea_StatusBar:
-                    ProtoWriter.WriteInt32(13, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ResourceArea_ManaBar:
-                    ProtoWriter.WriteInt32(14, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ResourceArea_ComboIndicator:
-                    ProtoWriter.WriteInt32(15, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ResourceArea_ComboStar:
-                    ProtoWriter.WriteInt32(16, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ResourceArea_TimeBar:
-                    ProtoWriter.WriteInt32(17, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ResourceArea_MidasBar:
-                    ProtoWriter.WriteInt32(18, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ResourceArea_Setting:
-                    ProtoWriter.WriteInt32(19, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ResourceArea_UndoButton:
-                    ProtoWriter.WriteInt32(20, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ResourceArea_ResetButton:
-                    ProtoWriter.WriteInt32(21, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ResourceArea_PauseButton:
-                    ProtoWriter.WriteInt32(22, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.DanmakuArea_StatusBar:
-                    ProtoWriter.WriteInt32(23, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.DanmakuArea_ManaBar:
-                    ProtoWriter.WriteInt32(24, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.DanmakuArea_ComboIndicator:
-                    ProtoWriter.WriteInt32(25, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.DanmakuArea_ComboStar:
-                    ProtoWriter.WriteInt32(26, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.DanmakuArea_TimeBar:
-                    ProtoWriter.WriteInt32(27, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.DanmakuArea_Undo:
-                    ProtoWriter.WriteInt32(28, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.DanmakuArea_ResetButton:
-                    ProtoWriter.WriteInt32(29, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.DanmakuArea_PauseButton:
-                    ProtoWriter.WriteInt32(30, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.DanmakuArea_ManaDisplayUpdated:
-                    ProtoWriter.WriteInt32(31, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.StatusBar_ManaDisplayUpdated:
-                    ProtoWriter.WriteInt32(32, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ManaBar_Offering:
-                    ProtoWriter.WriteInt32(33, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ManaBar_BundleButtonSelected:
-                    ProtoWriter.WriteInt32(34, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ManaBar_BundleButtonSelectable:
-                    ProtoWriter.WriteInt32(35, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ManaBar_BundleDropButton:
-                    ProtoWriter.WriteInt32(36, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ManaBar_BundleBlastButton:
-                    ProtoWriter.WriteInt32(37, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ManaBar_BundleFreezeButton:
-                    ProtoWriter.WriteInt32(38, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ManaBar_BundleTnTButton:
-                    ProtoWriter.WriteInt32(39, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ManaBar_BundlePlusButton:
-                    ProtoWriter.WriteInt32(40, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ManaBar_BundleMultButton:
-                    ProtoWriter.WriteInt32(41, dest);
-                break;
-                case TrollsModel.TutorialRules.ActionId.ManaBar_BundleColorButton:
-                    ProtoWriter.WriteInt32(42, dest);
-                break;
-                default:
-                    // An ActionId outside the named members throws, so a cast integer with no
-                    // member cannot be saved.
-                    ProtoWriter.ThrowEnumException(dest, tmp);
-                break;
-            }
+            ProtoWriter.WriteInt32((int)tmp, dest);
         }
         string val2 = obj.Entity;
         if(val2 != null) {
@@ -530,23 +361,23 @@ public sealed partial class TrollsSerializer : TypeModel {
         }
         bool val3 = obj.Force;
         if(val3 != default(bool)) {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteBoolean(val3, dest);
         }
         bool val4 = obj.Arrow;
         if(val4 != default(bool)) {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             ProtoWriter.WriteBoolean(val4, dest);
         }
         bool val5 = obj.Tap;
         if(val5 != default(bool)) {
             // Field 5 is not used in this message; the numbers go from 4 to 6.
-            ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
             ProtoWriter.WriteBoolean(val5, dest);
         }
         bool val6 = obj.Text;
         if(val6 != default(bool)) {
-            ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
             ProtoWriter.WriteBoolean(val6, dest);
         }
         TrollsModel.TutorialRules.TutorialFocusRule val7 = obj.Focus;
@@ -566,38 +397,9 @@ public sealed partial class TrollsSerializer : TypeModel {
         // even though MidasLucky maps to wire 0. The 0..7 mapping is what is stored and must stay
         // fixed if the enum changes.
         if(val8 != default(TrollsModel.Push.PushType)) {
-            ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
             var tmp2 = val8;
-            switch(tmp2) {
-                case TrollsModel.Push.PushType.MidasLucky:
-                    ProtoWriter.WriteInt32(0, dest);
-                break;
-                case TrollsModel.Push.PushType.Combo10:
-                    ProtoWriter.WriteInt32(1, dest);
-                break;
-                case TrollsModel.Push.PushType.Combo20:
-                    ProtoWriter.WriteInt32(2, dest);
-                break;
-                case TrollsModel.Push.PushType.Combo30:
-                    ProtoWriter.WriteInt32(3, dest);
-                break;
-                case TrollsModel.Push.PushType.Combo40:
-                    ProtoWriter.WriteInt32(4, dest);
-                break;
-                case TrollsModel.Push.PushType.UserDefined:
-                    ProtoWriter.WriteInt32(5, dest);
-                break;
-                case TrollsModel.Push.PushType.None:
-                    ProtoWriter.WriteInt32(6, dest);
-                break;
-                case TrollsModel.Push.PushType.All:
-                    ProtoWriter.WriteInt32(7, dest);
-                break;
-                default:
-                    // A PushType outside the named members throws instead of being written.
-                    ProtoWriter.ThrowEnumException(dest, tmp2);
-                break;
-            }
+            ProtoWriter.WriteInt32((int)tmp2, dest);
         }
     }
 }

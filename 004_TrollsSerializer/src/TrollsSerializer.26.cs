@@ -225,7 +225,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
         // None is omitted, and any other member goes out as its plain int value. The wire number
         // therefore follows the C# enum value, so renumbering the enum changes what existing data
         // decodes to.
-        if(UpgradeType_prop != global::TrollsModel.Rules.UpgradeType.None) {global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, dest);
+        if(UpgradeType_prop != (global::TrollsModel.Rules.UpgradeType)0) {global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32((int)UpgradeType_prop, dest);
     }
             
@@ -474,13 +474,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
     /// </summary>
     private static void Write(global::TrollsModel.AchievementData.AchievementState value, global::ProtoBuf.ProtoWriter dest) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
-        switch(value) {
-        case global::TrollsModel.AchievementData.AchievementState.Locked: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-        case global::TrollsModel.AchievementData.AchievementState.Pending: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-        case global::TrollsModel.AchievementData.AchievementState.Unlocked: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-        case global::TrollsModel.AchievementData.AchievementState.Rewarded: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-            default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
-        }
+        global::ProtoBuf.ProtoWriter.WriteInt32((int)value, dest);
     }
     
     /// <summary>
@@ -490,13 +484,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
     /// </summary>
     private static global::TrollsModel.AchievementData.AchievementState Read(global::TrollsModel.AchievementData.AchievementState value, global::ProtoBuf.ProtoReader source) {
         int enumValue = source.ReadInt32();
-        switch(enumValue) {
-        case 0: return global::TrollsModel.AchievementData.AchievementState.Locked;
-        case 1: return global::TrollsModel.AchievementData.AchievementState.Pending;
-        case 2: return global::TrollsModel.AchievementData.AchievementState.Unlocked;
-        case 3: return global::TrollsModel.AchievementData.AchievementState.Rewarded;
-            default: source.ThrowEnumException(typeof(global::TrollsModel.AchievementData.AchievementState), enumValue); return default(global::TrollsModel.AchievementData.AchievementState);
-        }
+        return (global::TrollsModel.AchievementData.AchievementState)enumValue;
     }
     
     /// <summary>
@@ -507,18 +495,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
     private static void Write(global::System.Collections.Generic.KeyValuePair<global::TrollsModel.Ads.AdNetwork, int> kvp, global::ProtoBuf.ProtoWriter dest) {
         global::TrollsModel.Ads.AdNetwork key = kvp.Key;
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
-        switch(key) {
-        case global::TrollsModel.Ads.AdNetwork.Null: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Unity: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Admob: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Applovin: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Adcolony: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Facebook: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.StartApp: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Kiip: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.HyperMX: global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
-            default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, key); break;
-        }
+        global::ProtoBuf.ProtoWriter.WriteInt32((int)key, dest);
         
         int value = kvp.Value;
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
@@ -541,20 +518,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
                     // The key arrives as a varint int and is mapped back through the same 0 to 8
                     // table the writer uses.
                     int enumValue = source.ReadInt32();
-                    switch(enumValue) {
-                    case 0: key = global::TrollsModel.Ads.AdNetwork.Null; break;
-                    case 1: key = global::TrollsModel.Ads.AdNetwork.Unity; break;
-                    case 2: key = global::TrollsModel.Ads.AdNetwork.Admob; break;
-                    case 3: key = global::TrollsModel.Ads.AdNetwork.Applovin; break;
-                    case 4: key = global::TrollsModel.Ads.AdNetwork.Adcolony; break;
-                    case 5: key = global::TrollsModel.Ads.AdNetwork.Facebook; break;
-                    case 6: key = global::TrollsModel.Ads.AdNetwork.StartApp; break;
-                    case 7: key = global::TrollsModel.Ads.AdNetwork.Kiip; break;
-                    case 8: key = global::TrollsModel.Ads.AdNetwork.HyperMX; break;
-                        // An unknown network number throws. If the key field repeats, the last
-                        // valid value wins.
-                        default: source.ThrowEnumException(typeof(global::TrollsModel.Ads.AdNetwork), enumValue); break;
-                    }
+                    key = (global::TrollsModel.Ads.AdNetwork)enumValue;
                     break;
                 case 2: 
                     // If the value field repeats, the last one wins.
@@ -575,18 +539,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
     /// </summary>
     private static void Write(global::TrollsModel.Ads.AdNetwork value, global::ProtoBuf.ProtoWriter dest) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
-        switch(value) {
-        case global::TrollsModel.Ads.AdNetwork.Null: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Unity: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Admob: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Applovin: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Adcolony: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Facebook: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.StartApp: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Kiip: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.HyperMX: global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
-            default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
-        }
+        global::ProtoBuf.ProtoWriter.WriteInt32((int)value, dest);
     }
     
     /// <summary>
@@ -595,18 +548,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
     /// </summary>
     private static global::TrollsModel.Ads.AdNetwork Read(global::TrollsModel.Ads.AdNetwork value, global::ProtoBuf.ProtoReader source) {
         int enumValue = source.ReadInt32();
-        switch(enumValue) {
-        case 0: return global::TrollsModel.Ads.AdNetwork.Null;
-        case 1: return global::TrollsModel.Ads.AdNetwork.Unity;
-        case 2: return global::TrollsModel.Ads.AdNetwork.Admob;
-        case 3: return global::TrollsModel.Ads.AdNetwork.Applovin;
-        case 4: return global::TrollsModel.Ads.AdNetwork.Adcolony;
-        case 5: return global::TrollsModel.Ads.AdNetwork.Facebook;
-        case 6: return global::TrollsModel.Ads.AdNetwork.StartApp;
-        case 7: return global::TrollsModel.Ads.AdNetwork.Kiip;
-        case 8: return global::TrollsModel.Ads.AdNetwork.HyperMX;
-            default: source.ThrowEnumException(typeof(global::TrollsModel.Ads.AdNetwork), enumValue); return default(global::TrollsModel.Ads.AdNetwork);
-        }
+        return (global::TrollsModel.Ads.AdNetwork)enumValue;
     }
     
     /// <summary>
@@ -614,11 +556,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
     /// </summary>
     private static void Write(global::TrollsModel.AppRequestData.AppRequestType value, global::ProtoBuf.ProtoWriter dest) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
-        switch(value) {
-        case global::TrollsModel.AppRequestData.AppRequestType.Null: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-        case global::TrollsModel.AppRequestData.AppRequestType.Reconnect: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-            default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
-        }
+        global::ProtoBuf.ProtoWriter.WriteInt32((int)value, dest);
     }
     
     /// <summary>
@@ -626,11 +564,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
     /// </summary>
     private static global::TrollsModel.AppRequestData.AppRequestType Read(global::TrollsModel.AppRequestData.AppRequestType value, global::ProtoBuf.ProtoReader source) {
         int enumValue = source.ReadInt32();
-        switch(enumValue) {
-        case 0: return global::TrollsModel.AppRequestData.AppRequestType.Null;
-        case 1: return global::TrollsModel.AppRequestData.AppRequestType.Reconnect;
-            default: source.ThrowEnumException(typeof(global::TrollsModel.AppRequestData.AppRequestType), enumValue); return default(global::TrollsModel.AppRequestData.AppRequestType);
-        }
+        return (global::TrollsModel.AppRequestData.AppRequestType)enumValue;
     }
     
     /// <summary>

@@ -14,34 +14,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
             // City only if (int)City is 2. Reordering or renumbering the enum without updating
             // both sides silently swaps keys.
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
-            switch (val) {
-                case TrollsModel.Rules.LevelType.Open:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
-                    break;
-                case TrollsModel.Rules.LevelType.Region:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
-                    break;
-                case TrollsModel.Rules.LevelType.City:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
-                    break;
-                case TrollsModel.Rules.LevelType.State:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
-                    break;
-                case TrollsModel.Rules.LevelType.Country:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)4, dest);
-                    break;
-                case TrollsModel.Rules.LevelType.Continent:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)5, dest);
-                    break;
-                case TrollsModel.Rules.LevelType.World:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)6, dest);
-                    break;
-                default:
-                    // Values outside the listed members are rejected rather than written as raw
-                    // numbers. The field-1 header has already been written by the time this runs.
-                    ProtoBuf.ProtoWriter.ThrowEnumException(dest, val);
-                    break;
-            }
+            ProtoBuf.ProtoWriter.WriteInt32((int)val, dest);
         }
         {
             // The count is always written, including 0, because an int has no null to signal
@@ -68,35 +41,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
             switch (fieldNumber) {
                 case 1: {
                     int num1 = source.ReadInt32();
-                    switch (num1) {
-                        case (int)TrollsModel.Rules.LevelType.Open:
-                            key = TrollsModel.Rules.LevelType.Open;
-                            break;
-                        case (int)TrollsModel.Rules.LevelType.Region:
-                            key = TrollsModel.Rules.LevelType.Region;
-                            break;
-                        case (int)TrollsModel.Rules.LevelType.City:
-                            key = TrollsModel.Rules.LevelType.City;
-                            break;
-                        case (int)TrollsModel.Rules.LevelType.State:
-                            key = TrollsModel.Rules.LevelType.State;
-                            break;
-                        case (int)TrollsModel.Rules.LevelType.Country:
-                            key = TrollsModel.Rules.LevelType.Country;
-                            break;
-                        case (int)TrollsModel.Rules.LevelType.Continent:
-                            key = TrollsModel.Rules.LevelType.Continent;
-                            break;
-                        case (int)TrollsModel.Rules.LevelType.World:
-                            key = TrollsModel.Rules.LevelType.World;
-                            break;
-                        default:
-                            // A number with no matching member is rejected, so an entry holding a
-                            // LevelType this code does not list fails the whole read instead of
-                            // being skipped.
-                            source.ThrowEnumException(typeof(TrollsModel.Rules.LevelType), num1);
-                            break;
-                    }
+                    key = (TrollsModel.Rules.LevelType)num1;
                     break;
                 }
                 case 2:
@@ -117,155 +62,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
     /// </summary>
     private static void Write(TrollsModel.LocationType obj, ProtoBuf.ProtoWriter dest) {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
-        switch (obj) {
-            case TrollsModel.LocationType.Water:
-                ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
-                break;
-            case TrollsModel.LocationType.GrassLand:
-                ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
-                break;
-            case TrollsModel.LocationType.Swamp:
-                ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
-                break;
-            case TrollsModel.LocationType.Forest:
-                ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
-                break;
-            case TrollsModel.LocationType.RockyField:
-                ProtoBuf.ProtoWriter.WriteInt32((int)4, dest);
-                break;
-            case TrollsModel.LocationType.Desert:
-                ProtoBuf.ProtoWriter.WriteInt32((int)5, dest);
-                break;
-            case TrollsModel.LocationType.Hill:
-                ProtoBuf.ProtoWriter.WriteInt32((int)6, dest);
-                break;
-            case TrollsModel.LocationType.Mountain:
-                ProtoBuf.ProtoWriter.WriteInt32((int)7, dest);
-                break;
-            case TrollsModel.LocationType.VolcanicMountain:
-                ProtoBuf.ProtoWriter.WriteInt32((int)8, dest);
-                break;
-            case TrollsModel.LocationType.Tundra:
-                ProtoBuf.ProtoWriter.WriteInt32((int)9, dest);
-                break;
-            case TrollsModel.LocationType.HighRockyMountain:
-                ProtoBuf.ProtoWriter.WriteInt32((int)10, dest);
-                break;
-            case TrollsModel.LocationType.SnowCap:
-                ProtoBuf.ProtoWriter.WriteInt32((int)11, dest);
-                break;
-            case TrollsModel.LocationType.SnowField:
-                ProtoBuf.ProtoWriter.WriteInt32((int)12, dest);
-                break;
-            case TrollsModel.LocationType.Moving:
-                ProtoBuf.ProtoWriter.WriteInt32((int)13, dest);
-                break;
-            case TrollsModel.LocationType.Aurora:
-                ProtoBuf.ProtoWriter.WriteInt32((int)14, dest);
-                break;
-            case TrollsModel.LocationType.Night:
-                ProtoBuf.ProtoWriter.WriteInt32((int)15, dest);
-                break;
-            case TrollsModel.LocationType.Title:
-                ProtoBuf.ProtoWriter.WriteInt32((int)16, dest);
-                break;
-            case TrollsModel.LocationType.Bully:
-                ProtoBuf.ProtoWriter.WriteInt32((int)17, dest);
-                break;
-            case TrollsModel.LocationType.Powerup:
-                ProtoBuf.ProtoWriter.WriteInt32((int)18, dest);
-                break;
-            case TrollsModel.LocationType.Counting:
-                ProtoBuf.ProtoWriter.WriteInt32((int)19, dest);
-                break;
-            case TrollsModel.LocationType.Object:
-                ProtoBuf.ProtoWriter.WriteInt32((int)20, dest);
-                break;
-            case TrollsModel.LocationType.Booster:
-                ProtoBuf.ProtoWriter.WriteInt32((int)21, dest);
-                break;
-            case TrollsModel.LocationType.Special:
-                ProtoBuf.ProtoWriter.WriteInt32((int)22, dest);
-                break;
-            case TrollsModel.LocationType.HighTech:
-                ProtoBuf.ProtoWriter.WriteInt32((int)23, dest);
-                break;
-            case TrollsModel.LocationType.Cage:
-                ProtoBuf.ProtoWriter.WriteInt32((int)24, dest);
-                break;
-            case TrollsModel.LocationType.MetalDoor:
-                ProtoBuf.ProtoWriter.WriteInt32((int)25, dest);
-                break;
-            case TrollsModel.LocationType.Frog:
-                ProtoBuf.ProtoWriter.WriteInt32((int)26, dest);
-                break;
-            case TrollsModel.LocationType.Turtle:
-                ProtoBuf.ProtoWriter.WriteInt32((int)27, dest);
-                break;
-            case TrollsModel.LocationType.SpikyTree:
-                ProtoBuf.ProtoWriter.WriteInt32((int)28, dest);
-                break;
-            case TrollsModel.LocationType.Hedgehog:
-                ProtoBuf.ProtoWriter.WriteInt32((int)29, dest);
-                break;
-            case TrollsModel.LocationType.Snake:
-                ProtoBuf.ProtoWriter.WriteInt32((int)30, dest);
-                break;
-            case TrollsModel.LocationType.ElevatorGaming:
-                ProtoBuf.ProtoWriter.WriteInt32((int)31, dest);
-                break;
-            case TrollsModel.LocationType.LavaFall:
-                ProtoBuf.ProtoWriter.WriteInt32((int)32, dest);
-                break;
-            case TrollsModel.LocationType.Beaver:
-                ProtoBuf.ProtoWriter.WriteInt32((int)33, dest);
-                break;
-            case TrollsModel.LocationType.Bat:
-                ProtoBuf.ProtoWriter.WriteInt32((int)34, dest);
-                break;
-            case TrollsModel.LocationType.Stamper:
-                ProtoBuf.ProtoWriter.WriteInt32((int)35, dest);
-                break;
-            case TrollsModel.LocationType.Animation:
-                ProtoBuf.ProtoWriter.WriteInt32((int)36, dest);
-                break;
-            case TrollsModel.LocationType.Troll:
-                ProtoBuf.ProtoWriter.WriteInt32((int)37, dest);
-                break;
-            case TrollsModel.LocationType.Ninja:
-                ProtoBuf.ProtoWriter.WriteInt32((int)38, dest);
-                break;
-            case TrollsModel.LocationType.FireBombTroll:
-                ProtoBuf.ProtoWriter.WriteInt32((int)39, dest);
-                break;
-            case TrollsModel.LocationType.Tinkerman:
-                ProtoBuf.ProtoWriter.WriteInt32((int)40, dest);
-                break;
-            case TrollsModel.LocationType.CannonTroll:
-                ProtoBuf.ProtoWriter.WriteInt32((int)41, dest);
-                break;
-            case TrollsModel.LocationType.Jumper:
-                ProtoBuf.ProtoWriter.WriteInt32((int)42, dest);
-                break;
-            case TrollsModel.LocationType.Ram:
-                ProtoBuf.ProtoWriter.WriteInt32((int)43, dest);
-                break;
-            case TrollsModel.LocationType.Archer:
-                ProtoBuf.ProtoWriter.WriteInt32((int)44, dest);
-                break;
-            case TrollsModel.LocationType.PowerPrincess:
-                ProtoBuf.ProtoWriter.WriteInt32((int)45, dest);
-                break;
-            case TrollsModel.LocationType.Bridge:
-                ProtoBuf.ProtoWriter.WriteInt32((int)46, dest);
-                break;
-            case TrollsModel.LocationType.Giant:
-                ProtoBuf.ProtoWriter.WriteInt32((int)47, dest);
-                break;
-            default:
-                ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj);
-                break;
-        }
+        ProtoBuf.ProtoWriter.WriteInt32((int)obj, dest);
     }
     /// <summary>
     /// Unlike the pair readers, this reads no field header. The caller must already have consumed
@@ -277,155 +74,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
     private static TrollsModel.LocationType Read(TrollsModel.LocationType obj, ProtoBuf.ProtoReader source) {
         TrollsModel.LocationType value = default(TrollsModel.LocationType);
         int num1 = source.ReadInt32();
-        switch (num1) {
-            case (int)TrollsModel.LocationType.Water:
-                value = TrollsModel.LocationType.Water;
-                break;
-            case (int)TrollsModel.LocationType.GrassLand:
-                value = TrollsModel.LocationType.GrassLand;
-                break;
-            case (int)TrollsModel.LocationType.Swamp:
-                value = TrollsModel.LocationType.Swamp;
-                break;
-            case (int)TrollsModel.LocationType.Forest:
-                value = TrollsModel.LocationType.Forest;
-                break;
-            case (int)TrollsModel.LocationType.RockyField:
-                value = TrollsModel.LocationType.RockyField;
-                break;
-            case (int)TrollsModel.LocationType.Desert:
-                value = TrollsModel.LocationType.Desert;
-                break;
-            case (int)TrollsModel.LocationType.Hill:
-                value = TrollsModel.LocationType.Hill;
-                break;
-            case (int)TrollsModel.LocationType.Mountain:
-                value = TrollsModel.LocationType.Mountain;
-                break;
-            case (int)TrollsModel.LocationType.VolcanicMountain:
-                value = TrollsModel.LocationType.VolcanicMountain;
-                break;
-            case (int)TrollsModel.LocationType.Tundra:
-                value = TrollsModel.LocationType.Tundra;
-                break;
-            case (int)TrollsModel.LocationType.HighRockyMountain:
-                value = TrollsModel.LocationType.HighRockyMountain;
-                break;
-            case (int)TrollsModel.LocationType.SnowCap:
-                value = TrollsModel.LocationType.SnowCap;
-                break;
-            case (int)TrollsModel.LocationType.SnowField:
-                value = TrollsModel.LocationType.SnowField;
-                break;
-            case (int)TrollsModel.LocationType.Moving:
-                value = TrollsModel.LocationType.Moving;
-                break;
-            case (int)TrollsModel.LocationType.Aurora:
-                value = TrollsModel.LocationType.Aurora;
-                break;
-            case (int)TrollsModel.LocationType.Night:
-                value = TrollsModel.LocationType.Night;
-                break;
-            case (int)TrollsModel.LocationType.Title:
-                value = TrollsModel.LocationType.Title;
-                break;
-            case (int)TrollsModel.LocationType.Bully:
-                value = TrollsModel.LocationType.Bully;
-                break;
-            case (int)TrollsModel.LocationType.Powerup:
-                value = TrollsModel.LocationType.Powerup;
-                break;
-            case (int)TrollsModel.LocationType.Counting:
-                value = TrollsModel.LocationType.Counting;
-                break;
-            case (int)TrollsModel.LocationType.Object:
-                value = TrollsModel.LocationType.Object;
-                break;
-            case (int)TrollsModel.LocationType.Booster:
-                value = TrollsModel.LocationType.Booster;
-                break;
-            case (int)TrollsModel.LocationType.Special:
-                value = TrollsModel.LocationType.Special;
-                break;
-            case (int)TrollsModel.LocationType.HighTech:
-                value = TrollsModel.LocationType.HighTech;
-                break;
-            case (int)TrollsModel.LocationType.Cage:
-                value = TrollsModel.LocationType.Cage;
-                break;
-            case (int)TrollsModel.LocationType.MetalDoor:
-                value = TrollsModel.LocationType.MetalDoor;
-                break;
-            case (int)TrollsModel.LocationType.Frog:
-                value = TrollsModel.LocationType.Frog;
-                break;
-            case (int)TrollsModel.LocationType.Turtle:
-                value = TrollsModel.LocationType.Turtle;
-                break;
-            case (int)TrollsModel.LocationType.SpikyTree:
-                value = TrollsModel.LocationType.SpikyTree;
-                break;
-            case (int)TrollsModel.LocationType.Hedgehog:
-                value = TrollsModel.LocationType.Hedgehog;
-                break;
-            case (int)TrollsModel.LocationType.Snake:
-                value = TrollsModel.LocationType.Snake;
-                break;
-            case (int)TrollsModel.LocationType.ElevatorGaming:
-                value = TrollsModel.LocationType.ElevatorGaming;
-                break;
-            case (int)TrollsModel.LocationType.LavaFall:
-                value = TrollsModel.LocationType.LavaFall;
-                break;
-            case (int)TrollsModel.LocationType.Beaver:
-                value = TrollsModel.LocationType.Beaver;
-                break;
-            case (int)TrollsModel.LocationType.Bat:
-                value = TrollsModel.LocationType.Bat;
-                break;
-            case (int)TrollsModel.LocationType.Stamper:
-                value = TrollsModel.LocationType.Stamper;
-                break;
-            case (int)TrollsModel.LocationType.Animation:
-                value = TrollsModel.LocationType.Animation;
-                break;
-            case (int)TrollsModel.LocationType.Troll:
-                value = TrollsModel.LocationType.Troll;
-                break;
-            case (int)TrollsModel.LocationType.Ninja:
-                value = TrollsModel.LocationType.Ninja;
-                break;
-            case (int)TrollsModel.LocationType.FireBombTroll:
-                value = TrollsModel.LocationType.FireBombTroll;
-                break;
-            case (int)TrollsModel.LocationType.Tinkerman:
-                value = TrollsModel.LocationType.Tinkerman;
-                break;
-            case (int)TrollsModel.LocationType.CannonTroll:
-                value = TrollsModel.LocationType.CannonTroll;
-                break;
-            case (int)TrollsModel.LocationType.Jumper:
-                value = TrollsModel.LocationType.Jumper;
-                break;
-            case (int)TrollsModel.LocationType.Ram:
-                value = TrollsModel.LocationType.Ram;
-                break;
-            case (int)TrollsModel.LocationType.Archer:
-                value = TrollsModel.LocationType.Archer;
-                break;
-            case (int)TrollsModel.LocationType.PowerPrincess:
-                value = TrollsModel.LocationType.PowerPrincess;
-                break;
-            case (int)TrollsModel.LocationType.Bridge:
-                value = TrollsModel.LocationType.Bridge;
-                break;
-            case (int)TrollsModel.LocationType.Giant:
-                value = TrollsModel.LocationType.Giant;
-                break;
-            default:
-                source.ThrowEnumException(typeof(TrollsModel.LocationType), num1);
-                break;
-        }
+        value = (TrollsModel.LocationType)num1;
         return value;
     }
     /// <summary>
@@ -555,35 +204,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
             // The kind numbers here must stay equal to the members' numeric values, because
             // ReadPushType maps back by casting each member to int.
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
-            switch (val) {
-                case TrollsModel.Push.PushType.Beginner:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
-                    break;
-                case TrollsModel.Push.PushType.Upgrade:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
-                    break;
-                case TrollsModel.Push.PushType.Extremely:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
-                    break;
-                case TrollsModel.Push.PushType.Steal:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
-                    break;
-                case TrollsModel.Push.PushType.Build:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)4, dest);
-                    break;
-                case TrollsModel.Push.PushType.Battle:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)5, dest);
-                    break;
-                case TrollsModel.Push.PushType.Clan:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)6, dest);
-                    break;
-                case TrollsModel.Push.PushType.Fog:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)7, dest);
-                    break;
-                default:
-                    ProtoBuf.ProtoWriter.ThrowEnumException(dest, val);
-                    break;
-            }
+            ProtoBuf.ProtoWriter.WriteInt32((int)val, dest);
         }
         {
             int val = obj.Value;
@@ -599,35 +220,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
     private static TrollsModel.Push.PushType ReadPushType(ProtoBuf.ProtoReader source) {
         TrollsModel.Push.PushType value = default(TrollsModel.Push.PushType);
         int num1 = source.ReadInt32();
-        switch (num1) {
-            case (int)TrollsModel.Push.PushType.Beginner:
-                value = TrollsModel.Push.PushType.Beginner;
-                break;
-            case (int)TrollsModel.Push.PushType.Upgrade:
-                value = TrollsModel.Push.PushType.Upgrade;
-                break;
-            case (int)TrollsModel.Push.PushType.Extremely:
-                value = TrollsModel.Push.PushType.Extremely;
-                break;
-            case (int)TrollsModel.Push.PushType.Steal:
-                value = TrollsModel.Push.PushType.Steal;
-                break;
-            case (int)TrollsModel.Push.PushType.Build:
-                value = TrollsModel.Push.PushType.Build;
-                break;
-            case (int)TrollsModel.Push.PushType.Battle:
-                value = TrollsModel.Push.PushType.Battle;
-                break;
-            case (int)TrollsModel.Push.PushType.Clan:
-                value = TrollsModel.Push.PushType.Clan;
-                break;
-            case (int)TrollsModel.Push.PushType.Fog:
-                value = TrollsModel.Push.PushType.Fog;
-                break;
-            default:
-                source.ThrowEnumException(typeof(TrollsModel.Push.PushType), num1);
-                break;
-        }
+        value = (TrollsModel.Push.PushType)num1;
         return value;
     }
     /// <summary>
@@ -660,35 +253,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
         {
             TrollsModel.Push.PushType val = obj.Key;
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
-            switch (val) {
-                case TrollsModel.Push.PushType.Beginner:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
-                    break;
-                case TrollsModel.Push.PushType.Upgrade:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
-                    break;
-                case TrollsModel.Push.PushType.Extremely:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
-                    break;
-                case TrollsModel.Push.PushType.Steal:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
-                    break;
-                case TrollsModel.Push.PushType.Build:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)4, dest);
-                    break;
-                case TrollsModel.Push.PushType.Battle:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)5, dest);
-                    break;
-                case TrollsModel.Push.PushType.Clan:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)6, dest);
-                    break;
-                case TrollsModel.Push.PushType.Fog:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)7, dest);
-                    break;
-                default:
-                    ProtoBuf.ProtoWriter.ThrowEnumException(dest, val);
-                    break;
-            }
+            ProtoBuf.ProtoWriter.WriteInt32((int)val, dest);
         }
         {
             bool val = obj.Value;
@@ -728,20 +293,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
             // Channel numbers 0 to 2 must match the members' numeric values for the reader below
             // to map them back.
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
-            switch (val) {
-                case TrollsModel.DeploymentType.Canary:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
-                    break;
-                case TrollsModel.DeploymentType.Beta:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
-                    break;
-                case TrollsModel.DeploymentType.Production:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
-                    break;
-                default:
-                    ProtoBuf.ProtoWriter.ThrowEnumException(dest, val);
-                    break;
-            }
+            ProtoBuf.ProtoWriter.WriteInt32((int)val, dest);
         }
         {
             // A null text omits field 2, so the reader keeps the text it was given for this
@@ -765,21 +317,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
             switch (fieldNumber) {
                 case 1: {
                     int num1 = source.ReadInt32();
-                    switch (num1) {
-                        case (int)TrollsModel.DeploymentType.Canary:
-                            key = TrollsModel.DeploymentType.Canary;
-                            break;
-                        case (int)TrollsModel.DeploymentType.Beta:
-                            key = TrollsModel.DeploymentType.Beta;
-                            break;
-                        case (int)TrollsModel.DeploymentType.Production:
-                            key = TrollsModel.DeploymentType.Production;
-                            break;
-                        default:
-                            // A channel number outside the three listed members fails the read.
-                            source.ThrowEnumException(typeof(TrollsModel.DeploymentType), num1);
-                            break;
-                    }
+                    key = (TrollsModel.DeploymentType)num1;
                     break;
                 }
                 case 2: {
@@ -804,28 +342,6 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
         // Each literal must equal the action's numeric value if it is to be read back by a
         // cast-based mapping like the other enums here.
-        switch (obj) {
-            case TrollsModel.Push.ActionId.Common:
-                ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
-                break;
-            case TrollsModel.Push.ActionId.Build:
-                ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
-                break;
-            case TrollsModel.Push.ActionId.Upgrade:
-                ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
-                break;
-            case TrollsModel.Push.ActionId.Attack:
-                ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
-                break;
-            case TrollsModel.Push.ActionId.DailyReward:
-                ProtoBuf.ProtoWriter.WriteInt32((int)4, dest);
-                break;
-            case TrollsModel.Push.ActionId.DoubleCoin:
-                ProtoBuf.ProtoWriter.WriteInt32((int)5, dest);
-                break;
-            default:
-                ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj);
-                break;
-        }
+        ProtoBuf.ProtoWriter.WriteInt32((int)obj, dest);
     }
 }

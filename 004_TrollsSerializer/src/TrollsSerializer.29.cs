@@ -12,42 +12,8 @@ public sealed partial class TrollsSerializer : TypeModel
     {
         // Each enum is wrapped as field 1 with varint wire type. The matching Read does not read
         // this header, so the caller must consume it first.
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
-        switch (value)
-        {
-            case TrollsModel.Rules.AttachmentPoint.HEAD:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 0, dest);
-                break;
-            case TrollsModel.Rules.AttachmentPoint.PROJECTILE_ORIGIN:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 1, dest);
-                break;
-            case TrollsModel.Rules.AttachmentPoint.BODY:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 2, dest);
-                break;
-            case TrollsModel.Rules.AttachmentPoint.PROJECTILE_TARGET:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 3, dest);
-                break;
-            case TrollsModel.Rules.AttachmentPoint.FEET:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 4, dest);
-                break;
-            case TrollsModel.Rules.AttachmentPoint.LEFT_HAND:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 5, dest);
-                break;
-            case TrollsModel.Rules.AttachmentPoint.RIGHT_HAND:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 6, dest);
-                break;
-            case TrollsModel.Rules.AttachmentPoint.NONE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 7, dest);
-                break;
-            case TrollsModel.Rules.AttachmentPoint.PRIMARY_WEAPON_SLOT:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 8, dest);
-                break;
-            // Any value not listed, such as an integer cast to the enum, raises an error. By then
-            // the field header is already in dest.
-            default:
-                global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value);
-                break;
-        }
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
+        global::ProtoBuf.ProtoWriter.WriteInt32((int)value, dest);
     }
 
     /// <summary>
@@ -59,21 +25,7 @@ public sealed partial class TrollsSerializer : TypeModel
         // ReadInt32 consumes one varint, and the header must already have been consumed by the
         // caller.
         int raw = source.ReadInt32();
-        switch (raw)
-        {
-            case 0: value = TrollsModel.Rules.AttachmentPoint.HEAD; break;
-            case 1: value = TrollsModel.Rules.AttachmentPoint.PROJECTILE_ORIGIN; break;
-            case 2: value = TrollsModel.Rules.AttachmentPoint.BODY; break;
-            case 3: value = TrollsModel.Rules.AttachmentPoint.PROJECTILE_TARGET; break;
-            case 4: value = TrollsModel.Rules.AttachmentPoint.FEET; break;
-            case 5: value = TrollsModel.Rules.AttachmentPoint.LEFT_HAND; break;
-            case 6: value = TrollsModel.Rules.AttachmentPoint.RIGHT_HAND; break;
-            case 7: value = TrollsModel.Rules.AttachmentPoint.NONE; break;
-            case 8: value = TrollsModel.Rules.AttachmentPoint.PRIMARY_WEAPON_SLOT; break;
-            // Negative numbers and numbers above 8 raise an error. Data from a writer with a
-            // longer table fails here instead of producing an undefined member.
-            default: source.ThrowEnumException(typeof(TrollsModel.Rules.AttachmentPoint), raw); break;
-        }
+        value = (TrollsModel.Rules.AttachmentPoint)raw;
         return value;
     }
 
@@ -83,19 +35,8 @@ public sealed partial class TrollsSerializer : TypeModel
     /// </summary>
     static void Write(TrollsModel.Rules.BuffConditionType value, global::ProtoBuf.ProtoWriter dest)
     {
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
-        switch (value)
-        {
-            case TrollsModel.Rules.BuffConditionType.MANA_LEVEL:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 0, dest);
-                break;
-            case TrollsModel.Rules.BuffConditionType.BLEEDOUT_COUNTDOWN_LEVEL:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 1, dest);
-                break;
-            default:
-                global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value);
-                break;
-        }
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
+        global::ProtoBuf.ProtoWriter.WriteInt32((int)value, dest);
     }
 
     /// <summary>
@@ -104,12 +45,7 @@ public sealed partial class TrollsSerializer : TypeModel
     static TrollsModel.Rules.BuffConditionType Read(TrollsModel.Rules.BuffConditionType value, global::ProtoBuf.ProtoReader source)
     {
         int raw = source.ReadInt32();
-        switch (raw)
-        {
-            case 0: value = TrollsModel.Rules.BuffConditionType.MANA_LEVEL; break;
-            case 1: value = TrollsModel.Rules.BuffConditionType.BLEEDOUT_COUNTDOWN_LEVEL; break;
-            default: source.ThrowEnumException(typeof(TrollsModel.Rules.BuffConditionType), raw); break;
-        }
+        value = (TrollsModel.Rules.BuffConditionType)raw;
         return value;
     }
 
@@ -119,46 +55,8 @@ public sealed partial class TrollsSerializer : TypeModel
     /// </summary>
     static void Write(TrollsModel.Rules.BuffEffectType value, global::ProtoBuf.ProtoWriter dest)
     {
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
-        switch (value)
-        {
-            case TrollsModel.Rules.BuffEffectType.BLEEDING:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 0, dest);
-                break;
-            case TrollsModel.Rules.BuffEffectType.CASINO_LUCKY_TIMER:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 1, dest);
-                break;
-            case TrollsModel.Rules.BuffEffectType.POISON:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 2, dest);
-                break;
-            case TrollsModel.Rules.BuffEffectType.DISEASED:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 3, dest);
-                break;
-            case TrollsModel.Rules.BuffEffectType.BLIND:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 4, dest);
-                break;
-            case TrollsModel.Rules.BuffEffectType.MAX_GOLD_ITEM:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 5, dest);
-                break;
-            case TrollsModel.Rules.BuffEffectType.GLOBAL_CURRENCY_REVENUE_MODIFIER_PERCENTAGE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 6, dest);
-                break;
-            case TrollsModel.Rules.BuffEffectType.ENEMY_KILLED_CURRENCY_REVENUE_MODIFIER_PERCENTAGE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 7, dest);
-                break;
-            case TrollsModel.Rules.BuffEffectType.MAX_HEALTH_FLAT_MODIFIER:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 8, dest);
-                break;
-            case TrollsModel.Rules.BuffEffectType.MAX_HEALTH_PERCENTAGE_MODIFIER:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 9, dest);
-                break;
-            case TrollsModel.Rules.BuffEffectType.MAX_MANA_FLAT_MODIFIER:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 10, dest);
-                break;
-            default:
-                global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value);
-                break;
-        }
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
+        global::ProtoBuf.ProtoWriter.WriteInt32((int)value, dest);
     }
 
     /// <summary>
@@ -167,21 +65,7 @@ public sealed partial class TrollsSerializer : TypeModel
     static TrollsModel.Rules.BuffEffectType Read(TrollsModel.Rules.BuffEffectType value, global::ProtoBuf.ProtoReader source)
     {
         int raw = source.ReadInt32();
-        switch (raw)
-        {
-            case 0: value = TrollsModel.Rules.BuffEffectType.BLEEDING; break;
-            case 1: value = TrollsModel.Rules.BuffEffectType.CASINO_LUCKY_TIMER; break;
-            case 2: value = TrollsModel.Rules.BuffEffectType.POISON; break;
-            case 3: value = TrollsModel.Rules.BuffEffectType.DISEASED; break;
-            case 4: value = TrollsModel.Rules.BuffEffectType.BLIND; break;
-            case 5: value = TrollsModel.Rules.BuffEffectType.MAX_GOLD_ITEM; break;
-            case 6: value = TrollsModel.Rules.BuffEffectType.GLOBAL_CURRENCY_REVENUE_MODIFIER_PERCENTAGE; break;
-            case 7: value = TrollsModel.Rules.BuffEffectType.ENEMY_KILLED_CURRENCY_REVENUE_MODIFIER_PERCENTAGE; break;
-            case 8: value = TrollsModel.Rules.BuffEffectType.MAX_HEALTH_FLAT_MODIFIER; break;
-            case 9: value = TrollsModel.Rules.BuffEffectType.MAX_HEALTH_PERCENTAGE_MODIFIER; break;
-            case 10: value = TrollsModel.Rules.BuffEffectType.MAX_MANA_FLAT_MODIFIER; break;
-            default: source.ThrowEnumException(typeof(TrollsModel.Rules.BuffEffectType), raw); break;
-        }
+        value = (TrollsModel.Rules.BuffEffectType)raw;
         return value;
     }
 
@@ -192,7 +76,7 @@ public sealed partial class TrollsSerializer : TypeModel
     /// </summary>
     static void Write(TrollsModel.Rules.StatusEffectMask value, global::ProtoBuf.ProtoWriter dest)
     {
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         // WriteInt32 encodes a negative value as a ten-byte varint, so a mask with the top bit set
         // costs space but still round-trips.
         global::ProtoBuf.ProtoWriter.WriteInt32((int)value, dest);
@@ -218,33 +102,11 @@ public sealed partial class TrollsSerializer : TypeModel
     static void Write(KeyValuePair<TrollsModel.Rules.Currency, int> value, global::ProtoBuf.ProtoWriter dest)
     {
         TrollsModel.Rules.Currency tmp0 = value.Key;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
-        switch (tmp0)
-        {
-            case TrollsModel.Rules.Currency.GOLD:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 0, dest);
-                break;
-            case TrollsModel.Rules.Currency.CASINO_POKER_COINS:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 1, dest);
-                break;
-            case TrollsModel.Rules.Currency.KARMA:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 2, dest);
-                break;
-            case TrollsModel.Rules.Currency.PIECES_OF_EIGHT:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 3, dest);
-                break;
-            case TrollsModel.Rules.Currency.OTHER:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 4, dest);
-                break;
-            default:
-                // The field 1 header has already been written when this raises, so dest holds a
-                // header with no value after it.
-                global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp0);
-                break;
-        }
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
+        global::ProtoBuf.ProtoWriter.WriteInt32((int)tmp0, dest);
         // write the value
         int value2 = value.Value;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
         // The amount is a signed int, and a negative amount takes a ten-byte varint.
         global::ProtoBuf.ProtoWriter.WriteInt32(value2, dest);
     }
@@ -272,17 +134,7 @@ public sealed partial class TrollsSerializer : TypeModel
                     // case.
                     TrollsModel.Rules.Currency tmp0 = default(TrollsModel.Rules.Currency);
                     int raw = source.ReadInt32();
-                    switch (raw)
-                    {
-                        case 0: tmp0 = TrollsModel.Rules.Currency.GOLD; break;
-                        case 1: tmp0 = TrollsModel.Rules.Currency.CASINO_POKER_COINS; break;
-                        case 2: tmp0 = TrollsModel.Rules.Currency.KARMA; break;
-                        case 3: tmp0 = TrollsModel.Rules.Currency.PIECES_OF_EIGHT; break;
-                        case 4: tmp0 = TrollsModel.Rules.Currency.OTHER; break;
-                        // An unknown currency number raises an error instead of falling back to
-                        // the placeholder assigned above.
-                        default: source.ThrowEnumException(typeof(TrollsModel.Rules.Currency), raw); break;
-                    }
+                    tmp0 = (TrollsModel.Rules.Currency)raw;
                     key = tmp0;
                     break;
                 case 2:
@@ -306,19 +158,8 @@ public sealed partial class TrollsSerializer : TypeModel
     /// </summary>
     static void Write(TrollsModel.Rules.ConsumableItemType value, global::ProtoBuf.ProtoWriter dest)
     {
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
-        switch (value)
-        {
-            case TrollsModel.Rules.ConsumableItemType.HEALTH_POTION:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 0, dest);
-                break;
-            case TrollsModel.Rules.ConsumableItemType.MANA_POTION:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 1, dest);
-                break;
-            default:
-                global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value);
-                break;
-        }
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
+        global::ProtoBuf.ProtoWriter.WriteInt32((int)value, dest);
     }
 
     /// <summary>
@@ -328,12 +169,7 @@ public sealed partial class TrollsSerializer : TypeModel
     static TrollsModel.Rules.ConsumableItemType Read(TrollsModel.Rules.ConsumableItemType value, global::ProtoBuf.ProtoReader source)
     {
         int raw = source.ReadInt32();
-        switch (raw)
-        {
-            case 0: value = TrollsModel.Rules.ConsumableItemType.HEALTH_POTION; break;
-            case 1: value = TrollsModel.Rules.ConsumableItemType.MANA_POTION; break;
-            default: source.ThrowEnumException(typeof(TrollsModel.Rules.ConsumableItemType), raw); break;
-        }
+        value = (TrollsModel.Rules.ConsumableItemType)raw;
         return value;
     }
 
@@ -342,19 +178,8 @@ public sealed partial class TrollsSerializer : TypeModel
     /// </summary>
     static void Write(TrollsModel.Rules.RelativeTargetingType value, global::ProtoBuf.ProtoWriter dest)
     {
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
-        switch (value)
-        {
-            case TrollsModel.Rules.RelativeTargetingType.ALLY:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 0, dest);
-                break;
-            case TrollsModel.Rules.RelativeTargetingType.ENEMY:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 1, dest);
-                break;
-            default:
-                global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value);
-                break;
-        }
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
+        global::ProtoBuf.ProtoWriter.WriteInt32((int)value, dest);
     }
 
     /// <summary>
@@ -363,12 +188,7 @@ public sealed partial class TrollsSerializer : TypeModel
     static TrollsModel.Rules.RelativeTargetingType Read(TrollsModel.Rules.RelativeTargetingType value, global::ProtoBuf.ProtoReader source)
     {
         int raw = source.ReadInt32();
-        switch (raw)
-        {
-            case 0: value = TrollsModel.Rules.RelativeTargetingType.ALLY; break;
-            case 1: value = TrollsModel.Rules.RelativeTargetingType.ENEMY; break;
-            default: source.ThrowEnumException(typeof(TrollsModel.Rules.RelativeTargetingType), raw); break;
-        }
+        value = (TrollsModel.Rules.RelativeTargetingType)raw;
         return value;
     }
 
@@ -379,203 +199,8 @@ public sealed partial class TrollsSerializer : TypeModel
     /// </summary>
     static void Write(TrollsModel.Rules.GameProgressConditionType value, global::ProtoBuf.ProtoWriter dest)
     {
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
-        switch (value)
-        {
-            case TrollsModel.Rules.GameProgressConditionType.IS_ALIVE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 0, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.GAME_CONTROLLER_HAS_WIN_TIMER:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 1, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.WIN_TIMER_TIME_REMAINING:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 2, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.RESPAWN_COUNTDOWN_TIME_REMAINING:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 3, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.KARMA_LID:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 4, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.CAN_AFFORD_TRADE_OFFER:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 5, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.CONSUMABLE_HAS_TYPE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 6, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.ITEM_IS_EQUIPPED:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 7, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.EQUIPMENT_HAS_WEAPON_TYPE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 8, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.EQUIPMENT_HAS_SLOT:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 9, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.EQUIPMENT_HAS_SHIP_TYPE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 10, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.EQUIPMENT_HAS_RIDE_TYPE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 11, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.HAS_CLIPPING_ENABLED:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 12, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.CAN_FIRE_PROJECTILE_FROM_POINT:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 13, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.CURRENT_HP:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 14, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.CURRENT_MP:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 15, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.CONSUMABLE_HAS_ITEM_ID:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 16, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.HAS_CURRENCY:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 17, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.REMOVE_CURRENCY:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 18, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.TARGET_ENTITY_HAS_ITEM_FROM_TEMPLATE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 19, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.CURRENT_LIDS:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 20, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.CURRENT_KARMA:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 21, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.CURRENCY_IS_ENABLED_FOR_CURRENT_WORLD:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 22, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.ADD_BUFF:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 23, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.REMOVE_BUFF:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 24, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.HAS_BUFF:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 25, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.HAS_BUFF_WITH_TAG:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 26, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.GET_BUFF_VALUE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 27, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.OBTAIN_ITEM_TEMPLATE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 28, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.HAS_ITEM_TEMPLATE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 29, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.HAS_STATUS_EFFECT:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 30, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.RESPAWN_AT_PORT:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 31, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.HAS_CLIENT_RUMOR:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 32, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.GET_CLIENT_RUMOR:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 33, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.ADD_CLIENT_RUMOR:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 34, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.REMOVE_CLIENT_RUMOR:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 35, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.SERVER_HAS_RUMOR:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 36, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.GET_ATTACHMENT_POINT_POSITION:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 37, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.GET_CHARACTER_ORIENTATION:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 38, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.GET_ATTACHMENT_POINT_ORIENTATION:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 39, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.GET_CHARACTER_LOCATION:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 40, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.DISABLE_INPUT_DEVICE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 41, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.ENABLE_INPUT_DEVICE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 42, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.ADD_KEY_BIND:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 43, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.REMOVE_KEY_BIND:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 44, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.TOGGLE_FLYING:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 45, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.TOGGLE_FALLING:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 46, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.ALLOW_PROPULSION:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 47, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.CHARACTER_CAN_VIS_PORT:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 48, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.CHARACTER_HAD_KILL_POINTS_AWARDED:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 49, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.WORLD_ID:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 50, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.ENABLE_ANIMATION_FOR_ENTITY_WITH_VARIABLE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 51, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.DISABLE_ANIMATION_FOR_ENTITY_WITH_VARIABLE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 52, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.USE_HELPME:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 53, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.HAS_APPOINTMENT_WAITING_AT_LOCATION:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 54, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.HAS_ACTIVE_APPOINTMENT:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 55, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.TARGET_CHARACTER_WITH_ITEM:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 56, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.SELECT_ACTION_NODE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 57, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.SELECT_GIFT_CLIENT_BROADCAST:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 58, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.SELECT_GIFT_LOCATION_BROADCAST:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 59, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.SELECT_GIFT_SERVER_BROADCAST:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 60, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.IS_MOBILE:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 61, dest);
-                break;
-            case TrollsModel.Rules.GameProgressConditionType.GET_MAX_CHARACTERS_IN_TROLL:
-                global::ProtoBuf.ProtoWriter.WriteInt32((int) 62, dest);
-                break;
-            default:
-                // Unlisted values raise an error after the field header has been written.
-                global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value);
-                break;
-        }
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
+        global::ProtoBuf.ProtoWriter.WriteInt32((int)value, dest);
     }
 
 }

@@ -11,7 +11,6 @@ using TrollsModel;
 using FieldInfo = System.Reflection.FieldInfo;
 using LocationType = TrollsModel.LocationType;
 
-using Rules = TrollsModel.Rules;
 using Bool = System.Boolean;
 using DateTime = System.DateTime;
 using Int32 = System.Int32;
@@ -175,23 +174,23 @@ value = _tmp15;
 }
 // Same merge-or-create pattern as the other maps, keyed by the Rules.LevelType enum; the entry
 // reader handles the enum key.
-Dictionary<Rules.LevelType,int> oldVal16 = value.LevelTypeWinCounts;
-Dictionary<Rules.LevelType,int> newVal16 = oldVal16;
+Dictionary<TrollsModel.Rules.LevelType,int> oldVal16 = value.LevelTypeWinCounts;
+Dictionary<TrollsModel.Rules.LevelType,int> newVal16 = oldVal16;
 if (oldVal16 == null) {
-newVal16 = new Dictionary<Rules.LevelType,int>();
+newVal16 = new Dictionary<TrollsModel.Rules.LevelType,int>();
 }
 int field17 = source.FieldNumber;
 do {
-Dictionary<Rules.LevelType,int> __target19 = newVal16;
-KeyValuePair<Rules.LevelType,int> __value18 = default(KeyValuePair<Rules.LevelType,int>);
-KeyValuePair<Rules.LevelType,int> __value14 = __value18;
+Dictionary<TrollsModel.Rules.LevelType,int> __target19 = newVal16;
+KeyValuePair<TrollsModel.Rules.LevelType,int> __value18 = default(KeyValuePair<TrollsModel.Rules.LevelType,int>);
+KeyValuePair<TrollsModel.Rules.LevelType,int> __value14 = __value18;
 SubItemToken __token20 = ProtoReader.StartSubItem(source);
-KeyValuePair<Rules.LevelType,int> __value15 = Read(__value14, source);
+KeyValuePair<TrollsModel.Rules.LevelType,int> __value15 = Read(__value14, source);
 ProtoReader.EndSubItem(__token20, source);
 __target19.Add(__value15.Key, __value15.Value);
 } while (source.TryReadFieldHeader(field17));
-Dictionary<Rules.LevelType,int> __newValRef17 = newVal16;
-Dictionary<Rules.LevelType,int> __oldValRef17 = oldVal16;
+Dictionary<TrollsModel.Rules.LevelType,int> __newValRef17 = newVal16;
+Dictionary<TrollsModel.Rules.LevelType,int> __oldValRef17 = oldVal16;
 newVal16 = __newValRef17 == __oldValRef17 ? null : __newValRef17;
 if (newVal16 != null)
 {
@@ -375,12 +374,6 @@ if (source.WireType != ProtoBuf.WireType.String)
 int field52 = source.FieldNumber;
 do {
 int location = source.ReadInt32();
-// Values outside 0..47 are rejected with an enum exception instead of being cast into an undefined
-// LocationType. This range must be kept in sync with the enum's declared values.
-if (location < 0 || location > 47)
-{
-source.ThrowEnumException(typeof(LocationType), location);
-}
 newVal50.Add((LocationType)location);
 } while (source.TryReadFieldHeader(field52));
 }
@@ -391,10 +384,6 @@ SubItemToken __token62 = ProtoReader.StartSubItem(source);
 while (ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, source))
 {
 int location = source.ReadInt32();
-if (location < 0 || location > 47)
-{
-source.ThrowEnumException(typeof(LocationType), location);
-}
 newVal50.Add((LocationType)location);
 }
 // EndSubItem must follow StartSubItem even when the block is empty, to restore the reader's

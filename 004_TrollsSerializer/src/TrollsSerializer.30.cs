@@ -19,77 +19,7 @@ public sealed partial class TrollsSerializer : TypeModel
     {
         TrollsModel.Rules.GameProgressConditionType result = default(TrollsModel.Rules.GameProgressConditionType);
         int raw = reader.ReadInt32();
-        switch (raw)
-        {
-            case 0: result = TrollsModel.Rules.GameProgressConditionType.EnterLevelId; break;
-            case 1: result = TrollsModel.Rules.GameProgressConditionType.EnterLevelFile; break;
-            case 2: result = TrollsModel.Rules.GameProgressConditionType.EnterLevelTag; break;
-            case 3: result = TrollsModel.Rules.GameProgressConditionType.ContainsTag; break;
-            case 4: result = TrollsModel.Rules.GameProgressConditionType.Unknown; break;
-            case 5: result = TrollsModel.Rules.GameProgressConditionType.Unknown2; break;
-            case 6: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfWin; break;
-            case 7: result = TrollsModel.Rules.GameProgressConditionType.BeforeBattleAlways; break;
-            case 8: result = TrollsModel.Rules.GameProgressConditionType.BeforeBattleIfWin; break;
-            case 9: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleAlways; break;
-            case 10: result = TrollsModel.Rules.GameProgressConditionType.BattleChest; break;
-            case 11: result = TrollsModel.Rules.GameProgressConditionType.BeforeBattleIfLose; break;
-            case 12: result = TrollsModel.Rules.GameProgressConditionType.RandomEncounter; break;
-            case 13: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfLoreTelepath; break;
-            case 14: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfMylenTowerHealed; break;
-            case 15: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfMylenHeroHealed; break;
-            case 16: result = TrollsModel.Rules.GameProgressConditionType.RandomEncounterPostBattle; break;
-            case 17: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfLorewarriorHeroHealthy; break;
-            case 18: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfUborHeroHealthy; break;
-            case 19: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfLysanderHeroHealthy; break;
-            case 20: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfDagath2HeroHealthy; break;
-            case 21: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfKarnakHeroHealthy; break;
-            case 22: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfLorwynHeroHealthy; break;
-            case 23: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfAlwynHeroHealthy; break;
-            case 24: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfMylenHeroHealthy; break;
-            case 25: result = TrollsModel.Rules.GameProgressConditionType.TilePromptExitEnterLevelId; break;
-            case 26: result = TrollsModel.Rules.GameProgressConditionType.TilePromptExitEnterLevelFile; break;
-            case 27: result = TrollsModel.Rules.GameProgressConditionType.TilePromptExitEnterLevelTag; break;
-            case 28: result = TrollsModel.Rules.GameProgressConditionType.EnterLevelTagIfWin; break;
-            case 29: result = TrollsModel.Rules.GameProgressConditionType.EnterLevelFileIfWin; break;
-            case 30: result = TrollsModel.Rules.GameProgressConditionType.CreateEnemy; break;
-            case 31: result = TrollsModel.Rules.GameProgressConditionType.CreateBoss; break;
-            case 32: result = TrollsModel.Rules.GameProgressConditionType.OverWorldChest; break;
-            case 33: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfCoreholdHeroHealthy; break;
-            case 34: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfFerida2HeroHealthy; break;
-            case 35: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfFrostHeroHealthy; break;
-            case 36: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfGellHeroHealthy; break;
-            case 37: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfGreydenHeroHealthy; break;
-            case 38: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfKarragHeroHealthy; break;
-            case 39: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfNar2HeroHealthy; break;
-            case 40: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfRangerHeroHealthy; break;
-            case 41: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfSearcherHeroHealthy; break;
-            case 42: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfShadowHeroHealthy; break;
-            case 43: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfThranHeroHealthy; break;
-            case 44: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfTianaHeroHealthy; break;
-            case 45: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfTralsHeroHealthy; break;
-            case 46: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfGirlHeroHealthy; break;
-            case 47: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfGreyden2HeroHealthy; break;
-            case 48: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfFrost2HeroHealthy; break;
-            case 49: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfGellStrongholdHeroHealthy; break;
-            case 50: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfGreydenStrongholdHeroHealthy; break;
-            case 51: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfKarragStrongholdHeroHealthy; break;
-            case 52: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfFrostStrongholdHeroHealthy; break;
-            case 53: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfGreyden2StrongholdHeroHealthy; break;
-            case 54: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfCoreholdStrongholdHeroHealthy; break;
-            case 55: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfTiana2StrongholdHeroHealthy; break;
-            case 56: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfFerida2StrongholdHeroHealthy; break;
-            case 57: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfOXStrongholdHeroHealthy; break;
-            case 58: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfLysander2StrongholdHeroHealthy; break;
-            case 59: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfKordaki2StrongholdHeroHealthy; break;
-            case 60: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfTil2StrongholdHeroHealthy; break;
-            case 61: result = TrollsModel.Rules.GameProgressConditionType.AfterBattleIfYuki2StrongholdHeroHealthy; break;
-            case 62: result = TrollsModel.Rules.GameProgressConditionType.AlwaysPrompt; break;
-            // Any number outside 0 to 62 is reported as an enum error and is not mapped to a
-            // member.
-            default:
-                reader.ThrowEnumException(typeof(TrollsModel.Rules.GameProgressConditionType), raw);
-                break;
-        }
+        result = (TrollsModel.Rules.GameProgressConditionType)raw;
         return result;
     }
 
@@ -100,18 +30,7 @@ public sealed partial class TrollsSerializer : TypeModel
     private static void Write(TrollsModel.Rules.LevelContentType value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        switch (value)
-        {
-            case TrollsModel.Rules.LevelContentType.NoPrompt: ProtoWriter.WriteInt32(0, writer); break;
-            case TrollsModel.Rules.LevelContentType.SinglePrompt: ProtoWriter.WriteInt32(1, writer); break;
-            case TrollsModel.Rules.LevelContentType.ChainPrompt: ProtoWriter.WriteInt32(2, writer); break;
-            case TrollsModel.Rules.LevelContentType.BattlePrompt: ProtoWriter.WriteInt32(3, writer); break;
-            // A value with no mapped wire number, such as a cast integer, raises an error, so
-            // nothing ambiguous is written.
-            default:
-                ProtoWriter.ThrowEnumException(writer, value);
-                break;
-        }
+        ProtoWriter.WriteInt32((int)value, writer);
     }
 
     /// <summary>
@@ -122,16 +41,7 @@ public sealed partial class TrollsSerializer : TypeModel
     {
         TrollsModel.Rules.LevelContentType result = default(TrollsModel.Rules.LevelContentType);
         int raw = reader.ReadInt32();
-        switch (raw)
-        {
-            case 0: result = TrollsModel.Rules.LevelContentType.NoPrompt; break;
-            case 1: result = TrollsModel.Rules.LevelContentType.SinglePrompt; break;
-            case 2: result = TrollsModel.Rules.LevelContentType.ChainPrompt; break;
-            case 3: result = TrollsModel.Rules.LevelContentType.BattlePrompt; break;
-            default:
-                reader.ThrowEnumException(typeof(TrollsModel.Rules.LevelContentType), raw);
-                break;
-        }
+        result = (TrollsModel.Rules.LevelContentType)raw;
         return result;
     }
 
@@ -142,17 +52,7 @@ public sealed partial class TrollsSerializer : TypeModel
     private static void Write(TrollsModel.Rules.TemplateLayer value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        switch (value)
-        {
-            case TrollsModel.Rules.TemplateLayer.Ignore: ProtoWriter.WriteInt32(0, writer); break;
-            case TrollsModel.Rules.TemplateLayer.OverWorld: ProtoWriter.WriteInt32(1, writer); break;
-            case TrollsModel.Rules.TemplateLayer.BattleField: ProtoWriter.WriteInt32(2, writer); break;
-            case TrollsModel.Rules.TemplateLayer.StrongHold: ProtoWriter.WriteInt32(3, writer); break;
-            case TrollsModel.Rules.TemplateLayer.OverWorldBgObj: ProtoWriter.WriteInt32(4, writer); break;
-            default:
-                ProtoWriter.ThrowEnumException(writer, value);
-                break;
-        }
+        ProtoWriter.WriteInt32((int)value, writer);
     }
 
     /// <summary>
@@ -163,17 +63,7 @@ public sealed partial class TrollsSerializer : TypeModel
     {
         TrollsModel.Rules.TemplateLayer result = default(TrollsModel.Rules.TemplateLayer);
         int raw = reader.ReadInt32();
-        switch (raw)
-        {
-            case 0: result = TrollsModel.Rules.TemplateLayer.Ignore; break;
-            case 1: result = TrollsModel.Rules.TemplateLayer.OverWorld; break;
-            case 2: result = TrollsModel.Rules.TemplateLayer.BattleField; break;
-            case 3: result = TrollsModel.Rules.TemplateLayer.StrongHold; break;
-            case 4: result = TrollsModel.Rules.TemplateLayer.OverWorldBgObj; break;
-            default:
-                reader.ThrowEnumException(typeof(TrollsModel.Rules.TemplateLayer), raw);
-                break;
-        }
+        result = (TrollsModel.Rules.TemplateLayer)raw;
         return result;
     }
 
@@ -183,14 +73,7 @@ public sealed partial class TrollsSerializer : TypeModel
     private static void Write(TrollsModel.Rules.GameMode value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        switch (value)
-        {
-            case TrollsModel.Rules.GameMode.CustomText: ProtoWriter.WriteInt32(0, writer); break;
-            case TrollsModel.Rules.GameMode.StoryMode: ProtoWriter.WriteInt32(1, writer); break;
-            default:
-                ProtoWriter.ThrowEnumException(writer, value);
-                break;
-        }
+        ProtoWriter.WriteInt32((int)value, writer);
     }
 
     /// <summary>
@@ -200,14 +83,7 @@ public sealed partial class TrollsSerializer : TypeModel
     {
         TrollsModel.Rules.GameMode result = default(TrollsModel.Rules.GameMode);
         int raw = reader.ReadInt32();
-        switch (raw)
-        {
-            case 0: result = TrollsModel.Rules.GameMode.CustomText; break;
-            case 1: result = TrollsModel.Rules.GameMode.StoryMode; break;
-            default:
-                reader.ThrowEnumException(typeof(TrollsModel.Rules.GameMode), raw);
-                break;
-        }
+        result = (TrollsModel.Rules.GameMode)raw;
         return result;
     }
 
@@ -221,14 +97,7 @@ public sealed partial class TrollsSerializer : TypeModel
         // The key is always written, even when it equals the enum default, so the reader always
         // sees field 1.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        switch (key)
-        {
-            case TrollsModel.Rules.BudgetType.BonusIfTaggedTemplateActive: ProtoWriter.WriteInt32(0, writer); break;
-            case TrollsModel.Rules.BudgetType.BonusIfTaggedTemplateCount: ProtoWriter.WriteInt32(1, writer); break;
-            default:
-                ProtoWriter.ThrowEnumException(writer, key);
-                break;
-        }
+        ProtoWriter.WriteInt32((int)key, writer);
         List<TrollsModel.Rules.UnitBudgetLevelRule> items = pair.Value;
         // A null list writes no field-2 entries at all, and so does an empty one. Both therefore
         // read back as the incoming pair's value, which is often null, so the difference between
@@ -266,14 +135,7 @@ public sealed partial class TrollsSerializer : TypeModel
                     // other number raises an enum error.
                     TrollsModel.Rules.BudgetType readKey = default(TrollsModel.Rules.BudgetType);
                     int raw = reader.ReadInt32();
-                    switch (raw)
-                    {
-                        case 0: readKey = TrollsModel.Rules.BudgetType.BonusIfTaggedTemplateActive; break;
-                        case 1: readKey = TrollsModel.Rules.BudgetType.BonusIfTaggedTemplateCount; break;
-                        default:
-                            reader.ThrowEnumException(typeof(TrollsModel.Rules.BudgetType), raw);
-                            break;
-                    }
+                    readKey = (TrollsModel.Rules.BudgetType)raw;
                     key = readKey;
                     break;
                 }
@@ -326,19 +188,7 @@ public sealed partial class TrollsSerializer : TypeModel
     private static void Write(TrollsModel.Rules.LootContentType value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        switch (value)
-        {
-            case TrollsModel.Rules.LootContentType.AddGold: ProtoWriter.WriteInt32(0, writer); break;
-            case TrollsModel.Rules.LootContentType.AddArtifactRandomLevel1: ProtoWriter.WriteInt32(1, writer); break;
-            case TrollsModel.Rules.LootContentType.AddArtifactRandomLevel2: ProtoWriter.WriteInt32(2, writer); break;
-            case TrollsModel.Rules.LootContentType.AddArtifactSpecific: ProtoWriter.WriteInt32(3, writer); break;
-            case TrollsModel.Rules.LootContentType.AddTreasuryUnits: ProtoWriter.WriteInt32(4, writer); break;
-            case TrollsModel.Rules.LootContentType.AddTreasuryUnitsRandomRare: ProtoWriter.WriteInt32(5, writer); break;
-            case TrollsModel.Rules.LootContentType.RunDialogChoices: ProtoWriter.WriteInt32(6, writer); break;
-            default:
-                ProtoWriter.ThrowEnumException(writer, value);
-                break;
-        }
+        ProtoWriter.WriteInt32((int)value, writer);
     }
 
     /// <summary>
@@ -348,19 +198,7 @@ public sealed partial class TrollsSerializer : TypeModel
     {
         TrollsModel.Rules.LootContentType result = default(TrollsModel.Rules.LootContentType);
         int raw = reader.ReadInt32();
-        switch (raw)
-        {
-            case 0: result = TrollsModel.Rules.LootContentType.AddGold; break;
-            case 1: result = TrollsModel.Rules.LootContentType.AddArtifactRandomLevel1; break;
-            case 2: result = TrollsModel.Rules.LootContentType.AddArtifactRandomLevel2; break;
-            case 3: result = TrollsModel.Rules.LootContentType.AddArtifactSpecific; break;
-            case 4: result = TrollsModel.Rules.LootContentType.AddTreasuryUnits; break;
-            case 5: result = TrollsModel.Rules.LootContentType.AddTreasuryUnitsRandomRare; break;
-            case 6: result = TrollsModel.Rules.LootContentType.RunDialogChoices; break;
-            default:
-                reader.ThrowEnumException(typeof(TrollsModel.Rules.LootContentType), raw);
-                break;
-        }
+        result = (TrollsModel.Rules.LootContentType)raw;
         return result;
     }
 
@@ -370,14 +208,7 @@ public sealed partial class TrollsSerializer : TypeModel
     private static void Write(TrollsModel.Rules.ModifyGlobalType value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        switch (value)
-        {
-            case TrollsModel.Rules.ModifyGlobalType.SetLevelState: ProtoWriter.WriteInt32(0, writer); break;
-            case TrollsModel.Rules.ModifyGlobalType.SetFlag: ProtoWriter.WriteInt32(1, writer); break;
-            default:
-                ProtoWriter.ThrowEnumException(writer, value);
-                break;
-        }
+        ProtoWriter.WriteInt32((int)value, writer);
     }
 
     /// <summary>
@@ -387,14 +218,7 @@ public sealed partial class TrollsSerializer : TypeModel
     {
         TrollsModel.Rules.ModifyGlobalType result = default(TrollsModel.Rules.ModifyGlobalType);
         int raw = reader.ReadInt32();
-        switch (raw)
-        {
-            case 0: result = TrollsModel.Rules.ModifyGlobalType.SetLevelState; break;
-            case 1: result = TrollsModel.Rules.ModifyGlobalType.SetFlag; break;
-            default:
-                reader.ThrowEnumException(typeof(TrollsModel.Rules.ModifyGlobalType), raw);
-                break;
-        }
+        result = (TrollsModel.Rules.ModifyGlobalType)raw;
         return result;
     }
 
@@ -404,14 +228,7 @@ public sealed partial class TrollsSerializer : TypeModel
     private static void Write(TrollsModel.Rules.ObjectiveType value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        switch (value)
-        {
-            case TrollsModel.Rules.ObjectiveType.DefeatTeam: ProtoWriter.WriteInt32(0, writer); break;
-            case TrollsModel.Rules.ObjectiveType.SurviveForTurns: ProtoWriter.WriteInt32(1, writer); break;
-            default:
-                ProtoWriter.ThrowEnumException(writer, value);
-                break;
-        }
+        ProtoWriter.WriteInt32((int)value, writer);
     }
 
     /// <summary>
@@ -421,14 +238,7 @@ public sealed partial class TrollsSerializer : TypeModel
     {
         TrollsModel.Rules.ObjectiveType result = default(TrollsModel.Rules.ObjectiveType);
         int raw = reader.ReadInt32();
-        switch (raw)
-        {
-            case 0: result = TrollsModel.Rules.ObjectiveType.DefeatTeam; break;
-            case 1: result = TrollsModel.Rules.ObjectiveType.SurviveForTurns; break;
-            default:
-                reader.ThrowEnumException(typeof(TrollsModel.Rules.ObjectiveType), raw);
-                break;
-        }
+        result = (TrollsModel.Rules.ObjectiveType)raw;
         return result;
     }
 
@@ -440,14 +250,7 @@ public sealed partial class TrollsSerializer : TypeModel
     {
         TrollsModel.Rules.BudgetType key = pair.Key;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        switch (key)
-        {
-            case TrollsModel.Rules.BudgetType.BonusIfTaggedTemplateActive: ProtoWriter.WriteInt32(0, writer); break;
-            case TrollsModel.Rules.BudgetType.BonusIfTaggedTemplateCount: ProtoWriter.WriteInt32(1, writer); break;
-            default:
-                ProtoWriter.ThrowEnumException(writer, key);
-                break;
-        }
+        ProtoWriter.WriteInt32((int)key, writer);
         List<int> values = pair.Value;
         // Null and empty lists both produce no field-2 entries and cannot be told apart when read
         // back.
@@ -477,14 +280,7 @@ public sealed partial class TrollsSerializer : TypeModel
                 {
                     TrollsModel.Rules.BudgetType readKey = default(TrollsModel.Rules.BudgetType);
                     int raw = reader.ReadInt32();
-                    switch (raw)
-                    {
-                        case 0: readKey = TrollsModel.Rules.BudgetType.BonusIfTaggedTemplateActive; break;
-                        case 1: readKey = TrollsModel.Rules.BudgetType.BonusIfTaggedTemplateCount; break;
-                        default:
-                            reader.ThrowEnumException(typeof(TrollsModel.Rules.BudgetType), raw);
-                            break;
-                    }
+                    readKey = (TrollsModel.Rules.BudgetType)raw;
                     key = readKey;
                     break;
                 }
@@ -546,17 +342,7 @@ public sealed partial class TrollsSerializer : TypeModel
     private static void Write(TrollsModel.Rules.ProjectileType value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        switch (value)
-        {
-            case TrollsModel.Rules.ProjectileType.Arrow: ProtoWriter.WriteInt32(0, writer); break;
-            case TrollsModel.Rules.ProjectileType.Bolt: ProtoWriter.WriteInt32(1, writer); break;
-            case TrollsModel.Rules.ProjectileType.Stone: ProtoWriter.WriteInt32(2, writer); break;
-            case TrollsModel.Rules.ProjectileType.Boulder: ProtoWriter.WriteInt32(3, writer); break;
-            case TrollsModel.Rules.ProjectileType.Fire: ProtoWriter.WriteInt32(4, writer); break;
-            default:
-                ProtoWriter.ThrowEnumException(writer, value);
-                break;
-        }
+        ProtoWriter.WriteInt32((int)value, writer);
     }
 
     /// <summary>
@@ -566,17 +352,7 @@ public sealed partial class TrollsSerializer : TypeModel
     {
         TrollsModel.Rules.ProjectileType result = default(TrollsModel.Rules.ProjectileType);
         int raw = reader.ReadInt32();
-        switch (raw)
-        {
-            case 0: result = TrollsModel.Rules.ProjectileType.Arrow; break;
-            case 1: result = TrollsModel.Rules.ProjectileType.Bolt; break;
-            case 2: result = TrollsModel.Rules.ProjectileType.Stone; break;
-            case 3: result = TrollsModel.Rules.ProjectileType.Boulder; break;
-            case 4: result = TrollsModel.Rules.ProjectileType.Fire; break;
-            default:
-                reader.ThrowEnumException(typeof(TrollsModel.Rules.ProjectileType), raw);
-                break;
-        }
+        result = (TrollsModel.Rules.ProjectileType)raw;
         return result;
     }
 }

@@ -10,10 +10,8 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
         // The field number and wire type must stay field 1 varint for older data to keep decoding.
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, o);
         int value = (int)i;
-        // Only 0 to 42 inclusive are written, as the plain int in a varint. A value of 43 or -1
-        // raises an enum exception instead of being sent.
-        if (value >= 0 && value <= 42) global::ProtoBuf.ProtoWriter.WriteInt32(value, o);
-        else global::ProtoBuf.ProtoWriter.ThrowEnumException(o, i);
+        // The plain int goes out as a varint.
+        global::ProtoBuf.ProtoWriter.WriteInt32(value, o);
     }
 
     /// <summary>
@@ -22,14 +20,9 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
     /// </summary>
     private static TrollsModel.Rules.UpgradeId Read(TrollsModel.Rules.UpgradeId i, global::ProtoBuf.ProtoReader b)
     {
-        // This starts at the enum's zero value and is replaced only when the number read is in
-        // range.
         TrollsModel.Rules.UpgradeId result = default(TrollsModel.Rules.UpgradeId);
         int num = b.ReadInt32();
-        // This uses the same 0 to 42 bound as Write, so a decoded value is always one that Write
-        // could emit. A 43 from the stream throws rather than producing an undefined UpgradeId.
-        if (num >= 0 && num <= 42) result = (TrollsModel.Rules.UpgradeId)num;
-        else b.ThrowEnumException(typeof(TrollsModel.Rules.UpgradeId), num);
+        result = (TrollsModel.Rules.UpgradeId)num;
         return result;
     }
 

@@ -497,21 +497,8 @@ public sealed partial class TrollsSerializer : TypeModel
 	/// </summary>
 	private static void Write(ServerTimerType obj, ProtoWriter dest)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
-		switch (obj)
-		{
-		case ServerTimerType.Global:
-			ProtoWriter.WriteInt32(0, dest);
-			break;
-		case ServerTimerType.Local:
-			ProtoWriter.WriteInt32(1, dest);
-			break;
-		default:
-			// Any value outside the listed members, such as an out-of-range cast, aborts the write
-			// with an exception rather than storing a guess.
-			ProtoWriter.ThrowEnumException(dest, obj);
-			break;
-		}
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+		ProtoWriter.WriteInt32((int)obj, dest);
 	}
 
 	/// <summary>
@@ -521,18 +508,7 @@ public sealed partial class TrollsSerializer : TypeModel
 	private static ServerTimerType Read(ServerTimerType obj, ProtoReader source)
 	{
 		int num = source.ReadInt32();
-		switch (num)
-		{
-		case 0:
-			return ServerTimerType.Global;
-		case 1:
-			return ServerTimerType.Local;
-		default:
-			// ThrowEnumException throws, so an unknown number never reaches the final return. That
-			// return exists only so that every path returns a value.
-			source.ThrowEnumException(typeof(ServerTimerType), num);
-			break;
-		}
+		return (ServerTimerType)num;
 		return obj;
 	}
 
@@ -543,24 +519,10 @@ public sealed partial class TrollsSerializer : TypeModel
 	private static void Write(KeyValuePair<ExperienceEventType, int> obj, ProtoWriter dest)
 	{
 		ExperienceEventType key = obj.Key;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
-		switch (key)
-		{
-		case ExperienceEventType.StageComplete:
-			ProtoWriter.WriteInt32(0, dest);
-			break;
-		case ExperienceEventType.StageThreeStars:
-			ProtoWriter.WriteInt32(1, dest);
-			break;
-		case ExperienceEventType.StageNoLives:
-			ProtoWriter.WriteInt32(2, dest);
-			break;
-		default:
-			ProtoWriter.ThrowEnumException(dest, key);
-			break;
-		}
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+		ProtoWriter.WriteInt32((int)key, dest);
 		int value = obj.Value;
-		ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(value, dest);
 	}
 
@@ -581,21 +543,7 @@ public sealed partial class TrollsSerializer : TypeModel
 				// 0, 1 and 2 map to StageComplete, StageThreeStars and StageNoLives, the same
 				// numbers that Write uses.
 				int num2 = source.ReadInt32();
-				switch (num2)
-				{
-				case 0:
-					key = ExperienceEventType.StageComplete;
-					break;
-				case 1:
-					key = ExperienceEventType.StageThreeStars;
-					break;
-				case 2:
-					key = ExperienceEventType.StageNoLives;
-					break;
-				default:
-					source.ThrowEnumException(typeof(ExperienceEventType), num2);
-					break;
-				}
+				key = (ExperienceEventType)num2;
 				break;
 			}
 			case 2:
@@ -615,34 +563,14 @@ public sealed partial class TrollsSerializer : TypeModel
 	/// </summary>
 	private static void Write(StarCalculationRule.StageResultType obj, ProtoWriter dest)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
-		switch (obj)
-		{
-		case StarCalculationRule.StageResultType.Victory:
-			ProtoWriter.WriteInt32(0, dest);
-			break;
-		case StarCalculationRule.StageResultType.VictoryNoSkulls:
-			ProtoWriter.WriteInt32(1, dest);
-			break;
-		default:
-			ProtoWriter.ThrowEnumException(dest, obj);
-			break;
-		}
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+		ProtoWriter.WriteInt32((int)obj, dest);
 	}
 
 	private static StarCalculationRule.StageResultType Read(StarCalculationRule.StageResultType obj, ProtoReader source)
 	{
 		int num = source.ReadInt32();
-		switch (num)
-		{
-		case 0:
-			return StarCalculationRule.StageResultType.Victory;
-		case 1:
-			return StarCalculationRule.StageResultType.VictoryNoSkulls;
-		default:
-			source.ThrowEnumException(typeof(StarCalculationRule.StageResultType), num);
-			break;
-		}
+		return (StarCalculationRule.StageResultType)num;
 		return obj;
 	}
 
@@ -650,102 +578,27 @@ public sealed partial class TrollsSerializer : TypeModel
 	{
 		// Numbers 0 to 8 follow the order of these cases. A new member needs the next free number
 		// both here and in Read, or it throws on write and fails to decode.
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
-		switch (obj)
-		{
-		case TargetingType.FirstInLine:
-			ProtoWriter.WriteInt32(0, dest);
-			break;
-		case TargetingType.LastInLine:
-			ProtoWriter.WriteInt32(1, dest);
-			break;
-		case TargetingType.ClosestToEnd:
-			ProtoWriter.WriteInt32(2, dest);
-			break;
-		case TargetingType.NearestToUnit:
-			ProtoWriter.WriteInt32(3, dest);
-			break;
-		case TargetingType.Random:
-			ProtoWriter.WriteInt32(4, dest);
-			break;
-		case TargetingType.MostHealthPercentage:
-			ProtoWriter.WriteInt32(5, dest);
-			break;
-		case TargetingType.MostHealth:
-			ProtoWriter.WriteInt32(6, dest);
-			break;
-		case TargetingType.LeastHealthPercentage:
-			ProtoWriter.WriteInt32(7, dest);
-			break;
-		case TargetingType.LeastHealth:
-			ProtoWriter.WriteInt32(8, dest);
-			break;
-		default:
-			ProtoWriter.ThrowEnumException(dest, obj);
-			break;
-		}
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+		ProtoWriter.WriteInt32((int)obj, dest);
 	}
 
 	private static TargetingType Read(TargetingType obj, ProtoReader source)
 	{
 		int num = source.ReadInt32();
-		switch (num)
-		{
-		case 0:
-			return TargetingType.FirstInLine;
-		case 1:
-			return TargetingType.LastInLine;
-		case 2:
-			return TargetingType.ClosestToEnd;
-		case 3:
-			return TargetingType.NearestToUnit;
-		case 4:
-			return TargetingType.Random;
-		case 5:
-			return TargetingType.MostHealthPercentage;
-		case 6:
-			return TargetingType.MostHealth;
-		case 7:
-			return TargetingType.LeastHealthPercentage;
-		case 8:
-			return TargetingType.LeastHealth;
-		default:
-			source.ThrowEnumException(typeof(TargetingType), num);
-			break;
-		}
+		return (TargetingType)num;
 		return obj;
 	}
 
 	private static void Write(UnitSideTargeting obj, ProtoWriter dest)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
-		switch (obj)
-		{
-		case UnitSideTargeting.Friendly:
-			ProtoWriter.WriteInt32(0, dest);
-			break;
-		case UnitSideTargeting.Enemy:
-			ProtoWriter.WriteInt32(1, dest);
-			break;
-		default:
-			ProtoWriter.ThrowEnumException(dest, obj);
-			break;
-		}
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+		ProtoWriter.WriteInt32((int)obj, dest);
 	}
 
 	private static UnitSideTargeting Read(UnitSideTargeting obj, ProtoReader source)
 	{
 		int num = source.ReadInt32();
-		switch (num)
-		{
-		case 0:
-			return UnitSideTargeting.Friendly;
-		case 1:
-			return UnitSideTargeting.Enemy;
-		default:
-			source.ThrowEnumException(typeof(UnitSideTargeting), num);
-			break;
-		}
+		return (UnitSideTargeting)num;
 		return obj;
 	}
 
@@ -755,7 +608,7 @@ public sealed partial class TrollsSerializer : TypeModel
 	/// </summary>
 	private static void Write(TargetingFlag obj, ProtoWriter dest)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		ProtoWriter.WriteInt32((int)obj, dest);
 	}
 
@@ -771,103 +624,27 @@ public sealed partial class TrollsSerializer : TypeModel
 	/// </summary>
 	private static void Write(TargetingSelectionType obj, ProtoWriter dest)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
-		switch (obj)
-		{
-		case TargetingSelectionType.Friendly:
-			ProtoWriter.WriteInt32(0, dest);
-			break;
-		case TargetingSelectionType.Enemy:
-			ProtoWriter.WriteInt32(1, dest);
-			break;
-		case TargetingSelectionType.Corpse:
-			ProtoWriter.WriteInt32(2, dest);
-			break;
-		case TargetingSelectionType.Inside:
-			ProtoWriter.WriteInt32(3, dest);
-			break;
-		case TargetingSelectionType.Available:
-			ProtoWriter.WriteInt32(4, dest);
-			break;
-		case TargetingSelectionType.Any:
-			ProtoWriter.WriteInt32(5, dest);
-			break;
-		default:
-			ProtoWriter.ThrowEnumException(dest, obj);
-			break;
-		}
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+		ProtoWriter.WriteInt32((int)obj, dest);
 	}
 
 	private static TargetingSelectionType Read(TargetingSelectionType obj, ProtoReader source)
 	{
 		int num = source.ReadInt32();
-		switch (num)
-		{
-		case 0:
-			return TargetingSelectionType.Friendly;
-		case 1:
-			return TargetingSelectionType.Enemy;
-		case 2:
-			return TargetingSelectionType.Corpse;
-		case 3:
-			return TargetingSelectionType.Inside;
-		case 4:
-			return TargetingSelectionType.Available;
-		case 5:
-			return TargetingSelectionType.Any;
-		default:
-			source.ThrowEnumException(typeof(TargetingSelectionType), num);
-			break;
-		}
+		return (TargetingSelectionType)num;
 		return obj;
 	}
 
 	private static void Write(HolidayEventType obj, ProtoWriter dest)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
-		switch (obj)
-		{
-		// None is stored as 0, and Easter to Gala as 1 to 4; Read must use the same numbers.
-		case HolidayEventType.None:
-			ProtoWriter.WriteInt32(0, dest);
-			break;
-		case HolidayEventType.Easter:
-			ProtoWriter.WriteInt32(1, dest);
-			break;
-		case HolidayEventType.Halloween:
-			ProtoWriter.WriteInt32(2, dest);
-			break;
-		case HolidayEventType.Winter:
-			ProtoWriter.WriteInt32(3, dest);
-			break;
-		case HolidayEventType.Gala:
-			ProtoWriter.WriteInt32(4, dest);
-			break;
-		default:
-			ProtoWriter.ThrowEnumException(dest, obj);
-			break;
-		}
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+		ProtoWriter.WriteInt32((int)obj, dest);
 	}
 
 	private static HolidayEventType Read(HolidayEventType obj, ProtoReader source)
 	{
 		int num = source.ReadInt32();
-		switch (num)
-		{
-		case 0:
-			return HolidayEventType.None;
-		case 1:
-			return HolidayEventType.Easter;
-		case 2:
-			return HolidayEventType.Halloween;
-		case 3:
-			return HolidayEventType.Winter;
-		case 4:
-			return HolidayEventType.Gala;
-		default:
-			source.ThrowEnumException(typeof(HolidayEventType), num);
-			break;
-		}
+		return (HolidayEventType)num;
 		return obj;
 	}
 
@@ -876,39 +653,14 @@ public sealed partial class TrollsSerializer : TypeModel
 	/// </summary>
 	private static void Write(TimedContentCategory obj, ProtoWriter dest)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
-		switch (obj)
-		{
-		case TimedContentCategory.Holiday:
-			ProtoWriter.WriteInt32(0, dest);
-			break;
-		case TimedContentCategory.Event:
-			ProtoWriter.WriteInt32(1, dest);
-			break;
-		case TimedContentCategory.WheelSpin:
-			ProtoWriter.WriteInt32(2, dest);
-			break;
-		default:
-			ProtoWriter.ThrowEnumException(dest, obj);
-			break;
-		}
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+		ProtoWriter.WriteInt32((int)obj, dest);
 	}
 
 	private static TimedContentCategory Read(TimedContentCategory obj, ProtoReader source)
 	{
 		int num = source.ReadInt32();
-		switch (num)
-		{
-		case 0:
-			return TimedContentCategory.Holiday;
-		case 1:
-			return TimedContentCategory.Event;
-		case 2:
-			return TimedContentCategory.WheelSpin;
-		default:
-			source.ThrowEnumException(typeof(TimedContentCategory), num);
-			break;
-		}
+		return (TimedContentCategory)num;
 		return obj;
 	}
 }

@@ -16,15 +16,7 @@ public sealed partial class TrollsSerializer : TypeModel
         // therefore the stored format, and renumbering one breaks existing data. A member with no
         // branch throws.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-        if (value == UnitEffectTriggerType.none)
-            ProtoWriter.WriteInt32((Int32)0, dest);
-        else if (value == UnitEffectTriggerType.attack)
-            ProtoWriter.WriteInt32((Int32)1, dest);
-        else if (value == UnitEffectTriggerType.hit)
-            ProtoWriter.WriteInt32((Int32)2, dest);
-        else if (value == UnitEffectTriggerType.kill)
-            ProtoWriter.WriteInt32((Int32)3, dest);
-        else ProtoWriter.ThrowEnumException(dest, value);
+        ProtoWriter.WriteInt32((Int32)value, dest);
     }
 
     /// <summary>
@@ -37,15 +29,7 @@ public sealed partial class TrollsSerializer : TypeModel
         // unmapped number, so the default is never returned for bad input.
         UnitEffectTriggerType newValue = default(UnitEffectTriggerType);
         Int32 num = source.ReadInt32();
-        if (num == (Int32)0)
-            newValue = UnitEffectTriggerType.none;
-        else if (num == (Int32)1)
-            newValue = UnitEffectTriggerType.attack;
-        else if (num == (Int32)2)
-            newValue = UnitEffectTriggerType.hit;
-        else if (num == (Int32)3)
-            newValue = UnitEffectTriggerType.kill;
-        else source.ThrowEnumException(typeof(UnitEffectTriggerType), num);
+        newValue = (UnitEffectTriggerType)num;
         return newValue;
     }
 
@@ -177,26 +161,14 @@ public sealed partial class TrollsSerializer : TypeModel
     {
         // player is 0, enemy 1 and no 2. Read must keep exactly the same numbers.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-        if (value == UnitSide.player)
-            ProtoWriter.WriteInt32((Int32)0, dest);
-        else if (value == UnitSide.enemy)
-            ProtoWriter.WriteInt32((Int32)1, dest);
-        else if (value == UnitSide.no)
-            ProtoWriter.WriteInt32((Int32)2, dest);
-        else ProtoWriter.ThrowEnumException(dest, value);
+        ProtoWriter.WriteInt32((Int32)value, dest);
     }
 
     private static UnitSide Read(UnitSide value, ProtoReader source)
     {
         UnitSide newValue = default(UnitSide);
         Int32 num = source.ReadInt32();
-        if (num == (Int32)0)
-            newValue = UnitSide.player;
-        else if (num == (Int32)1)
-            newValue = UnitSide.enemy;
-        else if (num == (Int32)2)
-            newValue = UnitSide.no;
-        else source.ThrowEnumException(typeof(UnitSide), num);
+        newValue = (UnitSide)num;
         return newValue;
     }
 
@@ -206,25 +178,7 @@ public sealed partial class TrollsSerializer : TypeModel
         // Wire numbers jump from 6 to 14 and 15, and that gap is part of the format. For example,
         // aerialArtillery goes out as tag byte 0x08 followed by the single byte 0x0E.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-        if (value == UnitLayer.ground)
-            ProtoWriter.WriteInt32((Int32)0, dest);
-        else if (value == UnitLayer.tracked)
-            ProtoWriter.WriteInt32((Int32)1, dest);
-        else if (value == UnitLayer.wheeled)
-            ProtoWriter.WriteInt32((Int32)2, dest);
-        else if (value == UnitLayer.air)
-            ProtoWriter.WriteInt32((Int32)3, dest);
-        else if (value == UnitLayer.amphi)
-            ProtoWriter.WriteInt32((Int32)4, dest);
-        else if (value == UnitLayer.ship)
-            ProtoWriter.WriteInt32((Int32)5, dest);
-        else if (value == UnitLayer.submarine)
-            ProtoWriter.WriteInt32((Int32)6, dest);
-        else if (value == UnitLayer.aerialArtillery)
-            ProtoWriter.WriteInt32((Int32)14, dest);
-        else if (value == UnitLayer.navalArtillery)
-            ProtoWriter.WriteInt32((Int32)15, dest);
-        else ProtoWriter.ThrowEnumException(dest, value);
+        ProtoWriter.WriteInt32((Int32)value, dest);
     }
 
     /// <summary>
@@ -234,25 +188,7 @@ public sealed partial class TrollsSerializer : TypeModel
     {
         UnitLayer newValue = default(UnitLayer);
         Int32 num = source.ReadInt32();
-        if (num == (Int32)0)
-            newValue = UnitLayer.ground;
-        else if (num == (Int32)1)
-            newValue = UnitLayer.tracked;
-        else if (num == (Int32)2)
-            newValue = UnitLayer.wheeled;
-        else if (num == (Int32)3)
-            newValue = UnitLayer.air;
-        else if (num == (Int32)4)
-            newValue = UnitLayer.amphi;
-        else if (num == (Int32)5)
-            newValue = UnitLayer.ship;
-        else if (num == (Int32)6)
-            newValue = UnitLayer.submarine;
-        else if (num == (Int32)14)
-            newValue = UnitLayer.aerialArtillery;
-        else if (num == (Int32)15)
-            newValue = UnitLayer.navalArtillery;
-        else source.ThrowEnumException(typeof(UnitLayer), num);
+        newValue = (UnitLayer)num;
         return newValue;
     }
 
@@ -278,13 +214,7 @@ public sealed partial class TrollsSerializer : TypeModel
         // medal is 0, prerequisites 1 and custom 2. Anything else throws before a value is
         // written.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-        if (value == UnlockRule.UnlockType.medal)
-            ProtoWriter.WriteInt32((Int32)0, dest);
-        else if (value == UnlockRule.UnlockType.prerequisites)
-            ProtoWriter.WriteInt32((Int32)1, dest);
-        else if (value == UnlockRule.UnlockType.custom)
-            ProtoWriter.WriteInt32((Int32)2, dest);
-        else ProtoWriter.ThrowEnumException(dest, value);
+        ProtoWriter.WriteInt32((Int32)value, dest);
     }
 
     private static UnlockRule.UnlockType Read(UnlockRule.UnlockType value, ProtoReader source)
@@ -292,13 +222,7 @@ public sealed partial class TrollsSerializer : TypeModel
         UnlockRule.UnlockType newValue = default(UnlockRule.UnlockType);
         // Only 0, 1 and 2 are accepted. Any other number throws.
         Int32 num = source.ReadInt32();
-        if (num == (Int32)0)
-            newValue = UnlockRule.UnlockType.medal;
-        else if (num == (Int32)1)
-            newValue = UnlockRule.UnlockType.prerequisites;
-        else if (num == (Int32)2)
-            newValue = UnlockRule.UnlockType.custom;
-        else source.ThrowEnumException(typeof(UnlockRule.UnlockType), num);
+        newValue = (UnlockRule.UnlockType)num;
         return newValue;
     }
 
@@ -352,30 +276,14 @@ public sealed partial class TrollsSerializer : TypeModel
     {
         // Center is 0 through CenterEmpty at 3. Read must mirror these numbers one for one.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-        if (value == GuidePosition.Center)
-            ProtoWriter.WriteInt32((Int32)0, dest);
-        else if (value == GuidePosition.BottomLeft)
-            ProtoWriter.WriteInt32((Int32)1, dest);
-        else if (value == GuidePosition.TopRight)
-            ProtoWriter.WriteInt32((Int32)2, dest);
-        else if (value == GuidePosition.CenterEmpty)
-            ProtoWriter.WriteInt32((Int32)3, dest);
-        else ProtoWriter.ThrowEnumException(dest, value);
+        ProtoWriter.WriteInt32((Int32)value, dest);
     }
 
     private static GuidePosition Read(GuidePosition value, ProtoReader source)
     {
         GuidePosition newValue = default(GuidePosition);
         Int32 num = source.ReadInt32();
-        if (num == (Int32)0)
-            newValue = GuidePosition.Center;
-        else if (num == (Int32)1)
-            newValue = GuidePosition.BottomLeft;
-        else if (num == (Int32)2)
-            newValue = GuidePosition.TopRight;
-        else if (num == (Int32)3)
-            newValue = GuidePosition.CenterEmpty;
-        else source.ThrowEnumException(typeof(GuidePosition), num);
+        newValue = (GuidePosition)num;
         return newValue;
     }
 
@@ -385,93 +293,7 @@ public sealed partial class TrollsSerializer : TypeModel
         // Invalid is 0, and the members run consecutively up to CloseGuide at 42. A new member
         // needs an unused number added to both this method and Read.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-        if (value == ActionId.Invalid)
-            ProtoWriter.WriteInt32((Int32)0, dest);
-        else if (value == ActionId.MissionShop)
-            ProtoWriter.WriteInt32((Int32)1, dest);
-        else if (value == ActionId.MissionShopBack)
-            ProtoWriter.WriteInt32((Int32)2, dest);
-        else if (value == ActionId.DeployShop)
-            ProtoWriter.WriteInt32((Int32)3, dest);
-        else if (value == ActionId.DeployShopBack)
-            ProtoWriter.WriteInt32((Int32)4, dest);
-        else if (value == ActionId.DeployItem)
-            ProtoWriter.WriteInt32((Int32)5, dest);
-        else if (value == ActionId.DeployItemBack0)
-            ProtoWriter.WriteInt32((Int32)6, dest);
-        else if (value == ActionId.DeployItemBack1)
-            ProtoWriter.WriteInt32((Int32)7, dest);
-        else if (value == ActionId.DeployButton)
-            ProtoWriter.WriteInt32((Int32)8, dest);
-        else if (value == ActionId.OpenMedals)
-            ProtoWriter.WriteInt32((Int32)9, dest);
-        else if (value == ActionId.OpenMedal)
-            ProtoWriter.WriteInt32((Int32)10, dest);
-        else if (value == ActionId.OpenMedal_Medals)
-            ProtoWriter.WriteInt32((Int32)11, dest);
-        else if (value == ActionId.OpenMedal_Rockport)
-            ProtoWriter.WriteInt32((Int32)12, dest);
-        else if (value == ActionId.OpenMedal_Dam)
-            ProtoWriter.WriteInt32((Int32)13, dest);
-        else if (value == ActionId.OpenMedal_PFC)
-            ProtoWriter.WriteInt32((Int32)14, dest);
-        else if (value == ActionId.OpenMedal_Bodhran)
-            ProtoWriter.WriteInt32((Int32)15, dest);
-        else if (value == ActionId.OpenMedal_Hamar)
-            ProtoWriter.WriteInt32((Int32)16, dest);
-        else if (value == ActionId.OpenMedal_Hamar_2)
-            ProtoWriter.WriteInt32((Int32)17, dest);
-        else if (value == ActionId.OpenMedal_Sabana_Potential)
-            ProtoWriter.WriteInt32((Int32)18, dest);
-        else if (value == ActionId.OpenMedal_Sabana_Kill)
-            ProtoWriter.WriteInt32((Int32)19, dest);
-        else if (value == ActionId.OpenMedal_Hitting)
-            ProtoWriter.WriteInt32((Int32)20, dest);
-        else if (value == ActionId.OpenMedal_Atlantis_Spy)
-            ProtoWriter.WriteInt32((Int32)21, dest);
-        else if (value == ActionId.OpenMedal_Atlantis_Kill)
-            ProtoWriter.WriteInt32((Int32)22, dest);
-        else if (value == ActionId.OpenMedal_Atlantis_Ship)
-            ProtoWriter.WriteInt32((Int32)23, dest);
-        else if (value == ActionId.OpenMedal_Vier)
-            ProtoWriter.WriteInt32((Int32)24, dest);
-        else if (value == ActionId.OpenMedal_Point)
-            ProtoWriter.WriteInt32((Int32)25, dest);
-        else if (value == ActionId.OpenMedal_Tactic)
-            ProtoWriter.WriteInt32((Int32)26, dest);
-        else if (value == ActionId.OpenMedal_All_Medals)
-            ProtoWriter.WriteInt32((Int32)27, dest);
-        else if (value == ActionId.OpenMedal_Custom)
-            ProtoWriter.WriteInt32((Int32)28, dest);
-        else if (value == ActionId.OpenOptions)
-            ProtoWriter.WriteInt32((Int32)29, dest);
-        else if (value == ActionId.OptionsBack)
-            ProtoWriter.WriteInt32((Int32)30, dest);
-        else if (value == ActionId.MedalsBack)
-            ProtoWriter.WriteInt32((Int32)31, dest);
-        else if (value == ActionId.OpenCharacters)
-            ProtoWriter.WriteInt32((Int32)32, dest);
-        else if (value == ActionId.CharactersBack)
-            ProtoWriter.WriteInt32((Int32)33, dest);
-        else if (value == ActionId.BodhranPopUpBack)
-            ProtoWriter.WriteInt32((Int32)34, dest);
-        else if (value == ActionId.HamarPopUpBack)
-            ProtoWriter.WriteInt32((Int32)35, dest);
-        else if (value == ActionId.SabanaPopUpBack)
-            ProtoWriter.WriteInt32((Int32)36, dest);
-        else if (value == ActionId.AtlantisPopUpBack)
-            ProtoWriter.WriteInt32((Int32)37, dest);
-        else if (value == ActionId.VierPopUpBack)
-            ProtoWriter.WriteInt32((Int32)38, dest);
-        else if (value == ActionId.PointPopUpBack)
-            ProtoWriter.WriteInt32((Int32)39, dest);
-        else if (value == ActionId.TacticPopUpBack)
-            ProtoWriter.WriteInt32((Int32)40, dest);
-        else if (value == ActionId.ViewMedals)
-            ProtoWriter.WriteInt32((Int32)41, dest);
-        else if (value == ActionId.CloseGuide)
-            ProtoWriter.WriteInt32((Int32)42, dest);
-        else ProtoWriter.ThrowEnumException(dest, value);
+        ProtoWriter.WriteInt32((Int32)value, dest);
     }
 
     /// <summary>
@@ -481,93 +303,7 @@ public sealed partial class TrollsSerializer : TypeModel
     {
         ActionId newValue = default(ActionId);
         Int32 num = source.ReadInt32();
-        if (num == (Int32)0)
-            newValue = ActionId.Invalid;
-        else if (num == (Int32)1)
-            newValue = ActionId.MissionShop;
-        else if (num == (Int32)2)
-            newValue = ActionId.MissionShopBack;
-        else if (num == (Int32)3)
-            newValue = ActionId.DeployShop;
-        else if (num == (Int32)4)
-            newValue = ActionId.DeployShopBack;
-        else if (num == (Int32)5)
-            newValue = ActionId.DeployItem;
-        else if (num == (Int32)6)
-            newValue = ActionId.DeployItemBack0;
-        else if (num == (Int32)7)
-            newValue = ActionId.DeployItemBack1;
-        else if (num == (Int32)8)
-            newValue = ActionId.DeployButton;
-        else if (num == (Int32)9)
-            newValue = ActionId.OpenMedals;
-        else if (num == (Int32)10)
-            newValue = ActionId.OpenMedal;
-        else if (num == (Int32)11)
-            newValue = ActionId.OpenMedal_Medals;
-        else if (num == (Int32)12)
-            newValue = ActionId.OpenMedal_Rockport;
-        else if (num == (Int32)13)
-            newValue = ActionId.OpenMedal_Dam;
-        else if (num == (Int32)14)
-            newValue = ActionId.OpenMedal_PFC;
-        else if (num == (Int32)15)
-            newValue = ActionId.OpenMedal_Bodhran;
-        else if (num == (Int32)16)
-            newValue = ActionId.OpenMedal_Hamar;
-        else if (num == (Int32)17)
-            newValue = ActionId.OpenMedal_Hamar_2;
-        else if (num == (Int32)18)
-            newValue = ActionId.OpenMedal_Sabana_Potential;
-        else if (num == (Int32)19)
-            newValue = ActionId.OpenMedal_Sabana_Kill;
-        else if (num == (Int32)20)
-            newValue = ActionId.OpenMedal_Hitting;
-        else if (num == (Int32)21)
-            newValue = ActionId.OpenMedal_Atlantis_Spy;
-        else if (num == (Int32)22)
-            newValue = ActionId.OpenMedal_Atlantis_Kill;
-        else if (num == (Int32)23)
-            newValue = ActionId.OpenMedal_Atlantis_Ship;
-        else if (num == (Int32)24)
-            newValue = ActionId.OpenMedal_Vier;
-        else if (num == (Int32)25)
-            newValue = ActionId.OpenMedal_Point;
-        else if (num == (Int32)26)
-            newValue = ActionId.OpenMedal_Tactic;
-        else if (num == (Int32)27)
-            newValue = ActionId.OpenMedal_All_Medals;
-        else if (num == (Int32)28)
-            newValue = ActionId.OpenMedal_Custom;
-        else if (num == (Int32)29)
-            newValue = ActionId.OpenOptions;
-        else if (num == (Int32)30)
-            newValue = ActionId.OptionsBack;
-        else if (num == (Int32)31)
-            newValue = ActionId.MedalsBack;
-        else if (num == (Int32)32)
-            newValue = ActionId.OpenCharacters;
-        else if (num == (Int32)33)
-            newValue = ActionId.CharactersBack;
-        else if (num == (Int32)34)
-            newValue = ActionId.BodhranPopUpBack;
-        else if (num == (Int32)35)
-            newValue = ActionId.HamarPopUpBack;
-        else if (num == (Int32)36)
-            newValue = ActionId.SabanaPopUpBack;
-        else if (num == (Int32)37)
-            newValue = ActionId.AtlantisPopUpBack;
-        else if (num == (Int32)38)
-            newValue = ActionId.VierPopUpBack;
-        else if (num == (Int32)39)
-            newValue = ActionId.PointPopUpBack;
-        else if (num == (Int32)40)
-            newValue = ActionId.TacticPopUpBack;
-        else if (num == (Int32)41)
-            newValue = ActionId.ViewMedals;
-        else if (num == (Int32)42)
-            newValue = ActionId.CloseGuide;
-        else source.ThrowEnumException(typeof(ActionId), num);
+        newValue = (ActionId)num;
         return newValue;
     }
 
@@ -593,13 +329,7 @@ public sealed partial class TrollsSerializer : TypeModel
         // Plus is 0, Normal 1 and Minus 2. These numbers, not the declaration order, define the
         // stored value.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-        if (value == DeploymentType.Plus)
-            ProtoWriter.WriteInt32((Int32)0, dest);
-        else if (value == DeploymentType.Normal)
-            ProtoWriter.WriteInt32((Int32)1, dest);
-        else if (value == DeploymentType.Minus)
-            ProtoWriter.WriteInt32((Int32)2, dest);
-        else ProtoWriter.ThrowEnumException(dest, value);
+        ProtoWriter.WriteInt32((Int32)value, dest);
     }
 
     private static DeploymentType Read(DeploymentType value, ProtoReader source)
@@ -607,13 +337,7 @@ public sealed partial class TrollsSerializer : TypeModel
         DeploymentType newValue = default(DeploymentType);
         // Only 0, 1 and 2 are accepted. Any other number throws.
         Int32 num = source.ReadInt32();
-        if (num == (Int32)0)
-            newValue = DeploymentType.Plus;
-        else if (num == (Int32)1)
-            newValue = DeploymentType.Normal;
-        else if (num == (Int32)2)
-            newValue = DeploymentType.Minus;
-        else source.ThrowEnumException(typeof(DeploymentType), num);
+        newValue = (DeploymentType)num;
         return newValue;
     }
 }

@@ -10,35 +10,15 @@ public sealed partial class TrollsSerializer:TypeModel {
 	/// written, and any other value throws instead of being written.
 	/// </summary>
 	private static void Write(TrollsModel.Rules.BudgetType a, ProtoBuf.ProtoWriter b) {
-		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
-		switch (a) {
-		case TrollsModel.Rules.BudgetType.Stipend:
-			ProtoBuf.ProtoWriter.WriteInt32(0, b);
-			break;
-		case TrollsModel.Rules.BudgetType.NotEnough:
-			ProtoBuf.ProtoWriter.WriteInt32(1, b);
-			break;
-		default:
-			ProtoBuf.ProtoWriter.ThrowEnumException(b, a);
-			break;
-		}
+		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
+		ProtoBuf.ProtoWriter.WriteInt32((int)a, b);
 	}
 	private static TrollsModel.Rules.BudgetType Read(TrollsModel.Rules.BudgetType a, ProtoBuf.ProtoReader b) {
 		TrollsModel.Rules.BudgetType c = default(TrollsModel.Rules.BudgetType);
 		// Only 0 and 1 are accepted; any other number throws rather than falling back to a
 		// default.
 		int d = b.ReadInt32();
-		switch (d) {
-		case 0:
-			c = TrollsModel.Rules.BudgetType.Stipend;
-			break;
-		case 1:
-			c = TrollsModel.Rules.BudgetType.NotEnough;
-			break;
-		default:
-			b.ThrowEnumException(typeof(TrollsModel.Rules.BudgetType), d);
-			break;
-		}
+		c = (TrollsModel.Rules.BudgetType)d;
 		return c;
 	}
 	/// <summary>
@@ -46,39 +26,13 @@ public sealed partial class TrollsSerializer:TypeModel {
 	/// or it throws.
 	/// </summary>
 	private static void Write(TrollsModel.Rules.ExperienceEventType a, ProtoBuf.ProtoWriter b) {
-		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
-		switch (a) {
-		case TrollsModel.Rules.ExperienceEventType.History:
-			ProtoBuf.ProtoWriter.WriteInt32(0, b);
-			break;
-		case TrollsModel.Rules.ExperienceEventType.Collection:
-			ProtoBuf.ProtoWriter.WriteInt32(1, b);
-			break;
-		case TrollsModel.Rules.ExperienceEventType.DerivedA:
-			ProtoBuf.ProtoWriter.WriteInt32(2, b);
-			break;
-		default:
-			ProtoBuf.ProtoWriter.ThrowEnumException(b, a);
-			break;
-		}
+		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
+		ProtoBuf.ProtoWriter.WriteInt32((int)a, b);
 	}
 	private static TrollsModel.Rules.ExperienceEventType Read(TrollsModel.Rules.ExperienceEventType a, ProtoBuf.ProtoReader b) {
 		TrollsModel.Rules.ExperienceEventType c = default(TrollsModel.Rules.ExperienceEventType);
 		int d = b.ReadInt32();
-		switch (d) {
-		case 0:
-			c = TrollsModel.Rules.ExperienceEventType.History;
-			break;
-		case 1:
-			c = TrollsModel.Rules.ExperienceEventType.Collection;
-			break;
-		case 2:
-			c = TrollsModel.Rules.ExperienceEventType.DerivedA;
-			break;
-		default:
-			b.ThrowEnumException(typeof(TrollsModel.Rules.ExperienceEventType), d);
-			break;
-		}
+		c = (TrollsModel.Rules.ExperienceEventType)d;
 		return c;
 	}
 	

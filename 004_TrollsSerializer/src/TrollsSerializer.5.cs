@@ -18,7 +18,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
         // followed by 0x96 0x01.
         int gold = response.@Gold;
         if ((gold != 0)) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             // A negative Gold is still written, but it costs ten bytes, because int32 varints are
             // sign-extended to 64 bits.
             ProtoBuf.ProtoWriter.WriteInt32(gold, writer);
@@ -73,7 +73,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
         // False is the default and is not written. A missing field 5 leaves Premium as
         // constructed.
         if ((premium == true)) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(premium, writer);
         }
     }
@@ -223,65 +223,24 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
         // Enum fields are written as their numeric value, so renumbering ActionId members changes
         // the meaning of stored data. Value 0 is the default and is omitted.
         if ((id != ((TrollsModel.Push.ActionId)(0)))) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             TrollsModel.Push.ActionId idValue = id;
             // Only the values 0 to 5 are written. Any other ActionId, such as an integer cast to
             // the enum, throws instead of being written.
-            switch (idValue) {
-                case ((TrollsModel.Push.ActionId)(0)):
-                    ProtoBuf.ProtoWriter.WriteInt32(0, writer);
-                    break;
-                case ((TrollsModel.Push.ActionId)(1)):
-                    ProtoBuf.ProtoWriter.WriteInt32(1, writer);
-                    break;
-                case ((TrollsModel.Push.ActionId)(2)):
-                    ProtoBuf.ProtoWriter.WriteInt32(2, writer);
-                    break;
-                case ((TrollsModel.Push.ActionId)(3)):
-                    ProtoBuf.ProtoWriter.WriteInt32(3, writer);
-                    break;
-                case ((TrollsModel.Push.ActionId)(4)):
-                    ProtoBuf.ProtoWriter.WriteInt32(4, writer);
-                    break;
-                case ((TrollsModel.Push.ActionId)(5)):
-                    ProtoBuf.ProtoWriter.WriteInt32(5, writer);
-                    break;
-                default:
-                    ProtoBuf.ProtoWriter.ThrowEnumException(writer, idValue);
-                    break;
-            }
+            ProtoBuf.ProtoWriter.WriteInt32((int)idValue, writer);
         }
         TrollsModel.Rules.UpgradeType upgradeType = rule.@UpgradeType;
         // UpgradeType is written as a plain integer with no list of allowed values. Any value,
         // defined or not, is written and read back unchanged.
         if ((upgradeType != ((TrollsModel.Rules.UpgradeType)(0)))) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(((int)(upgradeType)), writer);
         }
         TrollsModel.Rules.Currency currency = rule.@Currency;
         if ((currency != ((TrollsModel.Rules.Currency)(0)))) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
             TrollsModel.Rules.Currency currencyValue = currency;
-            switch (currencyValue) {
-                case ((TrollsModel.Rules.Currency)(0)):
-                    ProtoBuf.ProtoWriter.WriteInt32(0, writer);
-                    break;
-                case ((TrollsModel.Rules.Currency)(1)):
-                    ProtoBuf.ProtoWriter.WriteInt32(1, writer);
-                    break;
-                case ((TrollsModel.Rules.Currency)(2)):
-                    ProtoBuf.ProtoWriter.WriteInt32(2, writer);
-                    break;
-                case ((TrollsModel.Rules.Currency)(3)):
-                    ProtoBuf.ProtoWriter.WriteInt32(3, writer);
-                    break;
-                case ((TrollsModel.Rules.Currency)(4)):
-                    ProtoBuf.ProtoWriter.WriteInt32(4, writer);
-                    break;
-                default:
-                    ProtoBuf.ProtoWriter.ThrowEnumException(writer, currencyValue);
-                    break;
-            }
+            ProtoBuf.ProtoWriter.WriteInt32((int)currencyValue, writer);
         }
         string serverTimer = rule.@ServerTimer;
         // Null means the field is absent. An empty string is still written, as a header plus a
@@ -313,29 +272,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
                 int value = reader.ReadInt32();
                 // A value outside 0 to 5 throws while reading, so data holding any other ActionId
                 // number cannot be loaded by this method.
-                switch (value) {
-                    case 0:
-                        id = ((TrollsModel.Push.ActionId)(0));
-                        break;
-                    case 1:
-                        id = ((TrollsModel.Push.ActionId)(1));
-                        break;
-                    case 2:
-                        id = ((TrollsModel.Push.ActionId)(2));
-                        break;
-                    case 3:
-                        id = ((TrollsModel.Push.ActionId)(3));
-                        break;
-                    case 4:
-                        id = ((TrollsModel.Push.ActionId)(4));
-                        break;
-                    case 5:
-                        id = ((TrollsModel.Push.ActionId)(5));
-                        break;
-                    default:
-                        reader.ThrowEnumException(typeof(TrollsModel.Push.ActionId), value);
-                        break;
-                }
+                id = (TrollsModel.Push.ActionId)value;
                 TrollsModel.Push.ActionId readId = id;
                 rule.@Id = readId;
                 continue;
@@ -360,26 +297,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
                 int value = reader.ReadInt32();
                 // Currency accepts 0 to 4 only. A value outside that range stops the whole read
                 // with an exception, not just this field.
-                switch (value) {
-                    case 0:
-                        currency = ((TrollsModel.Rules.Currency)(0));
-                        break;
-                    case 1:
-                        currency = ((TrollsModel.Rules.Currency)(1));
-                        break;
-                    case 2:
-                        currency = ((TrollsModel.Rules.Currency)(2));
-                        break;
-                    case 3:
-                        currency = ((TrollsModel.Rules.Currency)(3));
-                        break;
-                    case 4:
-                        currency = ((TrollsModel.Rules.Currency)(4));
-                        break;
-                    default:
-                        reader.ThrowEnumException(typeof(TrollsModel.Rules.Currency), value);
-                        break;
-                }
+                currency = (TrollsModel.Rules.Currency)value;
                 TrollsModel.Rules.Currency readCurrency = currency;
                 rule.@Currency = readCurrency;
                 continue;
@@ -423,57 +341,19 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
         }
         TrollsModel.Push.PushType pushType = data.@Type;
         if ((pushType != ((TrollsModel.Push.PushType)(0)))) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             TrollsModel.Push.PushType typeValue = pushType;
             // PushType accepts 0 to 7. Write and Read use the same list, so a value added on one
             // side only breaks the round trip.
-            switch (typeValue) {
-                case ((TrollsModel.Push.PushType)(0)):
-                    ProtoBuf.ProtoWriter.WriteInt32(0, writer);
-                    break;
-                case ((TrollsModel.Push.PushType)(1)):
-                    ProtoBuf.ProtoWriter.WriteInt32(1, writer);
-                    break;
-                case ((TrollsModel.Push.PushType)(2)):
-                    ProtoBuf.ProtoWriter.WriteInt32(2, writer);
-                    break;
-                case ((TrollsModel.Push.PushType)(3)):
-                    ProtoBuf.ProtoWriter.WriteInt32(3, writer);
-                    break;
-                case ((TrollsModel.Push.PushType)(4)):
-                    ProtoBuf.ProtoWriter.WriteInt32(4, writer);
-                    break;
-                case ((TrollsModel.Push.PushType)(5)):
-                    ProtoBuf.ProtoWriter.WriteInt32(5, writer);
-                    break;
-                case ((TrollsModel.Push.PushType)(6)):
-                    ProtoBuf.ProtoWriter.WriteInt32(6, writer);
-                    break;
-                case ((TrollsModel.Push.PushType)(7)):
-                    ProtoBuf.ProtoWriter.WriteInt32(7, writer);
-                    break;
-                default:
-                    ProtoBuf.ProtoWriter.ThrowEnumException(writer, typeValue);
-                    break;
-            }
+            ProtoBuf.ProtoWriter.WriteInt32((int)typeValue, writer);
         }
         TrollsModel.Push.PushSource source = data.@Source;
         // PushSource has only the values 0 and 1. Only 1 ever reaches the stream, because 0 is the
         // omitted default.
         if ((source != ((TrollsModel.Push.PushSource)(0)))) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             TrollsModel.Push.PushSource sourceValue = source;
-            switch (sourceValue) {
-                case ((TrollsModel.Push.PushSource)(0)):
-                    ProtoBuf.ProtoWriter.WriteInt32(0, writer);
-                    break;
-                case ((TrollsModel.Push.PushSource)(1)):
-                    ProtoBuf.ProtoWriter.WriteInt32(1, writer);
-                    break;
-                default:
-                    ProtoBuf.ProtoWriter.ThrowEnumException(writer, sourceValue);
-                    break;
-            }
+            ProtoBuf.ProtoWriter.WriteInt32((int)sourceValue, writer);
         }
         string upgradeName = data.@UpgradeName;
         if ((upgradeName != null)) {
@@ -497,35 +377,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
                     data = created;
                 }
                 int value = reader.ReadInt32();
-                switch (value) {
-                    case 0:
-                        pushType = ((TrollsModel.Push.PushType)(0));
-                        break;
-                    case 1:
-                        pushType = ((TrollsModel.Push.PushType)(1));
-                        break;
-                    case 2:
-                        pushType = ((TrollsModel.Push.PushType)(2));
-                        break;
-                    case 3:
-                        pushType = ((TrollsModel.Push.PushType)(3));
-                        break;
-                    case 4:
-                        pushType = ((TrollsModel.Push.PushType)(4));
-                        break;
-                    case 5:
-                        pushType = ((TrollsModel.Push.PushType)(5));
-                        break;
-                    case 6:
-                        pushType = ((TrollsModel.Push.PushType)(6));
-                        break;
-                    case 7:
-                        pushType = ((TrollsModel.Push.PushType)(7));
-                        break;
-                    default:
-                        reader.ThrowEnumException(typeof(TrollsModel.Push.PushType), value);
-                        break;
-                }
+                pushType = (TrollsModel.Push.PushType)value;
                 TrollsModel.Push.PushType readType = pushType;
                 data.@Type = readType;
                 continue;
@@ -539,17 +391,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
                 // Any value other than 0 or 1 throws here and ends the read of the enclosing
                 // message.
                 int value = reader.ReadInt32();
-                switch (value) {
-                    case 0:
-                        source = ((TrollsModel.Push.PushSource)(0));
-                        break;
-                    case 1:
-                        source = ((TrollsModel.Push.PushSource)(1));
-                        break;
-                    default:
-                        reader.ThrowEnumException(typeof(TrollsModel.Push.PushSource), value);
-                        break;
-                }
+                source = (TrollsModel.Push.PushSource)value;
                 TrollsModel.Push.PushSource readSource = source;
                 data.@Source = readSource;
                 continue;
@@ -630,7 +472,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
         // Only true is written, so a missing field 8 reads back as the constructor's value.
         bool scheduleOnStart = rule.@ScheduleOnStart;
         if ((scheduleOnStart == true)) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(scheduleOnStart, writer);
         }
         TrollsModel.Push.PushActionRule action = rule.@Action;
@@ -782,29 +624,29 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
         }
         int days = time.@Days;
         if ((days != 0)) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(days, writer);
         }
         int hours = time.@Hours;
         if ((hours != 0)) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(hours, writer);
         }
         int minutes = time.@Minutes;
         if ((minutes != 0)) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(minutes, writer);
         }
         int seconds = time.@Seconds;
         if ((seconds != 0)) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(seconds, writer);
         }
         // False is the default and is omitted, so an absent field 5 leaves FromNow as the
         // constructor set it.
         bool fromNow = time.@FromNow;
         if ((fromNow == true)) {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(fromNow, writer);
         }
     }

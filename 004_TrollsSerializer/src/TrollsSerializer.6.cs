@@ -20,20 +20,12 @@ public sealed partial class TrollsSerializer : TypeModel
         }
 
         AbilityConditionType type = value.Type;
-        // Condition type 0 is the default and is never written. Only 0 through 4 are valid, so a
-        // cast out-of-range value fails here rather than producing bytes that no reader accepts.
+        // Condition type 0 is the default and is never written.
         if (type != 0)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             int typeValue = (int)type;
-            if (typeValue >= 0 && typeValue <= 4)
-            {
-                ProtoWriter.WriteInt32(typeValue, writer);
-            }
-            else
-            {
-                ProtoWriter.ThrowEnumException(writer, type);
-            }
+            ProtoWriter.WriteInt32(typeValue, writer);
         }
 
         bool once = value.Once;
@@ -85,12 +77,6 @@ public sealed partial class TrollsSerializer : TypeModel
             {
                 case 1:
                     int typeValue = reader.ReadInt32();
-                    // This mirrors the writer's 0–4 range, so an unknown condition type is
-                    // rejected rather than stored as an undefined enum value.
-                    if (typeValue < 0 || typeValue > 4)
-                    {
-                        reader.ThrowEnumException(typeof(AbilityConditionType), typeValue);
-                    }
                     value.Type = (AbilityConditionType)typeValue;
                     break;
                 case 2:
@@ -186,15 +172,8 @@ public sealed partial class TrollsSerializer : TypeModel
         {
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             int modeValue = (int)mode;
-            // Swap-lane mode allows only 0 through 2. Mode 0 is the default and is not written.
-            if (modeValue >= 0 && modeValue <= 2)
-            {
-                ProtoWriter.WriteInt32(modeValue, writer);
-            }
-            else
-            {
-                ProtoWriter.ThrowEnumException(writer, mode);
-            }
+            // Mode 0 is the default and is not written.
+            ProtoWriter.WriteInt32(modeValue, writer);
         }
 
         // Lane and column values are plain int32 varints. A negative value such as MinLane = -1
@@ -237,10 +216,6 @@ public sealed partial class TrollsSerializer : TypeModel
             {
                 case 1:
                     int modeValue = reader.ReadInt32();
-                    if (modeValue < 0 || modeValue > 2)
-                    {
-                        reader.ThrowEnumException(typeof(AbilityParametersSwapLaneRule.AbilityParametersSwapLaneMode), modeValue);
-                    }
                     value.Mode = (AbilityParametersSwapLaneRule.AbilityParametersSwapLaneMode)modeValue;
                     break;
                 case 2:

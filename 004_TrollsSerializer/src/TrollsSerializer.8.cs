@@ -16,7 +16,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
         // absent.
         if (enabled)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(enabled, writer);
         }
         
@@ -283,30 +283,15 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
         TrollsModel.Rules.Death overrideDeath = value.OverrideDeath;
         
         // None is the default and is omitted, so the None branch below can never run from here.
-        if (overrideDeath != TrollsModel.Rules.Death.None)
+        if (overrideDeath != TrollsModel.Rules.Death.Regular)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Variant, writer);
             TrollsModel.Rules.Death death = overrideDeath;
             
             // Each enum member is mapped to an explicit wire number instead of being cast, so
             // reordering the C# enum does not change saved data. A member with no branch throws
             // instead of writing an unknown number.
-            if (death == TrollsModel.Rules.Death.None)
-                ProtoBuf.ProtoWriter.WriteInt32(0, writer);
-            else if (death == TrollsModel.Rules.Death.Normal)
-                ProtoBuf.ProtoWriter.WriteInt32(1, writer);
-            else if (death == TrollsModel.Rules.Death.Disappear)
-                ProtoBuf.ProtoWriter.WriteInt32(2, writer);
-            else if (death == TrollsModel.Rules.Death.Leader)
-                ProtoBuf.ProtoWriter.WriteInt32(3, writer);
-            else if (death == TrollsModel.Rules.Death.Gib)
-                ProtoBuf.ProtoWriter.WriteInt32(4, writer);
-            else if (death == TrollsModel.Rules.Death.Gas)
-                ProtoBuf.ProtoWriter.WriteInt32(5, writer);
-            else if (death == TrollsModel.Rules.Death.Overkill)
-                ProtoBuf.ProtoWriter.WriteInt32(6, writer);
-            else
-                ProtoBuf.ProtoWriter.ThrowEnumException(writer, ((object)(death)));
+            ProtoBuf.ProtoWriter.WriteInt32((int)death, writer);
             
         }
         else
@@ -317,21 +302,12 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
         // None is the default and is omitted, so the None branch below can never run from here.
         if (projectileReaction != TrollsModel.Rules.ProjectileReaction.None)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Variant, writer);
             TrollsModel.Rules.ProjectileReaction reaction = projectileReaction;
             
             // The wire numbers are pinned per member the same way as for Death. An unmapped member
             // throws.
-            if (reaction == TrollsModel.Rules.ProjectileReaction.None)
-                ProtoBuf.ProtoWriter.WriteInt32(0, writer);
-            else if (reaction == TrollsModel.Rules.ProjectileReaction.Absorb)
-                ProtoBuf.ProtoWriter.WriteInt32(1, writer);
-            else if (reaction == TrollsModel.Rules.ProjectileReaction.Reflect)
-                ProtoBuf.ProtoWriter.WriteInt32(2, writer);
-            else if (reaction == TrollsModel.Rules.ProjectileReaction.Cut)
-                ProtoBuf.ProtoWriter.WriteInt32(3, writer);
-            else
-                ProtoBuf.ProtoWriter.ThrowEnumException(writer, ((object)(reaction)));
+            ProtoBuf.ProtoWriter.WriteInt32((int)reaction, writer);
             
         }
         else
@@ -354,7 +330,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
         // Only true is written; false is the default.
         if (dropUnit)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(dropUnit, writer);
         }
         else
@@ -766,22 +742,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
                 // A wire number with no branch below throws instead of storing an undefined enum
                 // value.
                 number = reader.ReadInt32();
-                if (number == 0)
-                    death = TrollsModel.Rules.Death.None;
-                else if (number == 1)
-                    death = TrollsModel.Rules.Death.Normal;
-                else if (number == 2)
-                    death = TrollsModel.Rules.Death.Disappear;
-                else if (number == 3)
-                    death = TrollsModel.Rules.Death.Leader;
-                else if (number == 4)
-                    death = TrollsModel.Rules.Death.Gib;
-                else if (number == 5)
-                    death = TrollsModel.Rules.Death.Gas;
-                else if (number == 6)
-                    death = TrollsModel.Rules.Death.Overkill;
-                else
-                    reader.ThrowEnumException(typeof(TrollsModel.Rules.Death), number);}
+                death = (TrollsModel.Rules.Death)number;}
                 // Since field 14 is only written when the value is not None, a 0 here only comes
                 // from payloads written by some other writer.
                 TrollsModel.Rules.Death overrideDeath = death;
@@ -799,16 +760,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
                 {
                 // Same explicit mapping as Write; a number outside 0 to 3 throws.
                 number = reader.ReadInt32();
-                if (number == 0)
-                    reaction = TrollsModel.Rules.ProjectileReaction.None;
-                else if (number == 1)
-                    reaction = TrollsModel.Rules.ProjectileReaction.Absorb;
-                else if (number == 2)
-                    reaction = TrollsModel.Rules.ProjectileReaction.Reflect;
-                else if (number == 3)
-                    reaction = TrollsModel.Rules.ProjectileReaction.Cut;
-                else
-                    reader.ThrowEnumException(typeof(TrollsModel.Rules.ProjectileReaction), number);}
+                reaction = (TrollsModel.Rules.ProjectileReaction)number;}
                 TrollsModel.Rules.ProjectileReaction projectileReaction = reaction;
 
                 value.SetProjectileReaction = projectileReaction;
@@ -884,7 +836,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
         bool enabled = value.Enabled;
         if (enabled)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(enabled, writer);
         }
         
@@ -906,7 +858,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
         // value of 0 is omitted.
         if (heal != 0)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(heal, writer);
         }
         else

@@ -143,59 +143,26 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
         { TrollsModel.Rules.ColumnSpawnType cvalue = a.Column;
                 // Left is the default and is not written. Loading data without field 4 leaves
                 // Column untouched.
-                if (cvalue != TrollsModel.Rules.ColumnSpawnType.Left)
+                if (cvalue != TrollsModel.Rules.ColumnSpawnType.Default)
                 {
                     ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
                     // Wire numbers are fixed here as Left 0, Middle 1, Right 2, independent of the
                     // enum's own numeric values. Changing them makes earlier data load as
                     // different columns. Any other member throws.
-                    switch (cvalue)
-                    {
-                        case TrollsModel.Rules.ColumnSpawnType.Left:
-                            ProtoBuf.ProtoWriter.WriteInt32(0, b);
-                            break;
-                        case TrollsModel.Rules.ColumnSpawnType.Middle:
-                            ProtoBuf.ProtoWriter.WriteInt32(1, b);
-                            break;
-                        case TrollsModel.Rules.ColumnSpawnType.Right:
-                            ProtoBuf.ProtoWriter.WriteInt32(2, b);
-                            break;
-                        default:
-                            ProtoBuf.ProtoWriter.ThrowEnumException(b, cvalue);
-                            break;
-                    }
+                    ProtoBuf.ProtoWriter.WriteInt32((int)cvalue, b);
                 } }
         { TrollsModel.Rules.RowSpawnType cvalue = a.Row;
-                if (cvalue != TrollsModel.Rules.RowSpawnType.Front)
+                if (cvalue != TrollsModel.Rules.RowSpawnType.Default)
                 {
                     ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
-                    switch (cvalue)
-                    {
-                        case TrollsModel.Rules.RowSpawnType.Front:
-                            ProtoBuf.ProtoWriter.WriteInt32(0, b);
-                            break;
-                        default:
-                            ProtoBuf.ProtoWriter.ThrowEnumException(b, cvalue);
-                            break;
-                    }
+                    ProtoBuf.ProtoWriter.WriteInt32((int)cvalue, b);
                 } }
         { TrollsModel.Facing cvalue = a.Facing;
                 // L is the default and is omitted. Only R reaches the data, written as 1.
-                if (cvalue != TrollsModel.Facing.L)
+                if (cvalue != TrollsModel.Facing.Left)
                 {
                     ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
-                    switch (cvalue)
-                    {
-                        case TrollsModel.Facing.L:
-                            ProtoBuf.ProtoWriter.WriteInt32(0, b);
-                            break;
-                        case TrollsModel.Facing.R:
-                            ProtoBuf.ProtoWriter.WriteInt32(1, b);
-                            break;
-                        default:
-                            ProtoBuf.ProtoWriter.ThrowEnumException(b, cvalue);
-                            break;
-                    }
+                    ProtoBuf.ProtoWriter.WriteInt32((int)cvalue, b);
                 } }
         { float cvalue = a.Delay;
                 // Same float rule as above: 0f and -0f are omitted, and any other value, NaN
@@ -240,22 +207,6 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
                          
                         // This maps wire numbers back to members, mirroring the write switch. An
                         // unknown number throws rather than storing an undefined enum value.
-                        switch (cvalue)
-                        {
-                            
-                            case 0:
-                                cvalue = (int)TrollsModel.Rules.ColumnSpawnType.Left;
-                                break;
-                            case 1:
-                                cvalue = (int)TrollsModel.Rules.ColumnSpawnType.Middle;
-                                break;
-                            case 2:
-                                cvalue = (int)TrollsModel.Rules.ColumnSpawnType.Right;
-                                break;
-                            default:
-                                b.ThrowEnumException(typeof(TrollsModel.Rules.ColumnSpawnType), cvalue);
-                                break;
-                        }
 
                         // The mapped value is cast back only after the switch, so an out-of-range
                         // number throws before Column changes.
@@ -264,16 +215,6 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
                         a = obj;
                     } { int cvalue = b.ReadInt32();
                          
-                        switch (cvalue)
-                        {
-                            
-                            case 0:
-                                cvalue = (int)TrollsModel.Rules.RowSpawnType.Front;
-                                break;
-                            default:
-                                b.ThrowEnumException(typeof(TrollsModel.Rules.RowSpawnType), cvalue);
-                                break;
-                        }
 
                         // Front is the only row with a wire number. Any other number on load
                         // throws before Row is assigned.
@@ -282,19 +223,6 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
                         a = obj;
                     } { int cvalue = b.ReadInt32();
                          
-                        switch (cvalue)
-                        {
-                            
-                            case 0:
-                                cvalue = (int)TrollsModel.Facing.L;
-                                break;
-                            case 1:
-                                cvalue = (int)TrollsModel.Facing.R;
-                                break;
-                            default:
-                                b.ThrowEnumException(typeof(TrollsModel.Facing), cvalue);
-                                break;
-                        }
 
                         // Facing is assigned only after a known number (0 or 1) has been mapped.
                         // Anything else throws first.

@@ -5,9 +5,6 @@ using ProtoBuf.Meta;
 
 public sealed partial class TrollsSerializer : TypeModel
 {
-    #region Helper data tables
-    private static readonly Dictionary<Type, int> knownTypes = new Dictionary<Type, int>();
-    #endregion
     /// <summary>
     /// Only non-zero parameters are written, as 4-byte fixed floats in fields 1 to 3. A zero is
     /// left out, and so is negative zero because -0f equals 0f; it reads back as +0. NaN compares
@@ -98,30 +95,13 @@ public sealed partial class TrollsSerializer : TypeModel
         val = obj.State;
         // InProgress is never written. On read, a missing field 6 leaves State at the zeroed value
         // of the uninitialized object.
-        if (val != TrollsModel.AchievementData.AchievementState.InProgress)
+        if (val != TrollsModel.AchievementData.AchievementState.Available)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
             // Wire numbers come from this switch, not from the enum's numeric values, so
             // reordering the enum leaves the format unchanged. A member without a case here
             // throws. Any new member needs a case both here and in Read.
-            switch (val)
-            {
-                case TrollsModel.AchievementData.AchievementState.InProgress:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)(0f), writer);
-                    break;
-                case TrollsModel.AchievementData.AchievementState.Completed:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)(1f), writer);
-                    break;
-                case TrollsModel.AchievementData.AchievementState.AvailableReward:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)(2f), writer);
-                    break;
-                case TrollsModel.AchievementData.AchievementState.AcknowledgedReward:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)(3f), writer);
-                    break;
-                default:
-                    ProtoBuf.ProtoWriter.ThrowEnumException(writer, val);
-                    break;
-            }
+            ProtoBuf.ProtoWriter.WriteInt32((int)val, writer);
         }
     }
     static TrollsModel.AchievementData Read(TrollsModel.AchievementData obj, ProtoBuf.ProtoReader reader)
@@ -144,16 +124,7 @@ public sealed partial class TrollsSerializer : TypeModel
                     if (obj == null) { obj = (TrollsModel.AchievementData)ProtoBuf.BclHelpers.GetUninitializedObject(typeof(TrollsModel.AchievementData)); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     TrollsModel.AchievementData.AchievementState tmp7 = default(TrollsModel.AchievementData.AchievementState);
                     int tmp7_ = reader.ReadInt32();
-                    switch (tmp7_)
-                    {
-                        case (int)(0f): tmp7 = TrollsModel.AchievementData.AchievementState.InProgress; break;
-                        case (int)(1f): tmp7 = TrollsModel.AchievementData.AchievementState.Completed; break;
-                        case (int)(2f): tmp7 = TrollsModel.AchievementData.AchievementState.AvailableReward; break;
-                        case (int)(3f): tmp7 = TrollsModel.AchievementData.AchievementState.AcknowledgedReward; break;
-                        // An unknown wire number throws instead of storing an undefined enum
-                        // value.
-                        default: reader.ThrowEnumException(typeof(TrollsModel.AchievementData.AchievementState), tmp7_); break;
-                    }
+                    tmp7 = (TrollsModel.AchievementData.AchievementState)tmp7_;
                     obj.State = tmp7;
                     break;
                 default:
@@ -197,39 +168,7 @@ public sealed partial class TrollsSerializer : TypeModel
                 ProtoBuf.ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 TrollsModel.Ads.AdNetwork tmp2;
                 tmp2 = vidNet;
-                switch (tmp2)
-                {
-                    case TrollsModel.Ads.AdNetwork.SpecialOffer:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(0f), writer);
-                        break;
-                    case TrollsModel.Ads.AdNetwork.AppPortfolio:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(1f), writer);
-                        break;
-                    case TrollsModel.Ads.AdNetwork.Tapjoy:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(2f), writer);
-                        break;
-                    case TrollsModel.Ads.AdNetwork.Chartboost:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(3f), writer);
-                        break;
-                    case TrollsModel.Ads.AdNetwork.UnityAds:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(4f), writer);
-                        break;
-                    case TrollsModel.Ads.AdNetwork.AdMob:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(5f), writer);
-                        break;
-                    case TrollsModel.Ads.AdNetwork.HeyZap:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(6f), writer);
-                        break;
-                    case TrollsModel.Ads.AdNetwork.InMobi:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(7f), writer);
-                        break;
-                    case TrollsModel.Ads.AdNetwork.Vungle:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(8f), writer);
-                        break;
-                    default:
-                        ProtoBuf.ProtoWriter.ThrowEnumException(writer, tmp2);
-                        break;
-                }
+                ProtoBuf.ProtoWriter.WriteInt32((int)tmp2, writer);
             }
         }
         List<TrollsModel.Ads.AdNetwork> tmpInterstitialAdPriorities;
@@ -241,39 +180,7 @@ public sealed partial class TrollsSerializer : TypeModel
                 ProtoBuf.ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 TrollsModel.Ads.AdNetwork tmp2;
                 tmp2 = interNet;
-                switch (tmp2)
-                {
-                    case TrollsModel.Ads.AdNetwork.SpecialOffer:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(0f), writer);
-                        break;
-                    case TrollsModel.Ads.AdNetwork.AppPortfolio:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(1f), writer);
-                        break;
-                    case TrollsModel.Ads.AdNetwork.Tapjoy:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(2f), writer);
-                        break;
-                    case TrollsModel.Ads.AdNetwork.Chartboost:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(3f), writer);
-                        break;
-                    case TrollsModel.Ads.AdNetwork.UnityAds:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(4f), writer);
-                        break;
-                    case TrollsModel.Ads.AdNetwork.AdMob:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(5f), writer);
-                        break;
-                    case TrollsModel.Ads.AdNetwork.HeyZap:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(6f), writer);
-                        break;
-                    case TrollsModel.Ads.AdNetwork.InMobi:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(7f), writer);
-                        break;
-                    case TrollsModel.Ads.AdNetwork.Vungle:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)(8f), writer);
-                        break;
-                    default:
-                        ProtoBuf.ProtoWriter.ThrowEnumException(writer, tmp2);
-                        break;
-                }
+                ProtoBuf.ProtoWriter.WriteInt32((int)tmp2, writer);
             }
         }
     }
@@ -326,19 +233,7 @@ public sealed partial class TrollsSerializer : TypeModel
                         {
                             TrollsModel.Ads.AdNetwork vidNet = default(TrollsModel.Ads.AdNetwork);
                             int tmp5 = reader.ReadInt32();
-                            switch (tmp5)
-                            {
-                                case (int)(0f): vidNet = TrollsModel.Ads.AdNetwork.SpecialOffer; break;
-                                case (int)(1f): vidNet = TrollsModel.Ads.AdNetwork.AppPortfolio; break;
-                                case (int)(2f): vidNet = TrollsModel.Ads.AdNetwork.Tapjoy; break;
-                                case (int)(3f): vidNet = TrollsModel.Ads.AdNetwork.Chartboost; break;
-                                case (int)(4f): vidNet = TrollsModel.Ads.AdNetwork.UnityAds; break;
-                                case (int)(5f): vidNet = TrollsModel.Ads.AdNetwork.AdMob; break;
-                                case (int)(6f): vidNet = TrollsModel.Ads.AdNetwork.HeyZap; break;
-                                case (int)(7f): vidNet = TrollsModel.Ads.AdNetwork.InMobi; break;
-                                case (int)(8f): vidNet = TrollsModel.Ads.AdNetwork.Vungle; break;
-                                default: reader.ThrowEnumException(typeof(TrollsModel.Ads.AdNetwork), tmp5); break;
-                            }
+                            vidNet = (TrollsModel.Ads.AdNetwork)tmp5;
                             // Arrival order is list order, so the priority ranking survives a
                             // round trip, and repeated networks are kept.
                             tmp3.Add(vidNet);
@@ -353,19 +248,7 @@ public sealed partial class TrollsSerializer : TypeModel
                         {
                             TrollsModel.Ads.AdNetwork vidNet = default(TrollsModel.Ads.AdNetwork);
                             int tmp5 = reader.ReadInt32();
-                            switch (tmp5)
-                            {
-                                case (int)(0f): vidNet = TrollsModel.Ads.AdNetwork.SpecialOffer; break;
-                                case (int)(1f): vidNet = TrollsModel.Ads.AdNetwork.AppPortfolio; break;
-                                case (int)(2f): vidNet = TrollsModel.Ads.AdNetwork.Tapjoy; break;
-                                case (int)(3f): vidNet = TrollsModel.Ads.AdNetwork.Chartboost; break;
-                                case (int)(4f): vidNet = TrollsModel.Ads.AdNetwork.UnityAds; break;
-                                case (int)(5f): vidNet = TrollsModel.Ads.AdNetwork.AdMob; break;
-                                case (int)(6f): vidNet = TrollsModel.Ads.AdNetwork.HeyZap; break;
-                                case (int)(7f): vidNet = TrollsModel.Ads.AdNetwork.InMobi; break;
-                                case (int)(8f): vidNet = TrollsModel.Ads.AdNetwork.Vungle; break;
-                                default: reader.ThrowEnumException(typeof(TrollsModel.Ads.AdNetwork), tmp5); break;
-                            }
+                            vidNet = (TrollsModel.Ads.AdNetwork)tmp5;
                             tmp3.Add(vidNet);
                         }
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
@@ -387,19 +270,7 @@ public sealed partial class TrollsSerializer : TypeModel
                         {
                             TrollsModel.Ads.AdNetwork interNet = default(TrollsModel.Ads.AdNetwork);
                             int tmp9 = reader.ReadInt32();
-                            switch (tmp9)
-                            {
-                                case (int)(0f): interNet = TrollsModel.Ads.AdNetwork.SpecialOffer; break;
-                                case (int)(1f): interNet = TrollsModel.Ads.AdNetwork.AppPortfolio; break;
-                                case (int)(2f): interNet = TrollsModel.Ads.AdNetwork.Tapjoy; break;
-                                case (int)(3f): interNet = TrollsModel.Ads.AdNetwork.Chartboost; break;
-                                case (int)(4f): interNet = TrollsModel.Ads.AdNetwork.UnityAds; break;
-                                case (int)(5f): interNet = TrollsModel.Ads.AdNetwork.AdMob; break;
-                                case (int)(6f): interNet = TrollsModel.Ads.AdNetwork.HeyZap; break;
-                                case (int)(7f): interNet = TrollsModel.Ads.AdNetwork.InMobi; break;
-                                case (int)(8f): interNet = TrollsModel.Ads.AdNetwork.Vungle; break;
-                                default: reader.ThrowEnumException(typeof(TrollsModel.Ads.AdNetwork), tmp9); break;
-                            }
+                            interNet = (TrollsModel.Ads.AdNetwork)tmp9;
                             tmp7.Add(interNet);
                         } while (reader.TryReadFieldHeader(key));
                     }
@@ -410,19 +281,7 @@ public sealed partial class TrollsSerializer : TypeModel
                         {
                             TrollsModel.Ads.AdNetwork interNet = default(TrollsModel.Ads.AdNetwork);
                             int tmp9 = reader.ReadInt32();
-                            switch (tmp9)
-                            {
-                                case (int)(0f): interNet = TrollsModel.Ads.AdNetwork.SpecialOffer; break;
-                                case (int)(1f): interNet = TrollsModel.Ads.AdNetwork.AppPortfolio; break;
-                                case (int)(2f): interNet = TrollsModel.Ads.AdNetwork.Tapjoy; break;
-                                case (int)(3f): interNet = TrollsModel.Ads.AdNetwork.Chartboost; break;
-                                case (int)(4f): interNet = TrollsModel.Ads.AdNetwork.UnityAds; break;
-                                case (int)(5f): interNet = TrollsModel.Ads.AdNetwork.AdMob; break;
-                                case (int)(6f): interNet = TrollsModel.Ads.AdNetwork.HeyZap; break;
-                                case (int)(7f): interNet = TrollsModel.Ads.AdNetwork.InMobi; break;
-                                case (int)(8f): interNet = TrollsModel.Ads.AdNetwork.Vungle; break;
-                                default: reader.ThrowEnumException(typeof(TrollsModel.Ads.AdNetwork), tmp9); break;
-                            }
+                            interNet = (TrollsModel.Ads.AdNetwork)tmp9;
                             tmp7.Add(interNet);
                         }
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
@@ -448,21 +307,10 @@ public sealed partial class TrollsSerializer : TypeModel
         TrollsModel.AppRequestData.AppRequestType val;
         val = obj.Type;
         // A missing field 1 on read leaves Type at the zeroed value of the uninitialized object.
-        if (val != TrollsModel.AppRequestData.AppRequestType.ForCombat)
+        if (val != TrollsModel.AppRequestData.AppRequestType.Unknown)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-            switch (val)
-            {
-                case TrollsModel.AppRequestData.AppRequestType.ForCombat:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)(0f), writer);
-                    break;
-                case TrollsModel.AppRequestData.AppRequestType.ForArmyGift:
-                    ProtoBuf.ProtoWriter.WriteInt32((int)(1f), writer);
-                    break;
-                default:
-                    ProtoBuf.ProtoWriter.ThrowEnumException(writer, val);
-                    break;
-            }
+            ProtoBuf.ProtoWriter.WriteInt32((int)val, writer);
         }
         string tmpPlayerId;
         tmpPlayerId = obj.PlayerId;
@@ -497,12 +345,7 @@ public sealed partial class TrollsSerializer : TypeModel
                     if (obj == null) { obj = (TrollsModel.AppRequestData)ProtoBuf.BclHelpers.GetUninitializedObject(typeof(TrollsModel.AppRequestData)); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     TrollsModel.AppRequestData.AppRequestType tmp1 = default(TrollsModel.AppRequestData.AppRequestType);
                     int tmp1_ = reader.ReadInt32();
-                    switch (tmp1_)
-                    {
-                        case (int)(0f): tmp1 = TrollsModel.AppRequestData.AppRequestType.ForCombat; break;
-                        case (int)(1f): tmp1 = TrollsModel.AppRequestData.AppRequestType.ForArmyGift; break;
-                        default: reader.ThrowEnumException(typeof(TrollsModel.AppRequestData.AppRequestType), tmp1_); break;
-                    }
+                    tmp1 = (TrollsModel.AppRequestData.AppRequestType)tmp1_;
                     obj.Type = tmp1;
                     break;
                 case 2:

@@ -4,8 +4,6 @@ using ProtoBuf.Meta;
 using TrollsModel;
 using TrollsModel.Rules;
 
-namespace TrollsSerializer
-{
     public sealed partial class TrollsSerializer : TypeModel
     {
         /// <summary>
@@ -58,29 +56,13 @@ namespace TrollsSerializer
                 ProtoWriter.WriteString(tmp6, dest);
             }
             var tmp7 = value.Side;
-            if (tmp7 != TrollsModel.Rules.UnitSide.Neutral)
+            if (tmp7 != TrollsModel.Rules.UnitSide.None)
             {
                 ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
                 // Each member is mapped to a fixed wire number. Renaming or reordering UnitSide
                 // members keeps the data stable, but a new member throws until a case is added
                 // here.
-                switch (tmp7)
-                {
-                    case TrollsModel.Rules.UnitSide.Neutral:
-                        ProtoWriter.WriteInt32(0, dest);
-                        break;
-                    case TrollsModel.Rules.UnitSide.AttackersEnemy:
-                        ProtoWriter.WriteInt32(1, dest);
-                        break;
-                    case TrollsModel.Rules.UnitSide.Defenders:
-                        ProtoWriter.WriteInt32(2, dest);
-                        break;
-                    default:
-                        // This throws after the field 5 header has already been written, so the
-                        // output is left incomplete.
-                        ProtoWriter.ThrowEnumException(dest, tmp7);
-                        break;
-                }
+                ProtoWriter.WriteInt32((int)tmp7, dest);
             }
             var tmp8 = value.SortOrder;
             // Negative values are still written as a variant, which takes 10 bytes each.
@@ -90,7 +72,7 @@ namespace TrollsSerializer
                 ProtoWriter.WriteInt32(tmp8, dest);
             }
             var tmp9 = value.Class;
-            if (tmp9 != TrollsModel.Rules.UnitClass.Undefined)
+            if (tmp9 != (TrollsModel.Rules.UnitClass)0)
             {
                 ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
                 // Unlike Side and Layer, Class is not checked against known members. Whatever
@@ -212,44 +194,10 @@ namespace TrollsSerializer
                 ProtoWriter.WriteString(tmp29, dest);
             }
             var tmp30 = value.Layer;
-            if (tmp30 != TrollsModel.Rules.UnitLayer.Neutral)
+            if (tmp30 != TrollsModel.Rules.UnitLayer.Front)
             {
                 ProtoWriter.WriteFieldHeader(36, WireType.Variant, dest);
-                switch (tmp30)
-                {
-                    case TrollsModel.Rules.UnitLayer.Neutral:
-                        ProtoWriter.WriteInt32(0, dest);
-                        break;
-                    case TrollsModel.Rules.UnitLayer.Ground:
-                        ProtoWriter.WriteInt32(1, dest);
-                        break;
-                    case TrollsModel.Rules.UnitLayer.Structures:
-                        ProtoWriter.WriteInt32(2, dest);
-                        break;
-                    case TrollsModel.Rules.UnitLayer.Air:
-                        ProtoWriter.WriteInt32(3, dest);
-                        break;
-                    case TrollsModel.Rules.UnitLayer.Harbor:
-                        ProtoWriter.WriteInt32(4, dest);
-                        break;
-                    case TrollsModel.Rules.UnitLayer.Water:
-                        ProtoWriter.WriteInt32(5, dest);
-                        break;
-                    case TrollsModel.Rules.UnitLayer.WaterJetty:
-                        ProtoWriter.WriteInt32(6, dest);
-                        break;
-                    // The wire values jump from 6 to 14 here. These numbers, not the enum's member
-                    // order, are what stored data holds, so they must not be renumbered.
-                    case TrollsModel.Rules.UnitLayer.BountyBoardFriend:
-                        ProtoWriter.WriteInt32(14, dest);
-                        break;
-                    case TrollsModel.Rules.UnitLayer.BountyBoardEnemy:
-                        ProtoWriter.WriteInt32(15, dest);
-                        break;
-                    default:
-                        ProtoWriter.ThrowEnumException(dest, tmp30);
-                        break;
-                }
+                ProtoWriter.WriteInt32((int)tmp30, dest);
             }
             var tmp31 = value.Deaths;
             if (tmp31 != null)
@@ -273,26 +221,8 @@ namespace TrollsSerializer
             if (tmp35 != TrollsModel.Rules.ProjectileReaction.None)
             {
                 ProtoWriter.WriteFieldHeader(40, WireType.Variant, dest);
-                switch (tmp35)
-                {
-                    case TrollsModel.Rules.ProjectileReaction.None:
-                        ProtoWriter.WriteInt32(0, dest);
-                        break;
-                    case TrollsModel.Rules.ProjectileReaction.Bounce:
-                        ProtoWriter.WriteInt32(1, dest);
-                        break;
-                    case TrollsModel.Rules.ProjectileReaction.Break:
-                        ProtoWriter.WriteInt32(2, dest);
-                        break;
-                    case TrollsModel.Rules.ProjectileReaction.Ignore:
-                        ProtoWriter.WriteInt32(3, dest);
-                        break;
-                    default:
-                        ProtoWriter.ThrowEnumException(dest, tmp35);
-                        break;
-                }
+                ProtoWriter.WriteInt32((int)tmp35, dest);
             }
         }
 
     }
-}

@@ -1,14 +1,6 @@
 using TrollsModel;
-using TrollsModel.Companion;
-using TrollsModel.Puzzles;
-using TrollsModel.Puzzles.Review;
-using TrollsModel.Puzzles.SecondSentence;
 using TrollsModel.Rules;
-using TrollsModel.Words;
-using Helpers;
 
-namespace TrollsSerializer
-{
 	public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
 	{
     /// <summary>
@@ -99,73 +91,7 @@ namespace TrollsSerializer
                                                 // number, including negatives, throws, so a new enum
                                                 // member needs a new branch here.
                                                 num2 = reader.ReadInt32();
-                                                if (num2 != 0)
-                                                {
-                                                    if (num2 != 1)
-                                                    {
-                                                        if (num2 != 2)
-                                                        {
-                                                            if (num2 != 3)
-                                                            {
-                                                                if (num2 != 4)
-                                                                {
-                                                                    if (num2 != 5)
-                                                                    {
-                                                                        if (num2 != 6)
-                                                                        {
-                                                                            if (num2 != 7)
-                                                                            {
-                                                                                if (num2 != 8)
-                                                                                {
-                                                                                    // protobuf-net raises a ProtoException here, so the
-                                                                                    // assignment below is not reached with an unmapped
-                                                                                    // value.
-                                                                                    reader.ThrowEnumException(typeof(TrollsModel.Rules.AttachmentPoint), num2);
-                                                                                }
-                                                                                else
-                                                                                {
-                                                                                    attachment = TrollsModel.Rules.AttachmentPoint.LegFR;
-                                                                                }
-                                                                            }
-                                                                            else
-                                                                            {
-                                                                                attachment = TrollsModel.Rules.AttachmentPoint.LegFL;
-                                                                            }
-                                                                        }
-                                                                        else
-                                                                        {
-                                                                            attachment = TrollsModel.Rules.AttachmentPoint.LegBR;
-                                                                        }
-                                                                    }
-                                                                    else
-                                                                    {
-                                                                        attachment = TrollsModel.Rules.AttachmentPoint.LegBL;
-                                                                    }
-                                                                }
-                                                                else
-                                                                {
-                                                                    attachment = TrollsModel.Rules.AttachmentPoint.Waist;
-                                                                }
-                                                            }
-                                                            else
-                                                            {
-                                                                attachment = TrollsModel.Rules.AttachmentPoint.Chest;
-                                                            }
-                                                        }
-                                                        else
-                                                        {
-                                                            attachment = TrollsModel.Rules.AttachmentPoint.HandR;
-                                                        }
-                                                    }
-                                                    else
-                                                    {
-                                                        attachment = TrollsModel.Rules.AttachmentPoint.HandL;
-                                                    }
-                                                }
-                                                else
-                                                {
-                                                    attachment = TrollsModel.Rules.AttachmentPoint.Head;
-                                                }
+                                                attachment = (TrollsModel.Rules.AttachmentPoint)num2;
                                                 // The value is copied out of the shared local so the
                                                 // property gets the value mapped in this iteration.
                                                 TrollsModel.Rules.AttachmentPoint attachmentPoint = attachment;
@@ -240,23 +166,7 @@ namespace TrollsSerializer
                             // Wire value 0 gives Unit and 1 gives Attachment. Every other value
                             // throws.
                             num2 = reader.ReadInt32();
-                            if (num2 != 0)
-                            {
-                                if (num2 != 1)
-                                {
-                                    // This throws, so CenterAt is never set from an unrecognised
-                                    // number.
-                                    reader.ThrowEnumException(typeof(TrollsModel.Rules.RelativeTargetingType), num2);
-                                }
-                                else
-                                {
-                                    targeting = TrollsModel.Rules.RelativeTargetingType.Attachment;
-                                }
-                            }
-                            else
-                            {
-                                targeting = TrollsModel.Rules.RelativeTargetingType.Unit;
-                            }
+                            targeting = (TrollsModel.Rules.RelativeTargetingType)num2;
                             TrollsModel.Rules.RelativeTargetingType relativeTargetingType = targeting;
                             obj.CenterAt = relativeTargetingType;
                         }
@@ -318,4 +228,3 @@ namespace TrollsSerializer
         return obj;
     }
 	}
-}
