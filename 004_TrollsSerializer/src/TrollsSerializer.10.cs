@@ -339,9 +339,6 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
             if (__pbn__attachmentPoint != default)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
-                // Each member is written as its own numeric value, while the reader maps wire
-                // numbers 0 to 8 to Top through BottomRight in that order. The members' numeric
-                // values must follow the same order, or a round-trip changes the attachment point.
                 global::ProtoBuf.ProtoWriter.WriteInt32((int)__pbn__attachmentPoint, dest);
             }
         }
@@ -380,8 +377,8 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                         global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                     }
                     {
-                        // Wire value 0 is accepted here and mapped to Top, even though the writer
-                        // never sends the zero value.
+                        // Wire value 0 is accepted here, even though the writer never sends the
+                        // zero value.
                         int __pbn__attachmentPoint = source.ReadInt32();
                         __pbn__AttachmentPoint = (global::TrollsModel.Rules.AttachmentPoint)__pbn__attachmentPoint;
                         obj.AttachmentPoint = __pbn__AttachmentPoint;

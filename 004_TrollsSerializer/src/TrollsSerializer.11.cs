@@ -29,13 +29,10 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
 			ProtoBuf.ProtoWriter.WriteString(laneValue, writer);
 		}
 		var layerValue = o.Layer;
-		// Bottom is the default and is never written, so the Bottom case inside the switch cannot
-		// run.
+		// Undefined is the default and is never written.
 		if (layerValue != TrollsModel.Rules.TemplateLayer.Undefined)
 		{
 			ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);
-			// Only the listed layers pass; any other integer cast to the enum throws after the
-			// field header is already written, so the stream must be discarded.
 			ProtoBuf.ProtoWriter.WriteInt32((int)layerValue, writer);
 		}
 		var resourceValue = o.Resource;
@@ -78,8 +75,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
 			ProtoBuf.ProtoWriter.WriteString(armyValue, writer);
 		}
 		var gameModeValue = o.GameMode;
-		// Normal is the default and is omitted; the switch rejects any value other than
-		// Multiplayer.
+		// Default is the default and is omitted.
 		if (gameModeValue != TrollsModel.Rules.GameMode.Default)
 		{
 			ProtoBuf.ProtoWriter.WriteFieldHeader(18, ProtoBuf.WireType.Variant, writer);

@@ -20,8 +20,8 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
             ProtoWriter.WriteString(val, dest);
         }
         TrollsModel.Rules.ProjectileType val2 = obj.Type;
-        // Missile is the default and is omitted. The reader maps 0 to Missile, and an absent field
-        // 2 leaves Type at the zeroed state of the uninitialized object.
+        // Default is the default and is omitted. An absent field 2 leaves Type at the zeroed state
+        // of the uninitialized object.
         if (val2 != TrollsModel.Rules.ProjectileType.Default)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
@@ -398,8 +398,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
         // derived fields would otherwise be lost.
         if(ReferenceEquals(obj.GetType(), typeof(TrollsModel.Rules.ProvidedUpgradeRule))) { } else TypeModel.ThrowUnexpectedSubtype(typeof(TrollsModel.Rules.ProvidedUpgradeRule), obj.GetType());
         TrollsModel.Rules.UpgradeId val = obj.UpgradeId;
-        // None is the default and is never written. The field appears only for a named, non-None
-        // member.
+        // None is the default and is never written. Any other value is written as its number.
         if (val != TrollsModel.Rules.UpgradeId.None)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);

@@ -408,15 +408,12 @@ public sealed partial class TrollsSerializer : TypeModel
             ProtoWriter.WriteString(name, writer);
         }
         StarCalculationRule.StageResultType type = obj.Type;
-        // ActualCount is treated as the default and is not written. On read, a missing field 2
+        // TrollsLost is treated as the default and is not written. On read, a missing field 2
         // leaves Type untouched, so the object keeps whatever value it already holds.
         if (type != StarCalculationRule.StageResultType.TrollsLost)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             StarCalculationRule.StageResultType stageResultType = type;
-            // Enum members are mapped to fixed wire numbers 0 and 1, independent of the enum's
-            // underlying values. Reordering or renumbering the enum must keep this mapping and the
-            // one in Read in step. Any other member throws.
             ProtoWriter.WriteInt32((int)stageResultType, writer);
         }
         int[] maxTrollsLost = obj.MaxTrollsLost;
@@ -474,8 +471,6 @@ public sealed partial class TrollsSerializer : TypeModel
                         ProtoReader.NoteObject(obj, reader);
                     }
                     int enumValue = reader.ReadInt32();
-                    // Unknown wire values throw instead of being skipped. Adding a new enum member
-                    // needs a new case here and in Write before such data can be read.
                     type = (StarCalculationRule.StageResultType)enumValue;
                     obj.Type = type;
                     continue;

@@ -22,9 +22,6 @@ public sealed partial class TrollsSerializer : TypeModel
         if (targetingRule.Mode != TargetingType.Default)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-            // Wire numbers are bound to member names, not to the enum's underlying values, so
-            // reordering the enum leaves saved data readable. A new member needs a case here and
-            // in Read, or both sides throw.
             ProtoWriter.WriteInt32((int)targetingRule.Mode, b);
         }
 
@@ -64,8 +61,8 @@ public sealed partial class TrollsSerializer : TypeModel
             ProtoWriter.WriteInt32(targetingRule.Height, b);
         }
 
-        // The flags are sent as a raw int with no check, so any bit combination round-trips,
-        // unlike the enum fields above.
+        // The flags are sent as a raw int with no check, so any bit combination round-trips, like
+        // the enum fields above.
         if (targetingRule.VisualFlags != 0)
         {
             ProtoWriter.WriteFieldHeader(10, WireType.Variant, b);

@@ -93,7 +93,7 @@ public sealed partial class TrollsSerializer : TypeModel
 
     /// <summary>
     /// Writes a TimedContentRule. Only the exact type is accepted, and a subclass throws before any
-    /// byte is written. Members equal to 0, null, Normal or ChristmasEvent are left out of the
+    /// byte is written. Members equal to 0, null, Daily or None are left out of the
     /// output.
     /// </summary>
     private static void Write(global::TrollsModel.Rules.TimedContentRule obj, global::ProtoBuf.ProtoWriter writer)
@@ -111,13 +111,11 @@ public sealed partial class TrollsSerializer : TypeModel
             global::ProtoBuf.ProtoWriter.WriteString(name, writer);
         }
         global::TrollsModel.Rules.TimedContentCategory category = obj.Category;
-        // Normal is never written. A reader then sees no field 2 and leaves Category at the zeroed
+        // Daily is never written. A reader then sees no field 2 and leaves Category at the zeroed
         // value of a freshly created object.
         if (category != global::TrollsModel.Rules.TimedContentCategory.Daily)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
-            // The wire numbers 0, 1 and 2 are fixed per member here and must match the switch in
-            // Read. Any member outside this list throws.
             global::ProtoBuf.ProtoWriter.WriteInt32((int)category, writer);
         }
         int num = obj.DaysSinceAccountCreation;
@@ -164,12 +162,10 @@ public sealed partial class TrollsSerializer : TypeModel
             global::ProtoBuf.ProtoWriter.WriteInt32(chapterIndex, writer);
         }
         global::TrollsModel.Rules.HolidayEventType holidayEvent = obj.HolidayEvent;
-        // ChristmasEvent, wire value 0, is skipped the same way Normal is for field 2.
+        // None, value 0, is skipped the same way Daily is for field 2.
         if (holidayEvent != global::TrollsModel.Rules.HolidayEventType.None)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Variant, writer);
-            // The wire values 0 to 4 for the five events must mirror the switch in Read. Changing
-            // them changes how data already written is read.
             global::ProtoBuf.ProtoWriter.WriteInt32((int)holidayEvent, writer);
         }
     }
@@ -212,8 +208,6 @@ public sealed partial class TrollsSerializer : TypeModel
                         obj = timedContentRule2;
                     }
                     num2 = reader.ReadInt32();
-                    // A number outside 0 to 2 throws, so an unknown category stops the read
-                    // instead of being stored as a raw integer.
                     timedContentCategory = (global::TrollsModel.Rules.TimedContentCategory)num2;
                     global::TrollsModel.Rules.TimedContentCategory v = timedContentCategory;
                     obj.Category = v;
@@ -315,8 +309,6 @@ public sealed partial class TrollsSerializer : TypeModel
                         obj = timedContentRule9;
                     }
                     num2 = reader.ReadInt32();
-                    // A number outside 0 to 4 throws. The mapping must stay in step with the
-                    // switch in Write.
                     holidayEventType = (global::TrollsModel.Rules.HolidayEventType)num2;
                     global::TrollsModel.Rules.HolidayEventType v2 = holidayEventType;
                     obj.HolidayEvent = v2;
@@ -414,8 +406,7 @@ public sealed partial class TrollsSerializer : TypeModel
             global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::TrollsModel.Rules.TriggerRule), obj.GetType());
         }
         global::TrollsModel.Rules.UnitEffectTriggerType type = obj.Type;
-        // TrainingComplete, wire value 0, is omitted. A reader then leaves Type at the zeroed
-        // value of a new object.
+        // None, value 0, is omitted. A reader then leaves Type at the zeroed value of a new object.
         if (type != global::TrollsModel.Rules.UnitEffectTriggerType.None)
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
@@ -451,8 +442,7 @@ public sealed partial class TrollsSerializer : TypeModel
     }
 
     /// <summary>
-    /// Reads a TriggerRule. Field 1 must hold 0 to 3, or the read throws. Conditions are merged
-    /// into the existing object. Effects are appended.
+    /// Reads a TriggerRule. Conditions are merged into the existing object. Effects are appended.
     /// </summary>
     private static global::TrollsModel.Rules.TriggerRule Read(global::TrollsModel.Rules.TriggerRule obj, global::ProtoBuf.ProtoReader reader)
     {

@@ -216,9 +216,6 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
         if (tmpDeath != default(global::TrollsModel.Rules.Death))
         {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
-            // The wire numbers 0 to 6 are fixed here, independent of the enum's underlying values.
-            // They must stay in step with the mapping in Read, or stored data will load as a
-            // different death type.
             global::ProtoBuf.ProtoWriter.WriteInt32((int)tmpDeath, writer);
         }
         else

@@ -91,7 +91,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                     continue;
                 case 7:
                     if (obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = (global::TrollsModel.Rules.UnitRule)global::ProtoBuf.BclHelpers.GetUninitializedObject(typeof(global::TrollsModel.Rules.UnitRule)), reader);
-                    // Unlike Side, Layer and ProjectileReaction, this value is cast with no range
+                    // Like Side, Layer and ProjectileReaction, this value is cast with no range
                     // check. Any int from the data, such as 99, is stored as a UnitClass.
                     obj.Class = (global::TrollsModel.Rules.UnitClass)reader.ReadInt32();
                     continue;

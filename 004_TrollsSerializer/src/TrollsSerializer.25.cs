@@ -220,9 +220,8 @@ public sealed partial class TrollsSerializer : TypeModel {
             ProtoWriter.WriteBoolean(val3, dest);
         }
         TrollsModel.TutorialRules.GuidePosition val4 = obj.Position;
-        // Whichever GuidePosition member equals default(GuidePosition) is never written. The wire
-        // numbers 0..3 in this switch are what is stored, so reordering or renumbering the enum
-        // members must keep each name on its number.
+        // Whichever GuidePosition member equals default(GuidePosition) is never written. The others
+        // go out as their own number.
         if(val4 != default(TrollsModel.TutorialRules.GuidePosition)) {
             ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             var tmp = val4;
@@ -248,8 +247,6 @@ public sealed partial class TrollsSerializer : TypeModel {
         }
     }
     private static TrollsModel.TutorialRules.GuideRule Read(TrollsModel.TutorialRules.GuideRule obj, ProtoReader source) {
-        // Declared outside the loop and only assigned by a mapped case; the default case throws,
-        // so obj.Position only ever receives a named member.
         TrollsModel.TutorialRules.GuidePosition val = default(TrollsModel.TutorialRules.GuidePosition);
         int num;
         while((num = source.ReadFieldHeader()) > 0) {
@@ -294,8 +291,6 @@ public sealed partial class TrollsSerializer : TypeModel {
                         obj = tmp4;
                     }
                     int num2 = source.ReadInt32();
-                    // Wire values 0..3 map back to members by name; any other number throws
-                    // instead of being cast.
                     val = (TrollsModel.TutorialRules.GuidePosition)num2;
                     obj.Position = val;
                 } break;
@@ -346,8 +341,7 @@ public sealed partial class TrollsSerializer : TypeModel {
     private static void Write(TrollsModel.TutorialRules.TutorialActionRule obj, ProtoWriter dest) {
         if(obj.GetType() != typeof(TrollsModel.TutorialRules.TutorialActionRule)) TypeModel.ThrowUnexpectedSubtype(typeof(TrollsModel.TutorialRules.TutorialActionRule), obj.GetType());
         TrollsModel.TutorialRules.ActionId val = obj.Id;
-        // The member equal to default(ActionId) is never written. The numbers 0..42 are what is
-        // stored, so inserting, removing or reordering members must keep each existing name on its
+        // The member equal to default(ActionId) is never written. The others go out as their own
         // number.
         if(val != default(TrollsModel.TutorialRules.ActionId)) {
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
@@ -393,9 +387,8 @@ public sealed partial class TrollsSerializer : TypeModel {
             }
         }
         TrollsModel.Push.PushType val8 = obj.PushType;
-        // Whichever member equals default(PushType) is not written. That need not be MidasLucky,
-        // even though MidasLucky maps to wire 0. The 0..7 mapping is what is stored and must stay
-        // fixed if the enum changes.
+        // Whichever member equals default(PushType) is not written. The others go out as their own
+        // number.
         if(val8 != default(TrollsModel.Push.PushType)) {
             ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
             var tmp2 = val8;

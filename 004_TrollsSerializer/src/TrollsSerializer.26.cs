@@ -222,7 +222,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
     }
             
         global::TrollsModel.Rules.UpgradeType UpgradeType_prop = instance.UpgradeType;
-        // None is omitted, and any other member goes out as its plain int value. The wire number
+        // Zero is omitted, and any other value goes out as its plain int value. The wire number
         // therefore follows the C# enum value, so renumbering the enum changes what existing data
         // decodes to.
         if(UpgradeType_prop != (global::TrollsModel.Rules.UpgradeType)0) {global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, dest);
@@ -364,7 +364,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
                     }
                     global::TrollsModel.Rules.UpgradeType prop8;
                     // The int is cast without a range check, so an undefined number is stored as
-                    // is. The AchievementState reader, by contrast, throws on an unknown value.
+                    // is.
                     prop8 = (global::TrollsModel.Rules.UpgradeType)source.ReadInt32();
                     
                     instance.UpgradeType = prop8;
@@ -468,9 +468,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
     }
     
     /// <summary>
-    /// Writes the state as field 1 using the explicit numbers in this table, not the C# enum's own
-    /// values. A value outside the four members throws rather than writing something the reader
-    /// would reject.
+    /// Writes the state as field 1, as the enum's own number.
     /// </summary>
     private static void Write(global::TrollsModel.AchievementData.AchievementState value, global::ProtoBuf.ProtoWriter dest) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
@@ -478,9 +476,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
     }
     
     /// <summary>
-    /// Reads only the int, because the caller has already consumed the field header. Any number
-    /// other than 0 to 3 throws. The return after that call only gives the compiler a value on that
-    /// path.
+    /// Reads only the int, because the caller has already consumed the field header.
     /// </summary>
     private static global::TrollsModel.AchievementData.AchievementState Read(global::TrollsModel.AchievementData.AchievementState value, global::ProtoBuf.ProtoReader source) {
         int enumValue = source.ReadInt32();
@@ -515,8 +511,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
         while((fieldNumber = source.ReadFieldHeader()) > 0) {
             switch(fieldNumber) {
                 case 1: 
-                    // The key arrives as a varint int and is mapped back through the same 0 to 8
-                    // table the writer uses.
+                    // The key arrives as a varint int, the network's own number.
                     int enumValue = source.ReadInt32();
                     key = (global::TrollsModel.Ads.AdNetwork)enumValue;
                     break;
@@ -534,8 +529,8 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
     }
     
     /// <summary>
-    /// Standalone AdNetwork writer using the same 0 to 8 table as the dictionary key. The two
-    /// tables must change together, or keys and plain values will decode differently.
+    /// Standalone AdNetwork writer. The network goes out as its own number, as the dictionary key
+    /// does.
     /// </summary>
     private static void Write(global::TrollsModel.Ads.AdNetwork value, global::ProtoBuf.ProtoWriter dest) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
@@ -543,8 +538,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
     }
     
     /// <summary>
-    /// Reads only the int that follows a header the caller has already consumed. Numbers outside 0
-    /// to 8 throw.
+    /// Reads only the int that follows a header the caller has already consumed.
     /// </summary>
     private static global::TrollsModel.Ads.AdNetwork Read(global::TrollsModel.Ads.AdNetwork value, global::ProtoBuf.ProtoReader source) {
         int enumValue = source.ReadInt32();
@@ -552,16 +546,13 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
     }
     
     /// <summary>
-    /// AppRequestType has two wire values, 0 and 1. Any other value throws when written.
+    /// AppRequestType is written as its own number.
     /// </summary>
     private static void Write(global::TrollsModel.AppRequestData.AppRequestType value, global::ProtoBuf.ProtoWriter dest) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32((int)value, dest);
     }
     
-    /// <summary>
-    /// Values other than 0 and 1 throw on read.
-    /// </summary>
     private static global::TrollsModel.AppRequestData.AppRequestType Read(global::TrollsModel.AppRequestData.AppRequestType value, global::ProtoBuf.ProtoReader source) {
         int enumValue = source.ReadInt32();
         return (global::TrollsModel.AppRequestData.AppRequestType)enumValue;

@@ -8,11 +8,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
     private static void Write(System.Collections.Generic.KeyValuePair<TrollsModel.Rules.LevelType,int> obj, ProtoBuf.ProtoWriter dest) {
         {
             TrollsModel.Rules.LevelType val = obj.Key;
-            // The number put on the wire is the literal in each case, while the reader maps back
-            // by casting each member to int. A pair round-trips only while each member's numeric
-            // value equals its literal here. For example, City is written as 2 and read back as
-            // City only if (int)City is 2. Reordering or renumbering the enum without updating
-            // both sides silently swaps keys.
+            // The level type goes out as its own number.
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             ProtoBuf.ProtoWriter.WriteInt32((int)val, dest);
         }
@@ -67,9 +63,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
     /// <summary>
     /// Unlike the pair readers, this reads no field header. The caller must already have consumed
     /// the header for field 1, which the matching Write emits itself before the number. The number
-    /// is matched against each member's numeric value. A number with no matching member goes to
-    /// ThrowEnumException instead of being returned, so the default assigned above is only a
-    /// starting value.
+    /// is cast to LocationType as it is.
     /// </summary>
     private static TrollsModel.LocationType Read(TrollsModel.LocationType obj, ProtoBuf.ProtoReader source) {
         TrollsModel.LocationType value = default(TrollsModel.LocationType);
@@ -195,14 +189,12 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
         return new System.Collections.Generic.KeyValuePair<string,TrollsModel.StageData>(key, value);
     }
     /// <summary>
-    /// Notification kind to count. Same layout as the level tier pair: field 1 is the kind number 0
-    /// to 7 and field 2 the count as a varint.
+    /// Notification kind to count. Same layout as the level tier pair: field 1 is the kind's number
+    /// and field 2 the count as a varint.
     /// </summary>
     private static void Write(System.Collections.Generic.KeyValuePair<TrollsModel.Push.PushType,int> obj, ProtoBuf.ProtoWriter dest) {
         {
             TrollsModel.Push.PushType val = obj.Key;
-            // The kind numbers here must stay equal to the members' numeric values, because
-            // ReadPushType maps back by casting each member to int.
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             ProtoBuf.ProtoWriter.WriteInt32((int)val, dest);
         }
@@ -213,8 +205,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
         }
     }
     /// <summary>
-    /// Shared by both PushType pair readers, so the number-to-member mapping for PushType on the
-    /// read side is kept in this one place. Like the LocationType reader, it assumes the field-1
+    /// Shared by both PushType pair readers. Like the LocationType reader, it assumes the field-1
     /// header has already been read, and it reads only the varint that follows.
     /// </summary>
     private static TrollsModel.Push.PushType ReadPushType(ProtoBuf.ProtoReader source) {
@@ -290,8 +281,6 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
     private static void Write(System.Collections.Generic.KeyValuePair<TrollsModel.DeploymentType,string> obj, ProtoBuf.ProtoWriter dest) {
         {
             TrollsModel.DeploymentType val = obj.Key;
-            // Channel numbers 0 to 2 must match the members' numeric values for the reader below
-            // to map them back.
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             ProtoBuf.ProtoWriter.WriteInt32((int)val, dest);
         }
@@ -335,13 +324,11 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
         return new System.Collections.Generic.KeyValuePair<TrollsModel.DeploymentType,string>(key, value);
     }
     /// <summary>
-    /// Notification action as a lone value. It writes its own field-1 header and then the action
-    /// number 0 to 5. An action not listed is rejected instead of being written as a raw number.
+    /// Notification action as a lone value. It writes its own field-1 header and then the action's
+    /// number.
     /// </summary>
     private static void Write(TrollsModel.Push.ActionId obj, ProtoBuf.ProtoWriter dest) {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
-        // Each literal must equal the action's numeric value if it is to be read back by a
-        // cast-based mapping like the other enums here.
         ProtoBuf.ProtoWriter.WriteInt32((int)obj, dest);
     }
 }

@@ -3,8 +3,8 @@ using ProtoBuf.Meta;
 
 public sealed partial class TrollsSerializer : TypeModel {
 	private static TrollsModel.Push.ActionId Read(TrollsModel.Push.ActionId value, ProtoReader reader) {
-		// ReadInt32 reads the varint as a 32-bit int. The switch then maps each accepted number to
-		// the member with the same numeric value, so the mapping is the identity.
+		// ReadInt32 reads the varint as a 32-bit int, which is cast to the member with the same
+		// number.
 		int number = reader.ReadInt32();
 		return (TrollsModel.Push.ActionId)number;
 	}
@@ -22,25 +22,22 @@ public sealed partial class TrollsSerializer : TypeModel {
 		ProtoWriter.WriteInt32((int) value, writer);
 	}
 	/// <summary>
-	/// Unlike the other enums, this read has no range check. Any 32-bit number on the wire is cast
-	/// straight to UpgradeType, even one no member declares, and the caller gets that raw value
-	/// back without an error. Code that switches on the result needs its own fallback for unknown
-	/// numbers.
+	/// Like the other enums here, this read has no range check. Any 32-bit number on the wire is
+	/// cast straight to UpgradeType, even one no member declares, and the caller gets that raw
+	/// value back without an error. Code that switches on the result needs its own fallback for
+	/// unknown numbers.
 	/// </summary>
 	private static TrollsModel.Rules.UpgradeType Read(TrollsModel.Rules.UpgradeType value, ProtoReader reader) => (TrollsModel.Rules.UpgradeType) reader.ReadInt32();
 	/// <summary>
 	/// The wire number is always the member's own numeric value, so renumbering a Currency member
-	/// changes what stored data means. A new member needs a case in both this Write and the Read
-	/// below. Without the Write case, writing that member throws. Without the Read case, data
-	/// carrying it cannot be read back.
+	/// changes what stored data means.
 	/// </summary>
 	private static void Write(TrollsModel.Rules.Currency value, ProtoWriter writer) {
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteInt32((int)value, writer);
 	}
 	/// <summary>
-	/// Only 0 to 4 are accepted. Zero is a listed member, so a field read as 0 comes back as that
-	/// member, which equals default(Currency).
+	/// A field read as 0 comes back as Currency.None, which equals default(Currency).
 	/// </summary>
 	private static TrollsModel.Rules.Currency Read(TrollsModel.Rules.Currency value, ProtoReader reader) {
 		int number = reader.ReadInt32();
@@ -51,19 +48,11 @@ public sealed partial class TrollsSerializer : TypeModel {
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteInt32((int)value, writer);
 	}
-	/// <summary>
-	/// The Read cases mirror the Write cases above one for one. Keeping the two lists identical is
-	/// what lets every PushType that can be written also be read back.
-	/// </summary>
 	private static TrollsModel.Push.PushType Read(TrollsModel.Push.PushType value, ProtoReader reader) {
 		int number = reader.ReadInt32();
 		return (TrollsModel.Push.PushType)number;
 	}
 
-	/// <summary>
-	/// PushSource accepts only 0 and 1 in either direction; any other number throws on write and on
-	/// read.
-	/// </summary>
 	private static void Write(TrollsModel.Push.PushSource value, ProtoWriter writer) {
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteInt32((int)value, writer);
@@ -82,9 +71,6 @@ public sealed partial class TrollsSerializer : TypeModel {
 		return (TrollsModel.Rules.AbilityConditionType)number;
 	}
 
-	/// <summary>
-	/// Only modes 0 to 2 are accepted, both when writing and when reading.
-	/// </summary>
 	private static void Write(TrollsModel.Rules.AbilityParametersSwapLaneRule.AbilityParametersSwapLaneMode value, ProtoWriter writer) {
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteInt32((int)value, writer);
@@ -105,10 +91,6 @@ public sealed partial class TrollsSerializer : TypeModel {
 		return (TrollsModel.Rules.AchievementType)number;
 	}
 
-	/// <summary>
-	/// LevelType accepts 0 to 6. A member added past 6 must get a case here and in the Read below,
-	/// or it will throw on both sides.
-	/// </summary>
 	private static void Write(TrollsModel.Rules.LevelType value, ProtoWriter writer) {
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteInt32((int)value, writer);
@@ -127,10 +109,6 @@ public sealed partial class TrollsSerializer : TypeModel {
 		return (TrollsModel.Rules.AttackType)number;
 	}
 
-	/// <summary>
-	/// Death uses the same 0 to 6 range as LevelType, but the two lists are separate and must be
-	/// kept in step with their own enum.
-	/// </summary>
 	private static void Write(TrollsModel.Rules.Death value, ProtoWriter writer) {
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteInt32((int)value, writer);
@@ -140,9 +118,6 @@ public sealed partial class TrollsSerializer : TypeModel {
 		return (TrollsModel.Rules.Death)number;
 	}
 
-	/// <summary>
-	/// DamageType accepts only 0 to 2.
-	/// </summary>
 	private static void Write(TrollsModel.Rules.DamageType value, ProtoWriter writer) {
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteInt32((int)value, writer);
@@ -179,10 +154,6 @@ public sealed partial class TrollsSerializer : TypeModel {
 		return (TrollsModel.Rules.RowSpawnType)number;
 	}
 
-	/// <summary>
-	/// Facing accepts only 0 and 1. A Facing cast from any other int fails on write, and such a
-	/// number in stored data fails on read.
-	/// </summary>
 	private static void Write(TrollsModel.Facing value, ProtoWriter writer) {
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteInt32((int)value, writer);

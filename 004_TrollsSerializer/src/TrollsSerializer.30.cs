@@ -10,10 +10,7 @@ public sealed partial class TrollsSerializer : TypeModel
 {
     /// <summary>
     /// Reads only the varint value. The caller must already have consumed the field header. The
-    /// parameter is not used and serves only to select this overload. The wire numbers 0 to 62 are
-    /// an explicit mapping by name and do not depend on the enum's underlying values. Renumbering
-    /// or reusing a case changes how existing saved data decodes, so new members must take new
-    /// numbers.
+    /// parameter is not used and serves only to select this overload.
     /// </summary>
     private static TrollsModel.Rules.GameProgressConditionType Read(TrollsModel.Rules.GameProgressConditionType value, ProtoReader reader)
     {
@@ -24,8 +21,7 @@ public sealed partial class TrollsSerializer : TypeModel
     }
 
     /// <summary>
-    /// Writes field 1 as a varint holding the wire number mapped below. The numbers must stay
-    /// identical to those in the matching Read, or saved data decodes to a different member.
+    /// Writes field 1 as a varint holding the member's own number.
     /// </summary>
     private static void Write(TrollsModel.Rules.LevelContentType value, ProtoWriter writer)
     {
@@ -45,10 +41,6 @@ public sealed partial class TrollsSerializer : TypeModel
         return result;
     }
 
-    /// <summary>
-    /// Wire numbers 0 to 4 must match the Read below. Changing one changes the meaning of data that
-    /// has already been saved.
-    /// </summary>
     private static void Write(TrollsModel.Rules.TemplateLayer value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
@@ -56,8 +48,7 @@ public sealed partial class TrollsSerializer : TypeModel
     }
 
     /// <summary>
-    /// Expects the reader to be positioned on the value, with the header already read. Numbers
-    /// outside 0 to 4 raise an enum error.
+    /// Expects the reader to be positioned on the value, with the header already read.
     /// </summary>
     private static TrollsModel.Rules.TemplateLayer Read(TrollsModel.Rules.TemplateLayer value, ProtoReader reader)
     {
@@ -67,9 +58,6 @@ public sealed partial class TrollsSerializer : TypeModel
         return result;
     }
 
-    /// <summary>
-    /// Only two members are mapped. Any other value raises an error instead of being written.
-    /// </summary>
     private static void Write(TrollsModel.Rules.GameMode value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
@@ -77,7 +65,7 @@ public sealed partial class TrollsSerializer : TypeModel
     }
 
     /// <summary>
-    /// The header must already be consumed. Numbers other than 0 and 1 raise an enum error.
+    /// The header must already be consumed.
     /// </summary>
     private static TrollsModel.Rules.GameMode Read(TrollsModel.Rules.GameMode value, ProtoReader reader)
     {
@@ -131,8 +119,6 @@ public sealed partial class TrollsSerializer : TypeModel
             {
                 case 1:
                 {
-                    // The budget key uses the same 0 and 1 mapping as the Write overloads. Any
-                    // other number raises an enum error.
                     TrollsModel.Rules.BudgetType readKey = default(TrollsModel.Rules.BudgetType);
                     int raw = reader.ReadInt32();
                     readKey = (TrollsModel.Rules.BudgetType)raw;
@@ -181,10 +167,6 @@ public sealed partial class TrollsSerializer : TypeModel
         return pair;
     }
 
-    /// <summary>
-    /// Wire numbers 0 to 6 are paired by name with the Read below, and both sides must change
-    /// together.
-    /// </summary>
     private static void Write(TrollsModel.Rules.LootContentType value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
@@ -192,7 +174,7 @@ public sealed partial class TrollsSerializer : TypeModel
     }
 
     /// <summary>
-    /// The header must already be consumed. Numbers outside 0 to 6 raise an enum error.
+    /// The header must already be consumed.
     /// </summary>
     private static TrollsModel.Rules.LootContentType Read(TrollsModel.Rules.LootContentType value, ProtoReader reader)
     {
@@ -202,18 +184,12 @@ public sealed partial class TrollsSerializer : TypeModel
         return result;
     }
 
-    /// <summary>
-    /// The mapping is by name, so reordering the enum's members does not change the bytes written.
-    /// </summary>
     private static void Write(TrollsModel.Rules.ModifyGlobalType value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         ProtoWriter.WriteInt32((int)value, writer);
     }
 
-    /// <summary>
-    /// Numbers other than 0 and 1 raise an enum error.
-    /// </summary>
     private static TrollsModel.Rules.ModifyGlobalType Read(TrollsModel.Rules.ModifyGlobalType value, ProtoReader reader)
     {
         TrollsModel.Rules.ModifyGlobalType result = default(TrollsModel.Rules.ModifyGlobalType);
@@ -222,18 +198,12 @@ public sealed partial class TrollsSerializer : TypeModel
         return result;
     }
 
-    /// <summary>
-    /// Wire numbers must match the Read below.
-    /// </summary>
     private static void Write(TrollsModel.Rules.ObjectiveType value, ProtoWriter writer)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         ProtoWriter.WriteInt32((int)value, writer);
     }
 
-    /// <summary>
-    /// Numbers other than 0 and 1 raise an enum error.
-    /// </summary>
     private static TrollsModel.Rules.ObjectiveType Read(TrollsModel.Rules.ObjectiveType value, ProtoReader reader)
     {
         TrollsModel.Rules.ObjectiveType result = default(TrollsModel.Rules.ObjectiveType);
@@ -258,9 +228,9 @@ public sealed partial class TrollsSerializer : TypeModel
         {
             foreach (int item in values)
             {
-                // Each int gets its own header (tag 0x10) and is not packed. With key
-                // BonusIfTaggedTemplateCount and values [5, 7], the output is 08 01 10 05 10 07. A
-                // negative int is written as a 10-byte varint.
+                // Each int gets its own header (tag 0x10) and is not packed. With key Special and
+                // values [5, 7], the output is 08 01 10 05 10 07. A negative int is written as a
+                // 10-byte varint.
                 ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(item, writer);
             }
@@ -336,8 +306,7 @@ public sealed partial class TrollsSerializer : TypeModel
     }
 
     /// <summary>
-    /// Wire numbers 0 to 4 must match the Read below. Appending a new member with the next number
-    /// keeps older data readable.
+    /// Appending a new member with the next number keeps older data readable.
     /// </summary>
     private static void Write(TrollsModel.Rules.ProjectileType value, ProtoWriter writer)
     {
@@ -346,7 +315,7 @@ public sealed partial class TrollsSerializer : TypeModel
     }
 
     /// <summary>
-    /// The header must already be consumed. Numbers outside 0 to 4 raise an enum error.
+    /// The header must already be consumed.
     /// </summary>
     private static TrollsModel.Rules.ProjectileType Read(TrollsModel.Rules.ProjectileType value, ProtoReader reader)
     {

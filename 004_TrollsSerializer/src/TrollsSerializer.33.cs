@@ -491,9 +491,7 @@ public sealed partial class TrollsSerializer : TypeModel
 	}
 
 	/// <summary>
-	/// The wire number comes from this switch, not from the enum's own numeric value. Reordering
-	/// the members is harmless, but changing a number here makes older data decode to a different
-	/// member. Global is 0 and Local is 1.
+	/// The timer type goes out as its own number: Cooldown is 0 and Daily is 1.
 	/// </summary>
 	private static void Write(ServerTimerType obj, ProtoWriter dest)
 	{
@@ -503,7 +501,7 @@ public sealed partial class TrollsSerializer : TypeModel
 
 	/// <summary>
 	/// Reads only the varint payload, so the field header must already have been consumed by the
-	/// caller. Only 0 and 1 are accepted.
+	/// caller.
 	/// </summary>
 	private static ServerTimerType Read(ServerTimerType obj, ProtoReader source)
 	{
@@ -514,7 +512,7 @@ public sealed partial class TrollsSerializer : TypeModel
 
 	/// <summary>
 	/// Both key and value are value types, so both fields are always written, even when the value
-	/// is 0. For example, StageThreeStars with 50 becomes field 1 = 1 and field 2 = 50.
+	/// is 0. For example, LevelWon with 50 becomes field 1 = 1 and field 2 = 50.
 	/// </summary>
 	private static void Write(KeyValuePair<ExperienceEventType, int> obj, ProtoWriter dest)
 	{
@@ -526,9 +524,6 @@ public sealed partial class TrollsSerializer : TypeModel
 		ProtoWriter.WriteInt32(value, dest);
 	}
 
-	/// <summary>
-	/// Unlike unknown field numbers, which are skipped, an unknown event number in field 1 throws.
-	/// </summary>
 	private static KeyValuePair<ExperienceEventType, int> Read(KeyValuePair<ExperienceEventType, int> obj, ProtoReader source)
 	{
 		ExperienceEventType key = obj.Key;
@@ -540,8 +535,6 @@ public sealed partial class TrollsSerializer : TypeModel
 			{
 			case 1:
 			{
-				// 0, 1 and 2 map to StageComplete, StageThreeStars and StageNoLives, the same
-				// numbers that Write uses.
 				int num2 = source.ReadInt32();
 				key = (ExperienceEventType)num2;
 				break;
@@ -559,7 +552,7 @@ public sealed partial class TrollsSerializer : TypeModel
 	}
 
 	/// <summary>
-	/// Victory is 0 and VictoryNoSkulls is 1, and any other value throws.
+	/// TrollsLost is 0 and MojoSpent is 1.
 	/// </summary>
 	private static void Write(StarCalculationRule.StageResultType obj, ProtoWriter dest)
 	{
@@ -576,8 +569,6 @@ public sealed partial class TrollsSerializer : TypeModel
 
 	private static void Write(TargetingType obj, ProtoWriter dest)
 	{
-		// Numbers 0 to 8 follow the order of these cases. A new member needs the next free number
-		// both here and in Read, or it throws on write and fails to decode.
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		ProtoWriter.WriteInt32((int)obj, dest);
 	}
@@ -603,7 +594,7 @@ public sealed partial class TrollsSerializer : TypeModel
 	}
 
 	/// <summary>
-	/// Unlike the other enumerations, this one is written as its plain numeric value with no range
+	/// Like the other enumerations, this one is written as its plain numeric value with no range
 	/// check, so combined or unlisted values are stored as they are and no exception is raised.
 	/// </summary>
 	private static void Write(TargetingFlag obj, ProtoWriter dest)
@@ -619,9 +610,6 @@ public sealed partial class TrollsSerializer : TypeModel
 		return (TargetingFlag)source.ReadInt32();
 	}
 
-	/// <summary>
-	/// Friendly through Any are stored as 0 to 5, and Read must mirror these numbers exactly.
-	/// </summary>
 	private static void Write(TargetingSelectionType obj, ProtoWriter dest)
 	{
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
@@ -648,9 +636,6 @@ public sealed partial class TrollsSerializer : TypeModel
 		return obj;
 	}
 
-	/// <summary>
-	/// Holiday is 0, Event is 1 and WheelSpin is 2, matching Read.
-	/// </summary>
 	private static void Write(TimedContentCategory obj, ProtoWriter dest)
 	{
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);

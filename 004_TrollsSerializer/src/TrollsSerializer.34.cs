@@ -12,9 +12,6 @@ public sealed partial class TrollsSerializer : TypeModel
     // UnitEffectTriggerType
     private static void Write(UnitEffectTriggerType value, ProtoWriter dest)
     {
-        // Each member is mapped to its wire number by name, not by a cast. The numbers here are
-        // therefore the stored format, and renumbering one breaks existing data. A member with no
-        // branch throws.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         ProtoWriter.WriteInt32((Int32)value, dest);
     }
@@ -25,8 +22,6 @@ public sealed partial class TrollsSerializer : TypeModel
     /// </summary>
     private static UnitEffectTriggerType Read(UnitEffectTriggerType value, ProtoReader source)
     {
-        // This default only satisfies definite assignment. ThrowEnumException throws for an
-        // unmapped number, so the default is never returned for bad input.
         UnitEffectTriggerType newValue = default(UnitEffectTriggerType);
         Int32 num = source.ReadInt32();
         newValue = (UnitEffectTriggerType)num;
@@ -159,7 +154,6 @@ public sealed partial class TrollsSerializer : TypeModel
     // UnitSide
     private static void Write(UnitSide value, ProtoWriter dest)
     {
-        // player is 0, enemy 1 and no 2. Read must keep exactly the same numbers.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         ProtoWriter.WriteInt32((Int32)value, dest);
     }
@@ -175,15 +169,12 @@ public sealed partial class TrollsSerializer : TypeModel
     // UnitLayer
     private static void Write(UnitLayer value, ProtoWriter dest)
     {
-        // Wire numbers jump from 6 to 14 and 15, and that gap is part of the format. For example,
-        // aerialArtillery goes out as tag byte 0x08 followed by the single byte 0x0E.
+        // Numbers jump from 6 to 14 and 15. For example, Corpse goes out as tag byte 0x08 followed
+        // by the single byte 0x0E.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         ProtoWriter.WriteInt32((Int32)value, dest);
     }
 
-    /// <summary>
-    /// The numbers 7 to 13, and any above 15, have no member and throw.
-    /// </summary>
     private static UnitLayer Read(UnitLayer value, ProtoReader source)
     {
         UnitLayer newValue = default(UnitLayer);
@@ -211,8 +202,6 @@ public sealed partial class TrollsSerializer : TypeModel
     // UnlockType
     private static void Write(UnlockRule.UnlockType value, ProtoWriter dest)
     {
-        // medal is 0, prerequisites 1 and custom 2. Anything else throws before a value is
-        // written.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         ProtoWriter.WriteInt32((Int32)value, dest);
     }
@@ -220,7 +209,6 @@ public sealed partial class TrollsSerializer : TypeModel
     private static UnlockRule.UnlockType Read(UnlockRule.UnlockType value, ProtoReader source)
     {
         UnlockRule.UnlockType newValue = default(UnlockRule.UnlockType);
-        // Only 0, 1 and 2 are accepted. Any other number throws.
         Int32 num = source.ReadInt32();
         newValue = (UnlockRule.UnlockType)num;
         return newValue;
@@ -274,7 +262,6 @@ public sealed partial class TrollsSerializer : TypeModel
     // GuidePosition
     private static void Write(GuidePosition value, ProtoWriter dest)
     {
-        // Center is 0 through CenterEmpty at 3. Read must mirror these numbers one for one.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         ProtoWriter.WriteInt32((Int32)value, dest);
     }
@@ -290,15 +277,10 @@ public sealed partial class TrollsSerializer : TypeModel
     // ActionId
     private static void Write(ActionId value, ProtoWriter dest)
     {
-        // Invalid is 0, and the members run consecutively up to CloseGuide at 42. A new member
-        // needs an unused number added to both this method and Read.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         ProtoWriter.WriteInt32((Int32)value, dest);
     }
 
-    /// <summary>
-    /// This must mirror Write number for number. Anything below 0 or above 42 throws.
-    /// </summary>
     private static ActionId Read(ActionId value, ProtoReader source)
     {
         ActionId newValue = default(ActionId);
@@ -326,8 +308,6 @@ public sealed partial class TrollsSerializer : TypeModel
     // DeploymentType
     private static void Write(DeploymentType value, ProtoWriter dest)
     {
-        // Plus is 0, Normal 1 and Minus 2. These numbers, not the declaration order, define the
-        // stored value.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         ProtoWriter.WriteInt32((Int32)value, dest);
     }
@@ -335,7 +315,6 @@ public sealed partial class TrollsSerializer : TypeModel
     private static DeploymentType Read(DeploymentType value, ProtoReader source)
     {
         DeploymentType newValue = default(DeploymentType);
-        // Only 0, 1 and 2 are accepted. Any other number throws.
         Int32 num = source.ReadInt32();
         newValue = (DeploymentType)num;
         return newValue;

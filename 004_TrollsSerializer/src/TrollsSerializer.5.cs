@@ -225,8 +225,6 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
         if ((id != ((TrollsModel.Push.ActionId)(0)))) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             TrollsModel.Push.ActionId idValue = id;
-            // Only the values 0 to 5 are written. Any other ActionId, such as an integer cast to
-            // the enum, throws instead of being written.
             ProtoBuf.ProtoWriter.WriteInt32((int)idValue, writer);
         }
         TrollsModel.Rules.UpgradeType upgradeType = rule.@UpgradeType;
@@ -252,13 +250,10 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
     }
     
     /// <summary>
-    /// Reads into an existing rule when one is given, otherwise into a new one. Enum fields are
-    /// validated against the known values as they arrive.
+    /// Reads into an existing rule when one is given, otherwise into a new one.
     /// </summary>
     private static TrollsModel.Push.PushActionRule Read(TrollsModel.Push.PushActionRule rule, ProtoBuf.ProtoReader reader) {
-        // These locals hold the last decoded enum value. Every accepted case assigns one before it
-        // is stored, and unknown values throw first, so a value left over from an earlier field is
-        // never stored.
+        // These locals hold the last decoded enum value. Each is assigned before it is stored.
         TrollsModel.Push.ActionId id = default(TrollsModel.Push.ActionId);
         TrollsModel.Rules.Currency currency = default(TrollsModel.Rules.Currency);
         int num;
@@ -270,8 +265,6 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
                     rule = created;
                 }
                 int value = reader.ReadInt32();
-                // A value outside 0 to 5 throws while reading, so data holding any other ActionId
-                // number cannot be loaded by this method.
                 id = (TrollsModel.Push.ActionId)value;
                 TrollsModel.Push.ActionId readId = id;
                 rule.@Id = readId;
@@ -295,8 +288,6 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
                     rule = created;
                 }
                 int value = reader.ReadInt32();
-                // Currency accepts 0 to 4 only. A value outside that range stops the whole read
-                // with an exception, not just this field.
                 currency = (TrollsModel.Rules.Currency)value;
                 TrollsModel.Rules.Currency readCurrency = currency;
                 rule.@Currency = readCurrency;
@@ -332,8 +323,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
     }
     
     /// <summary>
-    /// Writes a PushData. The type and source enums are checked against their known values, and
-    /// UpgradeName is written only when not null.
+    /// Writes a PushData. UpgradeName is written only when not null.
     /// </summary>
     private static void Write(TrollsModel.Push.PushData data, ProtoBuf.ProtoWriter writer) {
         if (((object)(data.GetType()) != (object)(typeof(TrollsModel.Push.PushData)))) {
@@ -343,8 +333,6 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
         if ((pushType != ((TrollsModel.Push.PushType)(0)))) {
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             TrollsModel.Push.PushType typeValue = pushType;
-            // PushType accepts 0 to 7. Write and Read use the same list, so a value added on one
-            // side only breaks the round trip.
             ProtoBuf.ProtoWriter.WriteInt32((int)typeValue, writer);
         }
         TrollsModel.Push.PushSource source = data.@Source;
@@ -363,7 +351,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
     }
     
     /// <summary>
-    /// Reads a PushData. Unknown enum numbers throw, and unknown field numbers are skipped.
+    /// Reads a PushData. Unknown field numbers are skipped.
     /// </summary>
     private static TrollsModel.Push.PushData Read(TrollsModel.Push.PushData data, ProtoBuf.ProtoReader reader) {
         TrollsModel.Push.PushType pushType = default(TrollsModel.Push.PushType);
@@ -388,8 +376,6 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel {
                     ProtoBuf.ProtoReader.NoteObject(created, reader);
                     data = created;
                 }
-                // Any value other than 0 or 1 throws here and ends the read of the enclosing
-                // message.
                 int value = reader.ReadInt32();
                 source = (TrollsModel.Push.PushSource)value;
                 TrollsModel.Push.PushSource readSource = source;

@@ -282,15 +282,12 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
         
         TrollsModel.Rules.Death overrideDeath = value.OverrideDeath;
         
-        // None is the default and is omitted, so the None branch below can never run from here.
+        // Regular is the default and is omitted.
         if (overrideDeath != TrollsModel.Rules.Death.Regular)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Variant, writer);
             TrollsModel.Rules.Death death = overrideDeath;
             
-            // Each enum member is mapped to an explicit wire number instead of being cast, so
-            // reordering the C# enum does not change saved data. A member with no branch throws
-            // instead of writing an unknown number.
             ProtoBuf.ProtoWriter.WriteInt32((int)death, writer);
             
         }
@@ -299,14 +296,12 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
         
         TrollsModel.Rules.ProjectileReaction projectileReaction = value.SetProjectileReaction;
         
-        // None is the default and is omitted, so the None branch below can never run from here.
+        // None is the default and is omitted.
         if (projectileReaction != TrollsModel.Rules.ProjectileReaction.None)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Variant, writer);
             TrollsModel.Rules.ProjectileReaction reaction = projectileReaction;
             
-            // The wire numbers are pinned per member the same way as for Death. An unmapped member
-            // throws.
             ProtoBuf.ProtoWriter.WriteInt32((int)reaction, writer);
             
         }
@@ -739,11 +734,9 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
                     value = created;
                 }
                 {
-                // A wire number with no branch below throws instead of storing an undefined enum
-                // value.
                 number = reader.ReadInt32();
                 death = (TrollsModel.Rules.Death)number;}
-                // Since field 14 is only written when the value is not None, a 0 here only comes
+                // Since field 14 is only written when the value is not Regular, a 0 here only comes
                 // from payloads written by some other writer.
                 TrollsModel.Rules.Death overrideDeath = death;
 
@@ -758,7 +751,6 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
                     value = created;
                 }
                 {
-                // Same explicit mapping as Write; a number outside 0 to 3 throws.
                 number = reader.ReadInt32();
                 reaction = (TrollsModel.Rules.ProjectileReaction)number;}
                 TrollsModel.Rules.ProjectileReaction projectileReaction = reaction;

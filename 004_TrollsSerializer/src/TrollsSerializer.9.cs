@@ -141,14 +141,11 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
                     ProtoBuf.ProtoWriter.EndSubItem(token, b);
                 } }
         { TrollsModel.Rules.ColumnSpawnType cvalue = a.Column;
-                // Left is the default and is not written. Loading data without field 4 leaves
+                // Default is the default and is not written. Loading data without field 4 leaves
                 // Column untouched.
                 if (cvalue != TrollsModel.Rules.ColumnSpawnType.Default)
                 {
                     ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
-                    // Wire numbers are fixed here as Left 0, Middle 1, Right 2, independent of the
-                    // enum's own numeric values. Changing them makes earlier data load as
-                    // different columns. Any other member throws.
                     ProtoBuf.ProtoWriter.WriteInt32((int)cvalue, b);
                 } }
         { TrollsModel.Rules.RowSpawnType cvalue = a.Row;
@@ -158,7 +155,7 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
                     ProtoBuf.ProtoWriter.WriteInt32((int)cvalue, b);
                 } }
         { TrollsModel.Facing cvalue = a.Facing;
-                // L is the default and is omitted. Only R reaches the data, written as 1.
+                // Left is the default and is omitted. Only Right reaches the data, written as 1.
                 if (cvalue != TrollsModel.Facing.Left)
                 {
                     ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
@@ -205,27 +202,16 @@ public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
                         a = obj;
                     } { int cvalue = b.ReadInt32();
                          
-                        // This maps wire numbers back to members, mirroring the write switch. An
-                        // unknown number throws rather than storing an undefined enum value.
-
-                        // The mapped value is cast back only after the switch, so an out-of-range
-                        // number throws before Column changes.
                         a.Column = (TrollsModel.Rules.ColumnSpawnType)cvalue; } break; case 5: if (a == null) { var obj = (TrollsModel.Rules.ApplySpawnRule)ProtoBuf.BclHelpers.GetUninitializedObject(typeof(TrollsModel.Rules.ApplySpawnRule));
                         ProtoBuf.ProtoReader.NoteObject(obj, b);
                         a = obj;
                     } { int cvalue = b.ReadInt32();
                          
-
-                        // Front is the only row with a wire number. Any other number on load
-                        // throws before Row is assigned.
                         a.Row = (TrollsModel.Rules.RowSpawnType)cvalue; } break; case 6: if (a == null) { var obj = (TrollsModel.Rules.ApplySpawnRule)ProtoBuf.BclHelpers.GetUninitializedObject(typeof(TrollsModel.Rules.ApplySpawnRule));
                         ProtoBuf.ProtoReader.NoteObject(obj, b);
                         a = obj;
                     } { int cvalue = b.ReadInt32();
                          
-
-                        // Facing is assigned only after a known number (0 or 1) has been mapped.
-                        // Anything else throws first.
                         a.Facing = (TrollsModel.Facing)cvalue; } break; case 7: if (a == null) { var obj = (TrollsModel.Rules.ApplySpawnRule)ProtoBuf.BclHelpers.GetUninitializedObject(typeof(TrollsModel.Rules.ApplySpawnRule));
                         ProtoBuf.ProtoReader.NoteObject(obj, b);
                         a = obj;

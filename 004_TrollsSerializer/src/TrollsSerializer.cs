@@ -93,14 +93,11 @@ public sealed partial class TrollsSerializer : TypeModel
         }
         TrollsModel.AchievementData.AchievementState val;
         val = obj.State;
-        // InProgress is never written. On read, a missing field 6 leaves State at the zeroed value
+        // Available is never written. On read, a missing field 6 leaves State at the zeroed value
         // of the uninitialized object.
         if (val != TrollsModel.AchievementData.AchievementState.Available)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
-            // Wire numbers come from this switch, not from the enum's numeric values, so
-            // reordering the enum leaves the format unchanged. A member without a case here
-            // throws. Any new member needs a case both here and in Read.
             ProtoBuf.ProtoWriter.WriteInt32((int)val, writer);
         }
     }
@@ -186,7 +183,7 @@ public sealed partial class TrollsSerializer : TypeModel
     }
     /// <summary>
     /// Collections are merged into any that the passed-in object already holds, and new elements
-    /// are appended. Enum values go through the same explicit wire mapping as Write.
+    /// are appended.
     /// </summary>
     static TrollsModel.Ads.ConfigurationData Read(TrollsModel.Ads.ConfigurationData obj, ProtoBuf.ProtoReader reader)
     {
@@ -298,7 +295,7 @@ public sealed partial class TrollsSerializer : TypeModel
         return obj;
     }
     /// <summary>
-    /// Type is left out when it is ForCombat. The three strings are each left out when null, and an
+    /// Type is left out when it is Unknown. The three strings are each left out when null, and an
     /// empty string is still written.
     /// </summary>
     static void Write(TrollsModel.AppRequestData obj, ProtoBuf.ProtoWriter writer)

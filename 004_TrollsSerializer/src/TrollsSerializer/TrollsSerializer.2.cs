@@ -59,9 +59,6 @@ using TrollsModel.Rules;
             if (tmp7 != TrollsModel.Rules.UnitSide.None)
             {
                 ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
-                // Each member is mapped to a fixed wire number. Renaming or reordering UnitSide
-                // members keeps the data stable, but a new member throws until a case is added
-                // here.
                 ProtoWriter.WriteInt32((int)tmp7, dest);
             }
             var tmp8 = value.SortOrder;
@@ -75,9 +72,8 @@ using TrollsModel.Rules;
             if (tmp9 != (TrollsModel.Rules.UnitClass)0)
             {
                 ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
-                // Unlike Side and Layer, Class is not checked against known members. Whatever
-                // numeric value the enum holds is written, so changing UnitClass numbering changes
-                // the stored data.
+                // Whatever numeric value the enum holds is written, as for Side and Layer, so
+                // changing UnitClass numbering changes the stored data.
                 ProtoWriter.WriteInt32((int)tmp9, dest);
             }
             var tmp10 = value.Width;

@@ -12,7 +12,7 @@ using TrollsModel.Rules;
     private static TrollsModel.Rules.FxRule Read(TrollsModel.Rules.FxRule obj, ProtoBuf.ProtoReader reader)
     {
         // These locals persist across loop iterations, but each enum branch assigns them before
-        // storing. A value outside the enum throws instead of falling back to the earlier one.
+        // storing.
         TrollsModel.Rules.RelativeTargetingType targeting = default(TrollsModel.Rules.RelativeTargetingType);
         TrollsModel.Rules.AttachmentPoint attachment = default(TrollsModel.Rules.AttachmentPoint);
         int num;
@@ -85,15 +85,10 @@ using TrollsModel.Rules;
                                                     ProtoBuf.ProtoReader.NoteObject(fxRule3, reader);
                                                     obj = fxRule3;
                                                 }
-                                                // Wire values 0 to 8 map, in order, to Head, HandL,
-                                                // HandR, Chest, Waist, LegBL, LegBR, LegFL and
-                                                // LegFR. For example, 5 gives LegBL. Any other
-                                                // number, including negatives, throws, so a new enum
-                                                // member needs a new branch here.
                                                 num2 = reader.ReadInt32();
                                                 attachment = (TrollsModel.Rules.AttachmentPoint)num2;
                                                 // The value is copied out of the shared local so the
-                                                // property gets the value mapped in this iteration.
+                                                // property gets the value read in this iteration.
                                                 TrollsModel.Rules.AttachmentPoint attachmentPoint = attachment;
                                                 obj.AttachmentPoint = attachmentPoint;
                                             }
@@ -163,8 +158,6 @@ using TrollsModel.Rules;
                                 ProtoBuf.ProtoReader.NoteObject(fxRule8, reader);
                                 obj = fxRule8;
                             }
-                            // Wire value 0 gives Unit and 1 gives Attachment. Every other value
-                            // throws.
                             num2 = reader.ReadInt32();
                             targeting = (TrollsModel.Rules.RelativeTargetingType)num2;
                             TrollsModel.Rules.RelativeTargetingType relativeTargetingType = targeting;
