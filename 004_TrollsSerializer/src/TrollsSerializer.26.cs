@@ -222,10 +222,10 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
     }
             
         global::TrollsModel.Rules.UpgradeType UpgradeType_prop = instance.UpgradeType;
-        // None is omitted, and any other member goes out as its plain int value. The wire number
+        // Zero is omitted, and any other value goes out as its plain int value. The wire number
         // therefore follows the C# enum value, so renumbering the enum changes what existing data
         // decodes to.
-        if(UpgradeType_prop != global::TrollsModel.Rules.UpgradeType.None) {global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, dest);
+        if(UpgradeType_prop != (global::TrollsModel.Rules.UpgradeType)0) {global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32((int)UpgradeType_prop, dest);
     }
             
@@ -364,7 +364,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
                     }
                     global::TrollsModel.Rules.UpgradeType prop8;
                     // The int is cast without a range check, so an undefined number is stored as
-                    // is. The AchievementState reader, by contrast, throws on an unknown value.
+                    // is.
                     prop8 = (global::TrollsModel.Rules.UpgradeType)source.ReadInt32();
                     
                     instance.UpgradeType = prop8;
@@ -468,35 +468,19 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
     }
     
     /// <summary>
-    /// Writes the state as field 1 using the explicit numbers in this table, not the C# enum's own
-    /// values. A value outside the four members throws rather than writing something the reader
-    /// would reject.
+    /// Writes the state as field 1, as the enum's own number.
     /// </summary>
     private static void Write(global::TrollsModel.AchievementData.AchievementState value, global::ProtoBuf.ProtoWriter dest) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
-        switch(value) {
-        case global::TrollsModel.AchievementData.AchievementState.Locked: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-        case global::TrollsModel.AchievementData.AchievementState.Pending: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-        case global::TrollsModel.AchievementData.AchievementState.Unlocked: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-        case global::TrollsModel.AchievementData.AchievementState.Rewarded: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-            default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
-        }
+        global::ProtoBuf.ProtoWriter.WriteInt32((int)value, dest);
     }
     
     /// <summary>
-    /// Reads only the int, because the caller has already consumed the field header. Any number
-    /// other than 0 to 3 throws. The return after that call only gives the compiler a value on that
-    /// path.
+    /// Reads only the int, because the caller has already consumed the field header.
     /// </summary>
     private static global::TrollsModel.AchievementData.AchievementState Read(global::TrollsModel.AchievementData.AchievementState value, global::ProtoBuf.ProtoReader source) {
         int enumValue = source.ReadInt32();
-        switch(enumValue) {
-        case 0: return global::TrollsModel.AchievementData.AchievementState.Locked;
-        case 1: return global::TrollsModel.AchievementData.AchievementState.Pending;
-        case 2: return global::TrollsModel.AchievementData.AchievementState.Unlocked;
-        case 3: return global::TrollsModel.AchievementData.AchievementState.Rewarded;
-            default: source.ThrowEnumException(typeof(global::TrollsModel.AchievementData.AchievementState), enumValue); return default(global::TrollsModel.AchievementData.AchievementState);
-        }
+        return (global::TrollsModel.AchievementData.AchievementState)enumValue;
     }
     
     /// <summary>
@@ -507,18 +491,7 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
     private static void Write(global::System.Collections.Generic.KeyValuePair<global::TrollsModel.Ads.AdNetwork, int> kvp, global::ProtoBuf.ProtoWriter dest) {
         global::TrollsModel.Ads.AdNetwork key = kvp.Key;
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
-        switch(key) {
-        case global::TrollsModel.Ads.AdNetwork.Null: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Unity: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Admob: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Applovin: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Adcolony: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Facebook: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.StartApp: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Kiip: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.HyperMX: global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
-            default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, key); break;
-        }
+        global::ProtoBuf.ProtoWriter.WriteInt32((int)key, dest);
         
         int value = kvp.Value;
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
@@ -538,23 +511,9 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
         while((fieldNumber = source.ReadFieldHeader()) > 0) {
             switch(fieldNumber) {
                 case 1: 
-                    // The key arrives as a varint int and is mapped back through the same 0 to 8
-                    // table the writer uses.
+                    // The key arrives as a varint int, the network's own number.
                     int enumValue = source.ReadInt32();
-                    switch(enumValue) {
-                    case 0: key = global::TrollsModel.Ads.AdNetwork.Null; break;
-                    case 1: key = global::TrollsModel.Ads.AdNetwork.Unity; break;
-                    case 2: key = global::TrollsModel.Ads.AdNetwork.Admob; break;
-                    case 3: key = global::TrollsModel.Ads.AdNetwork.Applovin; break;
-                    case 4: key = global::TrollsModel.Ads.AdNetwork.Adcolony; break;
-                    case 5: key = global::TrollsModel.Ads.AdNetwork.Facebook; break;
-                    case 6: key = global::TrollsModel.Ads.AdNetwork.StartApp; break;
-                    case 7: key = global::TrollsModel.Ads.AdNetwork.Kiip; break;
-                    case 8: key = global::TrollsModel.Ads.AdNetwork.HyperMX; break;
-                        // An unknown network number throws. If the key field repeats, the last
-                        // valid value wins.
-                        default: source.ThrowEnumException(typeof(global::TrollsModel.Ads.AdNetwork), enumValue); break;
-                    }
+                    key = (global::TrollsModel.Ads.AdNetwork)enumValue;
                     break;
                 case 2: 
                     // If the value field repeats, the last one wins.
@@ -570,67 +529,33 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel {
     }
     
     /// <summary>
-    /// Standalone AdNetwork writer using the same 0 to 8 table as the dictionary key. The two
-    /// tables must change together, or keys and plain values will decode differently.
+    /// Standalone AdNetwork writer. The network goes out as its own number, as the dictionary key
+    /// does.
     /// </summary>
     private static void Write(global::TrollsModel.Ads.AdNetwork value, global::ProtoBuf.ProtoWriter dest) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
-        switch(value) {
-        case global::TrollsModel.Ads.AdNetwork.Null: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Unity: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Admob: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Applovin: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Adcolony: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Facebook: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.StartApp: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.Kiip: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
-        case global::TrollsModel.Ads.AdNetwork.HyperMX: global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
-            default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
-        }
+        global::ProtoBuf.ProtoWriter.WriteInt32((int)value, dest);
     }
     
     /// <summary>
-    /// Reads only the int that follows a header the caller has already consumed. Numbers outside 0
-    /// to 8 throw.
+    /// Reads only the int that follows a header the caller has already consumed.
     /// </summary>
     private static global::TrollsModel.Ads.AdNetwork Read(global::TrollsModel.Ads.AdNetwork value, global::ProtoBuf.ProtoReader source) {
         int enumValue = source.ReadInt32();
-        switch(enumValue) {
-        case 0: return global::TrollsModel.Ads.AdNetwork.Null;
-        case 1: return global::TrollsModel.Ads.AdNetwork.Unity;
-        case 2: return global::TrollsModel.Ads.AdNetwork.Admob;
-        case 3: return global::TrollsModel.Ads.AdNetwork.Applovin;
-        case 4: return global::TrollsModel.Ads.AdNetwork.Adcolony;
-        case 5: return global::TrollsModel.Ads.AdNetwork.Facebook;
-        case 6: return global::TrollsModel.Ads.AdNetwork.StartApp;
-        case 7: return global::TrollsModel.Ads.AdNetwork.Kiip;
-        case 8: return global::TrollsModel.Ads.AdNetwork.HyperMX;
-            default: source.ThrowEnumException(typeof(global::TrollsModel.Ads.AdNetwork), enumValue); return default(global::TrollsModel.Ads.AdNetwork);
-        }
+        return (global::TrollsModel.Ads.AdNetwork)enumValue;
     }
     
     /// <summary>
-    /// AppRequestType has two wire values, 0 and 1. Any other value throws when written.
+    /// AppRequestType is written as its own number.
     /// </summary>
     private static void Write(global::TrollsModel.AppRequestData.AppRequestType value, global::ProtoBuf.ProtoWriter dest) {
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
-        switch(value) {
-        case global::TrollsModel.AppRequestData.AppRequestType.Null: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-        case global::TrollsModel.AppRequestData.AppRequestType.Reconnect: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-            default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
-        }
+        global::ProtoBuf.ProtoWriter.WriteInt32((int)value, dest);
     }
     
-    /// <summary>
-    /// Values other than 0 and 1 throw on read.
-    /// </summary>
     private static global::TrollsModel.AppRequestData.AppRequestType Read(global::TrollsModel.AppRequestData.AppRequestType value, global::ProtoBuf.ProtoReader source) {
         int enumValue = source.ReadInt32();
-        switch(enumValue) {
-        case 0: return global::TrollsModel.AppRequestData.AppRequestType.Null;
-        case 1: return global::TrollsModel.AppRequestData.AppRequestType.Reconnect;
-            default: source.ThrowEnumException(typeof(global::TrollsModel.AppRequestData.AppRequestType), enumValue); return default(global::TrollsModel.AppRequestData.AppRequestType);
-        }
+        return (global::TrollsModel.AppRequestData.AppRequestType)enumValue;
     }
     
     /// <summary>

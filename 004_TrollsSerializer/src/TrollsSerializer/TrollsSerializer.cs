@@ -1,14 +1,6 @@
 using TrollsModel;
-using TrollsModel.Companion;
-using TrollsModel.Puzzles;
-using TrollsModel.Puzzles.Review;
-using TrollsModel.Puzzles.SecondSentence;
 using TrollsModel.Rules;
-using TrollsModel.Words;
-using Helpers;
 
-namespace TrollsSerializer
-{
 	public sealed partial class TrollsSerializer : ProtoBuf.Meta.TypeModel
 	{
     /// <summary>
@@ -20,7 +12,7 @@ namespace TrollsSerializer
     private static TrollsModel.Rules.FxRule Read(TrollsModel.Rules.FxRule obj, ProtoBuf.ProtoReader reader)
     {
         // These locals persist across loop iterations, but each enum branch assigns them before
-        // storing. A value outside the enum throws instead of falling back to the earlier one.
+        // storing.
         TrollsModel.Rules.RelativeTargetingType targeting = default(TrollsModel.Rules.RelativeTargetingType);
         TrollsModel.Rules.AttachmentPoint attachment = default(TrollsModel.Rules.AttachmentPoint);
         int num;
@@ -93,81 +85,10 @@ namespace TrollsSerializer
                                                     ProtoBuf.ProtoReader.NoteObject(fxRule3, reader);
                                                     obj = fxRule3;
                                                 }
-                                                // Wire values 0 to 8 map, in order, to Head, HandL,
-                                                // HandR, Chest, Waist, LegBL, LegBR, LegFL and
-                                                // LegFR. For example, 5 gives LegBL. Any other
-                                                // number, including negatives, throws, so a new enum
-                                                // member needs a new branch here.
                                                 num2 = reader.ReadInt32();
-                                                if (num2 != 0)
-                                                {
-                                                    if (num2 != 1)
-                                                    {
-                                                        if (num2 != 2)
-                                                        {
-                                                            if (num2 != 3)
-                                                            {
-                                                                if (num2 != 4)
-                                                                {
-                                                                    if (num2 != 5)
-                                                                    {
-                                                                        if (num2 != 6)
-                                                                        {
-                                                                            if (num2 != 7)
-                                                                            {
-                                                                                if (num2 != 8)
-                                                                                {
-                                                                                    // protobuf-net raises a ProtoException here, so the
-                                                                                    // assignment below is not reached with an unmapped
-                                                                                    // value.
-                                                                                    reader.ThrowEnumException(typeof(TrollsModel.Rules.AttachmentPoint), num2);
-                                                                                }
-                                                                                else
-                                                                                {
-                                                                                    attachment = TrollsModel.Rules.AttachmentPoint.LegFR;
-                                                                                }
-                                                                            }
-                                                                            else
-                                                                            {
-                                                                                attachment = TrollsModel.Rules.AttachmentPoint.LegFL;
-                                                                            }
-                                                                        }
-                                                                        else
-                                                                        {
-                                                                            attachment = TrollsModel.Rules.AttachmentPoint.LegBR;
-                                                                        }
-                                                                    }
-                                                                    else
-                                                                    {
-                                                                        attachment = TrollsModel.Rules.AttachmentPoint.LegBL;
-                                                                    }
-                                                                }
-                                                                else
-                                                                {
-                                                                    attachment = TrollsModel.Rules.AttachmentPoint.Waist;
-                                                                }
-                                                            }
-                                                            else
-                                                            {
-                                                                attachment = TrollsModel.Rules.AttachmentPoint.Chest;
-                                                            }
-                                                        }
-                                                        else
-                                                        {
-                                                            attachment = TrollsModel.Rules.AttachmentPoint.HandR;
-                                                        }
-                                                    }
-                                                    else
-                                                    {
-                                                        attachment = TrollsModel.Rules.AttachmentPoint.HandL;
-                                                    }
-                                                }
-                                                else
-                                                {
-                                                    attachment = TrollsModel.Rules.AttachmentPoint.Head;
-                                                }
+                                                attachment = (TrollsModel.Rules.AttachmentPoint)num2;
                                                 // The value is copied out of the shared local so the
-                                                // property gets the value mapped in this iteration.
+                                                // property gets the value read in this iteration.
                                                 TrollsModel.Rules.AttachmentPoint attachmentPoint = attachment;
                                                 obj.AttachmentPoint = attachmentPoint;
                                             }
@@ -237,26 +158,8 @@ namespace TrollsSerializer
                                 ProtoBuf.ProtoReader.NoteObject(fxRule8, reader);
                                 obj = fxRule8;
                             }
-                            // Wire value 0 gives Unit and 1 gives Attachment. Every other value
-                            // throws.
                             num2 = reader.ReadInt32();
-                            if (num2 != 0)
-                            {
-                                if (num2 != 1)
-                                {
-                                    // This throws, so CenterAt is never set from an unrecognised
-                                    // number.
-                                    reader.ThrowEnumException(typeof(TrollsModel.Rules.RelativeTargetingType), num2);
-                                }
-                                else
-                                {
-                                    targeting = TrollsModel.Rules.RelativeTargetingType.Attachment;
-                                }
-                            }
-                            else
-                            {
-                                targeting = TrollsModel.Rules.RelativeTargetingType.Unit;
-                            }
+                            targeting = (TrollsModel.Rules.RelativeTargetingType)num2;
                             TrollsModel.Rules.RelativeTargetingType relativeTargetingType = targeting;
                             obj.CenterAt = relativeTargetingType;
                         }
@@ -318,4 +221,3 @@ namespace TrollsSerializer
         return obj;
     }
 	}
-}
