@@ -4,9 +4,12 @@ namespace UnityEngine.EventSystems
 {
     public abstract class AbstractEventData
     {
-        public bool used { get; private set; }
-
-        public void Use() { used = true; }
+        /// <summary>
+        /// Marks the event handled; nothing passes it on here anyway.
+        /// </summary>
+        public void Use()
+        {
+        }
     }
 
     public class BaseEventData : AbstractEventData

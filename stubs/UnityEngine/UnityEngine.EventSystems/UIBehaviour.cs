@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.EventSystems.UIBehaviour: the base of the UI components, whose messages
-// (Awake, OnEnable, Start, OnDisable, OnDestroy) subclasses override; the loop calls them by name.
+// (Awake, OnEnable, Start) subclasses override; the loop calls them by name.
 namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour
@@ -13,14 +13,6 @@ namespace UnityEngine.EventSystems
         }
 
         protected virtual void Start()
-        {
-        }
-
-        protected virtual void OnDisable()
-        {
-        }
-
-        protected virtual void OnDestroy()
         {
         }
 

@@ -17,13 +17,13 @@ namespace UnityEngine.Events
 
         private List<Delegate> Listeners { get { return listeners ?? (listeners = new List<Delegate>()); } }
 
-        protected void Add(Delegate listener) { Listeners.Add(listener); }
-        protected void Remove(Delegate listener) { Listeners.Remove(listener); }
+        internal void Add(Delegate listener) { Listeners.Add(listener); }
+        internal void Remove(Delegate listener) { Listeners.Remove(listener); }
 
         public void RemoveAllListeners() { Listeners.Clear(); }
 
         // A copy, so listeners may add or remove listeners while being called.
-        protected Delegate[] Snapshot() { return Listeners.ToArray(); }
+        internal Delegate[] Snapshot() { return Listeners.ToArray(); }
     }
 
     [Serializable]

@@ -3,7 +3,6 @@
 // puts in what the scene holds; then the returned operation is done. Single mode first destroys the
 // objects of the loaded scenes (not those kept by DontDestroyOnLoad) and makes the new scene active.
 // At the start the active scene is EngineLoop.FirstScene.
-using System.IO;
 using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
@@ -18,19 +17,14 @@ namespace UnityEngine.SceneManagement
     {
         internal int handle;
         private string scenePath;
-        private int index;
 
-        internal Scene(int handle, string path, int buildIndex)
+        internal Scene(int handle, string path)
         {
             this.handle = handle;
             scenePath = path;
-            index = buildIndex;
         }
 
         public string path { get { return scenePath ?? string.Empty; } }
-        public string name { get { return Path.GetFileNameWithoutExtension(path); } }
-        public int buildIndex { get { return index; } }
-        public bool isLoaded { get { return handle != 0; } }
     }
 
     public static class SceneManager
@@ -46,24 +40,25 @@ namespace UnityEngine.SceneManagement
         {
             if (active.handle == 0)
             {
-                active = new Scene(++lastHandle, EngineLoop.FirstScene, 0);
+                active = new Scene(++lastHandle, EngineLoop.FirstScene);
             }
             return active;
         }
 
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Load(sceneName, mode); }
 
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Load(sceneName, -1, mode); }
+        /// <summary>
+        /// Scenes have no build list here: the scene loaded has no path.
+        /// </summary>
+        public static void LoadScene(int sceneBuildIndex) { Load(string.Empty, LoadSceneMode.Single); }
 
-        public static void LoadScene(int sceneBuildIndex) { Load(string.Empty, sceneBuildIndex, LoadSceneMode.Single); }
-
-        private static AsyncOperation Load(string path, int buildIndex, LoadSceneMode mode)
+        private static AsyncOperation Load(string path, LoadSceneMode mode)
         {
             var operation = new AsyncOperation();
             EngineLoop.NextFrame(() =>
             {
                 GetActiveScene();
-                var scene = new Scene(++lastHandle, path, buildIndex);
+                var scene = new Scene(++lastHandle, path);
                 if (mode == LoadSceneMode.Single)
                 {
                     foreach (GameObject go in EngineLoop.SceneObjects())

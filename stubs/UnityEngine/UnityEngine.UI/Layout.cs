@@ -10,8 +10,8 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public abstract class LayoutGroup : UIBehaviour
     {
-        [SerializeField] protected RectOffset m_Padding = new RectOffset();
-        [SerializeField] protected TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
+        [SerializeField] private RectOffset m_Padding = new RectOffset();
+        [SerializeField] private TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
 
         private readonly List<RectTransform> m_RectChildren = new List<RectTransform>();
         private Vector2 m_TotalMinSize;
@@ -22,12 +22,6 @@ namespace UnityEngine.UI
         {
             get { return m_Padding; }
             set { SetProperty(ref m_Padding, value); }
-        }
-
-        public TextAnchor childAlignment
-        {
-            get { return m_ChildAlignment; }
-            set { SetProperty(ref m_ChildAlignment, value); }
         }
 
         protected RectTransform rectTransform { get { return (RectTransform)transform; } }
@@ -73,7 +67,7 @@ namespace UnityEngine.UI
         {
             float requiredSpace = requiredSpaceWithoutPadding + (axis == 0 ? padding.horizontal : padding.vertical);
             float surplus = rectTransform.rect.size[axis] - requiredSpace;
-            float alignment = axis == 0 ? ((int)childAlignment % 3) * 0.5f : ((int)childAlignment / 3) * 0.5f;
+            float alignment = axis == 0 ? ((int)m_ChildAlignment % 3) * 0.5f : ((int)m_ChildAlignment / 3) * 0.5f;
             return (axis == 0 ? padding.left : padding.top) + surplus * alignment;
         }
 

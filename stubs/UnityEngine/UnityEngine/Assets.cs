@@ -11,13 +11,8 @@ namespace UnityEngine
     {
         private readonly byte[] data;
 
-        public TextAsset() : this(string.Empty)
+        internal TextAsset() : this(new byte[0])
         {
-        }
-
-        public TextAsset(string text)
-        {
-            data = Encoding.UTF8.GetBytes(text);
         }
 
         internal TextAsset(byte[] bytes)
@@ -38,8 +33,6 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(data, skip, data.Length - skip);
             }
         }
-
-        public override string ToString() { return text; }
     }
 
     public class Texture : Object

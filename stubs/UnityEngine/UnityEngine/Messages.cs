@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         private const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        private static readonly Dictionary<string, MethodInfo> cache = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<(Type, string, int), MethodInfo> cache = new Dictionary<(Type, string, int), MethodInfo>();
 
         /// <summary>
         /// The method with that name and parameter count, searched from the script's own class up to
@@ -20,7 +20,7 @@ namespace UnityEngine
         /// </summary>
         internal static MethodInfo Find(Type type, string name, int parameterCount)
         {
-            string key = type.AssemblyQualifiedName + "|" + name + "|" + parameterCount;
+            var key = (type, name, parameterCount);
             MethodInfo found;
             if (cache.TryGetValue(key, out found))
             {

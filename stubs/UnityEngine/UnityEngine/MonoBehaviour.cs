@@ -16,26 +16,22 @@ namespace UnityEngine
 
         public static void print(object message) { Debug.Log(message); }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
-
         /// <summary>
-        /// Calls the named method (any visibility), which returns the IEnumerator to run.
+        /// Calls the named parameterless method (any visibility), which returns the IEnumerator to
+        /// run.
         /// </summary>
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName)
         {
-            MethodInfo method = Messages.Find(GetType(), methodName, value == null ? 0 : 1);
+            MethodInfo method = Messages.Find(GetType(), methodName, 0);
             if (method == null)
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started: no such method on " + GetType().Name + ".");
                 return null;
             }
-            object[] args = method.GetParameters().Length == 0 ? null : new[] { value };
-            return StartCoroutine(Messages.Invoke(this, method, args) as IEnumerator, methodName);
+            return StartCoroutine(Messages.Invoke(this, method, null) as IEnumerator);
         }
 
-        private Coroutine StartCoroutine(IEnumerator routine, string methodName)
+        public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null)
             {
@@ -47,15 +43,13 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
-            var coroutine = new Coroutine(this, routine, methodName);
+            var coroutine = new Coroutine(this, routine);
             EngineLoop.AddCoroutine(coroutine);
             coroutine.Advance();
             return coroutine;
         }
 
-        public void StopCoroutine(IEnumerator routine) { EngineLoop.StopCoroutines(this, c => c.routine == routine); }
         public void StopCoroutine(Coroutine routine) { EngineLoop.StopCoroutines(this, c => c == routine); }
-        public void StopCoroutine(string methodName) { EngineLoop.StopCoroutines(this, c => c.methodName == methodName); }
         public void StopAllCoroutines() { EngineLoop.StopCoroutines(this, c => true); }
 
         /// <summary>

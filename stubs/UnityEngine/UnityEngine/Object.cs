@@ -25,8 +25,6 @@ namespace UnityEngine
         internal virtual string GetName() { return objectName; }
         internal virtual void SetName(string value) { objectName = value; }
 
-        public int GetInstanceID() { return instanceId; }
-
         // A member-wise copy with its own identity (Instantiate of an asset).
         internal Object ShallowCopy()
         {
@@ -89,8 +87,6 @@ namespace UnityEngine
                 Lifecycle.DestroyNow(obj);
             }
         }
-
-        public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
 
         public static void DontDestroyOnLoad(Object target)
         {

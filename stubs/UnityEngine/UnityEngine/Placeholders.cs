@@ -5,7 +5,6 @@
 // List of engine objects. Fields of the game's own types stay null. EngineLoop.Placeholders turns
 // this off.
 using System;
-using System.Collections;
 using System.Reflection;
 
 namespace UnityEngine

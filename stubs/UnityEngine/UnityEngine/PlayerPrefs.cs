@@ -29,12 +29,10 @@ namespace UnityEngine
         // Reads the file again on next use (EngineLoop.Reset).
         internal static void Forget() { values = null; }
 
-        public static string GetString(string key) { return GetString(key, string.Empty); }
-
-        public static string GetString(string key, string defaultValue)
+        public static string GetString(string key)
         {
             string value;
-            return Values.TryGetValue(key, out value) ? value : defaultValue;
+            return Values.TryGetValue(key, out value) ? value : string.Empty;
         }
 
         public static void SetString(string key, string value)

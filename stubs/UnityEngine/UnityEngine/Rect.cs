@@ -29,11 +29,7 @@ namespace UnityEngine
         public float width { get { return m_Width; } set { m_Width = value; } }
         public float height { get { return m_Height; } set { m_Height = value; } }
 
-        public Vector2 position
-        {
-            get { return new Vector2(m_XMin, m_YMin); }
-            set { m_XMin = value.x; m_YMin = value.y; }
-        }
+        public Vector2 position { get { return new Vector2(m_XMin, m_YMin); } }
 
         public Vector2 size
         {
@@ -47,17 +43,9 @@ namespace UnityEngine
             set { m_XMin = value.x - m_Width / 2f; m_YMin = value.y - m_Height / 2f; }
         }
 
-        public Vector2 min
-        {
-            get { return new Vector2(xMin, yMin); }
-            set { xMin = value.x; yMin = value.y; }
-        }
+        public Vector2 min { get { return new Vector2(xMin, yMin); } }
 
-        public Vector2 max
-        {
-            get { return new Vector2(xMax, yMax); }
-            set { xMax = value.x; yMax = value.y; }
-        }
+        public Vector2 max { get { return new Vector2(xMax, yMax); } }
 
         /// <summary>
         /// Moving an edge keeps the opposite edge in place.
@@ -96,8 +84,6 @@ namespace UnityEngine
                 && point.y >= Math.Min(yMin, yMax) && point.y < Math.Max(yMin, yMax);
         }
 
-        public bool Contains(Vector3 point) { return Contains(new Vector2(point.x, point.y)); }
-
         public bool Overlaps(Rect other)
         {
             Rect a = Normalized(this);
@@ -109,16 +95,6 @@ namespace UnityEngine
         {
             return new Rect(Math.Min(r.xMin, r.xMax), Math.Min(r.yMin, r.yMax), Math.Abs(r.width), Math.Abs(r.height));
         }
-
-        public static bool operator ==(Rect a, Rect b)
-        {
-            return a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height;
-        }
-
-        public static bool operator !=(Rect a, Rect b) { return !(a == b); }
-
-        public override bool Equals(object other) { return other is Rect && this == (Rect)other; }
-        public override int GetHashCode() { return x.GetHashCode() ^ (width.GetHashCode() << 2) ^ (y.GetHashCode() >> 2) ^ (height.GetHashCode() >> 1); }
 
         public override string ToString()
         {
@@ -133,18 +109,6 @@ namespace UnityEngine
         [SerializeField] private int m_Right;
         [SerializeField] private int m_Top;
         [SerializeField] private int m_Bottom;
-
-        public RectOffset()
-        {
-        }
-
-        public RectOffset(int left, int right, int top, int bottom)
-        {
-            m_Left = left;
-            m_Right = right;
-            m_Top = top;
-            m_Bottom = bottom;
-        }
 
         public int left { get { return m_Left; } set { m_Left = value; } }
         public int right { get { return m_Right; } set { m_Right = value; } }

@@ -6,7 +6,6 @@ namespace UnityEngine
     {
         public static float time { get { return (float)EngineLoop.ScaledTime; } }
         public static float deltaTime { get { return EngineLoop.DeltaTime; } }
-        public static float unscaledTime { get { return (float)EngineLoop.UnscaledTime; } }
         public static float unscaledDeltaTime { get { return EngineLoop.UnscaledDeltaTime; } }
         public static float realtimeSinceStartup { get { return (float)EngineLoop.UnscaledTime; } }
         public static int frameCount { get { return EngineLoop.FrameCount; } }

@@ -150,8 +150,6 @@ namespace UnityEngine
             hasChanged = true;
         }
 
-        public int GetSiblingIndex() { return parentTransform != null ? parentTransform.Children.IndexOf(this) : 0; }
-
         public void SetSiblingIndex(int index)
         {
             if (parentTransform == null)
@@ -184,12 +182,6 @@ namespace UnityEngine
             set { localScaleValue = value; hasChanged = true; }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return localRotationValue.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 position
         {
             get { return parentTransform != null ? parentTransform.TransformPoint(localPositionValue) : localPositionValue; }
@@ -205,7 +197,7 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
+            set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
         }
 
         public Vector3 lossyScale
@@ -214,7 +206,6 @@ namespace UnityEngine
         }
 
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         /// <summary>
         /// Local space of this transform to world space.
@@ -234,14 +225,12 @@ namespace UnityEngine
 
         private static float Divide(float a, float b) { return b != 0f ? a / b : 0f; }
 
-        public void Translate(Vector3 translation) { position += rotation * translation; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
+        public void Translate(float x, float y, float z) { position += rotation * new Vector3(x, y, z); }
 
         /// <summary>
         /// Turns by the Euler angles (degrees) about the object's own axes.
         /// </summary>
-        public void Rotate(Vector3 eulers) { localRotation = localRotationValue * Quaternion.Euler(eulers); }
-        public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
+        public void Rotate(Vector3 eulers) { localRotation = localRotationValue * Quaternion.Euler(eulers.x, eulers.y, eulers.z); }
 
         // Gives the object a RectTransform in place of its Transform, keeping the hierarchy and values.
         internal static void MakeRect(GameObject go)
