@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
+using Db = Brimedor.Db;
 
 /// <summary>
 /// Joins shared mail content with the player's own read and collected state, which may be missing.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 using Brimedor.Db;
+using Db = Brimedor.Db;
 using UnityEngine;
 
 public class Mailbox : Singleton<Mailbox>
