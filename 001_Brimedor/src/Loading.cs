@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Facebook.Unity;
-using GameLogStructures;
 using JetBrains.Annotations;
 using Brimedor;
 using Polyglot;

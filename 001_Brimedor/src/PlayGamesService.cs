@@ -1,5 +1,4 @@
 using System;
-using Core;
 using UnityEngine;
 
 public class PlayGamesService : Singleton<PlayGamesService>

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using Core;
 using JetBrains.Annotations;
 using UnityEngine;
 using TrollsModel.Rules;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Core;
 using JetBrains.Annotations;
 using TrollsModel.Rules;
 using UnityEngine;
