@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Brimedor.Db;
 
-using Brimedor.Village.Achievements;
 using Brimedor.Village.UI;
 using UnityEngine;
 using UnityEngine.EventSystems;
