@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using TrollsModel.Rules;
 
 /// <summary>
 /// Lookups and searches over lists, arrays and dictionaries.
@@ -148,5 +149,20 @@ public static class CollectionExtension
         }
         item = default(T);
         return false;
+    }
+
+    /// <summary>
+    /// The first item of a list of upgrades with that upgrade name, or the default when none has it.
+    /// </summary>
+    public static T TryGetValue<T>(this IEnumerable<T> collection, string upgradeName) where T : IUpgradeName
+    {
+        foreach (T item in collection)
+        {
+            if (item.UpgradeName == upgradeName)
+            {
+                return item;
+            }
+        }
+        return default(T);
     }
 }
