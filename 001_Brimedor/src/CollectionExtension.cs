@@ -11,9 +11,16 @@ public static class CollectionExtension
     /// </summary>
     public static TValue TryGetValue<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key)
     {
+        return dictionary.TryGetValue(key, default(TValue));
+    }
+
+    /// <summary>
+    /// The value under key, or defaultValue when there is none.
+    /// </summary>
+    public static TValue TryGetValue<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue defaultValue)
+    {
         TValue value;
-        dictionary.TryGetValue(key, out value);
-        return value;
+        return dictionary.TryGetValue(key, out value) ? value : defaultValue;
     }
 
     public static void AddOrUpdate<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue value)
