@@ -63,7 +63,7 @@ public class Rules : ServiceSingleton<Rules>
     public const int RuleVersion = 9;
 
     /// <summary>
-    /// Moves None -&gt; Loading -&gt; Loaded exactly once; nothing here resets it, so rules load
+    /// Moves NotLoaded -&gt; Loading -&gt; Loaded exactly once; nothing here resets it, so rules load
     /// only once per run.
     /// </summary>
     public static LoadedState State { get; private set; }
@@ -183,7 +183,7 @@ public class Rules : ServiceSingleton<Rules>
         if(State != LoadedState.NotLoaded)
             return;
 
-        // Set before loading so a nested call during loading sees a non-None state and returns.
+        // Set before loading so a nested call during loading sees a state other than NotLoaded and returns.
         State = LoadedState.Loading;
 
         // Each set loads independently and failures are swallowed, so the order only matters if a
