@@ -84,8 +84,8 @@ public class SerializerTests
         var units = new RuleDictionary<UnitRule>
         {
             { "viking", new UnitRule { Side = UnitSide.Enemy, Layer = UnitLayer.Corpse, Class = UnitClass.Elite | UnitClass.Boss } },
-            // A member appended to 003's enum later is only a new number: it passes unchanged.
-            { "later", new UnitRule { Side = (UnitSide)3 } },
+            // Neutral was appended to 003's enum for 001: it is only a new number and passes unchanged.
+            { "later", new UnitRule { Side = UnitSide.Neutral } },
         };
 
         var bytes = Bytes(Serializer, units);
@@ -94,7 +94,7 @@ public class SerializerTests
         Assert.Equal(UnitSide.Enemy, read["viking"].Side);
         Assert.Equal(UnitLayer.Corpse, read["viking"].Layer);
         Assert.Equal(UnitClass.Elite | UnitClass.Boss, read["viking"].Class);
-        Assert.Equal((UnitSide)3, read["later"].Side);
+        Assert.Equal(UnitSide.Neutral, read["later"].Side);
     }
 
     /// <summary>

@@ -71,7 +71,7 @@ public class ChallengeEntry : BehaviourExt
 		description.Key = Challenge.DescLocalizationKey;
 
 		LevelRule nextLevel = GetFirstUnplayedLevel();
-		Template levelInfo = nextLevel != null ? Singleton<Templates.Templates>.Instance.GenerateLevelInfo(nextLevel) : null; 
+		Template levelInfo = nextLevel != null ? Singleton<Templates>.Instance.GenerateLevelInfo(nextLevel) : null; 
 
 		// Reward shown as zero and set at once, so no count animation plays.
 		reward.UpdateTickets(0);
