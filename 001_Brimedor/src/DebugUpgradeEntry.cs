@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using TrollsModel.Rules;
 
 public class DebugUpgradeEntry : BehaviourExt
 {

@@ -93,7 +93,7 @@ public static class PlayerEntityService
 		return false;
 	}
 
-	public static bool IsAnyCategory(UpgradeRule upgradeRule, string[] categories)
+	public static bool IsAnyCategory(this UpgradeRule upgradeRule, string[] categories)
 	{
 		switch (upgradeRule.Type)
 		{

@@ -81,7 +81,7 @@ public class PopupService : ServiceSingleton<PopupService>
 		SceneService.LoadDialogPopup(dialogPopupContext, null, null);
 	}
 
-	public void ShowSystemPopup(string titleText, string descriptionText, UnityAction<string> callback, string[] buttons)
+	public void ShowSystemPopup(string titleText, string descriptionText, UnityAction<string> callback, params string[] buttons)
 	{
 		SystemPopupContext ctx = new SystemPopupContext(titleText, descriptionText, callback, buttons);
 		SceneService.LoadSystemPopup(ctx, null, null);
