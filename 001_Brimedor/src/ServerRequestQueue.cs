@@ -15,6 +15,7 @@ public static class ServerRequestQueue
     private const float RetryDelay = 2f;
 
     private static readonly List<QueuedRequest> Queue = new List<QueuedRequest>();
+    private static MonoBehaviour runner;
     private static bool running;
     private static bool serverAvailable = true;
 
@@ -42,10 +43,12 @@ public static class ServerRequestQueue
         entry.Callbacks.Add(callback);
         Queue.Add(entry);
 
-        if (!running)
+        // A destroyed runner took the sending coroutine with it; a new one sends the rest.
+        if (!running || !runner)
         {
             running = true;
-            AbstractManager.coroutineSurrogate.StartCoroutine(Run());
+            runner = AbstractManager.coroutineSurrogate;
+            runner.StartCoroutine(Run());
         }
     }
 
