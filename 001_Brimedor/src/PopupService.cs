@@ -1,11 +1,11 @@
 using Brimedor;
 using Brimedor.Campaign;
-using Brimedor.DialogPopup;
-using Brimedor.LastResort;
-using Brimedor.SystemPopup;
+using static Brimedor.DialogPopup;
+using static Brimedor.LastResort;
+using static Brimedor.SystemPopup;
 using Brimedor.Village;
 using Brimedor.Village.UI;
-using Brimedor.XPReward;
+using static Brimedor.XPReward;
 using Polyglot;
 using System;
 using TrollsModel;
@@ -98,7 +98,7 @@ public class PopupService : ServiceSingleton<PopupService>
 		case Currency.Supply:
 			ShowCantAffordSupplyPopup(cost, finishSuccess, camera);
 			break;
-		case Currency.Gem:
+		case Currency.Gems:
 			ShowCantAffordGemsPopup(cost);
 			break;
 		}

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using Brimedor;
 using Prime31;
-using Log = TrollsShared.Log;
 using TrollsModel;
 
 // Encapsulates the platform specific code (external scripting interface and apple specific stuff)

@@ -5,6 +5,7 @@ using Brimedor;
 using Brimedor.Village;
 using Brimedor.Village.UI;
 using Polyglot;
+using TrollsModel;
 using TrollsModel.Rules;
 using UnityEngine;
 using UnityEngine.Events;
@@ -221,7 +222,7 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 		// info, upgrade, barracks and wizard tower stay hidden.
 		bool anyUpgrade = upgradeData.Level > 0;
 		this.barracksButton.SetActive(anyUpgrade && upgradeType == UpgradeType.Unit);
-		this.wizardTowerButton.SetActive(anyUpgrade && upgradeType == UpgradeType.WizardTower);
+		this.wizardTowerButton.SetActive(anyUpgrade && upgradeType == UpgradeType.Spell);
 		this.infoButton.SetActive(!isMinigameBuilding && anyUpgrade);
 		this.upgradeButton.SetActive(!isMinigameBuilding && EntityPanel<UpgradePanel>.CanOpen(this.VillageEntity) && upgradeData.Level > 0);
 		this.buildButton.SetActive(upgradeData.Level <= 0);
@@ -270,7 +271,7 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 				Upgrades.Instance.UpgradeLevel(levelRule.RequiresUpgrade) >= levelRule.RequiresLevel && // Requires correct upgrade.
 				Warchief.WarchiefLevel >= levelRule.RequiresWarchiefLevel && // Requires correct warchief level.
 				Currencies.Get(Currency.Gold) >= levelRule.GoldCost && // Requires correct gold amount.
-				!(Currencies.Get(Currency.Gem) < levelRule.GemCost); // Requires correct gem amount.
+				!(Currencies.Get(Currency.Gems) < levelRule.GemCost); // Requires correct gem amount.
         }
 		return canUpgradeBuilding;
 	}
@@ -295,7 +296,7 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 				if (Upgrades.Instance.UpgradeLevel(levelRule.RequiresUpgrade) >= levelRule.RequiresLevel &&
 					Warchief.WarchiefLevel >= levelRule.RequiresWarchiefLevel &&
 					Currencies.Get(Currency.Gold) >= levelRule.GoldCost &&
-					Currencies.Get(Currency.Gem) >= levelRule.GemCost) {
+					Currencies.Get(Currency.Gems) >= levelRule.GemCost) {
 					return true;
 				}
 			}
@@ -440,7 +441,7 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 	{
 		CommonButtonFunctionality();
 
-		if (Tutorials.IsCurrentTutorialActionId(LocationType.VillageView, TutorialRules.ActionId.VillageEntityInfoStart)) {
+		if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TrollsModel.TutorialRules.ActionId.OpenInfo)) {
 			Tutorials.FinishCurrentTutorial();
 		}
 		RenderTexture capture = DownscaleAndBlur.Instance.CaptureAndBlur(
@@ -457,7 +458,7 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 	{
 		CommonButtonFunctionality();
 
-		if (Tutorials.IsCurrentTutorialActionId(LocationType.VillageView, TutorialRules.ActionId.VillageEntityUpgradeStart)) {
+		if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TrollsModel.TutorialRules.ActionId.OpenUpgrades)) {
 			Tutorials.FinishCurrentTutorial();
 		}
 		int level = this.VillageEntity.Upgrade.Level;
@@ -477,9 +478,9 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 	{
 		CommonButtonFunctionality();
 
-		if (Tutorials.IsCurrentTutorialActionId(LocationType.VillageView, TutorialRules.ActionId.OpenBarracksFromGizmo)) {
+		if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TrollsModel.TutorialRules.ActionId.OpenUnits)) {
 			Tutorials.FinishCurrentTutorial();
-		} else if (Tutorials.IsCurrentTutorialActionId(LocationType.VillageView, TutorialRules.ActionId.OpenWizardTowerFromGizmo)) {
+		} else if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TrollsModel.TutorialRules.ActionId.OpenSpells)) {
 			Tutorials.FinishCurrentTutorial();
 		}
 
@@ -502,7 +503,7 @@ public class VillageEntityGizmo : BehaviourExt, ILocalize {
 	{
 		CommonButtonFunctionality();
 
-		if (Tutorials.IsCurrentTutorialActionId(LocationType.VillageView, TutorialRules.ActionId.OpenGoldMineFromGizmo)) {
+		if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, TrollsModel.TutorialRules.ActionId.OpenShop)) {
 			Tutorials.FinishCurrentTutorial();
 		}
 
