@@ -423,11 +423,11 @@ public class Loading : Singleton<Loading>
 
 		if (FB.IsLoggedIn)
 		{
-			LogEvent(SocialPlatform.Facebook);
+			LogEvent(SocialNetwork.Facebook);
 		}
 	}
 
-	private static void LogEvent(SocialPlatform platform)
+	private static void LogEvent(SocialNetwork platform)
 	{
 		AnalyticsService.LogEvent("Social", "AnalyticsId", (int)platform);
 	}
