@@ -190,7 +190,7 @@ namespace Brimedor.CSV
 			// read the values in the first row to determine the number of columns
 			List<string> values = reader.ReadCSV(Separator);
 
-			if (values.Count < 1)
+			if (values == null || values.Count < 1)
 			{
 				return false;
 			}

@@ -112,9 +112,9 @@ namespace Brimedor.CSV
             if(idxs.Count == 0)
             {
                 Log.Error("CSV", "No indexes found, attempting to parse the table as normal. Does this table contain the seperater chars: " + tableSeperatorChars);
-                // With no separator rows the whole table is returned as one result. idxs is then
-                // empty, so the count check below would throw.
+                // With no separator rows the whole table is returned as one result.
                 results.Add(csvDict);
+                return results;
             }
 
             foreach (var idx in idxs)
