@@ -114,7 +114,7 @@ public class MainGuiConnect : PausableSingleton<MainGuiConnect>
         ultimateSlotPanel.EntityPressed+=OnUltimateSlotClicked;
         
         // Planned defense hides the spell panels until the play button is pressed.
-        if (Stage.Instance.GeneratedLevel.GameMode==GameMode.PlannedDefense)
+        if (Stage.Instance.GeneratedLevel.GameMode==GameMode.Preplace)
         {
             ShowSpellPanel(false);
             plannedDefenseButton.SetListener(OnClickPlayButton);
@@ -157,7 +157,7 @@ public class MainGuiConnect : PausableSingleton<MainGuiConnect>
     {
         switch (entityType)
         {
-            case UpgradeType.Troll:
+            case UpgradeType.Unit:
                 break;
             case UpgradeType.Spell:
                 break;
@@ -277,7 +277,7 @@ public class MainGuiConnect : PausableSingleton<MainGuiConnect>
             Drag.Instance.DragSpell(SelectedSpellRule);
         }
 
-        var matcher = Matchers.CreateGridMatcher(world.ToGrid(), UnitSide.Trolls, TargetingSelectionType.Tile);
+        var matcher = Matchers.CreateGridMatcher(world.ToGrid(), UnitSide.Player, TargetingSelectionType.One);
         Troll troll = Stage.Instance.Registry!=null ? Stage.Instance.Registry.FindTroll(matcher) : null;
 
         if (troll == null)
@@ -315,7 +315,7 @@ public class MainGuiConnect : PausableSingleton<MainGuiConnect>
 
         var currentState = gridFSM.CurrentState;
         Drag.Instance.StopDrag();
-        var troll= Stage.Instance.Registry.FindTroll(Matchers.CreateGridMatcher(world.ToGrid(), UnitSide.Trolls, TargetingSelectionType.Tile));
+        var troll= Stage.Instance.Registry.FindTroll(Matchers.CreateGridMatcher(world.ToGrid(), UnitSide.Player, TargetingSelectionType.One));
         bool currentSelectedTroll = troll == SelectedTroll;
         
         if (currentState == trollPressed)
@@ -583,7 +583,7 @@ public class MainGuiConnect : PausableSingleton<MainGuiConnect>
     {
         StateDesc action;
 
-        if (rule.Type == UpgradeType.Troll)
+        if (rule.Type == UpgradeType.Unit)
         {
             action = placeTroll;
             if (Stage.Instance.unitCharges!=null && !Stage.Instance.unitCharges.CanUseUnit(rule.Name))
@@ -637,7 +637,7 @@ public class MainGuiConnect : PausableSingleton<MainGuiConnect>
         }
 
         // Clicking the same card type again toggles the selection off.
-        StateDesc action = rule.Type == UpgradeType.Troll ? placeTroll : targetSpell;
+        StateDesc action = rule.Type == UpgradeType.Unit ? placeTroll : targetSpell;
 
         if (gridFSM.CurrentState == action)
         {

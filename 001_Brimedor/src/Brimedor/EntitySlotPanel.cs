@@ -127,14 +127,14 @@ public class EntitySlotPanel : BehaviourExt
 
 	private void OnSlotButtonCardClick( SlotButton button )
 	{
-		// Recharging or unusable cards do nothing; unaffordable Entity cards open the gem shop
+		// Recharging or unusable cards do nothing; unaffordable Unit cards open the gem shop
 		// with the card's cost instead.
 		if ( !button.CanBeUsed() ) return;
 		if ( button.IsRecharging ) return;
 
 		if ( !button.CanAffordCard )
 		{
-			if (button.UpgradeType == UpgradeType.Entity)
+			if (button.UpgradeType == UpgradeType.Unit)
 			{
 				SceneService.LoadGemShop( VillageOverlay.Instance.VillageCamera , PlayerEntityService.GetCost(button.Rule), null, null, "UI" );
 			}

@@ -114,32 +114,32 @@ namespace Brimedor.Village.UI
         }
 
         /// <summary>
-        /// Only a Defense upgrade finishing ends the tutorial, and only while the current step is
-        /// UnitCollectFinished for this location.
+        /// Only a Unit upgrade finishing ends the tutorial, and only while the current step is
+        /// HurryUpgrade for this location.
         /// </summary>
         private void UpgradesOnUpgradeCompleted(Upgrade upgrade)
         {
             var rule = Upgrades.UpgradeRule(upgrade);
               
-            if (rule != null && (rule.Type == UpgradeType.Defense) && Tutorials.IsCurrentTutorialActionId(Location, ActionId.HurryUpgrade))
+            if (rule != null && (rule.Type == UpgradeType.Unit) && Tutorials.IsCurrentTutorialActionId(Location, ActionId.HurryUpgrade))
                 FinishCurrentTutorial();
         }
 
         private void UpgradesOnUpgradeCollected(Upgrade upgrade)
         {
             var rule = Upgrades.UpgradeRule(upgrade);
-            if (rule != null && (rule.Type == UpgradeType.Defense) && Tutorials.IsCurrentTutorialActionId(Location, ActionId.CollectUpgrade))
+            if (rule != null && (rule.Type == UpgradeType.Unit) && Tutorials.IsCurrentTutorialActionId(Location, ActionId.CollectUpgrade))
                 FinishCurrentTutorial();
         }
 
         /// <summary>
-        /// Non-Defense upgrades re-run the tutorial after collection; Defense upgrades are handled
+        /// Non-Unit upgrades re-run the tutorial after collection; Unit upgrades are handled
         /// by the collect and complete handlers instead.
         /// </summary>
         public void UpgradeCollectFinished(Upgrade upgrade)
         {
             var rule = Upgrades.UpgradeRule(upgrade);
-            if (rule != null && (rule.Type != UpgradeType.Defense))
+            if (rule != null && (rule.Type != UpgradeType.Unit))
                 PlayTutorial();
         }
 
@@ -494,7 +494,7 @@ namespace Brimedor.Village.UI
             if (!Singleton<Upgrades>.HasInstance())
                 return;
 
-            var list = PlayerEntityService.AllOfType(UpgradeType.Entity).ToList();
+            var list = PlayerEntityService.AllOfType(UpgradeType.Unit).ToList();
             list.RemoveAll(rule => rule.ComingSoon);
             // List.Sort is not stable, so the second sort does not keep the first sort's order.
             // UnitSort alone sets the final order, including the name tie-break.

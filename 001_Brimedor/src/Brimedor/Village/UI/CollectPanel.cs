@@ -40,7 +40,7 @@ namespace Brimedor.Village.UI
         [SerializeField] VisualEffect      visualEffect;
 
 #if UNITY_EDITOR
-        [SerializeField] UpgradeId debugUpgradeId    = UpgradeId.Goldmine;
+        [SerializeField] UpgradeId debugUpgradeId    = UpgradeId.GoldMine1;
         [SerializeField] int       debugUpgradeLevel = 2;
 #endif
 
@@ -237,7 +237,7 @@ namespace Brimedor.Village.UI
             var   type         = Context.Upgrade.Type;
             switch (type)
             {
-                case UpgradeType.TroopLevelUp:
+                case UpgradeType.Unit:
                     const int Troops = 2;
                     UIStack.Stack.PopToRoot(null, Troops);
                     break;
