@@ -1,0 +1,27 @@
+using TrollsModel.Rules;
+
+/// <summary>
+/// An enemy unit. Unless it dies by its own hand, its death counts toward the stage's kill score
+/// and collected mojo.
+/// </summary>
+public class Viking : Unit
+{
+    public override UnitSide Side
+    {
+        get { return UnitSide.Vikings; }
+    }
+
+    public void OnSpawn()
+    {
+        OnSpawn(-1f);
+    }
+
+    protected override void OnDie(DeathArgs args)
+    {
+        if (!args.Suicide)
+        {
+            Singleton<StageStats>.Instance.VikingKilled(this);
+        }
+        base.OnDie(args);
+    }
+}
