@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Brimedor;
-using Troll;
 using TrollsModel;
 using TrollsModel.Detail;
 using TrollsModel.Rules;
 using UnityEngine;
-using UnityExtension;
 using Random = UnityEngine.Random;
 
 /// <summary>
