@@ -296,14 +296,14 @@ namespace Brimedor
 
         void SetSpriteAndColor(RewardIconDisplay iconDisplay, Chest chest)
         {
-            // Missing content keeps a blank sprite and a fully transparent colour.
+            // None content keeps a blank sprite and a fully transparent colour.
             Sprite iconSprite = new Sprite();
             Color iconColor = new Color(0, 0, 0, 0);
             string displayAmount = string.Empty;
 
             switch (chest.Content)
             {
-                case LootContentType.Missing:
+                case LootContentType.None:
                     break;
                 case LootContentType.Experience:
                     // Uses a sprite named after the consumable item when one exists and falls back
@@ -360,13 +360,13 @@ namespace Brimedor
         {
             switch (Chests.FixedChests[0].Source)
             {
-                case LootSourceType.LeagueDailyReward:
+                case LootSourceType.DailyLeague:
                     TitleText.Key = "LEAGUE_DAILYREWARD_TITLE";
                     break;
-                case LootSourceType.LeagueSeasonReward:
+                case LootSourceType.League:
                     TitleText.Key = "LEAGUE_SEASONREWARD_TITLE";
                     break;
-                case LootSourceType.EventReward:
+                case LootSourceType.TimedContent:
                     TitleText.Key = "EVENT_REWARD_TITLE";
                     break;
                 default:
