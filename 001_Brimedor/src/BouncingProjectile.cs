@@ -136,7 +136,7 @@ public class BouncingProjectile : Projectile
 
         Unit bounceTo;
 
-        if(EnemySide == Side.Troll)
+        if(EnemySide == UnitSide.Player)
         {
             bounceTo = Stage.Instance.Registry.FindLeftmostTroll(bounceMatcher);
         }

@@ -21,8 +21,8 @@ public class CameraEffect : PausableSingleton<CameraEffect>
     public void ShowPlayArea()
     {
         var field = Stage.Instance.TotalField;
-        restPosition = new Vector3(field.center.x, field.center.y, Transform.position.z);
-        Transform.position = restPosition;
+        restPosition = new Vector3(field.center.x, field.center.y, transform.position.z);
+        transform.position = restPosition;
     }
 
     /// <summary>
@@ -30,16 +30,16 @@ public class CameraEffect : PausableSingleton<CameraEffect>
     /// </summary>
     public IEnumerator FocusOn(GameObject target, float duration)
     {
-        var from = Transform.position;
+        var from = transform.position;
         var to = new Vector3(target.transform.position.x, target.transform.position.y, from.z);
         var time = 0f;
         while (time < duration)
         {
-            Transform.position = Vector3.Lerp(from, to, time / duration);
+            transform.position = Vector3.Lerp(from, to, time / duration);
             time += deltaTime;
             yield return null;
         }
-        Transform.position = to;
+        transform.position = to;
         restPosition = to;
     }
 
@@ -68,11 +68,11 @@ public class CameraEffect : PausableSingleton<CameraEffect>
         if (shakeTimeLeft > 0f)
         {
             var offset = new Vector3(Random.Range(-shakeStrength, shakeStrength), Random.Range(-shakeStrength, shakeStrength), 0f);
-            Transform.position = restPosition + offset;
+            transform.position = restPosition + offset;
         }
         else
         {
-            Transform.position = restPosition;
+            transform.position = restPosition;
         }
     }
 }

@@ -79,7 +79,7 @@ public class DeathAnimation : PausableCoroutineBehaviour
             Log.WarnNullRef("DeathAnimation", "'" + unit + "'.Settings");
             return;
         }
-        PoolService.GetVisualEffect(scorch, parent: null, position: attachmentPoint.position, sortingOrder: unitSettings.SortingOffset);
+        PoolService.GetVisualEffect(scorch, parent: null, position: attachmentPoint.position, sortingOffset: unitSettings.SortingOffset);
     }
 
     /// <summary>

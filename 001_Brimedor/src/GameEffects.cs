@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Brimedor;
 using TrollsModel;
-using TrollsModel.Detail;
 using TrollsModel.Rules;
 using UnityEngine;
 using Random = UnityEngine.Random;
@@ -318,7 +317,7 @@ public class GameEffects : PausableSingleton<GameEffects>
     /// from the pool, whatever the prefab's Pooled flag says.
     /// </summary>
     public UnityEngine.GameObject CreateVisual(IEffectSource source, IEffectTarget target,
-        FxRule fx, int sortingOffset)
+        FxRule fx, int sortingOffset = 0)
     {
         if (string.IsNullOrEmpty(fx.Visual))
         {

@@ -1,4 +1,3 @@
-using PlayerModel;
 using TrollsModel;
 using TrollsModel.Rules;
 using UnityEngine;

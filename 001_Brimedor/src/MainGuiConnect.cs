@@ -662,7 +662,7 @@ public class MainGuiConnect : PausableSingleton<MainGuiConnect>
     private void AddTroll(UpgradeRule rule, Vector2 grid)
     {
         var trollIdleTime = Drag.Instance.TrollIdleTime;
-        if (Singleton<TutorialPanel>.Instance.InInteractionArea(grid) && Stage.Instance.Contains(grid) && Stage.Instance.AddTroll(rule, grid, jump:false, idleTime:trollIdleTime))
+        if (Singleton<TutorialPanel>.Instance.InInteractionArea(grid) && Stage.Instance.Contains(grid) && Stage.Instance.AddTroll(rule, grid, idleTime:trollIdleTime))
         {
             Sound.Instance.PlayPlacement();
         }

@@ -16,12 +16,12 @@ public static class Matchers
 
     public static IUnitMatcher AllTrollsInGridMatcher
     {
-        get { return CreateGameFieldMatcher(UnitSide.Trolls, TargetingSelectionType.All); }
+        get { return CreateGameFieldMatcher(UnitSide.Player, TargetingSelectionType.All); }
     }
 
     public static IUnitMatcher AllVikingsInGridMatcher
     {
-        get { return CreateGameFieldMatcher(UnitSide.Vikings, TargetingSelectionType.All); }
+        get { return CreateGameFieldMatcher(UnitSide.Enemy, TargetingSelectionType.All); }
     }
 
     public static IUnitMatcher AllUnitsInGridMatcher
@@ -31,7 +31,7 @@ public static class Matchers
 
     public static IUnitMatcher LeftmostVikingInGridMatcher
     {
-        get { return CreateGameFieldMatcher(UnitSide.Vikings, TargetingSelectionType.Leftmost); }
+        get { return CreateGameFieldMatcher(UnitSide.Enemy, TargetingSelectionType.Left); }
     }
 
     private static IUnitMatcher CreateGameFieldMatcher(UnitSide side, TargetingSelectionType selection)

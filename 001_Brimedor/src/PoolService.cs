@@ -165,7 +165,7 @@ public class PoolService : ServiceSingleton<PoolService>
 		return PoolService.Get("Spells/" + spellRule.Prefab, parent, position, Quaternion.identity, Vector3.one);
 	}
 
-	public static UnitSettings Get(UnitRule unitRule, Transform parent, Vector3 position = default(Vector3))
+	public static UnitSettings Get(UnitRule unitRule, Transform parent = null, Vector3 position = default(Vector3))
 	{
 		if (unitRule == null)
 		{
@@ -217,7 +217,7 @@ public class PoolService : ServiceSingleton<PoolService>
 		PoolService.Put("VillageEntities/" + ((!flag) ? villageEntityRule.ConstructionSitePrefab : villageEntityRule.Prefab), villageEntity.GameObject);
 	}
 
-	public static GameObject Get(UnityEngine.Object prefab, Transform parent)
+	public static GameObject Get(UnityEngine.Object prefab, Transform parent = null)
 	{
 		return PoolService.Get(prefab, parent, Vector3.zero, Quaternion.identity, Vector3.one);
 	}

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.Remoting;
 using TrollsModel;
 using TrollsModel.Rules;
-using TrollsSerializer.Utils;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

@@ -21,9 +21,9 @@ public class SwapLaneAbility : Ability
         }
 
         var param = Rule.SwapLaneParameters;
-        if (param != null && param.Mode == TrollsModel.Rules.AbilityParametersSwapLaneRule.AbilityParametersSwapLaneMode.Targeted)
+        if (param != null && param.Mode == TrollsModel.Rules.AbilityParametersSwapLaneRule.AbilityParametersSwapLaneMode.EnemyLane)
         {
-            // In Targeted mode the found target is cached here and read in Action, so validation
+            // In EnemyLane mode the found target is cached here and read in Action, so validation
             // must come first.
             target = FindTarget();
 
@@ -45,20 +45,20 @@ public class SwapLaneAbility : Ability
         var fromLane = (int)Unit.Grid.y;
         var param = Rule.SwapLaneParameters;
         int toLane;
-        // Without a parameter rule the mode is Random.
-        switch (param == null ? TrollsModel.Rules.AbilityParametersSwapLaneRule.AbilityParametersSwapLaneMode.Random : param.Mode)
+        // Without a parameter rule the mode is Default.
+        switch (param == null ? TrollsModel.Rules.AbilityParametersSwapLaneRule.AbilityParametersSwapLaneMode.Default : param.Mode)
         {
-            case TrollsModel.Rules.AbilityParametersSwapLaneRule.AbilityParametersSwapLaneMode.Limited:
+            case TrollsModel.Rules.AbilityParametersSwapLaneRule.AbilityParametersSwapLaneMode.LaneRange:
                 var minLane = param == null ? (int) PausableSingleton<Stage>.Instance.TotalField.yMin : param.MinLane;
                 var maxLane = param == null ? (int)PausableSingleton<Stage>.Instance.TotalField.yMax : param.MaxLane;
                 // Random.Range with int bounds excludes the maximum, hence +1; e.g. lanes 1 to 3
                 // calls Range(1, 4).
                 toLane = Random.Range(minLane, maxLane + 1);
                 break;
-            case TrollsModel.Rules.AbilityParametersSwapLaneRule.AbilityParametersSwapLaneMode.Targeted:
+            case TrollsModel.Rules.AbilityParametersSwapLaneRule.AbilityParametersSwapLaneMode.EnemyLane:
                 toLane = Mathf.FloorToInt(target.Unit.Grid.y);
                 break;
-            case TrollsModel.Rules.AbilityParametersSwapLaneRule.AbilityParametersSwapLaneMode.Random:
+            case TrollsModel.Rules.AbilityParametersSwapLaneRule.AbilityParametersSwapLaneMode.Default:
             default:
                 // At or below the field's bottom the unit goes to lane 1, and at or above its top
                 // to one below the level's MaxRow. Otherwise it moves one lane up or down at

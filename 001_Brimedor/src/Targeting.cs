@@ -10,7 +10,7 @@ public static class Targeting
     /// Starts from no target, so Area, RandomOffset or Grid modes centred on the target return no
     /// target.
     /// </summary>
-    public static IEffectTarget FindTarget(IEffectSource source, TargetingRule targeting, IEnumerable<Unit> ignoreUnits)
+    public static IEffectTarget FindTarget(IEffectSource source, TargetingRule targeting, IEnumerable<Unit> ignoreUnits = null)
     {
         return FindTarget(source, NoEffectTarget.Default, targeting, ignoreUnits);
     }
@@ -19,7 +19,7 @@ public static class Targeting
         IEffectSource source,
         IEffectTarget target,
         TargetingRule targeting,
-        IEnumerable<Unit> ignoreUnits)
+        IEnumerable<Unit> ignoreUnits = null)
     {
         // A null rule leaves the incoming target unchanged.
         if (targeting == null)

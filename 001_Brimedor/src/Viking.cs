@@ -8,7 +8,7 @@ public class Viking : Unit
 {
     public override UnitSide Side
     {
-        get { return UnitSide.Vikings; }
+        get { return UnitSide.Enemy; }
     }
 
     public void OnSpawn()

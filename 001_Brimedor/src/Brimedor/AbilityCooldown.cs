@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using Brimedor.Entity.Stats;
 using UnityEngine;
 using UnityEngine.UI;
 

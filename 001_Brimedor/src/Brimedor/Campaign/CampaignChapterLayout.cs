@@ -73,9 +73,9 @@ namespace Brimedor.Campaign
 					{
 						go = Instantiate(finalButton.gameObject);
 					}
-					else if (levelButton != null)
+					else if (this.levelButton != null)
 					{
-						go = Instantiate(levelButton.gameObject);
+						go = Instantiate(this.levelButton.gameObject);
 					}
 					else
 					{
@@ -117,13 +117,13 @@ namespace Brimedor.Campaign
 			if(scrollRectFocus != null)
 			{
 				// When the target is unlocked but not completed, the view first snaps to the level
-				// before it, then moves on to the target after scrollToNextLevelSpeed, showing
+				// before it, then moves on to the target over scrollToNextLevelSpeed, showing
 				// progress advance.
 				if (!lastLevelCompleted)
 				{
-					scrollRectFocus.FocusOnRectTransform(buttonPositions[availableIndex - 1] as RectTransform, instantSnap: true, lerpType: ScrollRectFocus.LerpType.Linear);
+					scrollRectFocus.FocusOnRectTransform(buttonPositions[availableIndex - 1] as RectTransform, null, 0f, type: ScrollRectFocus.LerpType.Linear);
 				}
-				scrollRectFocus.FocusOnRectTransform(buttonPositions[availableIndex] as RectTransform, instantSnap: true, snapDelay: lastLevelCompleted ? 0 : scrollToNextLevelSpeed, lerpType: ScrollRectFocus.LerpType.SmoothStep);
+				scrollRectFocus.FocusOnRectTransform(buttonPositions[availableIndex] as RectTransform, null, lastLevelCompleted ? 0 : scrollToNextLevelSpeed, type: ScrollRectFocus.LerpType.SmoothStep);
 			}
 			else if(Rule.LevelNames.Count > 0)
 			{
@@ -173,10 +173,10 @@ namespace Brimedor.Campaign
 			{
 				if (!lastLevelCompleted)
 				{
-					scrollRectFocus.FocusOnRectTransform(buttonPositions[availableIndex - 1] as RectTransform, instantSnap: true, lerpType: ScrollRectFocus.LerpType.Linear);
+					scrollRectFocus.FocusOnRectTransform(buttonPositions[availableIndex - 1] as RectTransform, null, 0f, type: ScrollRectFocus.LerpType.Linear);
 				}
-				// The delay here is a literal 2 rather than scrollToNextLevelSpeed.
-				scrollRectFocus.FocusOnRectTransform(buttonPositions[availableIndex] as RectTransform, instantSnap: true, snapDelay: lastLevelCompleted ? 0 : 2, lerpType: ScrollRectFocus.LerpType.SmoothStep);
+				// The time here is a literal 2 rather than scrollToNextLevelSpeed.
+				scrollRectFocus.FocusOnRectTransform(buttonPositions[availableIndex] as RectTransform, null, lastLevelCompleted ? 0 : 2, type: ScrollRectFocus.LerpType.SmoothStep);
 			}
 			else if(Rule.LevelNames.Count > 0)
 			{

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TrollsModel.Rules;
-using TrollsModel.Registry;
 using TrollsModel.TutorialRules;
 using UnityEngine;
 

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Brimedor.Campaign
 {	
-	[SelectionBase, ExecuteInEditMode, SerializeField]
+	[SelectionBase, ExecuteInEditMode]
 	public class LevelButton : BehaviourExt 
 	{
 		[SerializeField]

@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using TrollsModel;
-using TrollsModel.Values;
 using TrollsModel.Rules;
-using TrollsModel.Serializer;
 using Polyglot;
 using Brimedor.Debug;
 
