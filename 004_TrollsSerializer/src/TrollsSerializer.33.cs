@@ -491,82 +491,39 @@ public sealed partial class TrollsSerializer : TypeModel
 	}
 
 	/// <summary>
-	/// The wire number comes from this switch, not from the enum's own numeric value. Reordering
-	/// the members is harmless, but changing a number here makes older data decode to a different
-	/// member. Global is 0 and Local is 1.
+	/// The timer type goes out as its own number: Cooldown is 0 and Daily is 1.
 	/// </summary>
 	private static void Write(ServerTimerType obj, ProtoWriter dest)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
-		switch (obj)
-		{
-		case ServerTimerType.Global:
-			ProtoWriter.WriteInt32(0, dest);
-			break;
-		case ServerTimerType.Local:
-			ProtoWriter.WriteInt32(1, dest);
-			break;
-		default:
-			// Any value outside the listed members, such as an out-of-range cast, aborts the write
-			// with an exception rather than storing a guess.
-			ProtoWriter.ThrowEnumException(dest, obj);
-			break;
-		}
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+		ProtoWriter.WriteInt32((int)obj, dest);
 	}
 
 	/// <summary>
 	/// Reads only the varint payload, so the field header must already have been consumed by the
-	/// caller. Only 0 and 1 are accepted.
+	/// caller.
 	/// </summary>
 	private static ServerTimerType Read(ServerTimerType obj, ProtoReader source)
 	{
 		int num = source.ReadInt32();
-		switch (num)
-		{
-		case 0:
-			return ServerTimerType.Global;
-		case 1:
-			return ServerTimerType.Local;
-		default:
-			// ThrowEnumException throws, so an unknown number never reaches the final return. That
-			// return exists only so that every path returns a value.
-			source.ThrowEnumException(typeof(ServerTimerType), num);
-			break;
-		}
+		return (ServerTimerType)num;
 		return obj;
 	}
 
 	/// <summary>
 	/// Both key and value are value types, so both fields are always written, even when the value
-	/// is 0. For example, StageThreeStars with 50 becomes field 1 = 1 and field 2 = 50.
+	/// is 0. For example, LevelWon with 50 becomes field 1 = 1 and field 2 = 50.
 	/// </summary>
 	private static void Write(KeyValuePair<ExperienceEventType, int> obj, ProtoWriter dest)
 	{
 		ExperienceEventType key = obj.Key;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
-		switch (key)
-		{
-		case ExperienceEventType.StageComplete:
-			ProtoWriter.WriteInt32(0, dest);
-			break;
-		case ExperienceEventType.StageThreeStars:
-			ProtoWriter.WriteInt32(1, dest);
-			break;
-		case ExperienceEventType.StageNoLives:
-			ProtoWriter.WriteInt32(2, dest);
-			break;
-		default:
-			ProtoWriter.ThrowEnumException(dest, key);
-			break;
-		}
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+		ProtoWriter.WriteInt32((int)key, dest);
 		int value = obj.Value;
-		ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(value, dest);
 	}
 
-	/// <summary>
-	/// Unlike unknown field numbers, which are skipped, an unknown event number in field 1 throws.
-	/// </summary>
 	private static KeyValuePair<ExperienceEventType, int> Read(KeyValuePair<ExperienceEventType, int> obj, ProtoReader source)
 	{
 		ExperienceEventType key = obj.Key;
@@ -578,24 +535,8 @@ public sealed partial class TrollsSerializer : TypeModel
 			{
 			case 1:
 			{
-				// 0, 1 and 2 map to StageComplete, StageThreeStars and StageNoLives, the same
-				// numbers that Write uses.
 				int num2 = source.ReadInt32();
-				switch (num2)
-				{
-				case 0:
-					key = ExperienceEventType.StageComplete;
-					break;
-				case 1:
-					key = ExperienceEventType.StageThreeStars;
-					break;
-				case 2:
-					key = ExperienceEventType.StageNoLives;
-					break;
-				default:
-					source.ThrowEnumException(typeof(ExperienceEventType), num2);
-					break;
-				}
+				key = (ExperienceEventType)num2;
 				break;
 			}
 			case 2:
@@ -611,151 +552,54 @@ public sealed partial class TrollsSerializer : TypeModel
 	}
 
 	/// <summary>
-	/// Victory is 0 and VictoryNoSkulls is 1, and any other value throws.
+	/// TrollsLost is 0 and MojoSpent is 1.
 	/// </summary>
 	private static void Write(StarCalculationRule.StageResultType obj, ProtoWriter dest)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
-		switch (obj)
-		{
-		case StarCalculationRule.StageResultType.Victory:
-			ProtoWriter.WriteInt32(0, dest);
-			break;
-		case StarCalculationRule.StageResultType.VictoryNoSkulls:
-			ProtoWriter.WriteInt32(1, dest);
-			break;
-		default:
-			ProtoWriter.ThrowEnumException(dest, obj);
-			break;
-		}
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+		ProtoWriter.WriteInt32((int)obj, dest);
 	}
 
 	private static StarCalculationRule.StageResultType Read(StarCalculationRule.StageResultType obj, ProtoReader source)
 	{
 		int num = source.ReadInt32();
-		switch (num)
-		{
-		case 0:
-			return StarCalculationRule.StageResultType.Victory;
-		case 1:
-			return StarCalculationRule.StageResultType.VictoryNoSkulls;
-		default:
-			source.ThrowEnumException(typeof(StarCalculationRule.StageResultType), num);
-			break;
-		}
+		return (StarCalculationRule.StageResultType)num;
 		return obj;
 	}
 
 	private static void Write(TargetingType obj, ProtoWriter dest)
 	{
-		// Numbers 0 to 8 follow the order of these cases. A new member needs the next free number
-		// both here and in Read, or it throws on write and fails to decode.
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
-		switch (obj)
-		{
-		case TargetingType.FirstInLine:
-			ProtoWriter.WriteInt32(0, dest);
-			break;
-		case TargetingType.LastInLine:
-			ProtoWriter.WriteInt32(1, dest);
-			break;
-		case TargetingType.ClosestToEnd:
-			ProtoWriter.WriteInt32(2, dest);
-			break;
-		case TargetingType.NearestToUnit:
-			ProtoWriter.WriteInt32(3, dest);
-			break;
-		case TargetingType.Random:
-			ProtoWriter.WriteInt32(4, dest);
-			break;
-		case TargetingType.MostHealthPercentage:
-			ProtoWriter.WriteInt32(5, dest);
-			break;
-		case TargetingType.MostHealth:
-			ProtoWriter.WriteInt32(6, dest);
-			break;
-		case TargetingType.LeastHealthPercentage:
-			ProtoWriter.WriteInt32(7, dest);
-			break;
-		case TargetingType.LeastHealth:
-			ProtoWriter.WriteInt32(8, dest);
-			break;
-		default:
-			ProtoWriter.ThrowEnumException(dest, obj);
-			break;
-		}
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+		ProtoWriter.WriteInt32((int)obj, dest);
 	}
 
 	private static TargetingType Read(TargetingType obj, ProtoReader source)
 	{
 		int num = source.ReadInt32();
-		switch (num)
-		{
-		case 0:
-			return TargetingType.FirstInLine;
-		case 1:
-			return TargetingType.LastInLine;
-		case 2:
-			return TargetingType.ClosestToEnd;
-		case 3:
-			return TargetingType.NearestToUnit;
-		case 4:
-			return TargetingType.Random;
-		case 5:
-			return TargetingType.MostHealthPercentage;
-		case 6:
-			return TargetingType.MostHealth;
-		case 7:
-			return TargetingType.LeastHealthPercentage;
-		case 8:
-			return TargetingType.LeastHealth;
-		default:
-			source.ThrowEnumException(typeof(TargetingType), num);
-			break;
-		}
+		return (TargetingType)num;
 		return obj;
 	}
 
 	private static void Write(UnitSideTargeting obj, ProtoWriter dest)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
-		switch (obj)
-		{
-		case UnitSideTargeting.Friendly:
-			ProtoWriter.WriteInt32(0, dest);
-			break;
-		case UnitSideTargeting.Enemy:
-			ProtoWriter.WriteInt32(1, dest);
-			break;
-		default:
-			ProtoWriter.ThrowEnumException(dest, obj);
-			break;
-		}
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+		ProtoWriter.WriteInt32((int)obj, dest);
 	}
 
 	private static UnitSideTargeting Read(UnitSideTargeting obj, ProtoReader source)
 	{
 		int num = source.ReadInt32();
-		switch (num)
-		{
-		case 0:
-			return UnitSideTargeting.Friendly;
-		case 1:
-			return UnitSideTargeting.Enemy;
-		default:
-			source.ThrowEnumException(typeof(UnitSideTargeting), num);
-			break;
-		}
+		return (UnitSideTargeting)num;
 		return obj;
 	}
 
 	/// <summary>
-	/// Unlike the other enumerations, this one is written as its plain numeric value with no range
+	/// Like the other enumerations, this one is written as its plain numeric value with no range
 	/// check, so combined or unlisted values are stored as they are and no exception is raised.
 	/// </summary>
 	private static void Write(TargetingFlag obj, ProtoWriter dest)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		ProtoWriter.WriteInt32((int)obj, dest);
 	}
 
@@ -766,149 +610,42 @@ public sealed partial class TrollsSerializer : TypeModel
 		return (TargetingFlag)source.ReadInt32();
 	}
 
-	/// <summary>
-	/// Friendly through Any are stored as 0 to 5, and Read must mirror these numbers exactly.
-	/// </summary>
 	private static void Write(TargetingSelectionType obj, ProtoWriter dest)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
-		switch (obj)
-		{
-		case TargetingSelectionType.Friendly:
-			ProtoWriter.WriteInt32(0, dest);
-			break;
-		case TargetingSelectionType.Enemy:
-			ProtoWriter.WriteInt32(1, dest);
-			break;
-		case TargetingSelectionType.Corpse:
-			ProtoWriter.WriteInt32(2, dest);
-			break;
-		case TargetingSelectionType.Inside:
-			ProtoWriter.WriteInt32(3, dest);
-			break;
-		case TargetingSelectionType.Available:
-			ProtoWriter.WriteInt32(4, dest);
-			break;
-		case TargetingSelectionType.Any:
-			ProtoWriter.WriteInt32(5, dest);
-			break;
-		default:
-			ProtoWriter.ThrowEnumException(dest, obj);
-			break;
-		}
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+		ProtoWriter.WriteInt32((int)obj, dest);
 	}
 
 	private static TargetingSelectionType Read(TargetingSelectionType obj, ProtoReader source)
 	{
 		int num = source.ReadInt32();
-		switch (num)
-		{
-		case 0:
-			return TargetingSelectionType.Friendly;
-		case 1:
-			return TargetingSelectionType.Enemy;
-		case 2:
-			return TargetingSelectionType.Corpse;
-		case 3:
-			return TargetingSelectionType.Inside;
-		case 4:
-			return TargetingSelectionType.Available;
-		case 5:
-			return TargetingSelectionType.Any;
-		default:
-			source.ThrowEnumException(typeof(TargetingSelectionType), num);
-			break;
-		}
+		return (TargetingSelectionType)num;
 		return obj;
 	}
 
 	private static void Write(HolidayEventType obj, ProtoWriter dest)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
-		switch (obj)
-		{
-		// None is stored as 0, and Easter to Gala as 1 to 4; Read must use the same numbers.
-		case HolidayEventType.None:
-			ProtoWriter.WriteInt32(0, dest);
-			break;
-		case HolidayEventType.Easter:
-			ProtoWriter.WriteInt32(1, dest);
-			break;
-		case HolidayEventType.Halloween:
-			ProtoWriter.WriteInt32(2, dest);
-			break;
-		case HolidayEventType.Winter:
-			ProtoWriter.WriteInt32(3, dest);
-			break;
-		case HolidayEventType.Gala:
-			ProtoWriter.WriteInt32(4, dest);
-			break;
-		default:
-			ProtoWriter.ThrowEnumException(dest, obj);
-			break;
-		}
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+		ProtoWriter.WriteInt32((int)obj, dest);
 	}
 
 	private static HolidayEventType Read(HolidayEventType obj, ProtoReader source)
 	{
 		int num = source.ReadInt32();
-		switch (num)
-		{
-		case 0:
-			return HolidayEventType.None;
-		case 1:
-			return HolidayEventType.Easter;
-		case 2:
-			return HolidayEventType.Halloween;
-		case 3:
-			return HolidayEventType.Winter;
-		case 4:
-			return HolidayEventType.Gala;
-		default:
-			source.ThrowEnumException(typeof(HolidayEventType), num);
-			break;
-		}
+		return (HolidayEventType)num;
 		return obj;
 	}
 
-	/// <summary>
-	/// Holiday is 0, Event is 1 and WheelSpin is 2, matching Read.
-	/// </summary>
 	private static void Write(TimedContentCategory obj, ProtoWriter dest)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
-		switch (obj)
-		{
-		case TimedContentCategory.Holiday:
-			ProtoWriter.WriteInt32(0, dest);
-			break;
-		case TimedContentCategory.Event:
-			ProtoWriter.WriteInt32(1, dest);
-			break;
-		case TimedContentCategory.WheelSpin:
-			ProtoWriter.WriteInt32(2, dest);
-			break;
-		default:
-			ProtoWriter.ThrowEnumException(dest, obj);
-			break;
-		}
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+		ProtoWriter.WriteInt32((int)obj, dest);
 	}
 
 	private static TimedContentCategory Read(TimedContentCategory obj, ProtoReader source)
 	{
 		int num = source.ReadInt32();
-		switch (num)
-		{
-		case 0:
-			return TimedContentCategory.Holiday;
-		case 1:
-			return TimedContentCategory.Event;
-		case 2:
-			return TimedContentCategory.WheelSpin;
-		default:
-			source.ThrowEnumException(typeof(TimedContentCategory), num);
-			break;
-		}
+		return (TimedContentCategory)num;
 		return obj;
 	}
 }
