@@ -837,7 +837,7 @@ public class Templates : Singleton<Templates>
 
 	static UnitRule FindUnitRule(string name)
 	{
-		var rule = Rules.Units.FindFirstOrDefault(pair => pair.Key == name).Value;
+		var rule = Rules.Units.FindFirstOrDefault(pair => pair.Key == name);
 
 		if (rule == null)
 		{
