@@ -7,7 +7,6 @@ using TrollsModel;
 using TrollsModel.Constants;
 using TrollsModel.Rules;
 using UnityEngine;
-using Warchief = Brimedor.Warchief;
 
 public class Achievements : Singleton<Achievements>
 {
@@ -413,20 +412,20 @@ public class Achievements : Singleton<Achievements>
         {
             AchievementLevelRule achievementLevelRule = achievementLevelRules[currentLevelIndex];
 
-            // Progress is recomputed for every level because some types (CampaignChapterStars,
+            // Progress is recomputed for every level because some types (CampaignStars,
             // UpgradeTypeLevelCount) depend on the level rule. Most types give the same value each
             // pass.
             switch (achievementRule.Type)
             {
-                case AchievementType.CampaignChapter:
+                case AchievementType.CampaignChapterProgress:
                     progress = CampaignChapterProgress(achievementRule);
                     break;
 
-                case AchievementType.CampaignChapterStars:
+                case AchievementType.CampaignStars:
                     progress = CampaignChapterStars(achievementRule, achievementLevelRule);
                     break;
 
-                case AchievementType.CurrencyGatheredCoins:
+                case AchievementType.CurrencyGathered:
                     progress = CurrencyGatheredProgress(achievementRule);
                     break;
 
@@ -438,7 +437,7 @@ public class Achievements : Singleton<Achievements>
                     progress = CurrencyGatheredProgress(achievementRule);
                     break;
 
-                case AchievementType.LevelTypeWins:
+                case AchievementType.LevelTypeWinCount:
                     progress = LevelTypeWinCountProgress(achievementRule);
                     break;
 
@@ -470,7 +469,7 @@ public class Achievements : Singleton<Achievements>
                     progress = SpellTypeCastCountProgress(achievementRule);
                     break;
 
-                case AchievementType.VikingKill:
+                case AchievementType.VikingKillCount:
                     progress = VikingKillCountProgress(achievementRule);
                     break;
 

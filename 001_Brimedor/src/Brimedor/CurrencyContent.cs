@@ -52,7 +52,7 @@ namespace Brimedor {
 				Loading.SetActive(isLoading);
 			}
 
-			// Premium currency uses the gems icon. Any other currency hides all three icons.
+			// Gems uses the gems icon. Any other currency hides all three icons.
 			switch (currency) {
 			case Currency.Gold:
 				UpdateLayout(true, false, false);
@@ -60,7 +60,7 @@ namespace Brimedor {
 			case Currency.Supply:
 				UpdateLayout(false, true, false);
 				break;
-			case Currency.Premium:
+			case Currency.Gems:
 				UpdateLayout(false, false, true);
 				break;
 			default:

@@ -143,7 +143,7 @@ namespace Brimedor.Village {
     }
 
     /// <summary>
-    /// These static handlers only finish tutorial steps for Time-type upgrades.
+    /// These static handlers only finish tutorial steps for Building-type upgrades.
     /// </summary>
     public override IEnumerator Start() {
       yield return StartCoroutine(base.Start());
@@ -153,33 +153,33 @@ namespace Brimedor.Village {
 
     private void UpgradesOnUpgradeCompleted(Upgrade upgrade) {
       var upgradeRule = Upgrades.UpgradeRule(upgrade);
-      if (upgradeRule != null && upgradeRule.Type == UpgradeType.Time && Tutorials.IsCurrentTutorialActionId(Location, ActionId.WaitForCompletedUpgrade)) {
+      if (upgradeRule != null && upgradeRule.Type == UpgradeType.Building && Tutorials.IsCurrentTutorialActionId(Location, ActionId.WaitForCompletedUpgrade)) {
         FinishCurrentTutorial();
       }
     }
 
     private void UpgradesOnUpgradeCollected(Upgrade upgrade) {
       var upgradeRule = Upgrades.UpgradeRule(upgrade);
-      if (upgradeRule != null && upgradeRule.Type == UpgradeType.Time && Tutorials.IsCurrentTutorialActionId(Location, ActionId.CollectResource)) {
+      if (upgradeRule != null && upgradeRule.Type == UpgradeType.Building && Tutorials.IsCurrentTutorialActionId(Location, ActionId.CollectUpgrade)) {
         FinishCurrentTutorial();
       }
     }
 
     /// <summary>
-    /// Collections of non-Time upgrades replay the tutorial instead.
+    /// Collections of non-Building upgrades replay the tutorial instead.
     /// </summary>
     public void UpgradeCollectFinished(Upgrade upgrade) {
       var upgradeRule = Upgrades.UpgradeRule(upgrade);
-      if (upgradeRule != null && upgradeRule.Type != UpgradeType.Time) {
+      if (upgradeRule != null && upgradeRule.Type != UpgradeType.Building) {
         PlayTutorial();
       }
     }
 
     /// <summary>
-    /// Any type other than exactly Time or Unit gets the spell title, including combined flags.
+    /// Any type other than exactly Building or Unit gets the spell title, including combined flags.
     /// </summary>
     private void UpdateTitle() {
-      if (UpgradeType == UpgradeType.Time) {
+      if (UpgradeType == UpgradeType.Building) {
         title.Key = "ENTITYUPGRADE_TITLE_BUILDING";
       } else if (UpgradeType == UpgradeType.Unit) {
         title.Key = "ENTITYUPGRADE_TITLE_UNIT";
@@ -287,25 +287,25 @@ namespace Brimedor.Village {
       stopScrolling = true;
       UpgradeRule upgrade = null;
       switch (action.Id) {
-      case ActionId.SelectSpeedUpUpgradeButton:
+      case ActionId.StartUpgrade:
         upgrade = Upgrades.UpgradeRule(action.Entity);
         StartCoroutine(ScrollTo(upgrade, null));
         ShowTutorialAtUpgradeOrUnlockButton(upgrade, action, tutorial.TextLocalizationKey);
         break;
-      case ActionId.SelectSelectUpgradeButton:
+      case ActionId.SelectUpgrade:
         upgrade = Upgrades.UpgradeRule(action.Entity);
         StartCoroutine(ScrollTo(upgrade, null));
         ShowTutorialAtSelectButton(upgrade, action, tutorial.TextLocalizationKey);
         break;
-      case ActionId.CollectResource:
+      case ActionId.CollectUpgrade:
         upgrade = Upgrades.UpgradeRule(action.Entity);
         StartCoroutine(ScrollTo(upgrade, null));
         ShowTutorialAtCollectButton(upgrade, action, tutorial.TextLocalizationKey);
         break;
-      case ActionId.SelectCloseButton:
+      case ActionId.Close:
         ShowTutorialAtCloseButton(action, tutorial.TextLocalizationKey);
         break;
-      case ActionId.BackButton:
+      case ActionId.Back:
         ShowTutorialAtBackButton(action, tutorial.TextLocalizationKey);
         break;
       }
@@ -327,7 +327,7 @@ namespace Brimedor.Village {
         UpgradeEntry entry = entries[i];
         if (entry != null) {
           entry.UpdateExistingData();
-          if (entry.Upgrade == obj && Tutorials.IsCurrentTutorialActionId(Location, ActionId.SelectSpeedUpUpgradeButton)) {
+          if (entry.Upgrade == obj && Tutorials.IsCurrentTutorialActionId(Location, ActionId.StartUpgrade)) {
             FinishCurrentTutorial();
           }
         }
@@ -358,7 +358,7 @@ namespace Brimedor.Village {
         if (entry != null) {
           entry.UpdateExistingData();
           if (entry.Upgrade == obj) {
-            if (Tutorials.IsCurrentTutorialActionId(Location, ActionId.CollectResource)) {
+            if (Tutorials.IsCurrentTutorialActionId(Location, ActionId.CollectUpgrade)) {
               FinishCurrentTutorial();
             } else if (Tutorials.IsCurrentTutorialActionId(Location, ActionId.WaitForCompletedUpgrade)) {
               FinishCurrentTutorial();

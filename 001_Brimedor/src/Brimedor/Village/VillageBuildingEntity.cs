@@ -215,7 +215,7 @@ namespace Brimedor.Village
 			// Clears a pooled icon left over from earlier so that at most one is in use; levels
 			// without a currency get no icon.
 			RemoveResourceIcon();
-			if (levelRule.Currency != Currency.Invalid)
+			if (levelRule.Currency != Currency.None)
 			{
 				AddResourceIcon(levelRule);
 				UpdateResourceIconCount();
@@ -254,7 +254,7 @@ namespace Brimedor.Village
 			RemoveUpgradeCompleteIcon();
 		}
 
-		private void FinishTutorial(TutorialRules.ActionId action)
+		private void FinishTutorial(TrollsModel.TutorialRules.ActionId action)
 		{
             if (Tutorials.IsCurrentTutorialActionId(LocationType.Village, action))
 			{
@@ -341,7 +341,7 @@ namespace Brimedor.Village
                 resourceIcon.Harvest();
 			}
 			if (Tutorials.IsCurrentTutorialActionId(
-				LocationType.Village, TutorialRules.ActionId.FarmHarvested))
+				LocationType.Village, TrollsModel.TutorialRules.ActionId.CollectCurrency))
 			{
 				Tutorials.FinishCurrentTutorial();
 			}
