@@ -4,6 +4,7 @@ using Brimedor.StateMachine;
 using Brimedor.Village;
 using Brimedor.Village.Edit;
 using Polyglot;
+using TrollsModel;
 using TrollsModel.Rules;
 using UnityEngine;
 
@@ -111,7 +112,7 @@ public class AvailableUpgradePanel : StateDialogSingleton<AvailableUpgradePanel>
                 continue;
             }
 
-            if (rule.UpgradeType == UpgradeType.Undefined)
+            if (rule.UpgradeType == UpgradeType.None)
             {
                 continue;
             }

@@ -180,14 +180,14 @@ public class GameEffects : PausableSingleton<GameEffects>
                 SetAI(source, effectRule.AI);
             }
 
-            // DefaultVanish and Default act as "no change" values, so the rule can never reset a
-            // unit back to them here.
-            if (effectRule.OverrideDeath != Death.DefaultVanish)
+            // Regular acts as the "no change" value, so the rule can never reset a
+            // unit back to it here.
+            if (effectRule.OverrideDeath != Death.Regular)
             {
                 SetUnitDeathOverride(source, effectRule.OverrideDeath);
             }
 
-            if (effectRule.SetProjectileReaction != ProjectileReaction.Default)
+            if (effectRule.SetProjectileReaction != ProjectileReaction.None)
             {
                 SetProjectileReaction(source, effectRule.SetProjectileReaction);
             }
@@ -481,9 +481,9 @@ public class GameEffects : PausableSingleton<GameEffects>
             return;
         }
 
-        // TripleShot fires in up to three rows. Rows that would fall outside the field are left
+        // TriLane fires in up to three rows. Rows that would fall outside the field are left
         // out, so an edge lane fires only two shots.
-        if (spawn.Projectile.Type == ProjectileType.TripleShot)
+        if (spawn.Projectile.Type == ProjectileType.TriLane)
         {
             // next row
             if (source.Grid.y >= (Stage.Instance.TotalField.min.y + 1))
@@ -517,14 +517,14 @@ public class GameEffects : PausableSingleton<GameEffects>
     {
         switch (spawn.Column)
         {
-            case ColumnSpawnType.None:
+            case ColumnSpawnType.Default:
             default:
                 return source.Position;
-            case ColumnSpawnType.Left:
+            case ColumnSpawnType.OffScreenLeft:
                 // Column Left spawns at x = -4 in the source's row. Column Right spawns one column
                 // past the field's right edge.
                 return new Vector2(-4, source.Grid.y);
-            case ColumnSpawnType.Right:
+            case ColumnSpawnType.OffScreenRight:
                 return new Vector2(Stage.Instance.TotalField.max.x + 1, source.Grid.y);
         }
     }
@@ -533,11 +533,11 @@ public class GameEffects : PausableSingleton<GameEffects>
     {
         switch (spawn.Column)
         {
-            case ColumnSpawnType.Left:
+            case ColumnSpawnType.OffScreenLeft:
                 return new Vector2(-4, source.Grid.y);
-            case ColumnSpawnType.Right:
+            case ColumnSpawnType.OffScreenRight:
                 return new Vector2(Stage.Instance.TotalField.max.x + 1, source.Grid.y);
-            case ColumnSpawnType.None:
+            case ColumnSpawnType.Default:
                 if (source.Unit == null)
                 {
                     return source.Position;
@@ -732,17 +732,17 @@ public class GameEffects : PausableSingleton<GameEffects>
         var type = UpgradeType.None;
         if (modifyGlobalRule.Categories.Contains("Unit"))
         {
-            type |= UpgradeType.UnitCooldown;
+            type |= UpgradeType.Unit;
         }
 
         if (modifyGlobalRule.Categories.Contains("Spell"))
         {
-            type |= UpgradeType.SpellCooldown;
+            type |= UpgradeType.Spell;
         }
 
         if (modifyGlobalRule.Categories.Contains("Ultimate"))
         {
-            type |= UpgradeType.UltCooldown;
+            type |= UpgradeType.Ultimate;
         }
 
         GameState.ClearRechargeTimes(type);
@@ -901,8 +901,8 @@ public class GameEffects : PausableSingleton<GameEffects>
     }
 
     /// <summary>
-    /// The result starts false. Under And, it turns true if the unit has any listed buff. Under
-    /// Not, it turns true if the unit lacks any listed buff. An empty list never applies.
+    /// The result starts false. Under HasBuff, it turns true if the unit has any listed buff. Under
+    /// NotHasBuff, it turns true if the unit lacks any listed buff. An empty list never applies.
     /// </summary>
     private bool BuffConditionsApply(Unit target, ApplyBuffRule buffRule)
     {
@@ -913,10 +913,10 @@ public class GameEffects : PausableSingleton<GameEffects>
         {
             switch (buffCondition.Type)
             {
-                case BuffConditionType.And:
+                case BuffConditionType.HasBuff:
                     applyBuffConditions = target.Buffs.HasBuff(buff) ? true : applyBuffConditions;
                     break;
-                case BuffConditionType.Not:
+                case BuffConditionType.NotHasBuff:
                     applyBuffConditions = target.Buffs.HasBuff(buff) ? applyBuffConditions : true;
                     break;
             }
@@ -1024,19 +1024,19 @@ public class GameEffects : PausableSingleton<GameEffects>
     {
         switch (rule.Type)
         {
-            case RuleType.Attack:
+            case RuleType.ApplyAttack:
                 ApplyAttack(source, target, null, rule as ApplyAttackRule);
                 break;
-            case RuleType.Buff:
+            case RuleType.ApplyBuff:
                 ApplyBuff(source, target, rule as ApplyBuffRule);
                 break;
-            case RuleType.Heal:
+            case RuleType.ApplyHeal:
                 ApplyHeal(source, target, rule as ApplyHealRule);
                 break;
-            case RuleType.Knockback:
+            case RuleType.ApplyKnockback:
                 ApplyKnockback(source, target, rule as ApplyKnockbackRule);
                 break;
-            case RuleType.Spawn:
+            case RuleType.ApplySpawn:
                 ApplySpawn(source, target, rule as ApplySpawnRule);
                 break;
             case RuleType.Fx:

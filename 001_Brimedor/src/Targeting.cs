@@ -70,15 +70,15 @@ public static class Targeting
     }
 
     /// <summary>
-    /// Any side setting other than Ally resolves to the enemy side.
+    /// Any side setting other than Friendly resolves to the enemy side.
     /// </summary>
     private static UnitSide FindTargetingSide(IEffectSource source, TargetingRule targeting)
     {
-        return targeting.Side == UnitSideTargeting.Ally ? source.Side : source.EnemySide;
+        return targeting.Side == UnitSideTargeting.Friendly ? source.Side : source.EnemySide;
     }
 
     /// <summary>
-    /// Forward becomes Rightmost or Leftmost from the unit's facing; it reads source.Unit, so
+    /// Forward becomes Right or Left from the unit's facing; it reads source.Unit, so
     /// Forward needs a source with a unit.
     /// </summary>
     private static TargetingSelectionType FindTargetingSelection(IEffectSource source, TargetingRule targeting)
@@ -89,8 +89,8 @@ public static class Targeting
         }
 
         return source.Unit.Facing == Facing.Right
-            ? TargetingSelectionType.Rightmost
-            : TargetingSelectionType.Leftmost;
+            ? TargetingSelectionType.Right
+            : TargetingSelectionType.Left;
     }
 
     private static IEffectTarget FindArea(

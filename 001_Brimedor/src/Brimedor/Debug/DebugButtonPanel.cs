@@ -4,6 +4,7 @@ using System.Linq;
 using JetBrains.Annotations;
 using Brimedor.Campaign;
 using Brimedor.StateMachine;
+using TrollsModel.Rules;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -193,9 +194,9 @@ namespace Brimedor.Debug
 			{
 				AddButton(string.Empty, "WIN", () => DebugLibrary.CompleteCurrentLevel(100), true);
 
-				// Lists only Viking-side units whose names start with the prefix, then strips it
+				// Lists only Enemy-side units whose names start with the prefix, then strips it
 				// for display, e.g. "VikingArcher" shows as "Archer".
-				templateNames = Rules.Units.Values.Where(rule => rule.Side == UnitSide.Viking && rule.Name.StartsWith(VikingNamePrefix)).Select(rule => rule.Name).ToList();
+				templateNames = Rules.Units.Values.Where(rule => rule.Side == UnitSide.Enemy && rule.Name.StartsWith(VikingNamePrefix)).Select(rule => rule.Name).ToList();
 				for (var i = 0; i < templateNames.Count; i++)
 				{
 					var name = templateNames[i];
