@@ -14,6 +14,8 @@ public class AdMobService : IAd
     {
     }
 
+    public bool Enabled { get; set; }
+
     public AdNetwork AdNetwork
     {
         get
@@ -147,7 +149,7 @@ public class AdMobService : IAd
     {
     }
 
-    public void ShowVideoAd()
+    public void ShowVideoAd(string locationId)
     {
     }
 

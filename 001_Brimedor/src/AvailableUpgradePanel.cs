@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Brimedor;
 using Brimedor.StateMachine;
 using Brimedor.Village;
-using Brimedor.Village.Edit;
 using Polyglot;
 using TrollsModel;
 using TrollsModel.Rules;

@@ -1,3 +1,4 @@
+using TrollsModel.Rules;
 using UnityEngine;
 using UnityEngine.UI;
 

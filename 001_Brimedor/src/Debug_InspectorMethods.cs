@@ -1,4 +1,3 @@
-using BrimedorDb;
 using Brimedor;
 using System;
 using System.Collections;

@@ -12,6 +12,8 @@ public class EditorAdService : IAd
     {
     }
 
+    public bool Enabled { get; set; }
+
     public AdNetwork AdNetwork
     {
         get
@@ -123,7 +125,7 @@ public class EditorAdService : IAd
     /// Guards on HasInstance because the video singleton may not exist in the current scene;
     /// interstitial and offer wall do not check this.
     /// </summary>
-    public void ShowVideoAd()
+    public void ShowVideoAd(string locationId)
     {
         if (Singleton<VideoAd>.HasInstance())
         {

@@ -7,7 +7,6 @@ using UnityEngine.UI;
 using Brimedor.UI;
 using Brimedor;
 using Brimedor.Db;
-using Players;
 using TrollsModel;
 
 /// <summary>

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Brimedor.UI;
 using Brimedor;
-using Players;
 
 public class LeaguePlayerEntry : BehaviourExt
 {

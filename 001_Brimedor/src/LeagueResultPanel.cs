@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Brimedor.Sounds;
 
 /// <summary>
 /// Animated tally of the league score after a round. Rows are cloned from the SmallScore and

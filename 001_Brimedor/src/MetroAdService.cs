@@ -19,6 +19,8 @@ public class MetroAdService : IAd
     /// </summary>
     public static event Action<int> GoldAwardedEvent;
 
+    public bool Enabled { get; set; }
+
     public AdNetwork AdNetwork
     {
         get
@@ -158,7 +160,7 @@ public class MetroAdService : IAd
     {
     }
 
-    public void ShowVideoAd()
+    public void ShowVideoAd(string locationId)
     {
     }
 

@@ -21,6 +21,8 @@ public class MicrosoftAdService : IAd
     /// </summary>
     public static event Action<int> GoldAwardedEvent;
 
+    public bool Enabled { get; set; }
+
     public AdNetwork AdNetwork
     {
         get
@@ -149,7 +151,7 @@ public class MicrosoftAdService : IAd
     {
     }
 
-    public void ShowVideoAd()
+    public void ShowVideoAd(string locationId)
     {
     }
 

@@ -1,4 +1,3 @@
-using Assets.Scripts.Views.UI.PanelComponents;
 using Brimedor;
 using System;
 using System.Collections;

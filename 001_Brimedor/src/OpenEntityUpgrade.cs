@@ -2,6 +2,7 @@ using System.Collections;
 using JetBrains.Annotations;
 using Brimedor;
 using TrollsModel;
+using TrollsModel.Rules;
 using UnityEngine;
 
 public class OpenEntityUpgrade : AbstractButton

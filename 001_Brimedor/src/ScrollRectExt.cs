@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Brimedor.Sparks;
 
 /// <summary>
 /// A ScrollRect whose dragging can be switched off. Begin, drag and end are all gated by the same

@@ -1,4 +1,3 @@
-using Brimedor.Networking.Responses;
 using SimpleJSON;
 using UnityEngine;
 

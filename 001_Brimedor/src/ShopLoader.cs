@@ -1,12 +1,8 @@
 using System;
-using Assets.Scripts.GUI.Hellavision;
 using Facebook.Unity;
 using Brimedor;
 using Brimedor.Assets;
-using Brimedor.GUI;
-using Brimedor.Localization;
 using SimpleJSON;
-using Stores;
 
 public class ShopLoader  : Singleton<ShopLoader> {
 

@@ -8,7 +8,6 @@ using Brimedor.Army;
 using Brimedor.Debug;
 using Brimedor.StateMachine;
 using Brimedor.Tutorial;
-using Brimedor.Util;
 using Brimedor.Village;
 using Brimedor.Village.Shop;
 using Brimedor.Village.UI;

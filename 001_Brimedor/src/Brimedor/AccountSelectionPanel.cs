@@ -1,4 +1,3 @@
-using Brimedor.Type;
 using Polyglot;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,4 @@
-using Brimedor.Audio;
 using Brimedor.Village;
-using Brimedor.Village.BattleEffects;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 namespace Brimedor
 {
-	using Source.Audios;
 	using UnityEngine;
 	using StateMachine;
 	using System.Collections;

@@ -1,7 +1,5 @@
 using System;
-using Brimedor.ResourceManagement;
 using UnityEngine;
-using Brimedor.Game.Level;
 using JetBrains.Annotations;
 using Random = UnityEngine.Random;
 

@@ -11,7 +11,6 @@ namespace Brimedor.Village {
   using UnityEngine;
   using UnityEngine.EventSystems;
   using UnityEngine.UI;
-  using Rule = TrollsModel.Rules.Rule;
 
   /// <summary>
   /// Scrollable list of upgrade entries for one UpgradeType, driven by the context pushed on the UI

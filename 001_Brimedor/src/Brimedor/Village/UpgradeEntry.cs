@@ -2,13 +2,11 @@ namespace Brimedor.Village
 {
     using System;
     using System.Linq;
-    using Array;
     using Army;
     using JetBrains.Annotations;
     using TrollsModel.Rules;
     using Preview;
     using StateMachine;
-    using Tooltip;
     using UI;
     using UnityEngine;
     using UnityEngine.Events;

@@ -6,10 +6,8 @@ namespace Brimedor.Village
 	using UnityEngine.UI;
 	using RectTransform = UnityEngine.RectTransform;
 	using System.Collections.Generic;
-	using Brimedor.Village.TouchManagement;
 	using UnityEngine.Events;
 	using StateMachine;
-	using State = Tweening.State;
 	using TrollsModel.Rules;
 	using TrollsModel.TutorialRules;
 

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using Brimedor.Tutorial;
-using Brimedor.Village.Petition;
 using TrollsModel;
 using TrollsModel.Rules;
 using TrollsModel.TutorialRules;
-using TrollsService;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -1,7 +1,6 @@
 using System;
 using JetBrains.Annotations;
 using Brimedor.Tutorial;
-using Brimedor.Tweens;
 using TrollsModel.Rules;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using Brimedor;
 using System;
-using Brimedor.Tutorials;
 using Polyglot;
 using TrollsModel;
 using TrollsModel.Rules;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using JetBrains.Annotations;
-using Brimedor.Goda;
 using Brimedor.Preview;
 using Brimedor.StateMachine;
 using Brimedor.Tutorial;

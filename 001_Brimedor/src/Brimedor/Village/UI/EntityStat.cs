@@ -4,7 +4,6 @@ namespace Brimedor.Village.UI {
   using TrollsModel.Rules;
   using UnityEngine;
   using UnityEngine.UI;
-  using Rule = TrollsModel.Rules.Rule;
 
   public class EntityStat : BehaviourExt {
     [SerializeField] private LocalizedText nameText;

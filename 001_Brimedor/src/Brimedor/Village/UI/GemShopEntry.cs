@@ -1,10 +1,9 @@
 using Facebook.Unity;
-using Brimedor.Util;
 using Polyglot;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
-using LoadingPopupPanel = Brimedor.Village.UI.LoadingPopupPanel;
+using LoadingPopupPanel = Brimedor.LoadingPopupPanel;
 
 namespace Brimedor.Village.UI {
 	public class GemShopEntry : BehaviourExt {

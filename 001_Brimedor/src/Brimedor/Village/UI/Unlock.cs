@@ -3,7 +3,6 @@ using Brimedor;
 using TrollsModel.Rules;
 using TrollsModel.TutorialRules;
 using UnityEngine.UI;
-using Action = TrollsModel.Unit.Action;
 
 namespace Brimedor.Village.UI {
     /// <summary>

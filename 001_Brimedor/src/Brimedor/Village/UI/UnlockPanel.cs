@@ -3,7 +3,6 @@ using Brimedor.Tutorial;
 using TrollsModel.Rules;
 using TrollsModel.TutorialRules;
 using UnityEngine;
-using Action = TrollsModel.Unit.Action;
 
 namespace Brimedor.Village.UI {
     /// <summary>

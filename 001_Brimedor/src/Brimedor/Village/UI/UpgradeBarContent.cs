@@ -4,7 +4,6 @@ using TrollsModel.TutorialRules;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using ButtonBrimedorUI = Brimedor.UI.Button;
 
 namespace Brimedor.Village.UI {
     /// <summary>
