@@ -247,6 +247,14 @@ public class AdService : ServiceSingleton<AdService>
     }
 
     /// <summary>
+    /// An interstitial holds no reward: only the music comes back.
+    /// </summary>
+    public void FireInterstitialFinished()
+    {
+        ToggleMusic(false);
+    }
+
+    /// <summary>
     /// Runs the stored callback, resumes music, unblocks input, then clears the callback so it
     /// fires once.
     /// </summary>

@@ -174,6 +174,6 @@ public class ChallengeEntry : BehaviourExt
 		// selected.
 		var seed = LoginServer.Instance.Account.CurrentStageSeed;
 		var generatedLevel = Templates.Instance.GenerateLevel(rule, seed);
-		SceneService.LoadArmySelection(generatedLevel, itemToAdd: null);
+		SceneService.LoadArmySelection(generatedLevel);
 	}
 }

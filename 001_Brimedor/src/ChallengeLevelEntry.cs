@@ -107,6 +107,6 @@ public class ChallengeLevelEntry : BehaviourExt
 
 		var seed = LoginServer.Instance.Account.CurrentStageSeed;
 		var generatedLevel = Templates.Instance.GenerateLevel(LevelRule, seed);
-		SceneService.LoadArmySelection(generatedLevel, itemToAdd: null);
+		SceneService.LoadArmySelection(generatedLevel);
 	}
 }

@@ -81,7 +81,7 @@ public class ChestSelectPanel : StateDialogSingleton<ChestSelectPanel>
     {
         if (Chests.LootQueueCount <= 0)
             return false;
-        Brimedor.SceneService.LoadChestSelect(background, FromStage, onClose: onClose);
+        Brimedor.SceneService.LoadChestSelect(background, FromStage, onScreenClose: onClose);
         return true;
     }
 
@@ -92,7 +92,7 @@ public class ChestSelectPanel : StateDialogSingleton<ChestSelectPanel>
         // The capture is downscaled to a quarter of the camera's width and height before it is
         // blurred.
         RenderTexture renderTexture = DownscaleAndBlur.Instance.CaptureAndBlur(camera, camera.pixelWidth / 4, camera.pixelHeight / 4, "UI");
-        Brimedor.SceneService.LoadChestSelect(renderTexture, FromStage, onClose: onClose);
+        Brimedor.SceneService.LoadChestSelect(renderTexture, FromStage, onScreenClose: onClose);
         return true;
     }
 

@@ -128,7 +128,7 @@ public class Debug_InspectorMethods : MonoBehaviour
     [ExposeInEditor(allowInEditor = false)]
     public void UpdateChests()
     {
-        Chests.UpdateFromDb();
+        Chests.UpdateFromDb(LoginServer.Instance.Account.LootQueue);
         print("Chests updated!!!");
     }
 

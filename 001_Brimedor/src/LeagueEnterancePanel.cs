@@ -165,7 +165,7 @@ public class LeagueEnterancePanel : StateDialogSingleton<LeagueEnterancePanel>
         // The join then continues from the name-change callback.
         if (LoginServer.HasDefaultPlayerName && Singleton<LoginServer>.Instance.Account.AccountRenameCount == 0)
         {
-            SceneService.LoadChangeName(dialogPanel.camera, onNameChangeComplete: TryJoinLeague);
+            SceneService.LoadChangeName(dialogPanel.camera, completeScreenAction: TryJoinLeague);
         }
         else
         {
@@ -183,7 +183,7 @@ public class LeagueEnterancePanel : StateDialogSingleton<LeagueEnterancePanel>
         // the league scene.
         SceneService.LoadLoadingPopup("Logging into League",
                                       () => UIStack.Stack.PopToRoot(() => SceneService.LoadLeague(dialogPanel.camera, SceneService.LastRootScene, null, null, true)),
-                                      timeout: 10);
+                                      null, maxLoadTime: 10);
     }
 
     private void OnLeagueJoined()
@@ -216,7 +216,7 @@ public class LeagueEnterancePanel : StateDialogSingleton<LeagueEnterancePanel>
             {
                 var cam = dialogPanel.camera;
                 var renderTexture = Singleton<DownscaleAndBlur>.Instance.CaptureAndBlur(cam, cam.pixelWidth / 4, cam.pixelHeight / 4);
-                SceneService.LoadStaticRewards(renderTexture, onComplete: UpdateUI);
+                SceneService.LoadStaticRewards(renderTexture, onScreenClose: UpdateUI);
             }
         }
     }
@@ -297,7 +297,7 @@ public class LeagueEnterancePanel : StateDialogSingleton<LeagueEnterancePanel>
 		case TrollsModel.TutorialRules.ActionId.CLICK:
 			if (action.Entity == "JoinButton")
 			{
-                JoinButton.ShowTutorial(dialogPanel.camera, action);
+                JoinButton.ShowTutorial(dialogPanel.camera, action, tutorial.TextLocalizationKey);
 			}
 			break;
 		}

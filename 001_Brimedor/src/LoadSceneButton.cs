@@ -77,12 +77,12 @@ public class LoadSceneButton : AbstractButton
 				{
 					// Going to the village first clears the state machine stack.
 					FSMService.ClearStack();
-					SceneService.LoadVillage(callback: this.UnFadeBlack);
+					SceneService.LoadVillage(done: this.UnFadeBlack);
 					break;
 				}
 			case LoadableScene.Worldmap:
 				{
-					SceneService.LoadWorldmap(callback: this.UnFadeBlack);
+					SceneService.LoadWorldmap(done: this.UnFadeBlack);
 					break;
 				}
 		}

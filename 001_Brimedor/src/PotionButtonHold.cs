@@ -4,6 +4,7 @@ using Brimedor.Village.UI;
 using Polyglot;
 using System.Collections;
 using TrollsModel;
+using TrollsModel.Rules;
 using UnityEngine;
 using UnityEngine.EventSystems;
 

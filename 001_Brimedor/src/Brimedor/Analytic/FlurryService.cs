@@ -217,16 +217,16 @@ namespace Brimedor.Analytic
         }
 
         /// <summary>
-        /// Any string other than the two Gender constants, including null, maps to
+        /// Any string other than "Female" and "Male", including null, maps to
         /// DECLINED_TO_STATE.
         /// </summary>
         private static Prime31.FlurryGender ToFlurryAndroidGender(string gender)
         {
             switch (gender)
             {
-                case Gender.Female:
+                case "Female":
                     return Prime31.FlurryGender.FEMALE;
-                case Gender.Male:
+                case "Male":
                     return Prime31.FlurryGender.MALE;
                 default:
                     return Prime31.FlurryGender.DECLINED_TO_STATE;

@@ -20,7 +20,7 @@ namespace Brimedor.Debug
         /// score.
         /// </summary>
         public static void CompleteCurrentLevel(int score) {
-            if (Stage.HasInstance() && Stage.Instance.GameState != null && Stage.Instance.GameState.State != LevelState.States.Playing) {
+            if (Stage.HasInstance() && Stage.Instance.GameState != null && Stage.Instance.GameState.State != GameState.GameStateType.Playing) {
                 Stage.KillAllVikings();
                 Stage.Instance.DebugCompleteCurrentLevel(score);
             } else {
@@ -36,13 +36,13 @@ namespace Brimedor.Debug
 		/// Only kills vikings, under the same state check as level completion.
 		/// </summary>
 		public static void CompleteCampaign () {
-			if (Stage.HasInstance() && Stage.Instance.GameState != null && Stage.Instance.GameState.State != LevelState.States.Playing) {
+			if (Stage.HasInstance() && Stage.Instance.GameState != null && Stage.Instance.GameState.State != GameState.GameStateType.Playing) {
 				Stage.KillAllVikings();
 			}
 		}
 
 		public static void CompleteChapter() {
-			if (Stage.HasInstance() && Stage.Instance.GameState != null && Stage.Instance.GameState.State != LevelState.States.Playing) {
+			if (Stage.HasInstance() && Stage.Instance.GameState != null && Stage.Instance.GameState.State != GameState.GameStateType.Playing) {
 				Stage.KillAllVikings();
 			}
 		}

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Facebook.Unity;
-using GooglePlay;
 using UnityEngine;
 
 namespace Brimedor.Debug
@@ -74,7 +73,7 @@ namespace Brimedor.Debug
 				Dictionary< string, object > ageRange;
 				int age;
 				// Age is set only when age_range exists and carries a "min" value.
-				if ( Utilities.TryGetValue( json, "age_range", out ageRange ) && Utilities.TryGetValue( ageRange, "min", out age ) )
+				if ( ( ageRange = json.TryGetValue( "age_range" ) as Dictionary< string, object > ) != null && int.TryParse( Convert.ToString( ageRange.TryGetValue( "min" ) ), out age ) )
 					AnalyticsService.SetAge( age );
 
 				object genderObj = json.TryGetValue( "gender" );

@@ -43,7 +43,7 @@ namespace Brimedor.Debug
 				var name = locationTypes[ i ];
 				TrollsModel.TutorialRules.TutorialRule tutorial = Tutorials.FindCurrentTutorial( type );
 				AddLabel( name, tutorial != null ? tutorial.Name : "(null)" );
-				bool viewed = GameProgress.Instance.IsLocationViewed( type );
+				bool viewed = GameProgress.Instance.IsLocationViewed( type, null );
 				AddLabel( "Viewed", viewed ? "true" : "false" );
 			}
 

@@ -51,7 +51,7 @@ namespace Brimedor.Leagues
 				playerName += " (me)";
 			PlayerName.text = playerName;
 			Rank.Value = leaguePlayer.Difficulty;
-			Reward.UpdateLayout(new CurrencyValue(Currency.Gems, leaguePlayer.GemReward));
+			Reward.UpdateLayout(new CurrencyValue(Currency.Gems, leaguePlayer.GemReward), false);
 		}
 	}
 }

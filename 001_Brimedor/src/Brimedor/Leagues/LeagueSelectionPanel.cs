@@ -205,7 +205,7 @@ namespace Brimedor.Leagues
 
         public void LoadLeagueRewards()
         {
-            SceneService.LoadLeagueReward();
+            SceneService.LoadLeagueReward(null);
         }
 
         public void LeagueEnded()

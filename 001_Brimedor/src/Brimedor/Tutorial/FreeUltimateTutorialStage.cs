@@ -87,7 +87,7 @@ namespace Brimedor.Tutorial {
 
 			LimitInteractionArea (grid);
 			yield return StartCoroutine (DoEnsureMojoAvailable (UnitService.GetCost (unitName)));
-			ShowTutorialAtUnit (unitName);
+			ShowTutorialAtUnit (unitName, false, false, TutorialFocusRule.Default, false, null);
 			yield return new WaitForSeconds (0.5f);
 			SetUnitButtonActive (unitName, true);
 			// Waits one second or until the unit stops being ready, whichever comes first.
@@ -109,7 +109,7 @@ namespace Brimedor.Tutorial {
 					// unit.
 					if (viking.Grid.x <= forceLane) {
 						Pause.Instance.PauseCount++;
-						ShowTutorialAtUnit (unitName, true);
+						ShowTutorialAtUnit (unitName, true, false, TutorialFocusRule.Default, false, null);
 						while (IsReady (unitName)) {
 							yield return null;
 						}

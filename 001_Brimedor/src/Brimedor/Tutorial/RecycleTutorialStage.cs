@@ -43,7 +43,7 @@ namespace Brimedor.Tutorial {
 			OpenGuide ("TUTORIAL_USE_RECYCLE_GUIDE", GuidePosition.BottomLeft, false, true);
 
 			yield return new WaitForSeconds (0.2f);
-			ShowTutorialAtRecycleButton (true);
+			ShowTutorialAtRecycleButton (true, false, TutorialFocusRule.Default, false, null);
 			yield return new WaitForSeconds (0.5f);
 
 			// The button is shown only after the focus highlight has started on it.

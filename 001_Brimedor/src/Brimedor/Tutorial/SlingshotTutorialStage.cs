@@ -87,7 +87,7 @@ namespace Brimedor.Tutorial {
 				StartDiameter = TutorialFocusRule.Default.StartDiameter,
 				StartDuration = 0.5f,
 				EndDuration = 0.5f
-			});
+			}, false, null);
 			yield return WaitForFocusToComplete ();
 			OpenGuide ("TUTORIAL_MOJO_GUIDE", GuidePosition.BottomLeft, true, false);
 			yield return WaitForGuideToClose ();

@@ -81,16 +81,16 @@ namespace Brimedor.Village.Shop {
 
 
         public void SetupChestCardPanels() {
-		    WoodenChestCard.SetWarchiefLevelLock(locked: false, levelShownFrom: -1);
+		    WoodenChestCard.SetWarchiefLevelLock(active: false, level: -1);
 		    var woodenServerTimer = ServerTimers.Get(FreeWoodenChest);
 		    WoodenChestCard.UpdateLayout(woodenServerTimer);
 
 			// Golden chests unlock at Warchief level 10. Below that the card shows as locked at 10
 			// and its timer is not read.
 			if (Warchief.WarchiefLevel < 10) {
-			    GoldenChestCard.SetWarchiefLevelLock(locked: true, levelShownFrom: 10);
+			    GoldenChestCard.SetWarchiefLevelLock(active: true, level: 10);
 			} else {
-			    GoldenChestCard.SetWarchiefLevelLock(locked: false, levelShownFrom: -1);
+			    GoldenChestCard.SetWarchiefLevelLock(active: false, level: -1);
 			    var goldenServerTimer = ServerTimers.Get(FreeGoldChest);
                 GoldenChestCard.UpdateLayout(goldenServerTimer);
 			}

@@ -115,7 +115,7 @@ namespace Brimedor.Village.UI {
 			RealMoneyStore.PurchaseFailed -= OffersOnPurchaseFailure;
 			RealMoneyStore.PurchaseFailed += OffersOnPurchaseFailure;
 			string message = Localization.Get("GEMSHOP_LOADINGOFFER_TEXT");
-			SceneService.LoadLoadingPopup(message);
+			SceneService.LoadLoadingPopup(message, null, null);
 		}
 
 		[ExposeInEditor(allowInEditor = false)]

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Reads values out of a notification's payload, a dictionary parsed from JSON.
+/// </summary>
+public static class HashtableUtil
+{
+	/// <summary>
+	/// The value as text; null when the key is missing or its value is null.
+	/// </summary>
+	public static string GetString(Dictionary<string, object> dict, string key)
+	{
+		object value;
+		return dict.TryGetValue(key, out value) && value != null ? value.ToString() : null;
+	}
+
+	/// <summary>
+	/// The value when it is itself a dictionary; null otherwise.
+	/// </summary>
+	public static Dictionary<string, object> GetDict(Dictionary<string, object> dict, string key)
+	{
+		object value;
+		return dict.TryGetValue(key, out value) ? value as Dictionary<string, object> : null;
+	}
+}
