@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using TrollsModel.Rules;
 
 /// <summary>
 /// Lookups and searches over lists, arrays and dictionaries.
@@ -11,9 +12,16 @@ public static class CollectionExtension
     /// </summary>
     public static TValue TryGetValue<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key)
     {
+        return dictionary.TryGetValue(key, default(TValue));
+    }
+
+    /// <summary>
+    /// The value under key, or defaultValue when there is none.
+    /// </summary>
+    public static TValue TryGetValue<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue defaultValue)
+    {
         TValue value;
-        dictionary.TryGetValue(key, out value);
-        return value;
+        return dictionary.TryGetValue(key, out value) ? value : defaultValue;
     }
 
     public static void AddOrUpdate<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue value)
@@ -148,5 +156,20 @@ public static class CollectionExtension
         }
         item = default(T);
         return false;
+    }
+
+    /// <summary>
+    /// The first item of a list of upgrades with that upgrade name, or the default when none has it.
+    /// </summary>
+    public static T TryGetValue<T>(this IEnumerable<T> collection, string upgradeName) where T : IUpgradeName
+    {
+        foreach (T item in collection)
+        {
+            if (item.UpgradeName == upgradeName)
+            {
+                return item;
+            }
+        }
+        return default(T);
     }
 }
