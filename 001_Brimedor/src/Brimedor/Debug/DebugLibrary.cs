@@ -1,7 +1,5 @@
 using System;
-using Brimedor.ResourceManagement;
 using UnityEngine;
-using Brimedor.Game.Level;
 using JetBrains.Annotations;
 using Random = UnityEngine.Random;
 
@@ -22,7 +20,7 @@ namespace Brimedor.Debug
         /// score.
         /// </summary>
         public static void CompleteCurrentLevel(int score) {
-            if (Stage.HasInstance() && Stage.Instance.GameState != null && Stage.Instance.GameState.State != LevelState.States.Playing) {
+            if (Stage.HasInstance() && Stage.Instance.GameState != null && Stage.Instance.GameState.State != GameState.GameStateType.Playing) {
                 Stage.KillAllVikings();
                 Stage.Instance.DebugCompleteCurrentLevel(score);
             } else {
@@ -38,13 +36,13 @@ namespace Brimedor.Debug
 		/// Only kills vikings, under the same state check as level completion.
 		/// </summary>
 		public static void CompleteCampaign () {
-			if (Stage.HasInstance() && Stage.Instance.GameState != null && Stage.Instance.GameState.State != LevelState.States.Playing) {
+			if (Stage.HasInstance() && Stage.Instance.GameState != null && Stage.Instance.GameState.State != GameState.GameStateType.Playing) {
 				Stage.KillAllVikings();
 			}
 		}
 
 		public static void CompleteChapter() {
-			if (Stage.HasInstance() && Stage.Instance.GameState != null && Stage.Instance.GameState.State != LevelState.States.Playing) {
+			if (Stage.HasInstance() && Stage.Instance.GameState != null && Stage.Instance.GameState.State != GameState.GameStateType.Playing) {
 				Stage.KillAllVikings();
 			}
 		}

@@ -1,10 +1,9 @@
 using Facebook.Unity;
-using Brimedor.Util;
 using Polyglot;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
-using LoadingPopupPanel = Brimedor.Village.UI.LoadingPopupPanel;
+using LoadingPopupPanel = Brimedor.LoadingPopupPanel;
 
 namespace Brimedor.Village.UI {
 	public class GemShopEntry : BehaviourExt {
@@ -116,7 +115,7 @@ namespace Brimedor.Village.UI {
 			RealMoneyStore.PurchaseFailed -= OffersOnPurchaseFailure;
 			RealMoneyStore.PurchaseFailed += OffersOnPurchaseFailure;
 			string message = Localization.Get("GEMSHOP_LOADINGOFFER_TEXT");
-			SceneService.LoadLoadingPopup(message);
+			SceneService.LoadLoadingPopup(message, null, null);
 		}
 
 		[ExposeInEditor(allowInEditor = false)]
