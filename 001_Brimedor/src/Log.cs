@@ -88,6 +88,19 @@ public class Log
         }
     }
 
+    /// <summary>
+    /// The asset bundle code names the kind of error before its message.
+    /// </summary>
+    public static void Error(string category, ErrorCode code, string message, Object context = null)
+    {
+        Error(category, code + ": " + message, context);
+    }
+
+    public static void ErrorIf(string category, bool condition, ErrorCode code, string message, Object context = null)
+    {
+        ErrorIf(category, condition, code + ": " + message, context);
+    }
+
     public static void WarnIf(bool condition, string category, string message, Object context = null)
     {
         if (condition)

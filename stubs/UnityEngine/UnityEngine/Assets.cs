@@ -95,6 +95,13 @@ namespace UnityEngine
 
     public sealed class AssetBundle : Object
     {
+        /// <summary>
+        /// No bundle is ever downloaded here, so none holds an asset.
+        /// </summary>
+        public T LoadAsset<T>(string name) where T : Object
+        {
+            return null;
+        }
     }
 
     public sealed class Mesh : Object
