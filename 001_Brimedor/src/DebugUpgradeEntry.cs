@@ -1,5 +1,7 @@
+using TrollsModel.Rules;
 using UnityEngine;
 using UnityEngine.UI;
+using TrollsModel.Rules;
 
 public class DebugUpgradeEntry : BehaviourExt
 {
