@@ -59,6 +59,11 @@ public class Log
         Write(Level.Error, category, message, context);
     }
 
+    public static void Error(string category, ErrorCode code, string message, Object context = null)
+    {
+        Write(Level.Error, category, code + ": " + message, context);
+    }
+
     public static void ErrorNullRef(string category, string name, Object context = null)
     {
         Write(Level.Error, category, "Null reference: " + name, context);
@@ -85,6 +90,14 @@ public class Log
         if (condition)
         {
             Error(category, message, context);
+        }
+    }
+
+    public static void ErrorIf(string category, bool condition, ErrorCode code, string message, Object context = null)
+    {
+        if (condition)
+        {
+            Error(category, code, message, context);
         }
     }
 
