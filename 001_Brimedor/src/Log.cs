@@ -59,6 +59,11 @@ public class Log
         Write(Level.Error, category, message, context);
     }
 
+    public static void Error(string category, ErrorCode code, string message, Object context = null)
+    {
+        Write(Level.Error, category, code + ": " + message, context);
+    }
+
     public static void ErrorNullRef(string category, string name, Object context = null)
     {
         Write(Level.Error, category, "Null reference: " + name, context);
@@ -88,17 +93,12 @@ public class Log
         }
     }
 
-    /// <summary>
-    /// The asset bundle code names the kind of error before its message.
-    /// </summary>
-    public static void Error(string category, ErrorCode code, string message, Object context = null)
-    {
-        Error(category, code + ": " + message, context);
-    }
-
     public static void ErrorIf(string category, bool condition, ErrorCode code, string message, Object context = null)
     {
-        ErrorIf(category, condition, code + ": " + message, context);
+        if (condition)
+        {
+            Error(category, code, message, context);
+        }
     }
 
     public static void WarnIf(bool condition, string category, string message, Object context = null)
