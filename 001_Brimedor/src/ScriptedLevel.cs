@@ -1,4 +1,3 @@
-using Brimedor.Village.Menus;
 using UnityEngine;
 
 /// <summary>
