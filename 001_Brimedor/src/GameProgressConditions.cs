@@ -5,7 +5,6 @@ using JetBrains.Annotations;
 using Brimedor.Army;
 using Brimedor.Campaign;
 using Brimedor.Db;
-using Brimedor.Settings;
 using Brimedor.Village;
 using TrollsModel;
 using TrollsModel.Push;

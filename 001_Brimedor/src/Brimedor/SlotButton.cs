@@ -5,14 +5,12 @@ using Brimedor.StateMachine;
 using Brimedor.Style;
 using Brimedor.Tutorial;
 using Brimedor.UI;
-using Brimedor.Util;
 using Brimedor.Village.UI;
 using TrollsModel.Rules;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using JetBrains.Annotations;
-using Brimedor.GUI;
 
 namespace Brimedor
 {

@@ -4,15 +4,12 @@ using Brimedor.Army;
 using Brimedor.StateMachine;
 using Brimedor.Style;
 using Brimedor.UI;
-using Brimedor.Util;
 using Brimedor.Village.UI;
 using TrollsModel.Rules;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using JetBrains.Annotations;
-using Brimedor.AbTest;
-using Brimedor.GUI;
 
 namespace Brimedor
 {

@@ -1,0 +1,89 @@
+using System.Linq;
+using Brimedor.Army;
+using TrollsModel.Rules;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static world, so tests that drive it run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Plays levels of BattleWorld's rule set through the stage, the engine loop and the game's own
+/// units, abilities and AI.
+/// </summary>
+public class BattleTests
+{
+    private const int MaxFrames = 30 * 120;
+
+    public BattleTests()
+    {
+        BattleWorld.Create();
+    }
+
+    [Fact]
+    public void GeneratedLevelSpawnsItsVikings()
+    {
+        var level = BattleWorld.Play(BattleWorld.FirstLevel);
+
+        Assert.NotEmpty(level.Spawns);
+        Assert.True(EngineLoop.RunUntil(() => Stage.Instance.GameState.AllVikingsSpawned, MaxFrames));
+        var vikings = Stage.Instance.Registry.FindVikings();
+        Assert.Equal(level.Spawns.Count, vikings.Count);
+        Assert.All(vikings, viking => Assert.Equal(BattleWorld.VikingName, viking.UnitRule.Name));
+        Assert.All(vikings, viking => Assert.True(viking.Position.x > Stage.Instance.GameField.xMin));
+    }
+
+    [Fact]
+    public void TrollAttacksAndKillsVikingInItsLane()
+    {
+        BattleWorld.Play(BattleWorld.FirstLevel);
+        var troll = Stage.Instance.AddTroll(Rules.Upgrades[BattleWorld.TrollName], new Vector2(0, 2), true);
+        var viking = Stage.Instance.AddViking(Rules.Units[BattleWorld.VikingName], new Vector2(7, 2), 1, 0);
+
+        Assert.True(EngineLoop.RunUntil(() => viking.Dead, MaxFrames));
+        Assert.False(troll.Dead);
+        Assert.True(troll.HitPoints == troll.MaxHitPoints);
+        Assert.True(viking.Position.x > 1);
+        Assert.DoesNotContain(viking, Stage.Instance.Registry.FindVikings());
+    }
+
+    [Fact]
+    public void LevelWonWithoutLossesGivesItsTopStars()
+    {
+        var ended = PlayToEnd(BattleWorld.FirstLevel, () =>
+        {
+            for (var lane = 0; lane <= 4; lane++)
+            {
+                Stage.Instance.AddTroll(Rules.Upgrades[BattleWorld.TrollName], new Vector2(0, lane), true);
+            }
+        });
+
+        Assert.Equal(LevelEndType.Victory, ended);
+        Assert.Equal(0, StageStats.Instance.TotalTrollsLost);
+        Assert.Equal(3, Levels.GetLevel(Levels.GetRule(BattleWorld.FirstLevel)).Stars);
+    }
+
+    [Fact]
+    public void UndefendedChallengeEndsInDefeatWithoutStars()
+    {
+        var ended = PlayToEnd(BattleWorld.ChallengeLevel, () => { });
+
+        Assert.Equal(LevelEndType.Defeat, ended);
+        Assert.False(Levels.IsCompleted(BattleWorld.ChallengeLevel));
+    }
+
+    /// <summary>
+    /// Plays the level, with what placeTrolls puts on the field, until the stage ends its gameplay.
+    /// </summary>
+    private static LevelEndType? PlayToEnd(string levelName, System.Action placeTrolls)
+    {
+        LevelEndType? ended = null;
+        System.Action<LevelRule, LevelEndType> onEnded = (rule, type) => ended = type;
+        Stage.LevelGameplayEndedEvent += onEnded;
+        BattleWorld.Play(levelName);
+        placeTrolls();
+        EngineLoop.RunUntil(() => ended != null, MaxFrames);
+        Stage.LevelGameplayEndedEvent -= onEnded;
+        return ended;
+    }
+}

@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using Brimedor.Army;
+using TrollsModel;
+using TrollsModel.Rules;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The campaign around the battle, on BattleWorld's rule set: levels won in a chapter, and the army
+/// the player takes into a level.
+/// </summary>
+public class CampaignTests
+{
+    public CampaignTests()
+    {
+        BattleWorld.Create();
+    }
+
+    [Fact]
+    public void WonLevelsUnlockTheirNextAndCountInTheirChapter()
+    {
+        var chapter = Rules.Campaigns[BattleWorld.Campaign].Chapters[0];
+        var second = Levels.GetRule(BattleWorld.SecondLevel);
+        var chaptersCompleted = new List<string>();
+        Levels.ChapterComplete += chaptersCompleted.Add;
+
+        Assert.False(Levels.GetLevel(second).Available);
+        Levels.Complete(BattleWorld.FirstLevel, 2);
+
+        Assert.True(Levels.GetLevel(second).Unlocked);
+        Assert.True(Levels.GetLevel(second).Available);
+        Assert.Equal(2, Levels.Stars(chapter));
+        Assert.False(Levels.IsChapterCompleted(chapter));
+        Assert.Empty(chaptersCompleted);
+
+        Levels.Complete(BattleWorld.SecondLevel, 3);
+        Levels.Complete(BattleWorld.FirstLevel, 1);
+
+        Assert.Equal(5, Levels.Stars(chapter));
+        Assert.Equal(5, Levels.Stars(Rules.Campaigns[BattleWorld.Campaign]));
+        Assert.True(Levels.IsChapterCompleted(chapter));
+        Assert.Equal(new[] { BattleWorld.Chapter }, chaptersCompleted);
+    }
+
+    [Fact]
+    public void ChosenArmyIsKeptInTheSaveGameAndFielded()
+    {
+        var troll = Rules.Upgrades[BattleWorld.TrollName];
+        var level = Singleton<Templates>.Instance.GenerateLevel(Levels.GetRule(BattleWorld.FirstLevel), 1);
+        Stage.Instance.UpdateGeneratedLevel(level);
+        Singleton<ArmyService>.Instance.Select(1, troll, UpgradeType.Unit);
+        var save = Protobufs.ToBase64String(Singleton<GameProgress>.Instance.Data);
+
+        BattleWorld.Create();
+        Singleton<GameProgress>.Instance.Load(save);
+        BattleWorld.Play(BattleWorld.FirstLevel);
+
+        // The stage packs the chosen units to the front of the army.
+        Assert.Equal(new[] { BattleWorld.TrollName, string.Empty, string.Empty, string.Empty }, ArmyService.FindCurrentArmyData.Units);
+        var fielded = ArmyService.FindUpgradeRule(UpgradeType.Unit, 0);
+        Assert.Same(troll, fielded);
+        var mojo = Stage.Instance.Mojo.Value;
+        var placed = Stage.Instance.AddTroll(fielded, new Vector2(1, 1));
+        Assert.NotNull(placed);
+        Assert.Equal(BattleWorld.TrollName, placed.UnitRule.Name);
+        Assert.Equal(mojo - placed.MojoCost, Stage.Instance.Mojo.Value);
+        Assert.Contains(placed, Stage.Instance.Registry.FindTrolls());
+    }
+}
