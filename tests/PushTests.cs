@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using System.Linq;
+using Prime31;
+using TrollsModel;
+using TrollsModel.Push;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Job 20: local push notifications scheduled from the push rules, and cancelled once the player
+/// has switched their type off.
+/// </summary>
+[Collection("Engine")]
+public class PushTests : IDisposable
+{
+    readonly string data = Path.Combine(Path.GetTempPath(), "brimedor-push-" + Guid.NewGuid().ToString("N"));
+
+    public PushTests()
+    {
+        EngineLoop.Reset();
+        EngineLoop.PersistentDataPath = data;
+        Rules.LoadAllRules();
+        Rules.PushMessages["ComeBack"] = new PushMessageRule
+        {
+            Name = "ComeBack",
+            Category = "Reminder",
+            ScheduleOnStart = true,
+            Time = new PushTime { Days = 1, FromNow = true },
+            Action = new PushActionRule { Id = ActionId.ScheduleOnTime }
+        };
+    }
+
+    public void Dispose()
+    {
+        Rules.PushMessages.Remove("ComeBack");
+        EngineLoop.Reset();
+        if (Directory.Exists(data))
+        {
+            Directory.Delete(data, true);
+        }
+    }
+
+    [Fact]
+    public void ScheduledFromTheRulesAndCancelledWhenSwitchedOff()
+    {
+        GameProgress.Instance.Load(Protobufs.ToBase64String(new GameProgressData()));
+        var settings = LocalSettings.Instance;
+        var push = LocalPushService.Instance;
+        Assert.True(EngineLoop.RunUntil(() => settings.Loaded && push.Initialized, 100));
+        EtceteraAndroid.Recorded.Clear();
+
+        settings.SetPushEnabled(PushType.TimedReminder, true);
+        Assert.Single(EtceteraAndroid.Recorded, call => call.StartsWith("scheduleNotification"));
+
+        settings.SetPushEnabled(PushType.TimedReminder, false);
+        EtceteraAndroid.Recorded.Clear();
+        // Going to the background reschedules every notification.
+        push.gameObject.SendMessage("OnApplicationPause", true);
+        Assert.Contains(EtceteraAndroid.Recorded, call => call.StartsWith("cancelNotification"));
+        Assert.DoesNotContain(EtceteraAndroid.Recorded, call => call.StartsWith("scheduleNotification"));
+    }
+}

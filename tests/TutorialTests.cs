@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Prime31;
+using TrollsModel;
+using TrollsModel.Rules;
+using TrollsModel.TutorialRules;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Job 22: a tutorial rule's action, then its post event leading to the next tutorial; each is
+/// recorded in GameProgress and so not played again. Job 23: finishing one reaches analytics.
+/// </summary>
+[Collection("Engine")]
+public class TutorialTests : IDisposable
+{
+    readonly string data = Path.Combine(Path.GetTempPath(), "brimedor-tutorial-" + Guid.NewGuid().ToString("N"));
+
+    public TutorialTests()
+    {
+        EngineLoop.Reset();
+        EngineLoop.PersistentDataPath = data;
+        Rules.LoadAllRules();
+        Rules.Tutorials["TestIntro"] = Tutorial("TestIntro", 1, new TutorialEventRule { Tutorial = "TestNext" });
+        Rules.Tutorials["TestNext"] = Tutorial("TestNext", 2, null);
+        GameProgress.Instance.Load(Protobufs.ToBase64String(new GameProgressData()));
+        Assert.True(EngineLoop.RunUntil(() => LocalSettings.Instance.Loaded, 100));
+    }
+
+    public void Dispose()
+    {
+        Rules.Tutorials.Remove("TestIntro");
+        Rules.Tutorials.Remove("TestNext");
+        Tutorials.CurrentTutorial = null;
+        EngineLoop.Reset();
+        if (Directory.Exists(data))
+        {
+            Directory.Delete(data, true);
+        }
+    }
+
+    static TutorialRule Tutorial(string name, int sortOrder, TutorialEventRule postEvent)
+    {
+        return new TutorialRule
+        {
+            Name = name,
+            SortOrder = sortOrder,
+            AnalyticsId = sortOrder,
+            Location = LocationType.Village,
+            MinDelayTime = 3600,
+            Conditions = new List<GameProgressConditionRule>(),
+            Action = new TutorialActionRule { Id = ActionId.Battle },
+            PostEvent = postEvent
+        };
+    }
+
+    [Fact]
+    public void ActionsRunInOrderAndTheTutorialIsMarkedDone()
+    {
+        var done = GameProgress.Instance.Data.Tutorial.LastCompletedUtcTimes;
+
+        Tutorials.Instance.PlayTutorial(LocationType.Village);
+        Assert.Equal("TestIntro", Tutorials.CurrentTutorial.Name);
+        Assert.True(done.ContainsKey("TestIntro"));
+        Assert.False(done.ContainsKey("TestNext"));
+
+        // Finishing it runs its post event, which plays the next one.
+        Tutorials.FinishCurrentTutorial();
+        EngineLoop.Frame();
+        Assert.Equal("TestNext", Tutorials.CurrentTutorial.Name);
+        Assert.True(done.ContainsKey("TestNext"));
+
+        Tutorials.FinishCurrentTutorial();
+        Assert.Null(Tutorials.CurrentTutorial);
+        Assert.Null(Tutorials.FindCurrentTutorial(LocationType.Village));
+    }
+
+    [Fact]
+    public void FinishingATutorialIsLoggedToAnalytics()
+    {
+        FlurryAnalytics.Recorded.Clear();
+        Tutorials.Instance.PlayTutorial(LocationType.Village);
+        Tutorials.FinishCurrentTutorial();
+        Assert.Contains(FlurryAnalytics.Recorded, call => call.Contains("FinishTutorial") && call.Contains("AnalyticsId"));
+    }
+}
