@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -7,17 +6,12 @@ using Xunit;
 /// Job 12: a video ad's reward, through AdService and its Unity Ads network.
 /// </summary>
 [Collection("Engine")]
-public class AdTests : IDisposable
+public class AdTests : EngineSession
 {
-    public AdTests()
-    {
-        EngineLoop.Reset();
-    }
-
-    public void Dispose()
+    public override void Dispose()
     {
         Advertisement.Ready = false;
-        EngineLoop.Reset();
+        base.Dispose();
     }
 
     [Fact]

@@ -8,17 +8,11 @@ using Xunit;
 /// Job 26: the cheat panel's "Clear Save Game" (DebugLibrary.Reset) leaves a fresh save game.
 /// </summary>
 [Collection("Engine")]
-public class DebugTests : IDisposable
+public class DebugTests : EngineSession
 {
     public DebugTests()
     {
-        EngineLoop.Reset();
         Rules.LoadAllRules();
-    }
-
-    public void Dispose()
-    {
-        EngineLoop.Reset();
     }
 
     [Fact]

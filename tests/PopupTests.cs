@@ -1,4 +1,3 @@
-using System;
 using System.Reflection;
 using Brimedor;
 using Brimedor.StateMachine;
@@ -10,20 +9,14 @@ using Xunit;
 /// Job 27: a popup asked of PopupService loads its scene, enters its state and closes back.
 /// </summary>
 [Collection("Engine")]
-public class PopupTests : IDisposable
+public class PopupTests : EngineSession
 {
     public PopupTests()
     {
-        EngineLoop.Reset();
         EngineLoop.Start();
         // As the host does: every scene loaded gets a blank root with its SceneRoot.
         SceneManager.sceneLoaded += (scene, mode) => Root(scene.path);
         Root("Assets/Scenes/Loading.unity");
-    }
-
-    public void Dispose()
-    {
-        EngineLoop.Reset();
     }
 
     static void Root(string path)

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Prime31;
 using TrollsModel;
@@ -12,14 +11,10 @@ using Xunit;
 /// has switched their type off.
 /// </summary>
 [Collection("Engine")]
-public class PushTests : IDisposable
+public class PushTests : EngineSession
 {
-    readonly string data = Path.Combine(Path.GetTempPath(), "brimedor-push-" + Guid.NewGuid().ToString("N"));
-
     public PushTests()
     {
-        EngineLoop.Reset();
-        EngineLoop.PersistentDataPath = data;
         Rules.LoadAllRules();
         Rules.PushMessages["ComeBack"] = new PushMessageRule
         {
@@ -31,14 +26,10 @@ public class PushTests : IDisposable
         };
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         Rules.PushMessages.Remove("ComeBack");
-        EngineLoop.Reset();
-        if (Directory.Exists(data))
-        {
-            Directory.Delete(data, true);
-        }
+        base.Dispose();
     }
 
     [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Brimedor;
 using Polyglot;
 using TrollsModel.Push;
@@ -11,25 +10,17 @@ using Xunit;
 /// in LocalSettings and read back after a restart.
 /// </summary>
 [Collection("Engine")]
-public class SettingsTests : IDisposable
+public class SettingsTests : EngineSession
 {
-    readonly string data = Path.Combine(Path.GetTempPath(), "brimedor-settings-" + Guid.NewGuid().ToString("N"));
-
     public SettingsTests()
     {
-        EngineLoop.Reset();
-        EngineLoop.PersistentDataPath = data;
         Rules.LoadAllRules();
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        EngineLoop.Reset();
         Localization.Instance.SelectedLanguage = Language.English;
-        if (Directory.Exists(data))
-        {
-            Directory.Delete(data, true);
-        }
+        base.Dispose();
     }
 
     static LocalSettings Loaded()

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using Prime31;
 using TrollsModel;
 using TrollsModel.Rules;
@@ -13,14 +12,10 @@ using Xunit;
 /// recorded in GameProgress and so not played again. Job 23: finishing one reaches analytics.
 /// </summary>
 [Collection("Engine")]
-public class TutorialTests : IDisposable
+public class TutorialTests : EngineSession
 {
-    readonly string data = Path.Combine(Path.GetTempPath(), "brimedor-tutorial-" + Guid.NewGuid().ToString("N"));
-
     public TutorialTests()
     {
-        EngineLoop.Reset();
-        EngineLoop.PersistentDataPath = data;
         Rules.LoadAllRules();
         Rules.Tutorials["TestIntro"] = Tutorial("TestIntro", 1, new TutorialEventRule { Tutorial = "TestNext" });
         Rules.Tutorials["TestNext"] = Tutorial("TestNext", 2, null);
@@ -28,16 +23,12 @@ public class TutorialTests : IDisposable
         Assert.True(EngineLoop.RunUntil(() => LocalSettings.Instance.Loaded, 100));
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         Rules.Tutorials.Remove("TestIntro");
         Rules.Tutorials.Remove("TestNext");
         Tutorials.CurrentTutorial = null;
-        EngineLoop.Reset();
-        if (Directory.Exists(data))
-        {
-            Directory.Delete(data, true);
-        }
+        base.Dispose();
     }
 
     static TutorialRule Tutorial(string name, int sortOrder, TutorialEventRule postEvent)
