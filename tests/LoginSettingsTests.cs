@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Threading;
 using TrollsModel;
 using UnityEngine;
 using Xunit;
@@ -9,25 +7,8 @@ using Xunit;
 /// Job 3: the player id kept in PlayerPrefs by LoginSettings, encrypted.
 /// </summary>
 [Collection("Engine")]
-public class LoginSettingsTests : IDisposable
+public class LoginSettingsTests : EngineSession
 {
-    readonly string data = Path.Combine(Path.GetTempPath(), "brimedor-settings-" + Guid.NewGuid().ToString("N"));
-
-    public LoginSettingsTests()
-    {
-        EngineLoop.Reset();
-        EngineLoop.PersistentDataPath = data;
-    }
-
-    public void Dispose()
-    {
-        EngineLoop.Reset();
-        if (Directory.Exists(data))
-        {
-            Directory.Delete(data, true);
-        }
-    }
-
     static LoginSettings Loaded()
     {
         var settings = LoginSettings.Instance;

@@ -5,10 +5,11 @@ using Prime31;
 using UnityEngine;
 
 /// <summary>
-/// Sends the game's server requests one at a time, in the order they were added. A request added
-/// while an equal one (same path and type) still waits is merged into it when its MergeWith
-/// agrees, and both callbacks get the one reply. An unreachable server keeps the request at the
-/// head and retries; an error reply goes to the callbacks and the queue moves on.
+/// Sends the game's server requests one at a time, in the order they were added, from the frame
+/// after they were added. A request added while an equal one (same path and type) still waits is
+/// merged into it when its MergeWith agrees, and both callbacks get the one reply. An unreachable
+/// server keeps the request at the head and retries; an error reply goes to the callbacks and the
+/// queue moves on.
 /// </summary>
 public static class ServerRequestQueue
 {
@@ -16,6 +17,7 @@ public static class ServerRequestQueue
 
     private static readonly List<QueuedRequest> Queue = new List<QueuedRequest>();
     private static MonoBehaviour runner;
+    private static QueuedRequest sending;
     private static bool running;
     private static bool serverAvailable = true;
 
@@ -28,11 +30,11 @@ public static class ServerRequestQueue
 
     public static void Add<T>(string path, ServerRequest request, Action<string, T> callback)
     {
-        // The head is being sent and can no longer take more.
-        for (var i = 1; i < Queue.Count; i++)
+        // The request on its way can no longer take more.
+        for (var i = 0; i < Queue.Count; i++)
         {
             var queued = Queue[i] as QueuedRequest<T>;
-            if (queued != null && queued.Path == path && queued.Request.GetType() == request.GetType() && queued.Request.MergeWith(request))
+            if (queued != null && queued != sending && queued.Path == path && queued.Request.GetType() == request.GetType() && queued.Request.MergeWith(request))
             {
                 queued.Callbacks.Add(callback);
                 return;
@@ -56,8 +58,13 @@ public static class ServerRequestQueue
     {
         while (Queue.Count > 0)
         {
+            // Sent on the next frame: what is added meanwhile still merges into it, and it goes
+            // with the player id of that moment.
+            yield return null;
             var entry = Queue[0];
+            sending = entry;
             yield return entry.Send();
+            sending = null;
 
             if (entry.Unreachable)
             {

@@ -1,0 +1,151 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Brimedor;
+using Brimedor.Db;
+using TrollsModel;
+using TrollsModel.Rules;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 1 and 4 against the game-server stand-in, started here on a free loopback port and
+/// reading the same rule files as the game.
+/// </summary>
+[Collection("Engine")]
+public class LoginServerTests : EngineSession
+{
+    readonly GameServer.Server server;
+
+    public LoginServerTests()
+    {
+        server = new GameServer.Server(FreePort(), new GameServer.RuleFiles(Path.Combine(EngineLoop.ResourcesPath, "Rules")), "1.0");
+        server.Start();
+        Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, server.Url);
+        Rules.LoadAllRules();
+        var settings = LoginSettings.Instance;
+        Assert.True(Until(() => settings.Loaded));
+    }
+
+    public override void Dispose()
+    {
+        server.Stop();
+        Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, null);
+        base.Dispose();
+    }
+
+    static int FreePort()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    /// <summary>
+    /// Runs frames until the condition holds, giving the server time to answer.
+    /// </summary>
+    static bool Until(Func<bool> condition)
+    {
+        var end = DateTime.UtcNow.AddSeconds(20);
+        while (!condition())
+        {
+            if (DateTime.UtcNow > end)
+            {
+                return false;
+            }
+            EngineLoop.Frame();
+            Thread.Sleep(1);
+        }
+        return true;
+    }
+
+    static void LogIn()
+    {
+        var done = false;
+        Action loggedIn = () => done = true;
+        LoginServer.PlayerLoggedIn += loggedIn;
+        try
+        {
+            LoginServer.Instance.StartCoroutine(LoginServer.Instance.LoginPlayer());
+            Assert.True(Until(() => done));
+        }
+        finally
+        {
+            LoginServer.PlayerLoggedIn -= loggedIn;
+        }
+    }
+
+    [Fact]
+    public void LoginBringsTheAccountIntoTheServices()
+    {
+        LogIn();
+        var account = server.Account;
+        Assert.Equal(account.Player._id, LoginSettings.PlayerId);
+
+        // The server changes the account; the next login brings the change in.
+        account.Gather(Currency.Gold, 250);
+        var upgrade = account.Player.Upgrades.FirstOrDefault() ?? new DbUpgrade { _id = UpgradeId.Barracks };
+        if (!account.Player.Upgrades.Contains(upgrade)) account.Player.Upgrades.Add(upgrade);
+        upgrade.Level = 3;
+        account.Player.SaveGame = Protobufs.ToBase64String(new GameProgressData { AskedForFacebookLike = true, Experience = 42 });
+        LogIn();
+
+        Assert.Equal(account.Amount(Currency.Gold), Currencies.Get(Currency.Gold));
+        Assert.Equal(3, Upgrades.CurrentUpgrades.Single(u => u.Id == upgrade._id).Level);
+        Assert.True(GameProgress.Instance.AskedForFacebookLike);
+    }
+
+    [Fact]
+    public void ChangedSaveGameIsUploadedAndComesBackAtTheNextLogin()
+    {
+        LogIn();
+        GameProgress.Instance.AskedForFacebookLike = true;
+        Assert.True(Until(() => server.Account.Player.SaveGame != null
+            && Protobufs.ToData<GameProgressData>(server.Account.Player.SaveGame).AskedForFacebookLike));
+
+        GameProgress.Instance.Load(null);
+        Assert.False(GameProgress.Instance.AskedForFacebookLike);
+        LogIn();
+        Assert.True(GameProgress.Instance.AskedForFacebookLike);
+    }
+
+    [Fact]
+    public void ReplyWithAnErrorChangesNothing()
+    {
+        LogIn();
+        var before = new[] { Currency.Gold, Currency.Supply, Currency.Gems }.Select(Currencies.Get).ToArray();
+        string error = null;
+        Action<string> failed = e => error = e;
+        ServerRequestQueue.ServerErrorEvent += failed;
+        try
+        {
+            Currencies.Remove(Currency.Gems, before[2] + 1);
+            Assert.True(Until(() => error != null));
+            EngineLoop.Run(2);
+        }
+        finally
+        {
+            ServerRequestQueue.ServerErrorEvent -= failed;
+        }
+        Assert.Contains("Not enough Gems", error);
+        Assert.Equal(before, new[] { Currency.Gold, Currency.Supply, Currency.Gems }.Select(Currencies.Get).ToArray());
+        Assert.Equal(before[2], server.Account.Amount(Currency.Gems));
+    }
+
+    [Fact]
+    public void OutdatedClientIsNotLetIn()
+    {
+        server.RequiredClientVersion = "99.0";
+        var login = LoginServer.Instance.LoginPlayer();
+        LoginServer.Instance.StartCoroutine(login);
+        Assert.True(Until(() => LoginServer.RequiredVersion != null && LoginServer.RequiredVersion.Major == 99));
+        EngineLoop.Run(5);
+        Assert.False(ClientVersion.IsValid);
+        Assert.False(LoginServer.LoggedIn);
+    }
+}
