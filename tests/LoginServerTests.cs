@@ -80,23 +80,43 @@ public class LoginServerTests : EngineSession
         }
     }
 
+    /// <summary>
+    /// The account's currencies and upgrade levels are those the game's services hold.
+    /// </summary>
+    static void AssertServicesHold(GameServer.Account account)
+    {
+        foreach (var currency in account.Player.Currencies)
+        {
+            Assert.Equal(currency.Amount, Currencies.Get(currency._id));
+        }
+        foreach (var upgrade in account.Player.Upgrades)
+        {
+            Assert.Equal(upgrade.Level, Upgrades.CurrentUpgrades.Single(u => u.Id == upgrade._id).Level);
+        }
+    }
+
     [Fact]
     public void LoginBringsTheAccountIntoTheServices()
     {
         LogIn();
         var account = server.Account;
         Assert.Equal(account.Player._id, LoginSettings.PlayerId);
+        AssertServicesHold(account);
 
-        // The server changes the account; the next login brings the change in.
+        // The server changes the account; the next login, with the id kept, brings the change in.
         account.Gather(Currency.Gold, 250);
-        var upgrade = account.Player.Upgrades.FirstOrDefault() ?? new DbUpgrade { _id = UpgradeId.Barracks };
-        if (!account.Player.Upgrades.Contains(upgrade)) account.Player.Upgrades.Add(upgrade);
-        upgrade.Level = 3;
-        account.Player.SaveGame = Protobufs.ToBase64String(new GameProgressData { AskedForFacebookLike = true, Experience = 42 });
+        var market = account.Player.Upgrades.FirstOrDefault(u => u._id == UpgradeId.Market);
+        if (market == null)
+        {
+            market = new DbUpgrade { _id = UpgradeId.Market };
+            account.Player.Upgrades.Add(market);
+        }
+        market.Level += 2;
+        account.Player.SaveGame = Protobufs.ToBase64String(new GameProgressData { AskedForFacebookLike = true });
         LogIn();
 
-        Assert.Equal(account.Amount(Currency.Gold), Currencies.Get(Currency.Gold));
-        Assert.Equal(3, Upgrades.CurrentUpgrades.Single(u => u.Id == upgrade._id).Level);
+        Assert.Same(account, server.Account);
+        AssertServicesHold(account);
         Assert.True(GameProgress.Instance.AskedForFacebookLike);
     }
 
