@@ -96,9 +96,12 @@ namespace UnityEngine
     public sealed class AssetBundle : Object
     {
         /// <summary>
-        /// A bundle here holds no assets.
+        /// No bundle is ever downloaded here, so none holds an asset.
         /// </summary>
-        public T LoadAsset<T>(string name) where T : Object { return null; }
+        public T LoadAsset<T>(string name) where T : Object
+        {
+            return null;
+        }
     }
 
     public sealed class Mesh : Object
