@@ -24,7 +24,6 @@ public class Log
 
     public class Category
     {
-        public string Name;
         public Level Level;
     }
 
@@ -127,7 +126,7 @@ public class Log
         Category entry;
         if (!instance.LogLevels.TryGetValue(category, out entry))
         {
-            entry = new Category { Name = category };
+            entry = new Category();
             instance.LogLevels.Add(category, entry);
         }
         var shownLevel = entry.Level == Level.None ? DefaultLevel : entry.Level;
