@@ -95,6 +95,10 @@ namespace UnityEngine
 
     public sealed class AssetBundle : Object
     {
+        /// <summary>
+        /// No bundle holds anything here.
+        /// </summary>
+        public T LoadAsset<T>(string name) where T : Object { return null; }
     }
 
     public sealed class Mesh : Object
