@@ -12,33 +12,31 @@ public class YearlyTimedEventTests
         new TimedContentRule { Yearly = new YearlyTimedContentRule { FromMonth = 12, FromDay = 15, ToMonth = 1, ToDay = 10 } },
         new ServerTimer(new DbTimer()));
 
+    static (DateTime start, DateTime end, TimeSpan untilStart, TimeSpan untilEnd) Window(DateTime now)
+    {
+        DateTime start, end;
+        TimeSpan untilStart, untilEnd;
+        Winter.NextDuration(now, out start, out end, out untilStart, out untilEnd);
+        return (start, end, untilStart, untilEnd);
+    }
+
     [Fact]
     public void OpenInJanuaryUntilTheEndOfItsLastDay()
     {
         var now = new DateTime(2025, 1, 5, 12, 0, 0);
-        DateTime start, end;
-        TimeSpan untilStart, untilEnd;
-        Winter.NextDuration(now, out start, out end, out untilStart, out untilEnd);
-
+        var window = Window(now);
         Assert.True(Winter.AvailableAt(now));
-        Assert.Equal(new DateTime(2024, 12, 15), start);
-        Assert.Equal(new DateTime(2025, 1, 11), end);
-        Assert.Equal(TimeSpan.Zero, untilStart);
-        Assert.Equal(end - now, untilEnd);
+        Assert.Equal((new DateTime(2024, 12, 15), new DateTime(2025, 1, 11)), (window.start, window.end));
+        Assert.Equal((TimeSpan.Zero, window.end - now), (window.untilStart, window.untilEnd));
     }
 
     [Fact]
     public void AfterTheWindowTheNextOneOpensInDecember()
     {
         var now = new DateTime(2025, 1, 11);
-        DateTime start, end;
-        TimeSpan untilStart, untilEnd;
-        Winter.NextDuration(now, out start, out end, out untilStart, out untilEnd);
-
+        var window = Window(now);
         Assert.False(Winter.AvailableAt(now));
-        Assert.Equal(new DateTime(2025, 12, 15), start);
-        Assert.Equal(new DateTime(2026, 1, 11), end);
-        Assert.Equal(start - now, untilStart);
-        Assert.Equal(TimeSpan.Zero, untilEnd);
+        Assert.Equal((new DateTime(2025, 12, 15), new DateTime(2026, 1, 11)), (window.start, window.end));
+        Assert.Equal((window.start - now, TimeSpan.Zero), (window.untilStart, window.untilEnd));
     }
 }
