@@ -72,6 +72,25 @@ public class BattleTests
         Assert.False(Levels.IsCompleted(BattleWorld.ChallengeLevel));
     }
 
+    [Fact]
+    public void LostCampaignLevelOffersTheLastResortBeforeDefeat()
+    {
+        LevelEndType? ended = null;
+        System.Action<LevelRule, LevelEndType> onEnded = (rule, type) => ended = type;
+        Stage.LevelGameplayEndedEvent += onEnded;
+        Brimedor.LastResort.Context = null;
+        BattleWorld.Play(BattleWorld.FirstLevel);
+
+        Assert.True(EngineLoop.RunUntil(() => Brimedor.LastResort.Context != null, MaxFrames));
+        EngineLoop.Run(30);
+        Assert.Null(ended);
+        Brimedor.LastResort.Context.CancelButtonAction();
+        EngineLoop.RunUntil(() => ended != null, MaxFrames);
+        Stage.LevelGameplayEndedEvent -= onEnded;
+
+        Assert.Equal(LevelEndType.Defeat, ended);
+    }
+
     /// <summary>
     /// Plays the level, with what placeTrolls puts on the field, until the stage ends its gameplay.
     /// </summary>

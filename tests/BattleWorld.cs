@@ -307,6 +307,7 @@ public static class BattleWorld
             UpgradedEntityName = TrollName,
             Levels = new List<UpgradeLevelRule> { new UpgradeLevelRule { Index = 1 } },
         };
+        upgrades["UltimateRagnarok"] = new UpgradeRule { Type = UpgradeType.Ultimate, UpgradedEntityName = "Ragnarok" };
         Write(folder, "UpgradeRules", upgrades);
 
         var levels = new LevelRuleDictionary();
