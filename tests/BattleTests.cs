@@ -1,23 +1,25 @@
-using System.Linq;
-using Brimedor.Army;
 using TrollsModel.Rules;
 using UnityEngine;
 using Xunit;
-
-// The engine stand-in is one static world, so tests that drive it run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
 /// Plays levels of BattleWorld's rule set through the stage, the engine loop and the game's own
 /// units, abilities and AI.
 /// </summary>
-public class BattleTests
+[Collection("Engine")]
+public class BattleTests : EngineSession
 {
     private const int MaxFrames = 30 * 120;
 
     public BattleTests()
     {
         BattleWorld.Create();
+    }
+
+    public override void Dispose()
+    {
+        BattleWorld.Leave();
+        base.Dispose();
     }
 
     [Fact]

@@ -28,6 +28,8 @@ public static class BattleWorld
 
     private static string resources;
 
+    private static string shippedResources;
+
     /// <summary>
     /// Resets the engine and sets up what a level needs: the game's Resources with these rules in
     /// place of the shipped ones, loaded unless they already are.
@@ -47,9 +49,9 @@ public static class BattleWorld
             }
             Directory.CreateDirectory(rules);
             WriteRules(rules);
+            shippedResources = EngineLoop.ResourcesPath;
         }
         EngineLoop.ResourcesPath = resources;
-        EngineLoop.PersistentDataPath = Path.Combine(resources, "Data");
         EngineLoop.Start();
         if (!Rules.IsLoaded || !Rules.Units.ContainsKey(TrollName))
         {
@@ -71,6 +73,15 @@ public static class BattleWorld
         }
 
         Upgrades.UpdateFromDb(new List<DbUpgrade> { new DbUpgrade { _id = UpgradeId.TrollFighterBrute, Level = 1 } });
+    }
+
+    /// <summary>
+    /// Gives the shipped Resources back, with the rules to be loaded again from them.
+    /// </summary>
+    public static void Leave()
+    {
+        EngineLoop.ResourcesPath = shippedResources;
+        typeof(Rules).GetProperty("State").SetValue(null, LoadedState.NotLoaded);
     }
 
     /// <summary>

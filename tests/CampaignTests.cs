@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Brimedor.Army;
-using TrollsModel;
 using TrollsModel.Rules;
 using UnityEngine;
 using Xunit;
@@ -9,11 +8,18 @@ using Xunit;
 /// The campaign around the battle, on BattleWorld's rule set: levels won in a chapter, and the army
 /// the player takes into a level.
 /// </summary>
-public class CampaignTests
+[Collection("Engine")]
+public class CampaignTests : EngineSession
 {
     public CampaignTests()
     {
         BattleWorld.Create();
+    }
+
+    public override void Dispose()
+    {
+        BattleWorld.Leave();
+        base.Dispose();
     }
 
     [Fact]
