@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The campaign around the battle, on BattleWorld's rule set: levels won in a chapter, and the army
-/// the player takes into a level.
+/// The campaign around the battle, on BattleWorld's rule set: levels won in a chapter and the
+/// progress conditions that see them, and the army the player takes into a level.
 /// </summary>
 [Collection("Engine")]
 public class CampaignTests : EngineSession
@@ -30,9 +30,13 @@ public class CampaignTests : EngineSession
         var chaptersCompleted = new List<string>();
         Levels.ChapterComplete += chaptersCompleted.Add;
 
+        var playedFirst = new GameProgressConditionRule { Type = GameProgressConditionType.HasPlayedStage, Stage = BattleWorld.FirstLevel };
+
         Assert.False(Levels.GetLevel(second).Available);
+        Assert.False(GameProgressConditions.Check(playedFirst));
         Levels.Complete(BattleWorld.FirstLevel, 2);
 
+        Assert.True(GameProgressConditions.Check(playedFirst));
         Assert.True(Levels.GetLevel(second).Unlocked);
         Assert.True(Levels.GetLevel(second).Available);
         Assert.Equal(2, Levels.Stars(chapter));
