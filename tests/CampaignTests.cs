@@ -29,7 +29,6 @@ public class CampaignTests : EngineSession
         var second = Levels.GetRule(BattleWorld.SecondLevel);
         var chaptersCompleted = new List<string>();
         Levels.ChapterComplete += chaptersCompleted.Add;
-
         var playedFirst = new GameProgressConditionRule { Type = GameProgressConditionType.HasPlayedStage, Stage = BattleWorld.FirstLevel };
 
         Assert.False(Levels.GetLevel(second).Available);
