@@ -1,23 +1,25 @@
-using System.Linq;
-using Brimedor.Army;
 using TrollsModel.Rules;
 using UnityEngine;
 using Xunit;
-
-// The engine stand-in is one static world, so tests that drive it run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
 /// Plays levels of BattleWorld's rule set through the stage, the engine loop and the game's own
 /// units, abilities and AI.
 /// </summary>
-public class BattleTests
+[Collection("Engine")]
+public class BattleTests : EngineSession
 {
     private const int MaxFrames = 30 * 120;
 
     public BattleTests()
     {
         BattleWorld.Create();
+    }
+
+    public override void Dispose()
+    {
+        BattleWorld.Leave();
+        base.Dispose();
     }
 
     [Fact]
@@ -70,6 +72,25 @@ public class BattleTests
 
         Assert.Equal(LevelEndType.Defeat, ended);
         Assert.False(Levels.IsCompleted(BattleWorld.ChallengeLevel));
+    }
+
+    [Fact]
+    public void LostCampaignLevelOffersTheLastResortBeforeDefeat()
+    {
+        LevelEndType? ended = null;
+        System.Action<LevelRule, LevelEndType> onEnded = (rule, type) => ended = type;
+        Stage.LevelGameplayEndedEvent += onEnded;
+        Brimedor.LastResort.Context = null;
+        BattleWorld.Play(BattleWorld.FirstLevel);
+
+        Assert.True(EngineLoop.RunUntil(() => Brimedor.LastResort.Context != null, MaxFrames));
+        EngineLoop.Run(30);
+        Assert.Null(ended);
+        Brimedor.LastResort.Context.CancelButtonAction();
+        EngineLoop.RunUntil(() => ended != null, MaxFrames);
+        Stage.LevelGameplayEndedEvent -= onEnded;
+
+        Assert.Equal(LevelEndType.Defeat, ended);
     }
 
     /// <summary>
