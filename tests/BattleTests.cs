@@ -50,6 +50,22 @@ public class BattleTests : EngineSession
     }
 
     [Fact]
+    public void TrollAttackWaitsOutItsCooldownBetweenHits()
+    {
+        BattleWorld.Play(BattleWorld.FirstLevel);
+        Stage.Instance.AddTroll(Rules.Upgrades[BattleWorld.TrollName], new Vector2(0, 3), true);
+        var viking = Stage.Instance.AddViking(Rules.Units[BattleWorld.VikingName], new Vector2(7, 3), 1, 0);
+
+        Assert.True(EngineLoop.RunUntil(() => viking.HitPoints < viking.MaxHitPoints, MaxFrames));
+        Assert.Equal(40, viking.HitPoints);
+        // Half a second of cooldown, then 0.2 s of casting: the second hit is due 21 frames on.
+        EngineLoop.Run(18);
+        Assert.Equal(40, viking.HitPoints);
+        EngineLoop.Run(6);
+        Assert.True(viking.Dead);
+    }
+
+    [Fact]
     public void LevelWonWithoutLossesGivesItsTopStars()
     {
         var ended = PlayToEnd(BattleWorld.FirstLevel, () =>
