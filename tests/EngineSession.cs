@@ -3,7 +3,8 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// A fresh engine loop whose PlayerPrefs live in a folder of their own, removed at the end.
+/// A fresh engine loop whose PlayerPrefs live in a folder of their own, removed at the end. The
+/// rules are left to be loaded again, so a later test gets the set it loads.
 /// </summary>
 public class EngineSession : IDisposable
 {
@@ -18,6 +19,7 @@ public class EngineSession : IDisposable
     public virtual void Dispose()
     {
         EngineLoop.Reset();
+        typeof(Rules).GetProperty("State").SetValue(null, LoadedState.NotLoaded);
         if (Directory.Exists(data))
         {
             Directory.Delete(data, true);
