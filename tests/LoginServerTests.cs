@@ -37,7 +37,7 @@ public class LoginServerTests : EngineSession
         base.Dispose();
     }
 
-    static int FreePort()
+    internal static int FreePort()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
@@ -49,7 +49,7 @@ public class LoginServerTests : EngineSession
     /// <summary>
     /// Runs frames until the condition holds, giving the server time to answer.
     /// </summary>
-    static bool Until(Func<bool> condition)
+    internal static bool Until(Func<bool> condition)
     {
         var end = DateTime.UtcNow.AddSeconds(20);
         while (!condition())

@@ -1,0 +1,224 @@
+// The start (no Unity counterpart): what Unity's player does around the game's code, here done by
+// hand. It starts the loop, builds the first scene (a root with SceneRoot and Loading) and its
+// StartupScripts prefab (one object per service singleton), gives every scene loaded later a root
+// with its SceneRoot, and puts in what the Game scene and the unit prefabs hold for a level to be
+// played. Scenes and prefabs have no files here: their objects' fields of the game's own types get
+// what a scene with blank art would hold, the state machines named by the fields from Resources/FSM.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Brimedor;
+using Brimedor.StateMachine;
+using Brimedor.Tutorial;
+using TrollsModel.Rules;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Example
+{
+    public static class Host
+    {
+        public const string GameScene = "Assets/Scenes/Game.unity";
+
+        private static readonly Type[] StartupScripts =
+        {
+            typeof(LocalSettings), typeof(LoginSettings), typeof(DebugSettings), typeof(GameProgress), typeof(LoginServer),
+            typeof(Rules), typeof(PoolService), typeof(PrefabCache), typeof(PopupService), typeof(PlayGamesService),
+            typeof(FadeToBlack), typeof(Tutorials), typeof(Templates), typeof(Levels), typeof(Upgrades), typeof(Unlocks),
+            typeof(Currencies), typeof(Chests), typeof(ConsumableItems), typeof(Achievements), typeof(Warchief),
+            typeof(League), typeof(Mailbox), typeof(Clock), typeof(ServerTimers), typeof(TimedEvents), typeof(Offers),
+            typeof(AdService), typeof(RealMoneyStore), typeof(PushService), typeof(ConnectionService), typeof(TipService),
+            typeof(Sound), typeof(Stage), typeof(DownscaleAndBlur),
+        };
+
+        /// <summary>
+        /// The Game scene's scripts that a level's play reaches.
+        /// </summary>
+        private static readonly Type[] GameScripts =
+        {
+            typeof(GameTutorial), typeof(WaveProgressBar), typeof(VikingRushUI), typeof(Layout), typeof(MainGuiConnect),
+            typeof(GameOverlay), typeof(CameraEffect),
+        };
+
+        /// <summary>
+        /// Prefab fields ("Script.field") and the script their prefab carries.
+        /// </summary>
+        private static readonly Dictionary<string, Type> Prefabs = new Dictionary<string, Type>
+        {
+            { "GameOverlay.unitHudPrefab", typeof(UnitHud) },
+            { "GameOverlay.damageNumberPrefab", typeof(AnimatedDigit) },
+            { "GameOverlay.mojoNumberPrefab", typeof(AnimatedDigit) },
+            { "UnitHud.healthbarPrefab", typeof(Healthbar) },
+            { "UnitHud.abilityCooldownPrefab", typeof(AbilityCooldown) },
+            { "WaveProgressBar.markerPrefab", typeof(RectTransform) },
+            // A list: one prefab a digit, 0 to 9.
+            { "AnimatedDigit.digitPrefabs", typeof(UnityEngine.UI.Image) },
+        };
+
+        /// <summary>
+        /// Starts the loop and the first scene; the game runs from the next frame.
+        /// </summary>
+        public static void Start()
+        {
+            EngineLoop.Start();
+            SceneManager.sceneLoaded += (scene, mode) => LoadScene(scene.path);
+
+            GameObject root = SceneRootFor(EngineLoop.FirstScene);
+            var prefab = EngineLoop.CreatePrefab("StartupScripts");
+            foreach (Type type in StartupScripts)
+            {
+                Add(prefab, type);
+            }
+            typeof(SceneRoot).GetField("startupScriptsPrefab", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(root.GetComponent<SceneRoot>(), prefab);
+            Loading loading = root.AddComponent<Loading>();
+            Fill(loading, loading, 0);
+            root.SetActive(true);
+        }
+
+        /// <summary>
+        /// The village's scene state is current, with the account's save game loaded.
+        /// </summary>
+        public static bool InVillage()
+        {
+            return FSMService.IsCurrentState("MainFSM", "Village") && GameProgress.HasInstance() && GameProgress.Instance.Loaded;
+        }
+
+        private static void LoadScene(string path)
+        {
+            GameObject root = SceneRootFor(path);
+            if (path == GameScene)
+            {
+                foreach (Type type in GameScripts)
+                {
+                    Add(root, type);
+                }
+                foreach (UnitRule unit in Rules.Units.Values)
+                {
+                    EngineLoop.AddResource("Units/" + unit.Prefab + "/" + unit.Prefab, UnitBody(unit.Prefab));
+                }
+            }
+            root.SetActive(true);
+        }
+
+        /// <summary>
+        /// A scene's root object, still inactive, with its SceneRoot naming the scene.
+        /// </summary>
+        private static GameObject SceneRootFor(string path)
+        {
+            var root = new GameObject(Path.GetFileNameWithoutExtension(path));
+            root.SetActive(false);
+            root.AddComponent<SceneRoot>().Scene = path;
+            return root;
+        }
+
+        /// <summary>
+        /// A unit's prefab: its settings, animation, material effect and death, no art.
+        /// </summary>
+        private static GameObject UnitBody(string name)
+        {
+            GameObject body = EngineLoop.CreatePrefab(name);
+            var settings = body.AddComponent<UnitSettings>();
+            settings.PausableAnimation = body.AddComponent<PausableAnimation>();
+            settings.MaterialEffect = body.AddComponent<MaterialEffect>();
+            settings.DeathAnimation = body.AddComponent<DeathAnimation>();
+            settings.DeathAnimation.UnitSettings = settings;
+            // The clip the rules' default death plays.
+            Fill(settings.PausableAnimation, settings, 0);
+            settings.PausableAnimation.NamedClips.Add(new PausableAnimation.NamedClip { Name = "Death", Clip = new AnimationClip { name = "Death" } });
+            settings.Visuals = new List<Visual>();
+            return body;
+        }
+
+        /// <summary>
+        /// An object under the parent (which is not awake yet) carrying the script, its fields filled.
+        /// </summary>
+        private static Component Add(GameObject parent, Type type, int depth = 0)
+        {
+            var child = new GameObject(type.Name);
+            child.transform.SetParent(parent.transform);
+            Component script = child.AddComponent(type);
+            Fill(script, script, depth);
+            return script;
+        }
+
+        /// <summary>
+        /// The empty serialized fields of the game's own types, as the scene file would give them:
+        /// an empty string, the state machine or state the field names (mainFSM: MainFSM; offState,
+        /// or an FSMState play: Off, Play), a prefab, an empty array or list, a [Serializable] value, or an object
+        /// carrying the script, a few levels deep.
+        /// </summary>
+        private static void Fill(object target, Component owner, int depth)
+        {
+            for (Type type = target.GetType(); type != null && type.Assembly == typeof(Stage).Assembly; type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && !field.IsDefined(typeof(NonSerializedAttribute)) && field.GetValue(target) == null)
+                    {
+                        field.SetValue(target, Value(type.Name + "." + field.Name, field.Name, field.FieldType, owner, depth));
+                    }
+                }
+            }
+        }
+
+        private static object Value(string key, string fieldName, Type type, Component owner, int depth)
+        {
+            string name = char.ToUpperInvariant(fieldName[0]) + fieldName.Substring(1);
+            string stateName = name.EndsWith("State") && name.Length > 5 ? name.Substring(0, name.Length - 5) : name;
+            StateDesc state = FSMService.FsmDescs.SelectMany(fsm => fsm.States).FirstOrDefault(s => s.Name == stateName);
+            Type prefab;
+            if (Prefabs.TryGetValue(key, out prefab))
+            {
+                var assets = Enumerable.Range(0, 10).Select(digit =>
+                {
+                    GameObject asset = EngineLoop.CreatePrefab(fieldName);
+                    Fill(asset.AddComponent(prefab), asset.transform, depth + 1);
+                    return asset;
+                }).ToList();
+                return type == typeof(GameObject) ? (object)assets[0] : assets;
+            }
+            if (type == typeof(string))
+            {
+                return string.Empty;
+            }
+            if (type == typeof(FSMDesc))
+            {
+                return FSMService.FSMByName(name);
+            }
+            if (type == typeof(StateDesc))
+            {
+                return state;
+            }
+            if (type == typeof(FSMState))
+            {
+                return new FSMState { FSM = FSMService.FsmDescs.FirstOrDefault(fsm => fsm.States.Contains(state)), State = state };
+            }
+            if (type.IsArray)
+            {
+                return Array.CreateInstance(type.GetElementType(), 0);
+            }
+            if (typeof(IList).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
+            {
+                return Activator.CreateInstance(type);
+            }
+            if (type.Assembly != typeof(Stage).Assembly || type.IsAbstract || depth >= 3 || type == typeof(SceneRoot))
+            {
+                return null;
+            }
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                return Add(owner.gameObject, type, depth + 1);
+            }
+            if (type.IsDefined(typeof(SerializableAttribute)) && !type.IsValueType && type.GetConstructor(Type.EmptyTypes) != null)
+            {
+                object value = Activator.CreateInstance(type);
+                Fill(value, owner, depth + 1);
+                return value;
+            }
+            return null;
+        }
+    }
+}

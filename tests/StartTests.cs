@@ -1,0 +1,73 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Brimedor;
+using Brimedor.StateMachine;
+using Example;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 1 and 2 on the data the game ships: its rule set loads clean, and the game started as the
+/// example starts it logs in to the server stand-in, loads the rules and the save game and opens
+/// the village.
+/// </summary>
+[Collection("Engine")]
+public class StartTests : EngineSession
+{
+    readonly List<string> errors = new List<string>();
+
+    public StartTests()
+    {
+        // The game's statics outlive the engine reset: the scenes and state machines of an
+        // earlier test would stand in for the ones loaded here.
+        FSMService.FsmDescs.Clear();
+        ((IList)typeof(SceneService).GetField("scenes", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+        Application.logMessageReceived += (text, stack, type) =>
+        {
+            if (type == LogType.Error || type == LogType.Exception || type == LogType.Assert)
+            {
+                errors.Add(text);
+            }
+        };
+    }
+
+    [Fact]
+    public void ShippedRulesLoadWithoutAnError()
+    {
+        Rules.LoadAllRules();
+
+        Assert.Empty(errors);
+        Assert.Equal(LoadedState.Loaded, Rules.State);
+        Assert.Equal("Forest", Rules.Settings.GameContent.DefaultCampaign);
+        Assert.Equal(new[] { "Forest1_1" }, Rules.Campaigns["Forest"].LevelNames);
+        Assert.Equal(TrollsModel.Rules.UpgradeId.TrollFighterBrute, Rules.Upgrades["TrollFighterBrute"].UpgradeId);
+        Assert.NotNull(Rules.Upgrades["UltimateRagnarok"]);
+        Assert.Empty(Rules.Achievements);
+    }
+
+    [Fact]
+    public void StartedAgainstTheServerTheGameReachesTheVillage()
+    {
+        var server = new GameServer.Server(LoginServerTests.FreePort(), new GameServer.RuleFiles(Path.Combine(EngineLoop.ResourcesPath, "Rules")), "1.0");
+        server.Start();
+        Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, server.Url);
+        try
+        {
+            Host.Start();
+
+            Assert.True(LoginServerTests.Until(Host.InVillage));
+            Assert.True(LoginServer.LoggedIn);
+            Assert.Equal(server.Account.Player._id, LoginServer.Instance.Account._id);
+            Assert.True(Rules.IsLoaded);
+            Assert.Equal(Resources.Load<SceneState>("SceneStates/Village").State.State, FSMService.FSMByName("MainFSM").CurrentState);
+        }
+        finally
+        {
+            server.Stop();
+            Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, null);
+        }
+    }
+}
