@@ -53,7 +53,7 @@ public static class BattleWorld
         }
         EngineLoop.ResourcesPath = resources;
         EngineLoop.Start();
-        if (!Rules.IsLoaded || !Rules.Units.ContainsKey(TrollName))
+        if (!Rules.IsLoaded || !Rules.Units.ContainsKey(TrollName) || !Rules.Levels.ContainsKey(FirstLevel))
         {
             // Rules load once a run; another test's rules give way to these.
             typeof(Rules).GetProperty("State").SetValue(null, LoadedState.NotLoaded);
