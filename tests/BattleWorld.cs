@@ -30,6 +30,8 @@ public static class BattleWorld
 
     private static string shippedResources;
 
+    private static bool loaded;
+
     /// <summary>
     /// Resets the engine and sets up what a level needs: the game's Resources with these rules in
     /// place of the shipped ones, loaded unless they already are.
@@ -53,11 +55,12 @@ public static class BattleWorld
         }
         EngineLoop.ResourcesPath = resources;
         EngineLoop.Start();
-        if (!Rules.IsLoaded || !Rules.Units.ContainsKey(TrollName))
+        if (!Rules.IsLoaded || !loaded)
         {
             // Rules load once a run; another test's rules give way to these.
             typeof(Rules).GetProperty("State").SetValue(null, LoadedState.NotLoaded);
             Rules.LoadAllRules();
+            loaded = true;
         }
 
         EngineLoop.AddResource("Units/" + TrollName + "/" + TrollName, CreateBody(TrollName));
@@ -82,6 +85,7 @@ public static class BattleWorld
     {
         EngineLoop.ResourcesPath = shippedResources;
         typeof(Rules).GetProperty("State").SetValue(null, LoadedState.NotLoaded);
+        loaded = false;
     }
 
     /// <summary>
