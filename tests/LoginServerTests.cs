@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -18,7 +19,7 @@ using Xunit;
 [Collection("Engine")]
 public class LoginServerTests : EngineSession
 {
-    readonly GameServer.Server server;
+    GameServer.Server server;
 
     public LoginServerTests()
     {
@@ -155,6 +156,31 @@ public class LoginServerTests : EngineSession
         Assert.Contains("Not enough Gems", error);
         Assert.Equal(before, new[] { Currency.Gold, Currency.Supply, Currency.Gems }.Select(Currencies.Get).ToArray());
         Assert.Equal(before[2], server.Account.Amount(Currency.Gems));
+    }
+
+    [Fact]
+    public void UnreachableServerIsTriedAgainUntilItAnswers()
+    {
+        LogIn();
+        var availability = new List<bool>();
+        Action<bool> seen = availability.Add;
+        ServerRequestQueue.ServerAvailableEvent += seen;
+        try
+        {
+            server.Stop();
+            LoginServer.Instance.UploadSaveGame("AAAA");
+            Assert.True(Until(() => availability.Contains(false)));
+
+            var account = server.Account;
+            server = new GameServer.Server(new Uri(server.Url).Port, server.Rules, "1.0") { Account = account };
+            server.Start();
+            Assert.True(Until(() => account.Player.SaveGame == "AAAA"));
+        }
+        finally
+        {
+            ServerRequestQueue.ServerAvailableEvent -= seen;
+        }
+        Assert.Equal(new[] { false, true }, availability);
     }
 
     [Fact]
