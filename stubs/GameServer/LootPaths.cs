@@ -31,9 +31,9 @@ namespace GameServer
                 }
                 foreach (var index in indexes)
                 {
+                    Account.Give(loot.Chests[index]);
                     loot.Chests[index].Opened = true;
                     loot.ChestsOpened++;
-                    Account.Give(loot.Chests[index]);
                 }
                 return State();
             };
@@ -257,6 +257,10 @@ namespace GameServer
                     continue;
                 }
                 var chest = Chest(Account.Pick(level.Weights, w => w.Weight).Content, shards);
+                if (chest == null)
+                {
+                    continue;
+                }
                 chest.Rarity = table.Rarity;
                 loot.Chests.Add(chest);
                 while (loot.ChestRarityCounts.Count <= table.Rarity)
@@ -270,6 +274,10 @@ namespace GameServer
             foreach (var content in fixedLevel != null && fixedLevel.ContentList != null ? fixedLevel.ContentList : new List<LootContentRule>())
             {
                 var chest = Chest(content, shards);
+                if (chest == null)
+                {
+                    continue;
+                }
                 chest.Opened = true;
                 Account.Give(chest);
                 loot.FixedChests.Add(chest);
@@ -277,6 +285,10 @@ namespace GameServer
             Account.Player.LootQueue.Add(loot);
         }
 
+        /// <summary>
+        /// Null for content that can't be given: shards with no shard table, items with no
+        /// experience item in the rules.
+        /// </summary>
         private DbChest Chest(LootContentRule content, ShardLootRule shards)
         {
             var step = Math.Max(1, content.Step);
@@ -285,8 +297,12 @@ namespace GameServer
                 Content = content.Type,
                 Amount = content.MinAmount + step * Account.Random.Next(Math.Max(0, content.MaxAmount - content.MinAmount) / step + 1),
             };
-            if (content.Type == LootContentType.Shards && shards != null && shards.Weights != null && shards.Weights.Count > 0)
+            if (content.Type == LootContentType.Shards)
             {
+                if (shards == null || shards.Weights == null || shards.Weights.Count == 0)
+                {
+                    return null;
+                }
                 var weight = Account.Pick(shards.Weights, w => w.Weight);
                 UpgradeId named;
                 chest.UpgradeId = System.Enum.TryParse(weight.UpgradeName, out named) ? named : (UpgradeId)weight.UpgradeId;
@@ -294,7 +310,11 @@ namespace GameServer
             if (content.Type == LootContentType.Experience)
             {
                 var items = Rules.ConsumableItems.Values.Where(item => item.Type == ConsumableItemType.AddExperience).ToList();
-                chest.ConsumableItemId = items.Count > 0 ? items[Account.Random.Next(items.Count)].DbId : 0;
+                if (items.Count == 0)
+                {
+                    return null;
+                }
+                chest.ConsumableItemId = items[Account.Random.Next(items.Count)].DbId;
             }
             return chest;
         }
