@@ -32,7 +32,7 @@ public static class BattleWorld
 
     /// <summary>
     /// Resets the engine and sets up what a level needs: the game's Resources with these rules in
-    /// place of the shipped ones, loaded unless they already are.
+    /// place of the shipped ones, loaded afresh.
     /// </summary>
     public static void Create()
     {
@@ -53,12 +53,9 @@ public static class BattleWorld
         }
         EngineLoop.ResourcesPath = resources;
         EngineLoop.Start();
-        if (!Rules.IsLoaded || !Rules.Units.ContainsKey(TrollName))
-        {
-            // Rules load once a run; another test's rules give way to these.
-            typeof(Rules).GetProperty("State").SetValue(null, LoadedState.NotLoaded);
-            Rules.LoadAllRules();
-        }
+        // Rules load once a run; whatever another test loaded gives way to these.
+        typeof(Rules).GetProperty("State").SetValue(null, LoadedState.NotLoaded);
+        Rules.LoadAllRules();
 
         EngineLoop.AddResource("Units/" + TrollName + "/" + TrollName, CreateBody(TrollName));
         EngineLoop.AddResource("Units/" + VikingName + "/" + VikingName, CreateBody(VikingName));

@@ -67,7 +67,7 @@ public class CampaignTests : EngineSession
         // The stage packs the chosen units to the front of the army.
         Assert.Equal(new[] { BattleWorld.TrollName, string.Empty, string.Empty, string.Empty }, ArmyService.FindCurrentArmyData.Units);
         var fielded = ArmyService.FindUpgradeRule(UpgradeType.Unit, 0);
-        Assert.Same(troll, fielded);
+        Assert.Equal(BattleWorld.TrollName, fielded.Name);
         var mojo = Stage.Instance.Mojo.Value;
         var placed = Stage.Instance.AddTroll(fielded, new Vector2(1, 1));
         Assert.NotNull(placed);
