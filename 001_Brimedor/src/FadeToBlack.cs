@@ -34,7 +34,6 @@ public class FadeToBlack : Singleton<FadeToBlack>
         float to = hide ? 1 : 0;
         if (cover != null)
         {
-            cover.gameObject.SetActive(true);
             cover.blocksRaycasts = true;
             for (float time = 0; time < duration; time += Time.unscaledDeltaTime)
             {
@@ -44,7 +43,6 @@ public class FadeToBlack : Singleton<FadeToBlack>
             cover.alpha = to;
             // Input reaches the game again only once it shows.
             cover.blocksRaycasts = hide;
-            cover.gameObject.SetActive(hide);
         }
         IsHidden = hide;
     }
