@@ -30,11 +30,9 @@ public static class BattleWorld
 
     private static string shippedResources;
 
-    private static bool loaded;
-
     /// <summary>
     /// Resets the engine and sets up what a level needs: the game's Resources with these rules in
-    /// place of the shipped ones, loaded unless they already are.
+    /// place of the shipped ones, loaded afresh.
     /// </summary>
     public static void Create()
     {
@@ -55,13 +53,9 @@ public static class BattleWorld
         }
         EngineLoop.ResourcesPath = resources;
         EngineLoop.Start();
-        if (!Rules.IsLoaded || !loaded)
-        {
-            // Rules load once a run; another test's rules give way to these.
-            typeof(Rules).GetProperty("State").SetValue(null, LoadedState.NotLoaded);
-            Rules.LoadAllRules();
-            loaded = true;
-        }
+        // Rules load once a run; whatever another test loaded gives way to these.
+        typeof(Rules).GetProperty("State").SetValue(null, LoadedState.NotLoaded);
+        Rules.LoadAllRules();
 
         EngineLoop.AddResource("Units/" + TrollName + "/" + TrollName, CreateBody(TrollName));
         EngineLoop.AddResource("Units/" + VikingName + "/" + VikingName, CreateBody(VikingName));
@@ -85,7 +79,6 @@ public static class BattleWorld
     {
         EngineLoop.ResourcesPath = shippedResources;
         typeof(Rules).GetProperty("State").SetValue(null, LoadedState.NotLoaded);
-        loaded = false;
     }
 
     /// <summary>
