@@ -21,10 +21,7 @@ public class StartTests : EngineSession
 
     public StartTests()
     {
-        // The game's statics outlive the engine reset: the scenes and state machines of an
-        // earlier test would stand in for the ones loaded here.
-        FSMService.FsmDescs.Clear();
-        ((IList)typeof(SceneService).GetField("scenes", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+        ForgetScenes();
         Application.logMessageReceived += (text, stack, type) =>
         {
             if (type == LogType.Error || type == LogType.Exception || type == LogType.Assert)
@@ -32,6 +29,22 @@ public class StartTests : EngineSession
                 errors.Add(text);
             }
         };
+    }
+
+    public override void Dispose()
+    {
+        base.Dispose();
+        ForgetScenes();
+    }
+
+    /// <summary>
+    /// The game's statics outlive the engine reset: the scenes and state machines one test loaded
+    /// would stand in for those the next one loads.
+    /// </summary>
+    static void ForgetScenes()
+    {
+        FSMService.FsmDescs.Clear();
+        ((IList)typeof(SceneService).GetField("scenes", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
     }
 
     [Fact]
