@@ -82,7 +82,19 @@ namespace GameServer
                 {
                     return;
                 }
-                Answer(context);
+                try
+                {
+                    Answer(context);
+                }
+                catch (ObjectDisposedException)
+                {
+                    // Stopped while answering.
+                    return;
+                }
+                catch (HttpListenerException)
+                {
+                    return;
+                }
             }
         }
 
