@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using Brimedor;
 using Brimedor.Db;
 using TrollsModel;
@@ -13,74 +9,11 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 and 4 against the game-server stand-in, started here on a free loopback port and
-/// reading the same rule files as the game.
+/// Jobs 1 and 4 against the game-server stand-in.
 /// </summary>
 [Collection("Engine")]
-public class LoginServerTests : EngineSession
+public class LoginServerTests : ServerSession
 {
-    GameServer.Server server;
-
-    public LoginServerTests()
-    {
-        server = new GameServer.Server(FreePort(), new GameServer.RuleFiles(Path.Combine(EngineLoop.ResourcesPath, "Rules")), "1.0");
-        server.Start();
-        Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, server.Url);
-        Rules.LoadAllRules();
-        var settings = LoginSettings.Instance;
-        Assert.True(Until(() => settings.Loaded));
-    }
-
-    public override void Dispose()
-    {
-        server.Stop();
-        Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, null);
-        base.Dispose();
-    }
-
-    internal static int FreePort()
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        return port;
-    }
-
-    /// <summary>
-    /// Runs frames until the condition holds, giving the server time to answer.
-    /// </summary>
-    internal static bool Until(Func<bool> condition)
-    {
-        var end = DateTime.UtcNow.AddSeconds(20);
-        while (!condition())
-        {
-            if (DateTime.UtcNow > end)
-            {
-                return false;
-            }
-            EngineLoop.Frame();
-            Thread.Sleep(1);
-        }
-        return true;
-    }
-
-    static void LogIn()
-    {
-        var done = false;
-        Action loggedIn = () => done = true;
-        LoginServer.PlayerLoggedIn += loggedIn;
-        try
-        {
-            LoginServer.Instance.StartCoroutine(LoginServer.Instance.LoginPlayer());
-            Assert.True(Until(() => done));
-        }
-        finally
-        {
-            LoginServer.PlayerLoggedIn -= loggedIn;
-        }
-    }
-
     /// <summary>
     /// The account's currencies and upgrade levels are those the game's services hold.
     /// </summary>

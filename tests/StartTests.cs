@@ -64,14 +64,14 @@ public class StartTests : EngineSession
     [Fact]
     public void StartedAgainstTheServerTheGameReachesTheVillage()
     {
-        var server = new GameServer.Server(LoginServerTests.FreePort(), new GameServer.RuleFiles(Path.Combine(EngineLoop.ResourcesPath, "Rules")), "1.0");
+        var server = new GameServer.Server(ServerSession.FreePort(), new GameServer.RuleFiles(Path.Combine(EngineLoop.ResourcesPath, "Rules")), "1.0");
         server.Start();
         Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, server.Url);
         try
         {
             Host.Start();
 
-            Assert.True(LoginServerTests.Until(Host.InVillage));
+            Assert.True(ServerSession.Until(Host.InVillage));
             Assert.True(LoginServer.LoggedIn);
             Assert.Equal(server.Account.Player._id, LoginServer.Instance.Account._id);
             Assert.True(Rules.IsLoaded);
