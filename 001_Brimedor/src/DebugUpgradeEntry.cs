@@ -1,7 +1,6 @@
 using TrollsModel.Rules;
 using UnityEngine;
 using UnityEngine.UI;
-using TrollsModel.Rules;
 
 public class DebugUpgradeEntry : BehaviourExt
 {

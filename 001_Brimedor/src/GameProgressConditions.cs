@@ -339,7 +339,7 @@ public static class GameProgressConditions {
         if (upgradeRule == null) {
             return false;
         }
-        // Location upgrades are selected through the village entity panel. Every other type is
+        // Building upgrades are selected through the village entity panel. Every other type is
         // selected through the upgrade panel.
         if (upgradeRule.Type != UpgradeType.Building) {
             return EntityUpgradePanel.SelectedUpgrade == upgradeRule;

@@ -212,7 +212,7 @@ public class GameState {
 	private static void InitializeRechargeTimes() {
 		RechargeTimes.Clear();
 		var upgrades = Rules.Upgrades;
-		// Keeps rules whose type flags share any bit with Spell, Spellbook or Unit.
+		// Keeps rules whose type flags share any bit with Spell, Ultimate or Unit.
 		foreach (var upgradeRule in upgrades.Values.Where(rule => (rule.Type & (UpgradeType.Spell | UpgradeType.Ultimate | UpgradeType.Unit)) > 0)) {
 			RechargeTimes.Add(new RechargeTimer(upgradeRule));
 		}

@@ -23,7 +23,7 @@ public class LeagueLevelButton : MonoBehaviour
         MyButton.interactable = true;
 
         ScoreValueText.text = level.Difficulty.ToString("n0");
-        // Playable with at least one LEAGUE attempt in hand or one still for sale. This overrides
+        // Playable with at least one ticket in hand or one still for sale. This overrides
         // the earlier `true`.
         MyButton.interactable = (Currencies.Get(TrollsModel.Rules.Currency.Tickets) > 0 || League.CanPurchaseTicket);
     }

@@ -147,7 +147,7 @@ public static class PlayerEntityService
 	}
 
 	/// <summary>
-	/// The chain is else-if, so only the first matching kind in Unit, Spell, Building, UltimateUnit
+	/// The chain is else-if, so only the first matching kind in Unit, Spell, Building, Ultimate
 	/// order contributes. None always takes the unit branch. Returns null when nothing was
 	/// found.
 	/// </summary>

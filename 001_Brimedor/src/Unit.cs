@@ -619,7 +619,7 @@ public class Unit : Entity
 				}
 			}
 
-			// Reflection and ON_INJURED run only when the unit survives the hit.
+			// Reflection and the Injured triggers run only when the unit survives the hit.
 			if (HitPoints <= 0)
 			{
 				Kill(args.Death, args.Attacker != null ? args.Attacker.UnitRule : null);
@@ -641,7 +641,7 @@ public class Unit : Entity
 
 	private void ReflectMeleeDamage(HitArgs args)
 	{
-		// The reflected hit is of type Reflect and carries no reflect or injured flags, so the two
+		// The reflected hit is of type Reactive and carries no reflect or injured flags, so the two
 		// units cannot bounce damage back and forth.
 		if (Rule.ReflectMeleeDamage > 0 && args.Attacker != null && args.AttackType == AttackType.Melee)
 		{

@@ -113,7 +113,7 @@ namespace AssetBundles
         /// Starts the download on the client's coroutine and returns true once started; the
         /// callback gets the result later.
         /// </summary>
-        public static bool LoadRemote(UnityEngine.MonoBehaviour client,
+        public static bool LoadRemote(AzureWebServiceClient client,
             Action<bool, byte[]> manifestDownloadedCallback)
         {
             string resourceUrl = AssetBundlePaths.GetResourceUrl(
@@ -125,7 +125,7 @@ namespace AssetBundles
                 return false;
             }
             client.StartCoroutine(
-                AzureWebServiceClient.Get(resourceUrl, AzureWebServiceClient.ContentType.JSON, manifestDownloadedCallback));
+                client.Get(resourceUrl, AzureWebServiceClient.ContentType.JSON, manifestDownloadedCallback));
             return true;
         }
     }

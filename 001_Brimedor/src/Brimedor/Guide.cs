@@ -254,8 +254,8 @@ namespace Brimedor
 
         private void Initialize(GuideContext context)
         {
-            // Left is active for BottomLeft or MiddleLeft and uses the top bubble only for
-            // MiddleLeft. Right works the same way.
+            // Left is active for BottomLeft or TopLeft and uses the top bubble only for
+            // TopLeft. Right works the same way.
             this.left.SetActive(context.Rule.Position == GuidePosition.BottomLeft || context.Rule.Position == GuidePosition.TopLeft, context.Rule.Position == GuidePosition.TopLeft);
             this.right.SetActive(context.Rule.Position == GuidePosition.BottomRight || context.Rule.Position == GuidePosition.TopRight, context.Rule.Position == GuidePosition.TopRight);
             this.left.UpdateText(context.Rule.Textkey);

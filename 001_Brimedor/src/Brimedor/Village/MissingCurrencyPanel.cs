@@ -10,7 +10,7 @@ namespace Brimedor.Village
 {
     /// <summary>
     /// Base dialog for a missing resource. Text keys come from the LocationType name. For example,
-    /// ShopSupplyOffer gives SHOPSUPPLYOFFER_TITLE.
+    /// SupplyOffer gives SUPPLYOFFER_TITLE.
     /// </summary>
     public abstract class MissingCurrencyPanel<T> : StateDialogSingleton<T> where T : class
     {
