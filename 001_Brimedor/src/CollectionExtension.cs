@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TrollsModel.Rules;
 
 /// <summary>
 /// Lookups and searches over lists, arrays and dictionaries.
@@ -145,31 +144,5 @@ public static class CollectionExtension
     public static T Random<T>(this IList<T> list)
     {
         return list[UnityEngine.Random.Range(0, list.Count)];
-    }
-
-    public static bool TryGetItemAtIndex<T>(this IList<T> list, int index, out T item)
-    {
-        if (index >= 0 && index < list.Count)
-        {
-            item = list[index];
-            return true;
-        }
-        item = default(T);
-        return false;
-    }
-
-    /// <summary>
-    /// The first item of a list of upgrades with that upgrade name, or the default when none has it.
-    /// </summary>
-    public static T TryGetValue<T>(this IEnumerable<T> collection, string upgradeName) where T : IUpgradeName
-    {
-        foreach (T item in collection)
-        {
-            if (item.UpgradeName == upgradeName)
-            {
-                return item;
-            }
-        }
-        return default(T);
     }
 }

@@ -5,5 +5,4 @@ public enum ErrorCode
 {
     NULL_ARGUMENT,
     INVALID_ARGUMENT,
-    INDEX_OUT_OF_RANGE,
 }

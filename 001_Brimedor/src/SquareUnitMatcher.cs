@@ -17,8 +17,6 @@ public class SquareUnitMatcher : UnitSideMatcher
         this.bounds = bounds;
     }
 
-    public Rect Bounds { get { return bounds; } }
-
     public override bool Match(Unit unit)
     {
         return base.Match(unit) && unit.Bounds.Overlaps(bounds);

@@ -40,8 +40,6 @@ namespace TrollsModel.Rules
 
         public string UpgradeName { get { return dbUpgrade._id.ToString(); } }
 
-        public string Name { get { return UpgradeName; } }
-
         public UpgradeRule Rule { get { return global::Rules.Upgrades.TryGetValue(UpgradeName); } }
 
         public UpgradeType Type { get { return Rule != null ? Rule.Type : default(UpgradeType); } }

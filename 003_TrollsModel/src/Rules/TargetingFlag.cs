@@ -3,7 +3,7 @@ using System;
 namespace TrollsModel.Rules
 {
     /// <summary>
-    /// Bit flags; None is the empty set. Any new flag must use 1 &lt;&lt; 6.
+    /// Bit flags; None is the empty set. Any new flag must use 1 &lt;&lt; 7.
     /// </summary>
     [Flags]
     public enum TargetingFlag
