@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.YieldInstruction, Coroutine and the yields the game uses
-// (WaitForSeconds, WaitForSecondsRealtime, WaitForEndOfFrame, WaitUntil, WaitWhile,
+// (WaitForSeconds, WaitForSecondsRealtime, WaitForEndOfFrame, WaitWhile,
 // CustomYieldInstruction). EngineLoop resumes a coroutine after the Updates of the frame in which
 // its yield is over: null waits one frame, WaitForSeconds scaled time, WaitForSecondsRealtime
 // unscaled time, a nested IEnumerator (custom yields included) runs inside it, a Coroutine or
@@ -161,18 +161,6 @@ namespace UnityEngine
         }
 
         public override bool keepWaiting { get { return Time.realtimeSinceStartup < waitUntil; } }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting { get { return !predicate(); } }
     }
 
     public sealed class WaitWhile : CustomYieldInstruction

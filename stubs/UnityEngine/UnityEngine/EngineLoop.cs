@@ -51,8 +51,8 @@ namespace UnityEngine
         internal static float TimeScale { get; set; } = 1f;
 
         /// <summary>
-        /// Runs every [RuntimeInitializeOnLoadMethod] method of the game's assemblies once (those
-        /// marked BeforeSceneLoad first). Frame calls it if nobody did.
+        /// Runs every [RuntimeInitializeOnLoadMethod] method of the game's assemblies once. Frame
+        /// calls it if nobody did.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Start()
@@ -62,7 +62,7 @@ namespace UnityEngine
                 return;
             }
             Started = true;
-            var methods = new List<KeyValuePair<RuntimeInitializeLoadType, MethodInfo>>();
+            var methods = new List<MethodInfo>();
             foreach (Assembly assembly in GameAssemblies(Assembly.GetCallingAssembly()))
             {
                 foreach (Type type in LoadableTypes(assembly))
@@ -72,16 +72,16 @@ namespace UnityEngine
                         var attribute = method.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>();
                         if (attribute != null && method.GetParameters().Length == 0 && !method.ContainsGenericParameters)
                         {
-                            methods.Add(new KeyValuePair<RuntimeInitializeLoadType, MethodInfo>(attribute.loadType, method));
+                            methods.Add(method);
                         }
                     }
                 }
             }
-            foreach (var entry in methods.OrderBy(m => m.Key == RuntimeInitializeLoadType.BeforeSceneLoad ? 0 : 1))
+            foreach (MethodInfo method in methods)
             {
                 try
                 {
-                    Messages.Invoke(null, entry.Value, null);
+                    Messages.Invoke(null, method, null);
                 }
                 catch (Exception e)
                 {
@@ -206,11 +206,6 @@ namespace UnityEngine
             Started = false;
             QuitRequested = false;
         }
-
-        /// <summary>
-        /// Runs the action on the loop at the start of the next frame; callable from any thread.
-        /// </summary>
-        public static void RunOnLoop(Action action) { posted.Enqueue(action); }
 
         /// <summary>
         /// Makes an asset Resources.Load returns for that path (without extension), e.g. a prefab

@@ -71,8 +71,6 @@ namespace UnityEngine
             }
         }
 
-        internal static bool Has(MonoBehaviour script, string name) { return Find(script.GetType(), name, 0) != null; }
-
         /// <summary>
         /// SendMessage: the named method on every script of the object, given the value if it takes a
         /// parameter. True if any script had it.
