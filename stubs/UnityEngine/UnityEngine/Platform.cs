@@ -1,7 +1,7 @@
 // Stand-in for the engine's platform services: Input (no keys, touches or mouse), Cursor,
 // GUILayout and GUIUtility (immediate-mode GUI, never drawn; the copy buffer is kept), SystemInfo
 // (this machine), Social (answers not signed in, on the next frame), AndroidJavaObject (no Java:
-// defaults) and WWW (no asset bundles to download).
+// defaults), Caching (nothing cached) and WWW (no asset bundles to download).
 using System;
 using System.Net;
 using System.Runtime.InteropServices;
@@ -123,6 +123,11 @@ namespace UnityEngine
         }
 
         public T GetStatic<T>(string fieldName) { return default(T); }
+    }
+
+    public static class Caching
+    {
+        public static bool IsVersionCached(string url, int version) { return false; }
     }
 
     /// <summary>
