@@ -31,6 +31,35 @@ public class SerializerTests
     }
 
     [Fact]
+    public void GameRulesWithSettingsReadBack()
+    {
+        var rules = new GameRules
+        {
+            Settings = new SettingsRule
+            {
+                RuleVersion = 7,
+                UnitXPRatio = 0.5f,
+                AccountRenameGemCosts = new[] { 0, 50, 100 },
+                Experience = new Dictionary<ExperienceEventType, int> { { ExperienceEventType.LevelWon, 20 }, { ExperienceEventType.AchievementCollected, 0 } },
+                StartingCurrencies = new Dictionary<Currency, int> { { Currency.Gold, 500 }, { Currency.Gems, 10 } },
+                Battle = new BattleRule { MojoPerTick = 3, StarDamageMultipliers = new List<float> { 1f, 1.5f }, GenericAbilityTags = new List<string> { "melee" } },
+                GoldConversion = new GoldConversionRule { PriceLimits = new List<PriceLimit> { new PriceLimit { Limit = 100, Price = 1 } } },
+            },
+        };
+
+        var bytes = Bytes(Serializer, rules);
+        var read = Load<GameRules>(Serializer, bytes);
+
+        Assert.Equal(7, read.Settings.RuleVersion);
+        Assert.Equal(new[] { 0, 50, 100 }, read.Settings.AccountRenameGemCosts);
+        Assert.Equal(500, read.Settings.StartingCurrencies[Currency.Gold]);
+        Assert.Equal(0, read.Settings.Experience[ExperienceEventType.AchievementCollected]);
+        Assert.Equal(new List<float> { 1f, 1.5f }, read.Settings.Battle.StarDamageMultipliers);
+        Assert.Equal(1, read.Settings.GoldConversion.PriceLimits.Single().Price);
+        Assert.Equal(bytes, Bytes(Serializer, read));
+    }
+
+    [Fact]
     public void LevelRulesReadBackAsADictionary()
     {
         var levels = new LevelRuleDictionary
@@ -47,6 +76,25 @@ public class SerializerTests
         Assert.Equal(LevelType.Challenge, read["1-2"].Type);
         Assert.Equal(new[] { "battle" }, read["1-2"].TemplateOverride.MusicPlaylist);
         Assert.Equal(new[] { "1-1" }, read["1-2"].PrevLevels);
+    }
+
+    [Fact]
+    public void EnumsTravelAsTheirNumbers()
+    {
+        var units = new RuleDictionary<UnitRule>
+        {
+            { "viking", new UnitRule { Side = UnitSide.Enemy, Layer = UnitLayer.Corpse, Class = UnitClass.Elite | UnitClass.Boss } },
+            // Neutral was appended to 003's enum for 001: it is only a new number and passes unchanged.
+            { "later", new UnitRule { Side = UnitSide.Neutral } },
+        };
+
+        var bytes = Bytes(Serializer, units);
+        var read = Load<RuleDictionary<UnitRule>>(Serializer, bytes);
+
+        Assert.Equal(UnitSide.Enemy, read["viking"].Side);
+        Assert.Equal(UnitLayer.Corpse, read["viking"].Layer);
+        Assert.Equal(UnitClass.Elite | UnitClass.Boss, read["viking"].Class);
+        Assert.Equal(UnitSide.Neutral, read["later"].Side);
     }
 
     /// <summary>
