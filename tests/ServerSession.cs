@@ -13,10 +13,19 @@ using Xunit;
 public class ServerSession : EngineSession
 {
     protected GameServer.Server server;
+    readonly string shippedResources = EngineLoop.ResourcesPath;
 
-    public ServerSession()
+    public ServerSession() : this(EngineLoop.ResourcesPath)
     {
-        server = new GameServer.Server(FreePort(), new GameServer.RuleFiles(Path.Combine(EngineLoop.ResourcesPath, "Rules")), "1.0");
+    }
+
+    /// <summary>
+    /// Game and server on the rules of another Resources folder.
+    /// </summary>
+    protected ServerSession(string resources)
+    {
+        EngineLoop.ResourcesPath = resources;
+        server = new GameServer.Server(FreePort(), new GameServer.RuleFiles(Path.Combine(resources, "Rules")), "1.0");
         server.Start();
         Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, server.Url);
         Rules.LoadAllRules();
@@ -28,6 +37,7 @@ public class ServerSession : EngineSession
     {
         server.Stop();
         Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, null);
+        EngineLoop.ResourcesPath = shippedResources;
         base.Dispose();
     }
 

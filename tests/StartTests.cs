@@ -41,7 +41,7 @@ public class StartTests : EngineSession
     /// The game's statics outlive the engine reset: the scenes and state machines one test loaded
     /// would stand in for those the next one loads.
     /// </summary>
-    static void ForgetScenes()
+    internal static void ForgetScenes()
     {
         FSMService.FsmDescs.Clear();
         ((IList)typeof(SceneService).GetField("scenes", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();

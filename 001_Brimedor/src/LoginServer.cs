@@ -212,6 +212,10 @@ public class LoginServer : ServiceSingleton<LoginServer>
     {
         LoggedIn = true;
 
+        Account = player;
+
+        LoginSettings.PlayerId = player._id;
+
         while (!Rules.IsLoaded)
         {
             yield return null;
@@ -220,8 +224,6 @@ public class LoginServer : ServiceSingleton<LoginServer>
         MultipleAccounts = null;
 
 
-        Account = player;
-
         Singleton<League>.Instance.Refresh();
 
         Unlocks.UpdateFromDb(Account.Unlocks);
@@ -229,8 +231,6 @@ public class LoginServer : ServiceSingleton<LoginServer>
         Chests.UpdateFromDb(Account.LootQueue);
         Currencies.UpdateCurrencies(Account.Currencies);
         ConsumableItems.UpdateFromDb(Account.ConsumableItems);
-
-        LoginSettings.PlayerId = player._id;
 
         AnalyticsService.UpdateUser(player._id, 0, null);
 

@@ -16,10 +16,19 @@ namespace GameServer
             posts["Server/List"] = request => new List<string> { Url };
             posts["LoginPlayer"] = LoginPlayer;
 
+            // A social id already linked to another account is not linked again: the reply names
+            // both accounts, for the player to choose one.
             posts["ConnectSocialNetwork"] = request =>
             {
-                Account.SocialIds[(string)request["SocialNetwork"]] = (string)request["SocialNetworkId"];
-                return new AccountResponse { Accounts = new List<DbPlayer> { Account.Player }, Time = Now(), RequiredClientVersion = RequiredClientVersion };
+                var network = (string)request["SocialNetwork"];
+                var id = (string)request["SocialNetworkId"];
+                var linked = OtherAccounts.Where(other => Linked(other, network, id)).ToList();
+                if (linked.Count == 0)
+                {
+                    Account.SocialIds[network] = id;
+                }
+                linked.Insert(0, Account);
+                return new AccountResponse { Accounts = linked.Select(account => account.Player).ToList(), Time = Now(), RequiredClientVersion = RequiredClientVersion };
             };
             posts["DisconnectSocialNetwork"] = request =>
             {
@@ -112,26 +121,70 @@ namespace GameServer
             };
         }
 
+        /// <summary>
+        /// The server's other accounts (another device's, say), which a social id may name; a request
+        /// naming one of them makes it the Account.
+        /// </summary>
+        public readonly List<Account> OtherAccounts = new List<Account>();
+
+        /// <summary>
+        /// The accounts of the player id and of the social ids the login names, the player id's first;
+        /// a device naming none gets a new account.
+        /// </summary>
         private AccountResponse LoginPlayer(JObject request)
         {
             var playerId = (string)request["PlayerId"];
-            var known = Account != null && (playerId == Account.Player._id || Account.SocialIds.Any(link =>
-                !string.IsNullOrEmpty(link.Value) && link.Value == (string)request[link.Key + "Id"]));
-            if (!known)
+            var known = new[] { Account }.Concat(OtherAccounts).Where(account => account != null && (playerId == account.Player._id
+                || account.SocialIds.Any(link => Linked(account, link.Key, (string)request[link.Key + "Id"])))).OrderBy(account => account.Player._id != playerId).ToList();
+            if (known.Count == 0)
             {
+                if (Account != null)
+                {
+                    OtherAccounts.Add(Account);
+                }
                 Account = new Account(Rules, Now());
+                known.Add(Account);
+            }
+            else if (!known.Contains(Account))
+            {
+                SelectAccount(known[0].Player._id);
             }
             Account.Player.Updated = Now();
             RefreshDailyGems();
 
             return new AccountResponse
             {
-                Accounts = new List<DbPlayer> { Account.Player },
+                Accounts = known.Select(account => account.Player).ToList(),
                 Time = Now(),
                 RequiredClientVersion = RequiredClientVersion,
                 AssetBundles = new string[0],
                 AssetBundlesForClientVersion = (string)request["ClientVersion"],
             };
+        }
+
+        private static bool Linked(Account account, string network, string id)
+        {
+            string linked;
+            return !string.IsNullOrEmpty(id) && network != null && account.SocialIds.TryGetValue(network, out linked) && linked == id;
+        }
+
+        /// <summary>
+        /// Makes another account of the server the one requests apply to; false if none has that id.
+        /// </summary>
+        private bool SelectAccount(string playerId)
+        {
+            var other = OtherAccounts.FirstOrDefault(account => account.Player._id == playerId);
+            if (other == null)
+            {
+                return false;
+            }
+            OtherAccounts.Remove(other);
+            if (Account != null)
+            {
+                OtherAccounts.Add(Account);
+            }
+            Account = other;
+            return true;
         }
 
         private DbPlayerMail PlayerMail(string mailId)

@@ -94,9 +94,7 @@ namespace GameServer
             posts["EventCalendar/GetUpdate"] = request =>
             {
                 RefreshTimers();
-                var reply = State();
-                reply.ServerTimers = Account.Timers;
-                return reply;
+                return new PlayerResponse { ServerTimers = Account.Timers };
             };
             posts["EventCalendar/PurchaseTicket"] = request =>
             {

@@ -164,7 +164,7 @@ namespace GameServer
             if (path != "LoginPlayer" && path != "Server/List" && path != "LoadGuestPlayer")
             {
                 var playerId = (string)json["PlayerId"];
-                if (Account == null || playerId != Account.Player._id)
+                if ((Account == null || playerId != Account.Player._id) && !SelectAccount(playerId))
                 {
                     throw new RequestError("Unknown player " + playerId + ".");
                 }

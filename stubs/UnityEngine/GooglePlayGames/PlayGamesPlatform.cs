@@ -1,6 +1,6 @@
 // Stands in for the Google Play Games plugin (GooglePlayGames, GooglePlayGames.BasicApi). Nobody
-// signs in: its local user is Social.localUser, which is not signed in and answers an
-// authentication with false.
+// signs in: its local user is Social.localUser, which is not signed in (unless a test signs a
+// player in) and answers an authentication with false; signing out signs that player out.
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
@@ -56,6 +56,7 @@ namespace GooglePlayGames
 
         public void SignOut()
         {
+            Social.SignIn(null, null);
         }
     }
 }

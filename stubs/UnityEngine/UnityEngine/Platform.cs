@@ -1,7 +1,8 @@
 // Stand-in for the engine's platform services: Input (no keys, touches or mouse), Cursor,
 // GUILayout and GUIUtility (immediate-mode GUI, never drawn; the copy buffer is kept), SystemInfo
-// (this machine), Social (answers not signed in, on the next frame), AndroidJavaObject (no Java:
-// defaults), Caching (nothing cached) and WWW (no asset bundles to download).
+// (this machine), Social (answers not signed in, on the next frame, unless a test signs a player
+// in), AndroidJavaObject (no Java: defaults), Caching (nothing cached) and WWW (no asset bundles to
+// download).
 using System;
 using System.Net;
 using System.Runtime.InteropServices;
@@ -101,17 +102,35 @@ namespace UnityEngine
 
     public static class Social
     {
-        public static ILocalUser localUser { get; } = new NotSignedIn();
+        /// <summary>
+        /// Nobody, unless a test signs a player in.
+        /// </summary>
+        public static ILocalUser localUser { get; private set; } = new LocalUser(null, null);
 
-        private sealed class NotSignedIn : ILocalUser
+        /// <summary>
+        /// Signs a player in, for a test; a null id signs out.
+        /// </summary>
+        public static void SignIn(string id, string userName)
         {
-            public string id { get { return string.Empty; } }
-            public string userName { get { return string.Empty; } }
-            public bool authenticated { get { return false; } }
+            localUser = new LocalUser(id, userName);
+        }
+
+        private sealed class LocalUser : ILocalUser
+        {
+            public LocalUser(string id, string userName)
+            {
+                this.id = id ?? string.Empty;
+                this.userName = userName ?? string.Empty;
+                authenticated = id != null;
+            }
+
+            public string id { get; private set; }
+            public string userName { get; private set; }
+            public bool authenticated { get; private set; }
 
             public void Authenticate(Action<bool, string> callback)
             {
-                EngineLoop.NextFrame(() => callback(false, "Not signed in."));
+                EngineLoop.NextFrame(() => callback(authenticated, authenticated ? null : "Not signed in."));
             }
         }
     }
