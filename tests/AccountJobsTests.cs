@@ -1,14 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Brimedor;
+using Brimedor.Db;
 using Example;
 using TrollsModel.Rules;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 18 (the warchief: experience, looks, name; several accounts) and 24 (social links) against
-/// the game-server stand-in.
+/// Jobs 17 (mail), 18 (the warchief: experience, looks, name; several accounts) and 24 (social
+/// links) against the game-server stand-in.
 /// </summary>
 [Collection("Engine")]
 public class AccountJobsTests : ServerSession
@@ -17,6 +19,87 @@ public class AccountJobsTests : ServerSession
     {
         Social.SignIn(null, null);
         base.Dispose();
+    }
+
+    [Fact]
+    public void WonStageRaisesTheWarchiefWhoseLooksAndNameAreKept()
+    {
+        LogIn();
+        server.Account.Player.Warchief.Experience = 90;
+        LogIn();
+        Assert.Equal(1, Warchief.WarchiefLevel);
+
+        // The level's win, as the level button, the fight button and the stage send it.
+        Execute("Stage/Select", new SelectStageRequest { Name = "Forest1_1", Reward = "Default", PowerLevel = 1 });
+        EndStage(3);
+        Assert.Equal(90 + server.Rules.Experience(ExperienceEventType.LevelWon), Warchief.WarchiefExperience);
+        Assert.Equal(2, Warchief.WarchiefLevel);
+        Assert.True(Warchief.UnhandledLevelUp);
+
+        var profile = Singleton<Brimedor.Village.UI.ProfileDataSource>.Instance;
+        var renamed = false;
+        Action rename = () => renamed = true;
+        LoginServer.PlayerNameChanged += rename;
+        profile.IconIndex = 2;
+        profile.ColorIndex = 1;
+        profile.UserName = "Ragnhild";
+        Assert.True(Until(() => renamed));
+        LoginServer.PlayerNameChanged -= rename;
+        LogIn();
+        Assert.Equal(new[] { 2, 1 }, new[] { profile.IconIndex, profile.ColorIndex });
+        Assert.Equal("Ragnhild", LoginServer.PlayerName);
+        Assert.Equal(1, LoginServer.AccountRenameCount);
+    }
+
+    /// <summary>
+    /// Starts the selected stage and ends it with the stars, as the fight button and the stage do.
+    /// </summary>
+    internal static void EndStage(int stars)
+    {
+        Execute("Stage/Start", ServerRequest.Default);
+        Execute("Stage/End", new EndStageRequest
+        {
+            CurrentStageId = LoginServer.CurrentStage._id,
+            ArmyUnits = new List<int> { Rules.Upgrades["TrollFighterBrute"].Id },
+            ArmySpells = new List<int>(),
+            Stars = stars,
+        });
+    }
+
+    [Fact]
+    public void MailIsFetchedReadAndItsGemsCollected()
+    {
+        LogIn();
+        server.Account.Mails.Add(new DbMail
+        {
+            _id = "welcome",
+            Created = DateTime.UtcNow,
+            ValidTo = DateTime.UtcNow.AddDays(7),
+            Subject = "Welcome",
+            Currencies = new List<DbMailCurrency> { new DbMailCurrency { Currency = Currency.Gems, Amount = 25 } },
+            Collectable = true,
+        });
+        var gems = Currencies.Get(Currency.Gems);
+
+        // What the mail panel does: fetch (a new mailbox fetches at once), read the mail opened,
+        // collect it.
+        Assert.NotNull(Singleton<Mailbox>.Instance);
+        Mailbox.CheckMailbox();
+        Assert.True(Until(() => Mailbox.Get("welcome") != null));
+        var mail = Mailbox.Get("welcome");
+        Assert.False(mail.Read);
+        Assert.Equal(1, Mailbox.NotificationCount);
+
+        var answers = 0;
+        Mailbox.ReadMail("welcome", response => answers++);
+        Assert.True(Until(() => answers == 1));
+        Assert.True(mail.Read);
+        Assert.True(mail.Collectable);
+        Mailbox.CollectMailContent("welcome", response => answers++);
+        Assert.True(Until(() => answers == 2));
+        Assert.True(mail.Collected);
+        Assert.Equal(0, Mailbox.NotificationCount);
+        Assert.Equal(gems + 25, Currencies.Get(Currency.Gems));
     }
 
     [Fact]

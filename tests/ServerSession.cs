@@ -68,6 +68,17 @@ public class ServerSession : EngineSession
         return true;
     }
 
+    /// <summary>
+    /// Sends a request as the game's services do and runs frames until its reply is applied.
+    /// </summary>
+    internal static PlayerResponse Execute(string path, ServerRequest request)
+    {
+        PlayerResponse reply = null;
+        LoginServer.Execute(path, request, response => reply = response);
+        Assert.True(Until(() => reply != null));
+        return reply;
+    }
+
     protected static void LogIn()
     {
         var done = false;
