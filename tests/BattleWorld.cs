@@ -130,7 +130,7 @@ public static class BattleWorld
     /// game's own script, descriptor and data types get a blank one (a script on a child object), as
     /// the engine gives its own types, a few levels deep, before it wakes.
     /// </summary>
-    private static Component Place(Type type)
+    internal static Component Place(Type type)
     {
         var go = new GameObject(type.Name);
         go.SetActive(false);
@@ -267,7 +267,7 @@ public static class BattleWorld
         return body;
     }
 
-    private static void Copy(string from, string to)
+    internal static void Copy(string from, string to)
     {
         Directory.CreateDirectory(to);
         foreach (var file in Directory.GetFiles(from))
@@ -444,7 +444,7 @@ public static class BattleWorld
         return new RuleDictionary<T> { { "Default", rule } };
     }
 
-    private static void Write(string folder, string name, object rules)
+    internal static void Write(string folder, string name, object rules)
     {
         using (var file = File.Create(Path.Combine(folder, name + ".bytes")))
         {

@@ -17,6 +17,12 @@ namespace GameServer
         public const int LeaguePlayers = 10;
         public const int LeagueStages = 3;
 
+        /// <summary>
+        /// Days a league is open from the start of its week (the game's days 0 to 5); it has
+        /// finished on the seventh, when its rewards are collected.
+        /// </summary>
+        public const int LeagueDays = 6;
+
         private void AddLeaguePaths()
         {
             posts["LeagueGroup/Get"] = request => LeagueReply(State());
@@ -26,12 +32,16 @@ namespace GameServer
                 {
                     throw new RequestError("Already in a league group.");
                 }
-                var tier = Tier();
                 var week = WeekStart();
+                if (Now() >= week.AddDays(LeagueDays))
+                {
+                    throw new RequestError("The league is closed until the next week.");
+                }
+                var tier = Tier();
                 Account.LeagueGroup = new DbLeagueGroup
                 {
                     _id = Guid.NewGuid().ToString("N"),
-                    FinishAt = week.AddDays(7),
+                    FinishAt = week.AddDays(LeagueDays),
                     Players = Enumerable.Range(0, LeaguePlayers).Select(i => new DbLeaguePlayer
                     {
                         PlayerName = i == 0 ? Account.Player.PlayerName : "Rival " + i,
@@ -127,17 +137,22 @@ namespace GameServer
                 reply.ServerTimers = Account.Timers;
                 return reply;
             };
+            // A ticket handed out gives the loot the timer names (a free chest of the chest shop); the
+            // timer refills from the first ticket taken.
             posts["EventCalendar/Handout"] = request =>
             {
                 var timer = Timer((string)request["TimerId"]);
                 var rule = Rules.ServerTimers[timer._id];
-                if (timer.UpdateAt > Now())
+                if (timer.Tickets <= 0)
                 {
-                    throw new RequestError(timer._id + " is not due.");
+                    throw new RequestError("No ticket of " + timer._id + " to hand out.");
                 }
-                timer.UpdateAt = NextUpdate(rule);
-                timer.Tickets = rule.Tickets;
-                QueueLoot(LootSourceType.TimedContent, rule.ResourceType, null, 0);
+                if (timer.Tickets >= rule.Tickets)
+                {
+                    timer.UpdateAt = NextUpdate(rule);
+                }
+                timer.Tickets--;
+                QueueLoot(LootSourceType.ChestShop, rule.ResourceType, null, Account.Player.Warchief.Level);
                 var reply = State();
                 reply.ServerTimers = Account.Timers;
                 return reply;
@@ -208,7 +223,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Ticket timers refill when due; handout timers wait to be handed out.
+        /// Timers refill their tickets when due.
         /// </summary>
         private void RefreshTimers()
         {
