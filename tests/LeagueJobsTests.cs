@@ -187,4 +187,23 @@ public class LeagueJobsTests : ServerSession
         Assert.Equal(LootSourceType.Achievement, Chests.CurrentSource);
         Assert.Equal(experience + server.Rules.Experience(ExperienceEventType.AchievementCollected), Warchief.WarchiefExperience);
     }
+
+    [Fact]
+    public void LoginBringsCollectedAchievementsInWithoutCollectingThemAgain()
+    {
+        Achievements.CurrentAchievements.Clear();
+        Assert.NotNull(Singleton<Achievements>.Instance);
+        BattleWorld.Place(typeof(Brimedor.Sound));
+        LogIn();
+        server.Account.Player.Achievements.Add(new DbAchievement { _id = Achievement, Level = 1 });
+        var collections = 0;
+        Action<AchievementLevelRule> collected = level => collections++;
+        Achievements.Collected += collected;
+        LogIn();
+        Achievements.Collected -= collected;
+
+        Assert.Equal(0, collections);
+        Assert.Equal(1, Achievements.Get(Achievement).CollectedLevel);
+        Assert.Equal(1, Achievements.Get(Achievement).CurrentLevel);
+    }
 }

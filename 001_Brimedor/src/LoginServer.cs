@@ -257,7 +257,7 @@ public class LoginServer : ServiceSingleton<LoginServer>
             Log.Error("GameServer", "Unable to load save game from account: " + ex, this);
         }
 
-        Achievements.UpdateFromServer(Account.Achievements);
+        Achievements.UpdateFromServer(Account.Achievements, true);
 
         if (PlayerLoggedIn != null)
         {
