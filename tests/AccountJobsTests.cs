@@ -128,13 +128,9 @@ public class AccountJobsTests : ServerSession
     public void AccountOfAnotherDeviceIsOfferedAtTheStartAndTheChosenOneIsPlayed()
     {
         var stored = PlayerPrefs.GetString("LoginSettings");
-        var updated = false;
-        Action update = () => updated = true;
-        LoginServer.AccountUpdated += update;
         LogIn();
-        // The login's league request answered, the player id kept on the device.
-        Assert.True(Until(() => updated && PlayerPrefs.GetString("LoginSettings") != stored));
-        LoginServer.AccountUpdated -= update;
+        // The player id kept on the device.
+        Assert.True(Until(() => PlayerPrefs.GetString("LoginSettings") != stored));
         var own = server.Account;
         var other = new GameServer.Account(server.Rules, DateTime.UtcNow);
         other.SocialIds["PlayGames"] = "g1";

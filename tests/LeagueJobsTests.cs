@@ -159,13 +159,22 @@ public class LeagueJobsTests : ServerSession
         Assert.False(ServerTimers.Get(FreeChest).PurchaseableForCurrency);
     }
 
-    [Fact]
-    public void AchievementReachedIsCollectedForItsLoot()
+    /// <summary>
+    /// Logs in with the achievements of these rules only (the list outlives a test) and the sound an
+    /// achievement collected plays.
+    /// </summary>
+    void LogInWithAchievements()
     {
         Achievements.CurrentAchievements.Clear();
         Assert.NotNull(Singleton<Achievements>.Instance);
         BattleWorld.Place(typeof(Brimedor.Sound));
         LogIn();
+    }
+
+    [Fact]
+    public void AchievementReachedIsCollectedForItsLoot()
+    {
+        LogInWithAchievements();
         var collectable = new GameProgressConditionRule { Type = GameProgressConditionType.AchievementCollectable, Achievement = Achievement, AchievementLevel = 1 };
         var collected = new GameProgressConditionRule { Type = GameProgressConditionType.AchievementCollected, Achievement = Achievement, AchievementLevel = 1 };
 
@@ -191,10 +200,7 @@ public class LeagueJobsTests : ServerSession
     [Fact]
     public void LoginBringsCollectedAchievementsInWithoutCollectingThemAgain()
     {
-        Achievements.CurrentAchievements.Clear();
-        Assert.NotNull(Singleton<Achievements>.Instance);
-        BattleWorld.Place(typeof(Brimedor.Sound));
-        LogIn();
+        LogInWithAchievements();
         server.Account.Player.Achievements.Add(new DbAchievement { _id = Achievement, Level = 1 });
         var collections = 0;
         Action<AchievementLevelRule> collected = level => collections++;

@@ -79,19 +79,27 @@ public class ServerSession : EngineSession
         return reply;
     }
 
+    /// <summary>
+    /// Logs in and waits for the league request the login sends to be answered too: a reply coming
+    /// during a later login, which forgets the account, would find none.
+    /// </summary>
     protected static void LogIn()
     {
         var done = false;
+        var updated = false;
         Action loggedIn = () => done = true;
+        Action update = () => updated = done;
         LoginServer.PlayerLoggedIn += loggedIn;
+        LoginServer.AccountUpdated += update;
         try
         {
             LoginServer.Instance.StartCoroutine(LoginServer.Instance.LoginPlayer());
-            Assert.True(Until(() => done));
+            Assert.True(Until(() => updated));
         }
         finally
         {
             LoginServer.PlayerLoggedIn -= loggedIn;
+            LoginServer.AccountUpdated -= update;
         }
     }
 

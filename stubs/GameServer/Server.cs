@@ -95,6 +95,11 @@ namespace GameServer
                 {
                     return;
                 }
+                catch (InvalidOperationException) when (!listener.IsListening)
+                {
+                    // Its response cut off by the stop.
+                    return;
+                }
             }
         }
 
