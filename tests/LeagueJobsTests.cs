@@ -17,6 +17,8 @@ public class LeagueJobsTests : ServerSession
     const string FreeChest = "FreeWoodenChest";
     const string Chest = "WoodenChest";
     const string Achievement = "Warlord";
+    const string Festival = "Festival";
+    const string Attempts = "DailyTimedContent";
     static string resources;
 
     public LeagueJobsTests() : base(Resources())
@@ -25,8 +27,9 @@ public class LeagueJobsTests : ServerSession
 
     /// <summary>
     /// The shipped Resources and rules, with a free chest of the chest shop (a timer that hands out
-    /// a loot of gold once every four hours, and one more for gems) and an achievement of the
-    /// warchief's level, whose first level gives that loot.
+    /// a loot of gold once every four hours, and one more for gems), an achievement of the
+    /// warchief's level, whose first level gives that loot, and a daily event all year, a campaign
+    /// of one level played for the three attempts of its day.
     /// </summary>
     static string Resources()
     {
@@ -44,7 +47,19 @@ public class LeagueJobsTests : ServerSession
                 ResourceType = Chest,
                 TicketCosts = new CurrencyAmounts { Currency = Currency.Gems, Amounts = new List<int> { 10 } },
             };
+            timers[Attempts] = new ServerTimerRule { Type = ServerTimerType.Daily, Tickets = 3 };
             BattleWorld.Write(rules, "ServerTimerRules", timers);
+            BattleWorld.Write(rules, "TimedContentRules", new RuleDictionary<TimedContentRule>
+            {
+                { Festival, new TimedContentRule { Category = TimedContentCategory.Daily, Yearly = new YearlyTimedContentRule { FromMonth = 1, FromDay = 1, ToMonth = 12, ToDay = 31 }, Campaign = Festival } },
+            });
+            var campaigns = Read<RuleDictionary<CampaignRule>>(rules, "CampaignRules");
+            var stages = new List<string> { Festival + "1" };
+            campaigns[Festival] = new CampaignRule { LevelNames = stages, Chapters = new List<CampaignChapterRule> { new CampaignChapterRule { Name = Festival, CampaignName = Festival, LevelNames = stages } } };
+            BattleWorld.Write(rules, "CampaignRules", campaigns);
+            var levels = Read<LevelRuleDictionary>(rules, "LevelRules");
+            levels[stages[0]] = new LevelRule { Type = LevelType.TimedContent, Difficulty = 1, EnemyLevel = 1, Templates = new List<string> { "Forest" }, GroupName = Festival, SubGroupName = Festival };
+            BattleWorld.Write(rules, "LevelRules", levels);
             var gold = new LootContentRule { Type = LootContentType.Gold, MinAmount = 50, MaxAmount = 50 };
             var level = new WeightedLootLevelRule { Level = 1, Weights = new List<LootWeightRule> { new LootWeightRule { Weight = 1, Content = gold } } };
             BattleWorld.Write(rules, "LootRules", new RuleDictionary<LootRule>
@@ -128,13 +143,7 @@ public class LeagueJobsTests : ServerSession
     public void FreeChestIsHandedOutAndAnotherBoughtWithGems()
     {
         LogIn();
-        // What the server timers ask for once logged in, and again when one is due.
-        var updated = false;
-        Action update = () => updated = true;
-        ServerTimers.Updated += update;
-        LoginServer.Instance.UpdateEventCalendar();
-        Assert.True(Until(() => updated));
-        ServerTimers.Updated -= update;
+        UpdateCalendar();
         var timer = ServerTimers.Get(FreeChest);
         Assert.Equal(1, timer.Tickets);
         Assert.Equal(Rules.ServerTimers["LeagueTicket"].Tickets, League.CurrentFreeTickets);
@@ -160,6 +169,27 @@ public class LeagueJobsTests : ServerSession
     }
 
     /// <summary>
+    /// What the server timers ask for once logged in, and again when one is due.
+    /// </summary>
+    static void UpdateCalendar()
+    {
+        var updated = false;
+        Action update = () => updated = true;
+        ServerTimers.Updated += update;
+        LoginServer.Instance.UpdateEventCalendar();
+        Assert.True(Until(() => updated));
+        ServerTimers.Updated -= update;
+    }
+
+    static T Read<T>(string rules, string name) where T : new()
+    {
+        using (var file = File.OpenRead(Path.Combine(rules, name + ".bytes")))
+        {
+            return (T)Protobufs.Serializer.Deserialize(file, new T(), typeof(T));
+        }
+    }
+
+    /// <summary>
     /// Logs in with the achievements of these rules only (the list outlives a test) and the sound an
     /// achievement collected plays.
     /// </summary>
@@ -169,6 +199,24 @@ public class LeagueJobsTests : ServerSession
         Assert.NotNull(Singleton<Achievements>.Instance);
         BattleWorld.Place(typeof(Brimedor.Sound));
         LogIn();
+    }
+
+    [Fact]
+    public void TimedEventStageTakesAnAttempt()
+    {
+        Assert.NotNull(Singleton<TimedEvents>.Instance);
+        LogIn();
+        UpdateCalendar();
+        Assert.True(Until(() => Singleton<TimedEvents>.Instance.IsAvailableNow(Festival)));
+        Assert.Equal(3, ServerTimers.Tickets(Attempts));
+
+        // The event panel's play, then the fight button's.
+        var level = Levels.GetRule(Festival + "1");
+        Execute("Stage/Select", new SelectStageRequest { Name = level.Name, Reward = "Default", PowerLevel = level.EnemyLevel });
+        Assert.Equal(1, LoginServer.CurrentStage.TicketCost);
+        Execute("Stage/Start", ServerRequest.Default);
+        Assert.Equal(2, ServerTimers.Tickets(Attempts));
+        Assert.Equal(Rules.ServerTimers["LeagueTicket"].Tickets, League.CurrentFreeTickets);
     }
 
     [Fact]

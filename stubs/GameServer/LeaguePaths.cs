@@ -67,7 +67,7 @@ namespace GameServer
                     throw new RequestError("No league stage " + index + ".");
                 }
                 var stage = group.Stages[index];
-                SelectStage((string)request["Name"], 0, 1, stage.PowerLevel);
+                SelectStage((string)request["Name"], 0, "LeagueTicket", stage.PowerLevel);
                 Account.CurrentLeagueStage = stage;
                 var reply = State();
                 reply.CurrentStage = Account.CurrentStage;

@@ -18,6 +18,7 @@ namespace GameServer
 
         private string currentLevel;
         private bool stageStarted;
+        private string ticketTimer;
 
         private void AddLootPaths()
         {
@@ -113,7 +114,9 @@ namespace GameServer
                 {
                     throw new RequestError("Not enough supply for " + name + ".");
                 }
-                SelectStage(name, supplyCost, 0, (int?)request["PowerLevel"] ?? 0);
+                // A timed event's stage takes an attempt, a ticket of its category's timer.
+                var timedContent = level.Type == LevelType.TimedContent ? Rules.TimedContent.Values.FirstOrDefault(t => t.Campaign == level.GroupName) : null;
+                SelectStage(name, supplyCost, timedContent != null ? timedContent.Category + "TimedContent" : null, (int?)request["PowerLevel"] ?? 0);
                 Account.CurrentLeagueStage = null;
                 var reply = State();
                 reply.CurrentStage = Account.CurrentStage;
@@ -129,7 +132,7 @@ namespace GameServer
                 }
                 if (stage.TicketCost > 0)
                 {
-                    var tickets = Timer("LeagueTicket");
+                    var tickets = Timer(ticketTimer);
                     if (tickets.Tickets < stage.TicketCost)
                     {
                         throw new RequestError("Not enough tickets.");
@@ -146,15 +149,19 @@ namespace GameServer
             posts["Stage/End"] = EndStage;
         }
 
-        private void SelectStage(string name, int supplyCost, int ticketCost, int powerLevel)
+        /// <summary>
+        /// A stage to start; one played for a ticket names the timer it takes it from.
+        /// </summary>
+        private void SelectStage(string name, int supplyCost, string ticketTimer, int powerLevel)
         {
             currentLevel = name;
             stageStarted = false;
+            this.ticketTimer = ticketTimer;
             Account.CurrentStage = new DbCurrentStage
             {
                 _id = Guid.NewGuid().ToString("N"),
                 SupplyCost = supplyCost,
-                TicketCost = ticketCost,
+                TicketCost = ticketTimer != null ? 1 : 0,
                 PowerLevel = powerLevel,
             };
         }

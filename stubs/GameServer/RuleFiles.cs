@@ -23,6 +23,7 @@ namespace GameServer
             Levels = Load<LevelRuleDictionary>(folder, "LevelRules");
             LevelTemplates = Load<RuleDictionary<LevelTemplateRule>>(folder, "LevelTemplateRules");
             LevelCosts = Load<RuleDictionary<LevelCostRule>>(folder, "LevelCostRules");
+            TimedContent = Load<RuleDictionary<TimedContentRule>>(folder, "TimedContentRules");
         }
 
         public SettingsRule Settings { get; private set; }
@@ -38,6 +39,7 @@ namespace GameServer
         public LevelRuleDictionary Levels { get; private set; }
         public RuleDictionary<LevelTemplateRule> LevelTemplates { get; private set; }
         public RuleDictionary<LevelCostRule> LevelCosts { get; private set; }
+        public RuleDictionary<TimedContentRule> TimedContent { get; private set; }
 
         /// <summary>
         /// A missing file gives an empty set, as in the game.
