@@ -12,10 +12,19 @@ using Xunit;
 /// </summary>
 public class ServerSession : EngineSession
 {
+    readonly string shippedResources = EngineLoop.ResourcesPath;
     protected GameServer.Server server;
 
-    public ServerSession()
+    public ServerSession() : this(null)
     {
+    }
+
+    /// <summary>
+    /// Game and server on the rules of another Resources folder, when one is given.
+    /// </summary>
+    protected ServerSession(string resources)
+    {
+        EngineLoop.ResourcesPath = resources ?? shippedResources;
         server = new GameServer.Server(FreePort(), new GameServer.RuleFiles(Path.Combine(EngineLoop.ResourcesPath, "Rules")), "1.0");
         server.Start();
         Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, server.Url);
@@ -28,6 +37,7 @@ public class ServerSession : EngineSession
     {
         server.Stop();
         Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, null);
+        EngineLoop.ResourcesPath = shippedResources;
         base.Dispose();
     }
 

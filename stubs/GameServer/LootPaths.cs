@@ -44,11 +44,7 @@ namespace GameServer
             };
             posts["Loot/PurchaseOpens"] = request =>
             {
-                var loot = FirstLoot();
-                if (loot.ExtraOpensPurchased)
-                {
-                    throw new RequestError("Extra opens already bought.");
-                }
+                var loot = ExtraOpensLoot();
                 Account.Spend(Currency.Gems, Rules.Settings != null ? Rules.Settings.ExtraChestOpensGemCost : 0);
                 loot.ExtraOpensPurchased = true;
                 loot.ChestsAvailable++;
@@ -56,11 +52,7 @@ namespace GameServer
             };
             posts["Loot/WatchAdForOpens"] = request =>
             {
-                var loot = FirstLoot();
-                if (loot.ExtraOpensAdWatched)
-                {
-                    throw new RequestError("Extra opens already had for an ad.");
-                }
+                var loot = ExtraOpensLoot();
                 loot.ExtraOpensAdWatched = true;
                 loot.ChestsAvailable++;
                 return State();
@@ -213,6 +205,20 @@ namespace GameServer
                 QueueLoot(LootSourceType.Campaign, loot, shards, level.LootLevel);
             }
             return reply;
+        }
+
+        /// <summary>
+        /// The loot extra opens are had for: once a loot, bought or for an ad, as the chest panel
+        /// offers them.
+        /// </summary>
+        private DbLoot ExtraOpensLoot()
+        {
+            var loot = FirstLoot();
+            if (loot.ExtraOpensPurchased || loot.ExtraOpensAdWatched)
+            {
+                throw new RequestError("Extra opens already had.");
+            }
+            return loot;
         }
 
         private DbLoot FirstLoot()
