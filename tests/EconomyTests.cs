@@ -80,9 +80,11 @@ public class EconomyTests : ServerSession
     }
 
     [Fact]
-    public void BuyingWithTooLittleGoldChangesNothing()
+    public void BuyingWithTooLittleGoldAndGemsChangesNothing()
     {
-        Account().Spend(Currency.Gold, 450);
+        var account = Account();
+        account.Spend(Currency.Gold, 450);
+        account.Spend(Currency.Gems, 30);
         LogIn();
         string error = null;
         Action<string> failed = e => error = e;
@@ -97,24 +99,27 @@ public class EconomyTests : ServerSession
         {
             ServerRequestQueue.ServerErrorEvent -= failed;
         }
-        Assert.Contains("Not enough Gold", error);
+        Assert.Contains("Not enough Gems", error);
         Assert.Equal(1, Upgrade(UpgradeId.GoldMine1).Level);
-        Assert.Equal(50, Currencies.Get(Currency.Gold));
-        Assert.Equal(30, Currencies.Get(Currency.Gems));
+        Assert.Equal(new[] { 50, 0 }, new[] { Currencies.Get(Currency.Gold), Currencies.Get(Currency.Gems) });
+        Assert.Equal(50, account.Amount(Currency.Gold));
     }
 
+    /// <summary>
+    /// The missing-gold dialog only checks the gems and lets the purchase go on: the server takes
+    /// the gold there is and gems for the rest, and a collect so paid is hurried.
+    /// </summary>
     [Fact]
-    public void CollectingWithTooLittleGoldHurriesWithGems()
+    public void GoldTooLittleToBuyOrCollectIsMadeUpWithGems()
     {
         Account().Spend(Currency.Gold, 450);
         LogIn();
-        var logged = UnityEngine.Analytics.Analytics.Recorded.Count;
-        Replied(() => Upgrades.Instance.CollectUpgrade(Upgrade(UpgradeId.GoldMine1)), () => Upgrade(UpgradeId.GoldMine1).Level == 2);
+        Replied(() => Upgrades.Instance.BuyUpgrade(Upgrade(UpgradeId.GoldMine1)), () => Upgrade(UpgradeId.GoldMine1).Level == 2);
+        Assert.Equal(new[] { 0, 30 - GemCost.GoldToGems(50) }, new[] { Currencies.Get(Currency.Gold), Currencies.Get(Currency.Gems) });
 
-        // 50 gold of the 100 are there; the other 50 cost a gem.
-        Assert.Equal(2, Upgrade(UpgradeId.GoldMine1).Level);
-        Assert.Equal(0, Currencies.Get(Currency.Gold));
-        Assert.Equal(30 - GemCost.GoldToGems(50), Currencies.Get(Currency.Gems));
+        var logged = UnityEngine.Analytics.Analytics.Recorded.Count;
+        Replied(() => Upgrades.Instance.CollectUpgrade(Upgrade(UpgradeId.SpellFreeze)), () => Upgrade(UpgradeId.SpellFreeze).Level == 2);
+        Assert.Equal(30 - GemCost.GoldToGems(50) - GemCost.GoldToGems(150), Currencies.Get(Currency.Gems));
         Assert.Contains(UnityEngine.Analytics.Analytics.Recorded.Skip(logged), e => e.Contains("CollectUpgrade") && e.Contains("Speedup=True"));
     }
 

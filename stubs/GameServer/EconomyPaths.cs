@@ -19,8 +19,8 @@ namespace GameServer
                 return State();
             };
 
-            posts["Upgrades/Buy"] = request => LevelUp(request, false);
-            posts["Upgrades/Collect"] = request => LevelUp(request, true);
+            posts["Upgrades/Buy"] = LevelUp;
+            posts["Upgrades/Collect"] = LevelUp;
 
             posts["Upgrades/Unlock"] = request =>
             {
@@ -131,7 +131,11 @@ namespace GameServer
                 {
                     throw new RequestError("Offer " + id + " can't be had for an ad.");
                 }
-                if (!adWatched)
+                if (!adWatched && offer.Currency == Currency.Gold)
+                {
+                    SpendGold(offer.Amount);
+                }
+                else if (!adWatched)
                 {
                     Account.Spend(offer.Currency, offer.Amount);
                 }
@@ -159,10 +163,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Raises an upgrade one level for its next level's price. Collecting may pay gold the
-        /// player lacks in gems, which marks the upgrade as hurried.
+        /// Raises an upgrade one level for its next level's price; gold the player lacks is paid in
+        /// gems, which marks the upgrade as hurried.
         /// </summary>
-        private PlayerResponse LevelUp(JObject request, bool collect)
+        private PlayerResponse LevelUp(JObject request)
         {
             var upgrade = Account.Upgrade(Enum<UpgradeId>(request, "UpgradeId"));
             var rule = Rules.Upgrade(upgrade._id);
@@ -181,25 +185,30 @@ namespace GameServer
             {
                 Account.Spend(Currency.Gems, next.GemCost);
             }
-            else
+            else if (SpendGold(next.GoldCost))
             {
-                var missing = Math.Max(0, next.GoldCost - Account.Amount(Currency.Gold));
-                if (missing > 0 && collect)
-                {
-                    Account.Spend(Currency.Gems, GoldToGems(missing));
-                    Account.Spend(Currency.Gold, next.GoldCost - missing);
-                    reply.Event = DbEvent.UpgradeHurried;
-                }
-                else
-                {
-                    Account.Spend(Currency.Gold, next.GoldCost);
-                }
+                reply.Event = DbEvent.UpgradeHurried;
             }
 
             upgrade.Level++;
             Account.AddWarchiefExperience(next.WarchiefXP + Rules.Experience(ExperienceEventType.UpgradeCollected));
             AutoLevel(rule, upgrade.Level);
             return reply;
+        }
+
+        /// <summary>
+        /// Spends gold; what the player lacks is paid in gems, as the missing-gold dialog offers
+        /// before it lets the purchase go on. True when gems were paid.
+        /// </summary>
+        private bool SpendGold(int gold)
+        {
+            var missing = Math.Max(0, gold - Account.Amount(Currency.Gold));
+            if (missing > 0)
+            {
+                Account.Spend(Currency.Gems, GoldToGems(missing));
+            }
+            Account.Spend(Currency.Gold, gold - missing);
+            return missing > 0;
         }
 
         /// <summary>
