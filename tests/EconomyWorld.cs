@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using TrollsModel;
 using TrollsModel.Rules;
 using TrollsModel.ShopRules;
-using UnityEngine;
 
 /// <summary>
 /// The shipped rules with what the economy tests trade in, written once a run to a copy of the
@@ -40,7 +38,8 @@ public static class EconomyWorld
 
     private static void WriteRules(string folder)
     {
-        var upgrades = Read<RuleDictionary<UpgradeRule>>(folder, "UpgradeRules");
+        var shipped = new GameServer.RuleFiles(folder);
+        var upgrades = shipped.Upgrades;
         upgrades["GoldMine1"] = Upgrade(UpgradeType.Building, "GoldMine", 1, new UpgradeLevelRule(), new UpgradeLevelRule { GoldCost = 100, WarchiefXP = 5 });
         upgrades["GoldStorage"] = Upgrade(UpgradeType.Building, "GoldStorage", 1, new UpgradeLevelRule());
         upgrades["SpellFreeze"] = Upgrade(UpgradeType.Spell, "SpellFreeze", 1, new UpgradeLevelRule(), new UpgradeLevelRule { GoldCost = 150 });
@@ -48,16 +47,16 @@ public static class EconomyWorld
         upgrades["TrollShamanLightning"].ShardsRequired = new List<int> { 10, 20 };
         upgrades["UltimateRagnarok"].Levels.Add(new UpgradeLevelRule { GemCost = 20 });
         upgrades["TrollSlingshotFrost"].Levels[1].RequiresXP = 100;
-        Write(folder, "UpgradeRules", upgrades);
+        BattleWorld.Write(folder, "UpgradeRules", upgrades);
 
         var buildings = new RuleDictionary<BuildingRule>();
         buildings["GoldMine"] = new BuildingRule { Levels = new List<BuildingLevelRule> { new BuildingLevelRule { Currency = Currency.Gold, CurrencyPerSecond = 1f, CurrencyCapacity = 300 } } };
         buildings["GoldStorage"] = new BuildingRule { Levels = new List<BuildingLevelRule> { new BuildingLevelRule { Storage = new Dictionary<Currency, int> { { Currency.Gold, 1000 } } } } };
-        Write(folder, "BuildingRules", buildings);
+        BattleWorld.Write(folder, "BuildingRules", buildings);
 
         var items = new RuleDictionary<ConsumableItemRule>();
         items["PotionSmall"] = new ConsumableItemRule { DbId = PotionId, Type = ConsumableItemType.AddExperience, ExperienceAmount = 50 };
-        Write(folder, "ConsumableItemRules", items);
+        BattleWorld.Write(folder, "ConsumableItemRules", items);
 
         var gold = new LootContentRule { Type = LootContentType.Gold, MinAmount = 40, MaxAmount = 40 };
         var loot = new RuleDictionary<LootRule>();
@@ -72,38 +71,20 @@ public static class EconomyWorld
                 },
             },
         };
-        Write(folder, "LootRules", loot);
+        BattleWorld.Write(folder, "LootRules", loot);
 
         var offers = new RuleDictionary<OfferRule>();
         offers["GoldPack"] = new OfferRule();
         offers["GemPack"] = new OfferRule { ProductId = GemProduct };
-        Write(folder, "OfferRules", offers);
+        BattleWorld.Write(folder, "OfferRules", offers);
 
-        var timers = Read<RuleDictionary<ServerTimerRule>>(folder, "ServerTimerRules");
+        var timers = shipped.ServerTimers;
         timers["RewardedAd"] = new ServerTimerRule { Type = ServerTimerType.Cooldown, Tickets = 1, Cooldown = 600 };
-        Write(folder, "ServerTimerRules", timers);
+        BattleWorld.Write(folder, "ServerTimerRules", timers);
     }
 
     private static UpgradeRule Upgrade(UpgradeType type, string entity, int startingLevel, params UpgradeLevelRule[] levels)
     {
         return new UpgradeRule { Type = type, UpgradedEntityName = entity, StartingLevel = startingLevel, Levels = new List<UpgradeLevelRule>(levels) };
-    }
-
-    private static T Read<T>(string folder, string name) where T : class, new()
-    {
-        var rules = new T();
-        using (var file = File.OpenRead(Path.Combine(folder, name + ".bytes")))
-        {
-            Protobufs.Serializer.Deserialize(file, rules, typeof(T));
-        }
-        return rules;
-    }
-
-    private static void Write(string folder, string name, object rules)
-    {
-        using (var file = File.Create(Path.Combine(folder, name + ".bytes")))
-        {
-            Protobufs.Serializer.Serialize(file, rules);
-        }
     }
 }

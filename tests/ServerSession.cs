@@ -12,20 +12,20 @@ using Xunit;
 /// </summary>
 public class ServerSession : EngineSession
 {
-    readonly string shippedResources = EngineLoop.ResourcesPath;
     protected GameServer.Server server;
+    readonly string shippedResources = EngineLoop.ResourcesPath;
 
-    public ServerSession() : this(null)
+    public ServerSession() : this(EngineLoop.ResourcesPath)
     {
     }
 
     /// <summary>
-    /// Game and server on the rules of another Resources folder, when one is given.
+    /// Game and server on the rules of another Resources folder.
     /// </summary>
     protected ServerSession(string resources)
     {
-        EngineLoop.ResourcesPath = resources ?? shippedResources;
-        server = new GameServer.Server(FreePort(), new GameServer.RuleFiles(Path.Combine(EngineLoop.ResourcesPath, "Rules")), "1.0");
+        EngineLoop.ResourcesPath = resources;
+        server = new GameServer.Server(FreePort(), new GameServer.RuleFiles(Path.Combine(resources, "Rules")), "1.0");
         server.Start();
         Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, server.Url);
         Rules.LoadAllRules();
@@ -66,6 +66,17 @@ public class ServerSession : EngineSession
             Thread.Sleep(1);
         }
         return true;
+    }
+
+    /// <summary>
+    /// Sends a request as the game's services do and runs frames until its reply is applied.
+    /// </summary>
+    internal static PlayerResponse Execute(string path, ServerRequest request)
+    {
+        PlayerResponse reply = null;
+        LoginServer.Execute(path, request, response => reply = response);
+        Assert.True(Until(() => reply != null));
+        return reply;
     }
 
     protected static void LogIn()
