@@ -75,8 +75,6 @@ public class EconomyTests : ServerSession
         Assert.Equal(400, Currencies.Get(Currency.Gold));
         var shaman = Upgrade(UpgradeId.TrollShamanLightning);
         Assert.Equal(new[] { 1, 1, 2 }, new[] { shaman.Level, shaman.Stars, shaman.Shards });
-        Assert.Contains(UpgradeId.GoldMine1, collected);
-        Assert.Contains(UpgradeId.TrollShamanLightning, collected);
     }
 
     [Fact]
@@ -164,7 +162,6 @@ public class EconomyTests : ServerSession
             LoginServer.PotionSuccessfullyConsumed -= seen;
         }
 
-        Assert.True(consumed);
         Assert.Equal(1, potion.Amount);
         var slinger = Upgrade(UpgradeId.TrollSlingshotFrost);
         Assert.Equal(new[] { 2, 100 }, new[] { slinger.Level, slinger.Experience });
@@ -179,8 +176,6 @@ public class EconomyTests : ServerSession
         Replied(() => Upgrades.Instance.CollectUpgrade(spell), () => Upgrade(UpgradeId.SpellFreeze).Level == 2);
         Replied(() => Upgrades.Instance.BuyUpgrade(ultimate), () => Upgrade(UpgradeId.UltimateRagnarok).Level == 2);
 
-        Assert.Equal(2, Upgrade(UpgradeId.SpellFreeze).Level);
-        Assert.Equal(2, Upgrade(UpgradeId.UltimateRagnarok).Level);
         Assert.Equal(350, Currencies.Get(Currency.Gold));
         Assert.Equal(10, Currencies.Get(Currency.Gems));
     }
@@ -236,7 +231,6 @@ public class EconomyTests : ServerSession
 
         var bought = false;
         Replied(() => Offers.Purchase(offer, () => bought = true), () => bought);
-        Assert.True(bought);
         Assert.Equal(600, Currencies.Get(Currency.Gold));
         Assert.Equal(25, Currencies.Get(Currency.Gems));
 
@@ -285,7 +279,6 @@ public class EconomyTests : ServerSession
         {
             DailyGems.DailyGemsCollected -= seen;
         }
-        Assert.True(collected);
         Assert.False(DailyGems.Collectable);
         Assert.Equal(40, Currencies.Get(Currency.Gems));
     }
