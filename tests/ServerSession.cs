@@ -13,10 +13,19 @@ using Xunit;
 public class ServerSession : EngineSession
 {
     protected GameServer.Server server;
+    readonly string shippedResources = EngineLoop.ResourcesPath;
 
-    public ServerSession()
+    public ServerSession() : this(EngineLoop.ResourcesPath)
     {
-        server = new GameServer.Server(FreePort(), new GameServer.RuleFiles(Path.Combine(EngineLoop.ResourcesPath, "Rules")), "1.0");
+    }
+
+    /// <summary>
+    /// Game and server on the rules of another Resources folder.
+    /// </summary>
+    protected ServerSession(string resources)
+    {
+        EngineLoop.ResourcesPath = resources;
+        server = new GameServer.Server(FreePort(), new GameServer.RuleFiles(Path.Combine(resources, "Rules")), "1.0");
         server.Start();
         Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, server.Url);
         Rules.LoadAllRules();
@@ -28,6 +37,7 @@ public class ServerSession : EngineSession
     {
         server.Stop();
         Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, null);
+        EngineLoop.ResourcesPath = shippedResources;
         base.Dispose();
     }
 
@@ -58,19 +68,38 @@ public class ServerSession : EngineSession
         return true;
     }
 
+    /// <summary>
+    /// Sends a request as the game's services do and runs frames until its reply is applied.
+    /// </summary>
+    internal static PlayerResponse Execute(string path, ServerRequest request)
+    {
+        PlayerResponse reply = null;
+        LoginServer.Execute(path, request, response => reply = response);
+        Assert.True(Until(() => reply != null));
+        return reply;
+    }
+
+    /// <summary>
+    /// Logs in and waits for the league request the login sends to be answered too: a reply coming
+    /// during a later login, which forgets the account, would find none.
+    /// </summary>
     protected static void LogIn()
     {
         var done = false;
+        var updated = false;
         Action loggedIn = () => done = true;
+        Action update = () => updated = done;
         LoginServer.PlayerLoggedIn += loggedIn;
+        LoginServer.AccountUpdated += update;
         try
         {
             LoginServer.Instance.StartCoroutine(LoginServer.Instance.LoginPlayer());
-            Assert.True(Until(() => done));
+            Assert.True(Until(() => updated));
         }
         finally
         {
             LoginServer.PlayerLoggedIn -= loggedIn;
+            LoginServer.AccountUpdated -= update;
         }
     }
 

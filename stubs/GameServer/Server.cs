@@ -95,6 +95,11 @@ namespace GameServer
                 {
                     return;
                 }
+                catch (InvalidOperationException) when (!listener.IsListening)
+                {
+                    // Its response cut off by the stop.
+                    return;
+                }
             }
         }
 
@@ -164,7 +169,7 @@ namespace GameServer
             if (path != "LoginPlayer" && path != "Server/List" && path != "LoadGuestPlayer")
             {
                 var playerId = (string)json["PlayerId"];
-                if (Account == null || playerId != Account.Player._id)
+                if ((Account == null || playerId != Account.Player._id) && !SelectAccount(playerId))
                 {
                     throw new RequestError("Unknown player " + playerId + ".");
                 }
