@@ -1,12 +1,13 @@
+using UnityEngine;
+
 /// <summary>
-/// Vibrates the device when the player allows it in the settings. There is no vibrator here, so
-/// vibrating is never possible and Vibrate does nothing.
+/// Vibrates the device when it can and the player allows it in the settings.
 /// </summary>
 public class VibrationService : Singleton<VibrationService>
 {
     public bool IsVibratePossible
     {
-        get { return false; }
+        get { return SystemInfo.supportsVibration; }
     }
 
     public bool IsVibrateEnabled
@@ -17,5 +18,9 @@ public class VibrationService : Singleton<VibrationService>
 
     public void Vibrate()
     {
+        if (IsVibratePossible && IsVibrateEnabled)
+        {
+            Handheld.Vibrate();
+        }
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the engine's platform services: Input (no keys, touches or mouse), Cursor,
 // GUILayout and GUIUtility (immediate-mode GUI, never drawn; the copy buffer is kept), SystemInfo
-// (this machine), Social (answers not signed in, on the next frame, unless a test signs a player
-// in), AndroidJavaObject (no Java: defaults), Caching (nothing cached) and WWW (no asset bundles to
-// download).
+// (this machine, with a vibrator), Handheld (vibrating does nothing), Social (answers not signed
+// in, on the next frame, unless a test signs a player in), AndroidJavaObject (no Java: defaults)
+// and WWW (no asset bundles to download).
 using System;
 using System.Net;
 using System.Runtime.InteropServices;
@@ -98,6 +98,17 @@ namespace UnityEngine
     {
         public static string deviceModel { get { return Environment.MachineName; } }
         public static string operatingSystem { get { return RuntimeInformation.OSDescription; } }
+        public static bool supportsVibration { get { return true; } }
+    }
+
+    public static class Handheld
+    {
+        /// <summary>
+        /// A phone would buzz; nothing happens here.
+        /// </summary>
+        public static void Vibrate()
+        {
+        }
     }
 
     public static class Social
@@ -142,11 +153,6 @@ namespace UnityEngine
         }
 
         public T GetStatic<T>(string fieldName) { return default(T); }
-    }
-
-    public static class Caching
-    {
-        public static bool IsVersionCached(string url, int version) { return false; }
     }
 
     /// <summary>
