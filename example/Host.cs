@@ -91,16 +91,24 @@ namespace Example
             GameObject root = SceneRootFor(path);
             if (path == GameScene)
             {
-                foreach (Type type in GameScripts)
-                {
-                    Add(root, type);
-                }
-                foreach (UnitRule unit in Rules.Units.Values)
-                {
-                    EngineLoop.AddResource("Units/" + unit.Prefab + "/" + unit.Prefab, UnitBody(unit.Prefab));
-                }
+                AddGameScene(root);
             }
             root.SetActive(true);
+        }
+
+        /// <summary>
+        /// What the Game scene holds under its root (not awake yet), and the prefabs of the rules' units.
+        /// </summary>
+        public static void AddGameScene(GameObject root)
+        {
+            foreach (Type type in GameScripts)
+            {
+                Add(root, type);
+            }
+            foreach (UnitRule unit in Rules.Units.Values)
+            {
+                EngineLoop.AddResource("Units/" + unit.Prefab + "/" + unit.Prefab, UnitBody(unit.Prefab));
+            }
         }
 
         /// <summary>
@@ -135,7 +143,7 @@ namespace Example
         /// <summary>
         /// An object under the parent (which is not awake yet) carrying the script, its fields filled.
         /// </summary>
-        private static Component Add(GameObject parent, Type type, int depth = 0)
+        public static Component Add(GameObject parent, Type type, int depth = 0)
         {
             var child = new GameObject(type.Name);
             child.transform.SetParent(parent.transform);

@@ -1,9 +1,9 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Brimedor.Db;
+using Example;
 using TrollsModel;
 using TrollsModel.Rules;
 using UnityEngine;
@@ -57,17 +57,15 @@ public static class BattleWorld
         typeof(Rules).GetProperty("State").SetValue(null, LoadedState.NotLoaded);
         Rules.LoadAllRules();
 
-        EngineLoop.AddResource("Units/" + TrollName + "/" + TrollName, CreateBody(TrollName));
-        EngineLoop.AddResource("Units/" + VikingName + "/" + VikingName, CreateBody(VikingName));
-
-        // Blank art has no digits to draw the numbers with.
-        Singleton<LocalSettings>.Instance.DamageNumbers = false;
-        Singleton<LocalSettings>.Instance.MojoNumbers = false;
         Singleton<GameProgress>.Instance.Load(string.Empty);
-        foreach (var type in GameScene)
+        var scene = new GameObject("Game");
+        scene.SetActive(false);
+        foreach (var type in StartupScripts)
         {
-            Place(type);
+            Host.Add(scene, type);
         }
+        Host.AddGameScene(scene);
+        scene.SetActive(true);
 
         Upgrades.UpdateFromDb(new List<DbUpgrade> { new DbUpgrade { _id = UpgradeId.TrollFighterBrute, Level = 1 } });
     }
@@ -117,154 +115,20 @@ public static class BattleWorld
     }
 
     /// <summary>
-    /// What the start and the Game scene hold for a level to be played.
+    /// The start's scripts that a level's play reaches, beside what the Game scene holds.
     /// </summary>
-    private static readonly Type[] GameScene =
-    {
-        typeof(Rules), typeof(LoginServer), typeof(PoolService), typeof(Stage), typeof(Brimedor.Tutorial.GameTutorial), typeof(Brimedor.WaveProgressBar), typeof(Brimedor.VikingRushUI),
-        typeof(Layout), typeof(MainGuiConnect), typeof(Brimedor.GameOverlay), typeof(CameraEffect),
-    };
+    private static readonly Type[] StartupScripts = { typeof(Rules), typeof(LoginServer), typeof(PoolService), typeof(Stage) };
 
     /// <summary>
-    /// Puts a script in the scene as a scene with blank art would hold it: its empty fields of the
-    /// game's own script, descriptor and data types get a blank one (a script on a child object), as
-    /// the engine gives its own types, a few levels deep, before it wakes.
+    /// Puts a script in the scene, its empty fields filled as the host fills a scene's.
     /// </summary>
     internal static Component Place(Type type)
     {
         var go = new GameObject(type.Name);
         go.SetActive(false);
-        var component = go.AddComponent(type);
-        Wire(component);
-        Fill(component, 0);
+        var component = Host.Add(go, type);
         go.SetActive(true);
         return component;
-    }
-
-    /// <summary>
-    /// The prefabs the Game scene's scripts take copies of, by the script and field that refer to
-    /// them, and the script each prefab carries.
-    /// </summary>
-    private static readonly Dictionary<string, Type> Prefabs = new Dictionary<string, Type>
-    {
-        { "GameOverlay.unitHudPrefab", typeof(Brimedor.UnitHud) },
-        { "GameOverlay.damageNumberPrefab", typeof(Brimedor.AnimatedDigit) },
-        { "GameOverlay.mojoNumberPrefab", typeof(Brimedor.AnimatedDigit) },
-        { "UnitHud.healthbarPrefab", typeof(Healthbar) },
-        { "UnitHud.abilityCooldownPrefab", typeof(Brimedor.AbilityCooldown) },
-    };
-
-    /// <summary>
-    /// The scene's references to the shipped state machines: a field named after a machine
-    /// (mainFSM for MainFSM) or one of its states (normal for GridFSM's Normal).
-    /// </summary>
-    private static void Wire(Component component)
-    {
-        for (var type = component.GetType(); type != null && type.Assembly == typeof(Stage).Assembly; type = type.BaseType)
-        {
-            foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-            {
-                var name = char.ToUpperInvariant(field.Name[0]) + field.Name.Substring(1);
-                Type prefabScript;
-                if (Prefabs.TryGetValue(type.Name + "." + field.Name, out prefabScript))
-                {
-                    var prefab = EngineLoop.CreatePrefab(field.Name);
-                    var script = prefab.AddComponent(prefabScript);
-                    Wire(script);
-                    Fill(script, 1);
-                    field.SetValue(component, prefab);
-                }
-                else if (field.FieldType == typeof(Brimedor.StateMachine.FSMDesc))
-                {
-                    field.SetValue(component, Brimedor.StateMachine.FSMService.FSMByName(name));
-                }
-                else if (field.FieldType == typeof(Brimedor.StateMachine.StateDesc))
-                {
-                    var state = Resources.Load<Brimedor.StateMachine.StateDesc>("FSM/GridFSM/" + name);
-                    if (state != null)
-                    {
-                        field.SetValue(component, state);
-                    }
-                }
-            }
-        }
-    }
-
-    private static void Fill(object owner, int depth)
-    {
-        if (depth > 3)
-        {
-            return;
-        }
-        for (var type = owner.GetType(); type != null && type.Assembly != typeof(GameObject).Assembly; type = type.BaseType)
-        {
-            foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-            {
-                var serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), false);
-                if (!serialized || field.IsDefined(typeof(NonSerializedAttribute), false) || field.GetValue(owner) != null)
-                {
-                    continue;
-                }
-                var blank = Blank(field.FieldType, owner as Component, field.Name, depth);
-                if (blank != null)
-                {
-                    field.SetValue(owner, blank);
-                }
-            }
-        }
-    }
-
-    private static object Blank(Type type, Component owner, string name, int depth)
-    {
-        if (type.Assembly != typeof(Stage).Assembly && !(type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
-        {
-            return null;
-        }
-        if (type.IsAbstract || type.IsInterface || type.ContainsGenericParameters || type.IsValueType || type == typeof(SceneRoot))
-        {
-            return null;
-        }
-        if (typeof(Component).IsAssignableFrom(type))
-        {
-            if (owner == null)
-            {
-                return null;
-            }
-            var child = new GameObject(name);
-            child.SetActive(false);
-            child.transform.SetParent(owner.transform, false);
-            var component = child.AddComponent(type);
-            Fill(component, depth + 1);
-            child.SetActive(true);
-            return component;
-        }
-        if (typeof(ScriptableObject).IsAssignableFrom(type))
-        {
-            return ScriptableObject.CreateInstance(type);
-        }
-        if (typeof(IList).IsAssignableFrom(type) || type.IsDefined(typeof(SerializableAttribute), false))
-        {
-            var value = type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : null;
-            if (value != null && !(value is IList))
-            {
-                Fill(value, depth + 1);
-            }
-            return value;
-        }
-        return null;
-    }
-
-    /// <summary>
-    /// A unit's body as its prefab would hold it: settings, animation and material effect, no art.
-    /// </summary>
-    private static GameObject CreateBody(string name)
-    {
-        var body = EngineLoop.CreatePrefab(name);
-        var settings = body.AddComponent<UnitSettings>();
-        settings.PausableAnimation = body.AddComponent<PausableAnimation>();
-        settings.MaterialEffect = body.AddComponent<MaterialEffect>();
-        settings.Visuals = new List<Visual>();
-        return body;
     }
 
     internal static void Copy(string from, string to)
