@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// Lookups and searches over lists, arrays and dictionaries.
@@ -30,26 +31,12 @@ public static class CollectionExtension
 
     public static bool IsNullOrEmpty<T>(this IEnumerable<T> collection)
     {
-        if (collection == null)
-        {
-            return true;
-        }
-        using (var enumerator = collection.GetEnumerator())
-        {
-            return !enumerator.MoveNext();
-        }
+        return collection == null || !collection.Any();
     }
 
     public static T FindFirstOrDefault<T>(this IEnumerable<T> collection, Predicate<T> match)
     {
-        foreach (var item in collection)
-        {
-            if (match(item))
-            {
-                return item;
-            }
-        }
-        return default(T);
+        return collection.FirstOrDefault(item => match(item));
     }
 
     /// <summary>
@@ -57,39 +44,17 @@ public static class CollectionExtension
     /// </summary>
     public static TValue FindFirstOrDefault<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, Predicate<KeyValuePair<TKey, TValue>> match)
     {
-        foreach (var entry in dictionary)
-        {
-            if (match(entry))
-            {
-                return entry.Value;
-            }
-        }
-        return default(TValue);
+        return dictionary.FirstOrDefault(entry => match(entry)).Value;
     }
 
     public static bool FindAny<T>(this IEnumerable<T> collection, Predicate<T> match)
     {
-        foreach (var item in collection)
-        {
-            if (match(item))
-            {
-                return true;
-            }
-        }
-        return false;
+        return collection.Any(item => match(item));
     }
 
     public static int CountAll<T>(this IEnumerable<T> collection, Predicate<T> match)
     {
-        var count = 0;
-        foreach (var item in collection)
-        {
-            if (match(item))
-            {
-                count++;
-            }
-        }
-        return count;
+        return collection.Count(item => match(item));
     }
 
     public static int FindSum(this IEnumerable<int> collection)
@@ -112,33 +77,17 @@ public static class CollectionExtension
     /// </summary>
     public static int FindMax<T>(this IEnumerable<T> collection, Func<T, int> selector)
     {
-        var max = 0;
-        var first = true;
-        foreach (var item in collection)
-        {
-            var value = selector(item);
-            if (first || value > max)
-            {
-                max = value;
-                first = false;
-            }
-        }
-        return max;
+        return collection.Select(selector).DefaultIfEmpty().Max();
     }
 
     public static List<T> CreateList<T>(this IEnumerable<T> collection)
     {
-        return new List<T>(collection);
+        return collection.ToList();
     }
 
     public static List<TResult> CreateList<T, TResult>(this IEnumerable<T> collection, Func<T, TResult> selector)
     {
-        var list = new List<TResult>();
-        foreach (var item in collection)
-        {
-            list.Add(selector(item));
-        }
-        return list;
+        return collection.Select(selector).ToList();
     }
 
     public static T Random<T>(this IList<T> list)
