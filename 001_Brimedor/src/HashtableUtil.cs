@@ -10,8 +10,7 @@ public static class HashtableUtil
 	/// </summary>
 	public static string GetString(Dictionary<string, object> dict, string key)
 	{
-		object value;
-		return dict.TryGetValue(key, out value) && value != null ? value.ToString() : null;
+		return dict.TryGetValue(key)?.ToString();
 	}
 
 	/// <summary>
@@ -19,7 +18,6 @@ public static class HashtableUtil
 	/// </summary>
 	public static Dictionary<string, object> GetDict(Dictionary<string, object> dict, string key)
 	{
-		object value;
-		return dict.TryGetValue(key, out value) ? value as Dictionary<string, object> : null;
+		return dict.TryGetValue(key) as Dictionary<string, object>;
 	}
 }
