@@ -180,7 +180,8 @@ namespace Example
             Type prefab;
             if (Prefabs.TryGetValue(key, out prefab))
             {
-                var assets = Enumerable.Range(0, 10).Select(digit =>
+                // One prefab for a GameObject field, ten for the digits' list.
+                var assets = Enumerable.Range(0, type == typeof(GameObject) ? 1 : 10).Select(digit =>
                 {
                     GameObject asset = EngineLoop.CreatePrefab(fieldName);
                     Fill(asset.AddComponent(prefab), asset.transform, depth + 1);
