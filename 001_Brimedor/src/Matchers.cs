@@ -81,8 +81,7 @@ public static class Matchers
     /// </summary>
     public static IUnitMatcher CreateGridMatcher(Vector2 grid, UnitSide side, TargetingSelectionType selection)
     {
-        var bounds = new Rect(grid.x - PointSize / 2, grid.y - PointSize / 2, PointSize, PointSize);
-        return new SquareUnitMatcher(bounds, side, selection);
+        return CreateAreaMatcher(null, grid, PointSize, PointSize, side, selection);
     }
 
     private static Rect CreateRangeBounds(Vector2 position, Facing facing, float backRange, float frontRange, float height)
