@@ -4,9 +4,9 @@ using TrollsModel.Rules;
 using UnityEngine;
 
 /// <summary>
-/// Counts what happens in one stage: trolls lost, mojo spent and collected, vikings spawned and
-/// killed, spells cast and the objectives failed. Setting Level for a new stage starts the counts
-/// afresh, so troops placed before the fight starts are counted too.
+/// Counts what happens in one stage: trolls lost, mojo spent and collected, vikings killed, spells
+/// cast and the objectives failed. Setting Level for a new stage starts the counts afresh, so
+/// troops placed before the fight starts are counted too.
 /// </summary>
 public class StageStats : Singleton<StageStats>
 {
@@ -19,8 +19,6 @@ public class StageStats : Singleton<StageStats>
     private LevelRule level;
 
     private bool spellUsed;
-
-    private int vikingsAdded;
 
     public LevelRule Level
     {
@@ -61,7 +59,6 @@ public class StageStats : Singleton<StageStats>
         failedObjectives.Clear();
         TotalTrollsLost = 0;
         SpentMojo = 0;
-        vikingsAdded = 0;
         TimeScore = 0;
         spellUsed = false;
         SetKillScore(0);
@@ -83,9 +80,11 @@ public class StageStats : Singleton<StageStats>
         SpentMojo -= amount;
     }
 
+    /// <summary>
+    /// Stage reports each viking it adds; nothing here reads a count of them.
+    /// </summary>
     public void VikingAdded(Viking viking)
     {
-        vikingsAdded++;
     }
 
     /// <summary>
