@@ -7,8 +7,6 @@ using UnityEngine;
 /// </summary>
 public class PositionEffectTarget : IEffectTarget
 {
-    private static readonly IList<Unit> NoUnits = new List<Unit>().AsReadOnly();
-
     public PositionEffectTarget(Vector2 position)
     {
         MoveTo(position);
@@ -16,7 +14,7 @@ public class PositionEffectTarget : IEffectTarget
 
     public Unit Unit { get { return null; } }
 
-    public IList<Unit> Units { get { return NoUnits; } }
+    public IList<Unit> Units { get { return NoEffectTarget.Default.Units; } }
 
     public Vector2 Position { get; private set; }
 
