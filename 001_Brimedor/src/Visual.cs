@@ -15,7 +15,6 @@ public class Visual : PausableCoroutineBehaviour
     public float TimeScale
     {
         get { return timeScale; }
-        set { timeScale = value; }
     }
 
     public virtual void DoAction(Ability ability)
