@@ -11,8 +11,16 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Brimedor;
+using Brimedor.Army;
+using Brimedor.Assets;
+using Brimedor.Campaign;
+using Brimedor.Debug;
+using Brimedor.Leagues;
 using Brimedor.StateMachine;
 using Brimedor.Tutorial;
+using Brimedor.Village;
+using Brimedor.Village.Shop;
+using Brimedor.Village.UI;
 using TrollsModel.Rules;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -44,6 +52,77 @@ namespace Example
         };
 
         /// <summary>
+        /// The game's scripts each scene holds, by scene name (Game: GameScripts and ProjectileRegistry).
+        /// </summary>
+        private static readonly Dictionary<string, Type[]> SceneScripts = new Dictionary<string, Type[]>
+        {
+            { "AccountName", new[] { typeof(AccountNamePanel) } },
+            { "AccountSelection", new[] { typeof(AccountSelectionPanel) } },
+            { "Achievement", new[] { typeof(NewAchievementPanel) } },
+            { "ArmySelection", new[] { typeof(ArmySelection) } },
+            { "BannerPopup", new[] { typeof(BannerPopup) } },
+            { "Barracks", new[] { typeof(BarracksPanel) } },
+            { "BarracksUpgrade", new[] { typeof(BarracksUpgradePanel) } },
+            { "Challenge", new[] { typeof(ChallengePanel) } },
+            { "ChangeName", new[] { typeof(ChangeNamePanel) } },
+            { "Chapter", new[] { typeof(ChapterPanel) } },
+            { "ChestSelect", new[] { typeof(ChestSelectPanel) } },
+            { "ChestShop", new[] { typeof(ChestShopPanel) } },
+            { "Collect", new[] { typeof(CollectPanel) } },
+            { "Connection", new[] { typeof(ConnectionPanel) } },
+            { "Currency", new[] { typeof(CurrencyPanel) } },
+            { "Cutscene", new[] { typeof(Cutscene) } },
+            { "DailyCurrency", new[] { typeof(DailyCurrencyPanel) } },
+            { "DailyVideoAd", new[] { typeof(DailyVideoAdPanel) } },
+            { "Debug", new[] { typeof(DebugPopup), typeof(DebugPanel), typeof(DebugButtonPanel), typeof(DebugCheatPanel), typeof(DebugLootPanel),
+                typeof(DebugServerPanel), typeof(DebugTutorialPanel), typeof(DebugVillagePanel), typeof(DebugAdsPanel), typeof(DebugAnalyticsPanel), typeof(LogPanel) } },
+            { "DialogPopup", new[] { typeof(DialogPopup) } },
+            { "EntityUpgrade", new[] { typeof(EntityUpgradePanel) } },
+            { "EventDaily", new[] { typeof(EventDailyPanel) } },
+            { "GemHarvest", new[] { typeof(GemHarvestPanel) } },
+            { "GemShop", new[] { typeof(GemShopPanel) } },
+            { "GoldHarvest", new[] { typeof(GoldHarvestPanel) } },
+            { "GoldOffer", new[] { typeof(GoldOfferPanel) } },
+            { "GoldShop", new[] { typeof(GoldShopPanel) } },
+            { "Guide", new[] { typeof(Guide) } },
+            { "Info", new[] { typeof(InfoPanel) } },
+            { "ItemShop", new[] { typeof(ItemShopPanel) } },
+            { "LastResort", new[] { typeof(LastResort) } },
+            { "LeagueAttemptShop", new[] { typeof(LeagueAttemptShopPanel) } },
+            { "LeagueEnterance", new[] { typeof(LeagueEnterancePanel) } },
+            { "LeagueReward", new[] { typeof(LeagueRewardPanel) } },
+            { "LeagueSelection", new[] { typeof(LeagueSelectionPanel) } },
+            { "LevelDefeat", new[] { typeof(LevelDefeatPanel) } },
+            { "LevelPause", new Type[0] },
+            { "LevelVictory", new[] { typeof(LevelVictoryPanel) } },
+            { "LoadingPopup", new[] { typeof(LoadingPopupPanel) } },
+            { "Mail", new[] { typeof(MailPanel) } },
+            { "PotionPouch", new[] { typeof(PotionPouchPanel) } },
+            { "Profile", new[] { typeof(ProfilePanel) } },
+            { "ProfilePartSelector", new[] { typeof(ProfilePartSelectorPanel) } },
+            { "Push", new[] { typeof(PushPanel) } },
+            { "Settings", new[] { typeof(SettingsPopup), typeof(SettingsPanel) } },
+            { "SingleChestOpen", new[] { typeof(SingleChestOpen) } },
+            { "StaticRewards", new[] { typeof(StaticRewardPanel) } },
+            { "SupplyHarvest", new[] { typeof(SupplyHarvestPanel) } },
+            { "SupplyOffer", new[] { typeof(SupplyOfferPanel) } },
+            { "SupplyShop", new[] { typeof(SupplyShopPanel) } },
+            { "SystemPopup", new[] { typeof(SystemPopup) } },
+            { "Tutorial", new[] { typeof(TutorialPanel), typeof(TutorialController), typeof(TutorialArrow), typeof(TutorialFocus), typeof(TutorialTips), typeof(TutorialPrefabMove) } },
+            { "Unlock", new[] { typeof(UnlockPanel) } },
+            { "Upgrade", new[] { typeof(UpgradePanel) } },
+            { "Village", new[] { typeof(VillageController), typeof(VillageOverlay), typeof(VillageEntityPanel), typeof(VillageCameraPanel),
+                typeof(VillageGizmoManager), typeof(SidebarMenuManager), typeof(HarvestingEffectManager) } },
+            { "VillageShop", new[] { typeof(VillageShopPanel) } },
+            { "WarchiefSelectBanner", new[] { typeof(WarchiefSelectBannerPanel) } },
+            { "WarchiefSelectColor", new[] { typeof(WarchiefSelectColorPanel) } },
+            { "WarchiefSelectFrame", new[] { typeof(WarchiefSelectFramePanel) } },
+            { "WarchiefSelectIcon", new[] { typeof(WarchiefSelectIconPanel) } },
+            { "Worldmap", new[] { typeof(WorldMapPanel), typeof(CampaignController) } },
+            { "XPReward", new[] { typeof(XPReward) } },
+        };
+
+        /// <summary>
         /// Prefab fields ("Script.field") and the script their prefab carries.
         /// </summary>
         private static readonly Dictionary<string, Type> Prefabs = new Dictionary<string, Type>
@@ -54,9 +133,14 @@ namespace Example
             { "UnitHud.healthbarPrefab", typeof(Healthbar) },
             { "UnitHud.abilityCooldownPrefab", typeof(AbilityCooldown) },
             { "WaveProgressBar.markerPrefab", typeof(RectTransform) },
+            { "ArmySelection.trollGUISlotPrefab", typeof(TrollGUISlotButton) },
+            { "ArmySelection.spellGUISlotPrefab", typeof(TrollGUISlotButton) },
+            { "ArmySelection.ultimateSlotPrefab", typeof(TrollGUISlotButton) },
             // A list: one prefab a digit, 0 to 9.
             { "AnimatedDigit.digitPrefabs", typeof(UnityEngine.UI.Image) },
         };
+
+        private static readonly MethodInfo EnginePlaceholders = typeof(EngineLoop).Assembly.GetType("UnityEngine.Placeholders").GetMethod("Fill", BindingFlags.Static | BindingFlags.NonPublic);
 
         /// <summary>
         /// Starts the loop and the first scene; the game runs from the next frame.
@@ -93,6 +177,10 @@ namespace Example
             {
                 AddGameScene(root);
             }
+            else
+            {
+                AddScripts(root, SceneScripts[root.name]);
+            }
             root.SetActive(true);
         }
 
@@ -101,14 +189,45 @@ namespace Example
         /// </summary>
         public static void AddGameScene(GameObject root)
         {
-            foreach (Type type in GameScripts)
-            {
-                Add(root, type);
-            }
+            AddScripts(root, GameScripts.Append(typeof(ProjectileRegistry)));
             foreach (UnitRule unit in Rules.Units.Values)
             {
                 EngineLoop.AddResource("Units/" + unit.Prefab + "/" + unit.Prefab, UnitBody(unit.Prefab));
             }
+        }
+
+        /// <summary>
+        /// An object a script under the scene's root (not awake yet), their fields filled once all are there.
+        /// </summary>
+        private static void AddScripts(GameObject root, IEnumerable<Type> types)
+        {
+            List<Component> scripts = types.Select(type =>
+            {
+                var child = new GameObject(type.Name);
+                child.transform.SetParent(root.transform);
+                return child.AddComponent(type);
+            }).ToList();
+            foreach (Component script in scripts)
+            {
+                Fill(script, script, 0);
+            }
+        }
+
+        /// <summary>
+        /// A ProjectileDesc for each projectile the rules' units spawn, its prefab carrying the projectile's script.
+        /// </summary>
+        private static List<ProjectileDesc> Projectiles()
+        {
+            return Rules.Units.Values.SelectMany(unit => unit.Levels).SelectMany(level => level.Abilities.Values).SelectMany(ability => ability.Effects)
+                .SelectMany(effect => effect.Spawns ?? new List<ApplySpawnRule>()).Select(spawn => spawn.Projectile).Where(projectile => projectile != null)
+                .GroupBy(projectile => projectile.Name).Select(group =>
+                {
+                    var desc = new ProjectileDesc { name = group.Key, Prefab = EngineLoop.CreatePrefab(group.Key) };
+                    ProjectileRule projectile = group.First();
+                    Type script = projectile.Type == ProjectileType.Seeking ? typeof(SeekingProjectile) : projectile.Bounces > 0 ? typeof(BouncingProjectile) : typeof(DefaultProjectile);
+                    Fill(desc.Prefab.AddComponent(script), desc.Prefab.transform, 1);
+                    return desc;
+                }).ToList();
         }
 
         /// <summary>
@@ -170,6 +289,12 @@ namespace Example
                     }
                 }
             }
+            // And the engine's blank objects, which the loop gives at Awake: a scene file gives every
+            // object's fields before the first Awake, which may call into another object.
+            if (target is MonoBehaviour script)
+            {
+                EnginePlaceholders.Invoke(null, new object[] { script });
+            }
         }
 
         private static object Value(string key, string fieldName, Type type, Component owner, int depth)
@@ -192,6 +317,17 @@ namespace Example
             if (type == typeof(string))
             {
                 return string.Empty;
+            }
+            if (type == typeof(SceneState))
+            {
+                // A panel's own scene is the one loading; another is named by the field (dialogScene: DialogPopup).
+                SceneRoot root = owner.transform.root.GetComponent<SceneRoot>();
+                return fieldName == "scene" ? Resources.Load<SceneState>("SceneStates/" + Path.GetFileNameWithoutExtension(root != null ? root.Scene : string.Empty))
+                    : name.EndsWith("Scene") ? Resources.LoadAll<SceneState>("SceneStates").FirstOrDefault(scene => scene.name.StartsWith(name.Substring(0, name.Length - 5), StringComparison.OrdinalIgnoreCase)) : null;
+            }
+            if (type == typeof(List<ProjectileDesc>))
+            {
+                return Projectiles();
             }
             if (type == typeof(FSMDesc))
             {
@@ -219,7 +355,8 @@ namespace Example
             }
             if (typeof(Component).IsAssignableFrom(type))
             {
-                return Add(owner.gameObject, type, depth + 1);
+                // One the scene already holds, else its own.
+                return owner.transform.root.gameObject.GetComponentsInChildren<Component>(true).FirstOrDefault(type.IsInstanceOfType) ?? Add(owner.gameObject, type, depth + 1);
             }
             if (type.IsDefined(typeof(SerializableAttribute)) && !type.IsValueType && type.GetConstructor(Type.EmptyTypes) != null)
             {
