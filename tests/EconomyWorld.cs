@@ -49,7 +49,7 @@ public static class EconomyWorld
         upgrades["TrollSlingshotFrost"].Levels[1].RequiresXP = 100;
         BattleWorld.Write(folder, "UpgradeRules", upgrades);
 
-        var buildings = new RuleDictionary<BuildingRule>();
+        var buildings = shipped.Buildings;
         buildings["GoldMine"] = new BuildingRule { Levels = new List<BuildingLevelRule> { new BuildingLevelRule { Currency = Currency.Gold, CurrencyPerSecond = 1f, CurrencyCapacity = 300 } } };
         buildings["GoldStorage"] = new BuildingRule { Levels = new List<BuildingLevelRule> { new BuildingLevelRule { Storage = new Dictionary<Currency, int> { { Currency.Gold, 1000 } } } } };
         BattleWorld.Write(folder, "BuildingRules", buildings);
