@@ -39,7 +39,7 @@ namespace Example
             typeof(Currencies), typeof(Chests), typeof(ConsumableItems), typeof(Achievements), typeof(Warchief),
             typeof(League), typeof(Mailbox), typeof(Clock), typeof(ServerTimers), typeof(TimedEvents), typeof(Offers),
             typeof(AdService), typeof(RealMoneyStore), typeof(PushService), typeof(ConnectionService), typeof(TipService),
-            typeof(Sound), typeof(Stage), typeof(DownscaleAndBlur),
+            typeof(Sound), typeof(Stage), typeof(DownscaleAndBlur), typeof(ProfileDataSource),
         };
 
         /// <summary>
@@ -136,6 +136,7 @@ namespace Example
             { "ArmySelection.trollGUISlotPrefab", typeof(TrollGUISlotButton) },
             { "ArmySelection.spellGUISlotPrefab", typeof(TrollGUISlotButton) },
             { "ArmySelection.ultimateSlotPrefab", typeof(TrollGUISlotButton) },
+            { "UnitPositionLayout.prefab", typeof(SelectionUnitSlot) },
             // A list: one prefab a digit, 0 to 9.
             { "AnimatedDigit.digitPrefabs", typeof(UnityEngine.UI.Image) },
         };
@@ -180,6 +181,11 @@ namespace Example
             else
             {
                 AddScripts(root, SceneScripts[root.name]);
+                // Screens other than the battle show the rules' units too (the army screen's previews).
+                if (Rules.IsLoaded)
+                {
+                    AddUnitPrefabs();
+                }
             }
             root.SetActive(true);
         }
@@ -190,6 +196,14 @@ namespace Example
         public static void AddGameScene(GameObject root)
         {
             AddScripts(root, GameScripts.Append(typeof(ProjectileRegistry)));
+            AddUnitPrefabs();
+        }
+
+        /// <summary>
+        /// The prefabs of the rules' units, in Resources.
+        /// </summary>
+        private static void AddUnitPrefabs()
+        {
             foreach (UnitRule unit in Rules.Units.Values)
             {
                 EngineLoop.AddResource("Units/" + unit.Prefab + "/" + unit.Prefab, UnitBody(unit.Prefab));
@@ -225,9 +239,18 @@ namespace Example
                     var desc = new ProjectileDesc { name = group.Key, Prefab = EngineLoop.CreatePrefab(group.Key) };
                     ProjectileRule projectile = group.First();
                     Type script = projectile.Type == ProjectileType.Seeking ? typeof(SeekingProjectile) : projectile.Bounces > 0 ? typeof(BouncingProjectile) : typeof(DefaultProjectile);
-                    Fill(desc.Prefab.AddComponent(script), desc.Prefab.transform, 1);
+                    Fill(desc.Prefab.AddComponent(script), desc.Prefab.transform, 3);
                     return desc;
                 }).ToList();
+        }
+
+        /// <summary>
+        /// The scene state of the scene holding the object, if it is in one that has one.
+        /// </summary>
+        private static SceneState SceneOf(Component owner)
+        {
+            SceneRoot root = owner.transform.root.GetComponent<SceneRoot>();
+            return root != null ? Resources.Load<SceneState>("SceneStates/" + Path.GetFileNameWithoutExtension(root.Scene)) : null;
         }
 
         /// <summary>
@@ -285,7 +308,7 @@ namespace Example
                 {
                     if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && !field.IsDefined(typeof(NonSerializedAttribute)) && field.GetValue(target) == null)
                     {
-                        field.SetValue(target, Value(type.Name + "." + field.Name, field.Name, field.FieldType, owner, depth));
+                        field.SetValue(target, Value(type.Name + "." + field.Name, field.Name, field.FieldType, target is Component, owner, depth));
                     }
                 }
             }
@@ -297,7 +320,7 @@ namespace Example
             }
         }
 
-        private static object Value(string key, string fieldName, Type type, Component owner, int depth)
+        private static object Value(string key, string fieldName, Type type, bool inScript, Component owner, int depth)
         {
             string name = char.ToUpperInvariant(fieldName[0]) + fieldName.Substring(1);
             string stateName = name.EndsWith("State") && name.Length > 5 ? name.Substring(0, name.Length - 5) : name;
@@ -321,8 +344,7 @@ namespace Example
             if (type == typeof(SceneState))
             {
                 // A panel's own scene is the one loading; another is named by the field (dialogScene: DialogPopup).
-                SceneRoot root = owner.transform.root.GetComponent<SceneRoot>();
-                return fieldName == "scene" ? Resources.Load<SceneState>("SceneStates/" + Path.GetFileNameWithoutExtension(root != null ? root.Scene : string.Empty))
+                return fieldName == "scene" ? SceneOf(owner)
                     : name.EndsWith("Scene") ? Resources.LoadAll<SceneState>("SceneStates").FirstOrDefault(scene => scene.name.StartsWith(name.Substring(0, name.Length - 5), StringComparison.OrdinalIgnoreCase)) : null;
             }
             if (type == typeof(List<ProjectileDesc>))
@@ -339,7 +361,26 @@ namespace Example
             }
             if (type == typeof(FSMState))
             {
-                return new FSMState { FSM = FSMService.FsmDescs.FirstOrDefault(fsm => fsm.States.Contains(state)), State = state };
+                // The state in the machine of the owner's scene where that has it (off: its Off), else in
+                // the machine holding it, else named with its machine (mainVillage: MainFSM's Village).
+                SceneState scene = SceneOf(owner);
+                FSMDesc machine = scene != null && scene.State.FSM.States.Contains(state) ? scene.State.FSM : FSMService.FsmDescs.FirstOrDefault(fsm => fsm.States.Contains(state));
+                if (machine == null)
+                {
+                    machine = FSMService.FsmDescs.FirstOrDefault(fsm => name.StartsWith(fsm.Name.Replace("FSM", string.Empty)));
+                    state = machine?.States.FirstOrDefault(s => name == machine.Name.Replace("FSM", string.Empty) + s.Name);
+                }
+                return new FSMState { FSM = machine, State = state };
+            }
+            if (type == typeof(List<Transform>) && fieldName.EndsWith("Positions"))
+            {
+                // The places a layout puts its slots at, more than an army or a wave fills.
+                return Enumerable.Range(0, 10).Select(i =>
+                {
+                    var position = new GameObject(fieldName + i);
+                    position.transform.SetParent(owner.transform);
+                    return position.transform;
+                }).ToList();
             }
             if (type.IsArray)
             {
@@ -348,6 +389,13 @@ namespace Example
             if (typeof(IList).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
             {
                 return Activator.CreateInstance(type);
+            }
+            if (!inScript && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) && type.Assembly == typeof(GameObject).Assembly && !type.IsAbstract)
+            {
+                // A [Serializable] value's engine objects, which the loop gives only to scripts: a child of the owner.
+                var child = new GameObject(fieldName);
+                child.transform.SetParent(owner.transform);
+                return type == typeof(GameObject) ? child : type == typeof(Transform) ? child.transform : (object)child.AddComponent(type);
             }
             if (type.Assembly != typeof(Stage).Assembly || type.IsAbstract || depth >= 3 || type == typeof(SceneRoot))
             {

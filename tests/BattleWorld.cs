@@ -83,7 +83,7 @@ public static class BattleWorld
     /// The game's static events outlive the objects the engine reset destroyed; a new run would
     /// start without their handlers.
     /// </summary>
-    private static void ForgetEventHandlers()
+    internal static void ForgetEventHandlers()
     {
         foreach (var type in typeof(Stage).Assembly.GetTypes())
         {

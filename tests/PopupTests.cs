@@ -1,54 +1,52 @@
-using System.Reflection;
 using Brimedor;
 using Brimedor.StateMachine;
+using TrollsModel.Rules;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Job 27: a popup asked of PopupService loads its scene, enters its state and closes back.
+/// Popups and the connection screen in the game started as the example starts it: a popup asked of
+/// PopupService loads its scene, enters its state and closes back; a refusal shows on the
+/// connection screen.
 /// </summary>
 [Collection("Engine")]
-public class PopupTests : EngineSession
+public class PopupTests : ServerSession
 {
     public PopupTests()
     {
-        EngineLoop.Start();
-        // As the host does: every scene loaded gets a blank root with its SceneRoot.
-        SceneManager.sceneLoaded += (scene, mode) => Root(scene.path);
-        Root("Assets/Scenes/Loading.unity");
+        StartTests.StartGame();
     }
 
-    static void Root(string path)
+    public override void Dispose()
     {
-        var root = new GameObject(path);
-        root.SetActive(false);
-        root.AddComponent<SceneRoot>().Scene = path;
-        root.SetActive(true);
-    }
-
-    /// <summary>
-    /// The scene state and the off state PopupService's scene object would hold.
-    /// </summary>
-    static void Serialize(PopupService popups, string field, UnityEngine.Object value)
-    {
-        typeof(PopupService).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(popups, value);
+        base.Dispose();
+        StartTests.ForgetScenes();
     }
 
     [Fact]
     public void DialogPopupOpensItsStateAndClosesBack()
     {
         var dialog = Resources.Load<SceneState>("SceneStates/DialogPopup");
-        var off = Resources.Load<StateDesc>("FSM/Off");
-        var popups = PopupService.Instance;
-        Serialize(popups, "dialogScene", dialog);
-        Serialize(popups, "offState", off);
 
-        popups.ShowDialogPopup("Title", "Text", "OK");
-        Assert.True(EngineLoop.RunUntil(() => dialog.State.IsCurrentState, 100));
+        PopupService.Instance.ShowDialogPopup("Title", "Text", "OK");
+        Assert.True(Until(() => dialog.State.IsCurrentState));
 
-        popups.CloseDialogPopup();
+        PopupService.Instance.CloseDialogPopup();
         Assert.False(dialog.State.IsCurrentState);
-        Assert.Equal(off, dialog.State.FSM.CurrentState);
+        Assert.Equal("Off", dialog.State.FSM.CurrentState.Name);
+    }
+
+    [Fact]
+    public void EachRefusalShowsOnTheConnectionPanelAndLaterRequestsAreAnswered()
+    {
+        DailyGems.Collect();
+        Assert.True(Until(() => ConnectionPanel.HasInstance() && ConnectionPanel.Instance.ErrorText.Text.text == "No daily gems to collect."));
+        Assert.True(ConnectionPanel.Instance.ErrorContent.Content.activeSelf);
+
+        Currencies.Remove(Currency.Gems, 1000000);
+        Assert.True(Until(() => ConnectionPanel.Instance.ErrorText.Text.text.StartsWith("Not enough Gems")));
+
+        Execute("Currencies/Spend", new CurrencyRequest { Id = (int)Currency.Gems, Amount = 1 });
+        Assert.Equal(29, server.Account.Amount(Currency.Gems));
     }
 }

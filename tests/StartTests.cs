@@ -10,9 +10,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 and 2 on the data the game ships: its rule set loads clean, and the game started as the
-/// example starts it logs in to the server stand-in, loads the rules and the save game and opens
-/// the village.
+/// The start on the data the game ships: its rule set loads clean, and the game started as the
+/// example starts it logs in to the server stand-in, loads the rules and the save game, opens the
+/// village and runs what the village shows on entry.
 /// </summary>
 [Collection("Engine")]
 public class StartTests : EngineSession
@@ -39,12 +39,30 @@ public class StartTests : EngineSession
 
     /// <summary>
     /// The game's statics outlive the engine reset: the scenes and state machines one test loaded
-    /// would stand in for those the next one loads.
+    /// would stand in for those the next one loads, and its screens' handlers and stack would stay.
     /// </summary>
     internal static void ForgetScenes()
     {
         FSMService.FsmDescs.Clear();
         ((IList)typeof(SceneService).GetField("scenes", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+        BattleWorld.ForgetEventHandlers();
+        Currencies.AnyCurrencyChanged = null;
+        UIStack.Stack.Stack.Clear();
+        typeof(FSMSTack<IPanel>).GetField("StackChanged", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(UIStack.Stack, null);
+    }
+
+    /// <summary>
+    /// The game started anew as the example starts it, on this device (its PlayerPrefs kept), up to
+    /// the village.
+    /// </summary>
+    internal static void StartGame()
+    {
+        EngineLoop.Reset();
+        ForgetScenes();
+        typeof(Rules).GetProperty("State").SetValue(null, LoadedState.NotLoaded);
+        typeof(LoginServer).GetProperty("LoggedIn").SetValue(null, false);
+        Host.Start();
+        Assert.True(ServerSession.Until(Host.InVillage));
     }
 
     [Fact]
@@ -62,20 +80,24 @@ public class StartTests : EngineSession
     }
 
     [Fact]
-    public void StartedAgainstTheServerTheGameReachesTheVillage()
+    public void StartedAgainstTheServerTheGameReachesTheVillageAndRunsItsEntry()
     {
         var server = new GameServer.Server(ServerSession.FreePort(), new GameServer.RuleFiles(Path.Combine(EngineLoop.ResourcesPath, "Rules")), "1.0");
         server.Start();
         Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, server.Url);
         try
         {
-            Host.Start();
-
-            Assert.True(ServerSession.Until(Host.InVillage));
+            StartGame();
             Assert.True(LoginServer.LoggedIn);
             Assert.Equal(server.Account.Player._id, LoginServer.Instance.Account._id);
             Assert.True(Rules.IsLoaded);
             Assert.Equal(Resources.Load<SceneState>("SceneStates/Village").State.State, FSMService.FSMByName("MainFSM").CurrentState);
+
+            // Started again with a day of daily gems bought: VillageController's entry sequence runs
+            // to its last step, the daily gems.
+            server.Account.DailyGemsDaysLeft = 1;
+            StartGame();
+            Assert.True(ServerSession.Until(() => Resources.Load<SceneState>("SceneStates/DailyCurrency").State.IsCurrentState));
         }
         finally
         {

@@ -127,10 +127,11 @@ public class Offers : Singleton<Offers>
 		var firstChapter = forestCampaign.Chapters[0];
 		var chapter = Levels.GetChapter(firstChapter);
 
-		// Returns without invoking the callback until the wizard tower is built and the first
-		// Forest chapter is complete.
+		// The callback receives null until the wizard tower is built and the first Forest chapter
+		// is complete.
 		if (wizardTower.Level == 0 || !chapter.Complete)
 		{
+			callback(null);
 			return;
 		}
 
@@ -142,6 +143,7 @@ public class Offers : Singleton<Offers>
 		}
 
 		nextVillageOfferCheck = Clock.UtcNow.AddHours(1);
+		callback(null);
 	}
 
 
