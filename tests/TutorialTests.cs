@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using Brimedor;
+using Brimedor.StateMachine;
+using Example;
 using Prime31;
 using TrollsModel;
 using TrollsModel.Rules;
@@ -9,7 +13,8 @@ using Xunit;
 
 /// <summary>
 /// Job 22: a tutorial rule's action, then its post event leading to the next tutorial; each is
-/// recorded in GameProgress and so not played again. Job 23: finishing one reaches analytics.
+/// recorded in GameProgress and so not played again. Job 23: finishing one reaches analytics. A
+/// panel opened is recorded as viewed, which tutorials wait on.
 /// </summary>
 [Collection("Engine")]
 public class TutorialTests : EngineSession
@@ -74,5 +79,26 @@ public class TutorialTests : EngineSession
         Tutorials.Instance.PlayTutorial(LocationType.Village);
         Tutorials.FinishCurrentTutorial();
         Assert.Contains(FlurryAnalytics.Recorded, call => call.Contains("FinishTutorial") && call.Contains("AnalyticsId"));
+    }
+
+    [Fact]
+    public void OpenedPanelIsRecordedAsViewed()
+    {
+        var scene = Resources.Load<SceneState>("SceneStates/Connection");
+        var viewed = new GameProgressConditionRule { Type = GameProgressConditionType.ViewedLocation, Location = LocationType.Connection };
+        // The panel as its scene holds it, and the sound it opens with.
+        BattleWorld.Place(typeof(Sound));
+        var root = new GameObject(scene.Scene);
+        root.SetActive(false);
+        root.AddComponent<SceneRoot>().Scene = scene.Scene;
+        var panel = (ConnectionPanel)Host.Add(root, typeof(ConnectionPanel));
+        typeof(AbstractStateSingleton<ConnectionPanel>).GetField("scene", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(panel, scene);
+        panel.Location = LocationType.Connection;
+        root.SetActive(true);
+
+        Assert.False(GameProgressConditions.Check(viewed));
+        FSMService.Go(scene.State);
+        Assert.Contains(LocationType.Connection, GameProgress.Instance.Data.LocationsViewed);
+        Assert.True(GameProgressConditions.Check(viewed));
     }
 }

@@ -541,11 +541,7 @@ public class GameProgress : DatabaseStoredSettings<GameProgress, GameProgressDat
 
     public void AddLocationViewed(LocationType location, string campaign = null)
     {
-        // A null campaign records nothing, not even the location itself.
-        if (campaign != null)
-        {
-            AddLocationsViewed(location, new[] { campaign });
-        }
+        AddLocationsViewed(location, campaign != null ? new[] { campaign } : null);
     }
 
     public void AddLocationsViewed(LocationType location, string[] campaigns)
