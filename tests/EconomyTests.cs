@@ -173,7 +173,10 @@ public class EconomyTests : ServerSession
         LogIn();
         var spell = Upgrade(UpgradeId.SpellFreeze);
         var ultimate = Singleton<UltimateService>.Instance.UpgradeableUpgrades.Single();
+        // The tower offers the spell's last level, and nothing past it.
+        Assert.True(SpellService.CanUnclockOrUpgradeSpell(spell));
         Replied(() => Upgrades.Instance.CollectUpgrade(spell), () => Upgrade(UpgradeId.SpellFreeze).Level == 2);
+        Assert.False(SpellService.CanUnclockOrUpgradeSpell(Upgrade(UpgradeId.SpellFreeze)));
         Replied(() => Upgrades.Instance.BuyUpgrade(ultimate), () => Upgrade(UpgradeId.UltimateRagnarok).Level == 2);
 
         Assert.Equal(350, Currencies.Get(Currency.Gold));

@@ -195,9 +195,9 @@ namespace Brimedor
         public static bool CanUnclockOrUpgradeSpell([NotNull] Upgrade upgrade)
         {
             // Spells only, and never ones marked ComingSoon. Levels[upgrade.Level] is the next
-            // level's entry, so it must exist: with 4 levels, level 3 is already the top and
+            // level's entry, so it must exist: with 4 levels, level 4 is already the top and
             // returns false.
-            if (upgrade.Type != UpgradeType.Spell || upgrade.Rule.ComingSoon || upgrade.Level + 1 >= upgrade.Rule.Levels.Count) return false;
+            if (upgrade.Type != UpgradeType.Spell || upgrade.Rule.ComingSoon || upgrade.Level >= upgrade.Rule.Levels.Count) return false;
 
             // The next level's required building upgrade and level must be met before its gold
             // cost is checked.
