@@ -160,7 +160,7 @@ public class LeagueResultPanel : MonoBehaviour
                 // It is large when it beats this attempt, and it never counts toward the total.
                 if (League.CurrentLeagueDay == i &&
                     Singleton<League>.Instance.PreviousDifficulty > 0 &&
-                    League.Me.WeeklyPoints[0] > 0)
+                    League.Me.WeeklyPoints[i] > 0)
                 {
                     Separator2.transform.SetAsLastSibling();
                     Separator2.SetActive(true);
