@@ -45,6 +45,7 @@ public class AccountJobsTests : ServerSession
         profile.UserName = "Ragnhild";
         Assert.True(Until(() => renamed));
         LoginServer.PlayerNameChanged -= rename;
+        Assert.Equal("Ragnhild", LoginServer.AccountName);
         LogIn();
         Assert.Equal(new[] { 2, 1 }, new[] { profile.IconIndex, profile.ColorIndex });
         Assert.Equal("Ragnhild", LoginServer.PlayerName);

@@ -431,6 +431,7 @@ public class LoginServer : ServiceSingleton<LoginServer>
         if (!string.IsNullOrEmpty(playerResponse))
         {
             Account.PlayerName = playerResponse;
+            Account.AccountName = playerResponse;
             EvokeOnPlayerNameChanged();
         }
     }
