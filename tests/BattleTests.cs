@@ -66,8 +66,11 @@ public class BattleTests : EngineSession
     }
 
     [Fact]
-    public void LevelWonWithoutLossesGivesItsTopStars()
+    public void LevelWonWithoutLossesGivesItsTopStarsAndCountsItsKills()
     {
+        var killed = 0;
+        System.Action<Viking> onKilled = viking => killed++;
+        Stage.VikingKilledEvent += onKilled;
         var ended = PlayToEnd(BattleWorld.FirstLevel, () =>
         {
             for (var lane = 0; lane <= 4; lane++)
@@ -75,10 +78,14 @@ public class BattleTests : EngineSession
                 Stage.Instance.AddTroll(Rules.Upgrades[BattleWorld.TrollName], new Vector2(0, lane), true);
             }
         });
+        Stage.VikingKilledEvent -= onKilled;
 
         Assert.Equal(LevelEndType.Victory, ended);
         Assert.Equal(0, StageStats.Instance.TotalTrollsLost);
         Assert.Equal(3, Levels.GetLevel(Levels.GetRule(BattleWorld.FirstLevel)).Stars);
+        // Each kill is told to the boss bar and counted for the kill achievements.
+        Assert.Equal(Stage.Instance.GeneratedLevel.Spawns.Count, killed);
+        Assert.Equal(killed, GameProgress.Instance.Data.VikingKillCounts[BattleWorld.VikingName]);
     }
 
     [Fact]

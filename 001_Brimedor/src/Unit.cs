@@ -573,7 +573,7 @@ public class Unit : Entity
 
 		// Mojo is paid after removal from the stage. Example: MojoReward 10 with multiplier 1.5
 		// truncates to 15.
-		Stage.Instance.RemoveUnit(this, false);
+		Stage.Instance.RemoveUnit(this);
 
 		if (Rule.Enemy != null)
 		{

@@ -1,8 +1,8 @@
 using TrollsModel.Rules;
 
 /// <summary>
-/// An enemy unit. Unless it dies by its own hand, its death counts toward the stage's kill score
-/// and collected mojo.
+/// An enemy unit. Unless it dies by its own hand, its death counts toward the stage's kill score,
+/// collected mojo and the player's kill counts.
 /// </summary>
 public class Viking : Unit
 {
@@ -21,6 +21,7 @@ public class Viking : Unit
         if (!args.Suicide)
         {
             Singleton<StageStats>.Instance.VikingKilled(this);
+            Singleton<GameProgress>.Instance.VikingKilled(UnitRule);
         }
         base.OnDie(args);
     }
