@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Reflection;
 using TrollsModel.Rules;
 using UnityEngine;
 using Xunit;
@@ -86,6 +88,18 @@ public class BattleTests : EngineSession
         // Each kill is told to the boss bar and counted for the kill achievements.
         Assert.Equal(Stage.Instance.GeneratedLevel.Spawns.Count, killed);
         Assert.Equal(killed, GameProgress.Instance.Data.VikingKillCounts[BattleWorld.VikingName]);
+    }
+
+    [Fact]
+    public void UltimateCastFromItsSlotHitsTheVikingsAtOnce()
+    {
+        BattleWorld.Play(BattleWorld.FirstLevel);
+        var vikings = new[] { 1, 3 }.Select(lane => Stage.Instance.AddViking(Rules.Units[BattleWorld.VikingName], new Vector2(7, lane), 1, 0)).ToList();
+        var slot = (Brimedor.EntitySlotPanel)typeof(MainGuiConnect).GetField("ultimateSlotPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MainGuiConnect.Instance);
+
+        slot.EntityPressed(Rules.Upgrades["UltimateRagnarok"]);
+
+        Assert.All(vikings, viking => Assert.Equal(70, viking.HitPoints));
     }
 
     [Fact]

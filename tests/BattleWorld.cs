@@ -14,7 +14,8 @@ using UnityEngine;
 /// save game and troll upgrade. A campaign "Forest" has one chapter of two levels, "Level1" naming
 /// "Level2" as next, and a challenge; each sends a couple of Vikings (100 health, walking left a cell
 /// a second, a melee hit of 10) down five lanes. The troll has 200 health and hits 60 up to 8 cells
-/// ahead, about every 0.7 seconds.
+/// ahead, about every 0.7 seconds. The ultimate "UltimateRagnarok" hits every viking for 30, in one
+/// tick with no delay.
 /// </summary>
 public static class BattleWorld
 {
@@ -67,7 +68,7 @@ public static class BattleWorld
         Host.AddGameScene(scene);
         scene.SetActive(true);
 
-        Upgrades.UpdateFromDb(new List<DbUpgrade> { new DbUpgrade { _id = UpgradeId.TrollFighterBrute, Level = 1 } });
+        Upgrades.UpdateFromDb(new List<DbUpgrade> { new DbUpgrade { _id = UpgradeId.TrollFighterBrute, Level = 1 }, new DbUpgrade { _id = UpgradeId.UltimateRagnarok, Level = 1 } });
     }
 
     /// <summary>
@@ -179,8 +180,20 @@ public static class BattleWorld
             UpgradedEntityName = TrollName,
             Levels = new List<UpgradeLevelRule> { new UpgradeLevelRule { Index = 1 } },
         };
-        upgrades["UltimateRagnarok"] = new UpgradeRule { Type = UpgradeType.Ultimate, UpgradedEntityName = "Ragnarok" };
+        upgrades["UltimateRagnarok"] = new UpgradeRule { Type = UpgradeType.Ultimate, UpgradedEntityName = "UltimateRagnarok", Levels = new List<UpgradeLevelRule> { new UpgradeLevelRule { Index = 1 } } };
         Write(folder, "UpgradeRules", upgrades);
+
+        var ragnarok = new ApplyEffectRule
+        {
+            Enabled = true,
+            Chance = 1f,
+            Duration = new DurationRule { Ticks = 1, TickDuration = 1f },
+            Targeting = new TargetingRule { Mode = TargetingType.All, Side = UnitSideTargeting.Hostile, Selection = TargetingSelectionType.All },
+            Attacks = new List<ApplyAttackRule> { new ApplyAttackRule { Enabled = true, Damage = 30, AttackType = AttackType.Melee } },
+        };
+        var spells = new RuleDictionary<SpellRule>();
+        spells["UltimateRagnarok"] = new SpellRule { Levels = new List<SpellLevelRule> { new SpellLevelRule { Index = 1, Effects = new List<ApplyEffectRule> { ragnarok } } } };
+        Write(folder, "SpellRules", spells);
 
         var levels = new LevelRuleDictionary();
         levels[FirstLevel] = Level(LevelType.Campaign, SecondLevel);

@@ -124,8 +124,9 @@ public class GameEffects : PausableSingleton<GameEffects>
     }
 
     /// <summary>
-    /// A rule with a duration is first handed to DurationEffects. Its parts run only when it comes
-    /// back with reapplied set. Passing reapplied as true skips the hand-off, which prevents a
+    /// A rule with a duration is first handed to DurationEffects; without an initial delay it is
+    /// also applied once then, the tick the duration effect counts as done. Its parts run only
+    /// with reapplied set. Passing reapplied as true skips the hand-off, which prevents a
     /// duration effect from re-registering itself on every tick.
     /// </summary>
     private void DoApplyEffect(IEffectSource source, IEffectTarget target,
@@ -134,6 +135,10 @@ public class GameEffects : PausableSingleton<GameEffects>
         if (!reapplied && effectRule.Duration != null)
         {
             DurationEffects.Instance.Add(new DurationEffect(source, target, effectRule));
+            if (effectRule.Duration.InitialDelay <= 0)
+            {
+                DoApplyEffect(source, target, effectRule, true);
+            }
         }
         else
         {
