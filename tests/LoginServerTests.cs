@@ -107,7 +107,8 @@ public class LoginServerTests : ServerSession
             var account = server.Account;
             server = new GameServer.Server(new Uri(server.Url).Port, server.Rules, "1.0") { Account = account };
             server.Start();
-            Assert.True(Until(() => account.Player.SaveGame == "AAAA"));
+            // The server keeps the save game before it answers; the client sees the answer after.
+            Assert.True(Until(() => account.Player.SaveGame == "AAAA" && availability.Contains(true)));
         }
         finally
         {
