@@ -14,14 +14,14 @@ using Xunit;
 /// <summary>
 /// Job 22: a tutorial rule's action, then its post event leading to the next tutorial; each is
 /// recorded in GameProgress and so not played again. Job 23: finishing one reaches analytics. A
-/// panel opened is recorded as viewed, which tutorials wait on.
+/// panel opened is recorded as viewed, which tutorials wait on; the first-start tutorial's stage is
+/// played against the game-server stand-in.
 /// </summary>
 [Collection("Engine")]
-public class TutorialTests : EngineSession
+public class TutorialTests : ServerSession
 {
     public TutorialTests()
     {
-        Rules.LoadAllRules();
         Rules.Tutorials["TestIntro"] = Tutorial("TestIntro", 1, new TutorialEventRule { Tutorial = "TestNext" });
         Rules.Tutorials["TestNext"] = Tutorial("TestNext", 2, null);
         GameProgress.Instance.Load(Protobufs.ToBase64String(new GameProgressData()));
@@ -100,5 +100,23 @@ public class TutorialTests : EngineSession
         FSMService.Go(scene.State);
         Assert.Contains(LocationType.Connection, GameProgress.Instance.Data.LocationsViewed);
         Assert.True(GameProgressConditions.Check(viewed));
+    }
+
+    [Fact]
+    public void FirstStartTutorialsStageEndsWithItsReward()
+    {
+        LogIn();
+        // The shipped rules hold no tutorial stage; their first level stands in for one.
+        Rules.Levels["Forest1_1"].Tutorial = true;
+        var experience = Warchief.WarchiefExperience;
+        var stageId = LoginServer.CurrentStage._id;
+
+        // The tutorial's action selects the stage as a tutorial's and loads the game, which has
+        // no fight button to start it; the stage won then ends it.
+        Tutorials.Instance.PlayStage("Forest1_1");
+        Assert.True(Until(() => LoginServer.CurrentStage._id != stageId));
+        Execute("Stage/End", new EndStageRequest { CurrentStageId = LoginServer.CurrentStage._id, ArmyUnits = new List<int>(), ArmySpells = new List<int>(), Stars = 3 });
+
+        Assert.Equal(experience + server.Rules.Experience(ExperienceEventType.LevelWon), Warchief.WarchiefExperience);
     }
 }

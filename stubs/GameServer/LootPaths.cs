@@ -18,6 +18,8 @@ namespace GameServer
 
         private string currentLevel;
         private bool stageStarted;
+        // A tutorial's stage is played without a start.
+        private bool tutorialStage;
         private string ticketTimer;
 
         private void AddLootPaths()
@@ -109,6 +111,7 @@ namespace GameServer
                 // A timed event's stage takes an attempt, a ticket of its category's timer.
                 var timedContent = level.Type == LevelType.TimedContent ? Rules.TimedContent.Values.FirstOrDefault(t => t.Campaign == level.GroupName) : null;
                 SelectStage(name, supplyCost, timedContent != null ? timedContent.Category + "TimedContent" : null, (int?)request["PowerLevel"] ?? 0);
+                tutorialStage = (bool?)request["Tutorial"] ?? false;
                 Account.CurrentLeagueStage = null;
                 var reply = State();
                 reply.CurrentStage = Account.CurrentStage;
@@ -148,6 +151,7 @@ namespace GameServer
         {
             currentLevel = name;
             stageStarted = false;
+            tutorialStage = false;
             this.ticketTimer = ticketTimer;
             Account.CurrentStage = new DbCurrentStage
             {
@@ -161,7 +165,7 @@ namespace GameServer
         private PlayerResponse EndStage(JObject request)
         {
             var stage = Account.CurrentStage;
-            if (stage == null || !stageStarted || (string)request["CurrentStageId"] != stage._id)
+            if (stage == null || !(stageStarted || tutorialStage) || (string)request["CurrentStageId"] != stage._id)
             {
                 throw new RequestError("That stage was not started.");
             }
