@@ -9,8 +9,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 17 (mail), 18 (the warchief: experience, looks, name; several accounts) and 24 (social
-/// links) against the game-server stand-in.
+/// Mail, the warchief (experience, looks, name; several accounts) and social links against the
+/// game-server stand-in.
 /// </summary>
 [Collection("Engine")]
 public class AccountJobsTests : ServerSession
@@ -84,7 +84,6 @@ public class AccountJobsTests : ServerSession
 
         // What the mail panel does: fetch (a new mailbox fetches at once), read the mail opened,
         // collect it.
-        Assert.NotNull(Singleton<Mailbox>.Instance);
         Mailbox.CheckMailbox();
         Assert.True(Until(() => Mailbox.Get("welcome") != null));
         var mail = Mailbox.Get("welcome");

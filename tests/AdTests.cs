@@ -3,7 +3,7 @@ using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>
-/// Job 12: a video ad's reward, through AdService and its Unity Ads network.
+/// A video ad's reward, through AdService and its Unity Ads network.
 /// </summary>
 [Collection("Engine")]
 public class AdTests : EngineSession

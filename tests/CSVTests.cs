@@ -4,7 +4,7 @@ using Brimedor.CSV;
 using TrollsModel.Rules;
 using Xunit;
 
-// Job 25: a rule spreadsheet read by CSVManager and parsed by CSVObject into tables.
+// A rule spreadsheet read by CSVManager and parsed by CSVObject into tables.
 public class CSVTests
 {
     private static ICSVTable Parse(string text)

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 26: the cheat panel's "Clear Save Game" (DebugLibrary.Reset) leaves a fresh save game.
+/// The cheat panel's "Clear Save Game" (DebugLibrary.Reset) leaves a fresh save game.
 /// </summary>
 [Collection("Engine")]
 public class DebugTests : EngineSession

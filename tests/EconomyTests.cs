@@ -9,8 +9,8 @@ using UnityEngine.Purchasing;
 using Xunit;
 
 /// <summary>
-/// Jobs 6, 7, 10, 11, 15 and 21: each request from the game's own service, through the server
-/// stand-in, back into the client's state, on the rules of EconomyWorld.
+/// Each request from the game's own service, through the server stand-in, back into the client's
+/// state, on the rules of EconomyWorld.
 /// </summary>
 [Collection("Engine")]
 public class EconomyTests : ServerSession
@@ -224,7 +224,8 @@ public class EconomyTests : ServerSession
     {
         server.Offers.Add(new DbOffer { _id = "gold", Name = "GoldPack", Location = "GoldShop", Currency = Currency.Gems, Amount = 5, Content = new DbOfferContent { Currency = Currency.Gold, Amount = 100 } });
         server.Offers.Add(new DbOffer { _id = "gems", Name = "GemPack", Location = "GemShop", ProductId = EconomyWorld.GemProduct, Content = new DbOfferContent { Currency = Currency.Gems, Amount = 100 } });
-        Assert.NotNull(RealMoneyStore.Instance);
+        // The service is made before the login, as the start makes it.
+        _ = RealMoneyStore.Instance;
         LogIn();
         List<Offer> found = null;
         Offers.Instance.Find(LocationType.GoldShop, list => found = list);

@@ -7,8 +7,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 13 (league), 14 (server timers: tickets and handouts) and 16 (achievements) against the
-/// game-server stand-in.
+/// The league, server timers (tickets and handouts) and achievements against the game-server
+/// stand-in.
 /// </summary>
 [Collection("Engine")]
 public class LeagueJobsTests : ServerSession
@@ -190,13 +190,13 @@ public class LeagueJobsTests : ServerSession
     }
 
     /// <summary>
-    /// Logs in with the achievements of these rules only (the list outlives a test) and the sound an
-    /// achievement collected plays.
+    /// Logs in with the achievements of these rules only (the list outlives a test), their service
+    /// made first as the start makes it, and the sound an achievement collected plays.
     /// </summary>
     void LogInWithAchievements()
     {
         Achievements.CurrentAchievements.Clear();
-        Assert.NotNull(Singleton<Achievements>.Instance);
+        _ = Singleton<Achievements>.Instance;
         BattleWorld.Place(typeof(Brimedor.Sound));
         LogIn();
     }
@@ -204,7 +204,8 @@ public class LeagueJobsTests : ServerSession
     [Fact]
     public void TimedEventStageTakesAnAttempt()
     {
-        Assert.NotNull(Singleton<TimedEvents>.Instance);
+        // The service is made before the login, as the start makes it.
+        _ = Singleton<TimedEvents>.Instance;
         LogIn();
         UpdateCalendar();
         Assert.True(Until(() => Singleton<TimedEvents>.Instance.IsAvailableNow(Festival)));

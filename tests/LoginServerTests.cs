@@ -9,7 +9,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 and 4 against the game-server stand-in.
+/// The login, the save game kept on the server, an error reply, an unreachable server and an
+/// outdated client, against the game-server stand-in.
 /// </summary>
 [Collection("Engine")]
 public class LoginServerTests : ServerSession

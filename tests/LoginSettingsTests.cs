@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 3: the player id kept in PlayerPrefs by LoginSettings, encrypted.
+/// The player id kept in PlayerPrefs by LoginSettings, encrypted.
 /// </summary>
 [Collection("Engine")]
 public class LoginSettingsTests : EngineSession

@@ -7,8 +7,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 20: local push notifications scheduled from the push rules, and cancelled once the player
-/// has switched their type off.
+/// Local push notifications scheduled from the push rules, and cancelled once the player has
+/// switched their type off.
 /// </summary>
 [Collection("Engine")]
 public class PushTests : EngineSession

@@ -6,8 +6,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 19: what the settings screen changes (language, music and sound volume, push types) is kept
-/// in LocalSettings and read back after a restart.
+/// What the settings screen changes (language, music and sound volume, push types) is kept in
+/// LocalSettings and read back after a restart.
 /// </summary>
 [Collection("Engine")]
 public class SettingsTests : EngineSession

@@ -12,10 +12,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 22: a tutorial rule's action, then its post event leading to the next tutorial; each is
-/// recorded in GameProgress and so not played again. Job 23: finishing one reaches analytics. A
-/// panel opened is recorded as viewed, which tutorials wait on; the first-start tutorial's stage is
-/// played against the game-server stand-in.
+/// A tutorial rule's action, then its post event leading to the next tutorial; each is recorded in
+/// GameProgress and so not played again. Finishing one reaches analytics. A panel opened is recorded
+/// as viewed, which tutorials wait on; the first-start tutorial's stage is played against the
+/// game-server stand-in.
 /// </summary>
 [Collection("Engine")]
 public class TutorialTests : ServerSession
