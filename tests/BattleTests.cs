@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Reflection;
 using TrollsModel.Rules;
 using UnityEngine;
 using Xunit;
@@ -66,8 +68,11 @@ public class BattleTests : EngineSession
     }
 
     [Fact]
-    public void LevelWonWithoutLossesGivesItsTopStars()
+    public void LevelWonWithoutLossesGivesItsTopStarsAndCountsItsKills()
     {
+        var killed = 0;
+        System.Action<Viking> onKilled = viking => killed++;
+        Stage.VikingKilledEvent += onKilled;
         var ended = PlayToEnd(BattleWorld.FirstLevel, () =>
         {
             for (var lane = 0; lane <= 4; lane++)
@@ -75,10 +80,26 @@ public class BattleTests : EngineSession
                 Stage.Instance.AddTroll(Rules.Upgrades[BattleWorld.TrollName], new Vector2(0, lane), true);
             }
         });
+        Stage.VikingKilledEvent -= onKilled;
 
         Assert.Equal(LevelEndType.Victory, ended);
         Assert.Equal(0, StageStats.Instance.TotalTrollsLost);
         Assert.Equal(3, Levels.GetLevel(Levels.GetRule(BattleWorld.FirstLevel)).Stars);
+        // Each kill is told to the boss bar and counted for the kill achievements.
+        Assert.Equal(Stage.Instance.GeneratedLevel.Spawns.Count, killed);
+        Assert.Equal(killed, GameProgress.Instance.Data.VikingKillCounts[BattleWorld.VikingName]);
+    }
+
+    [Fact]
+    public void UltimateCastFromItsSlotHitsTheVikingsAtOnce()
+    {
+        BattleWorld.Play(BattleWorld.FirstLevel);
+        var vikings = new[] { 1, 3 }.Select(lane => Stage.Instance.AddViking(Rules.Units[BattleWorld.VikingName], new Vector2(7, lane), 1, 0)).ToList();
+        var slot = (Brimedor.EntitySlotPanel)typeof(MainGuiConnect).GetField("ultimateSlotPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MainGuiConnect.Instance);
+
+        slot.EntityPressed(Rules.Upgrades["UltimateRagnarok"]);
+
+        Assert.All(vikings, viking => Assert.Equal(70, viking.HitPoints));
     }
 
     [Fact]

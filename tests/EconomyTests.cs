@@ -9,8 +9,8 @@ using UnityEngine.Purchasing;
 using Xunit;
 
 /// <summary>
-/// Jobs 6, 7, 10, 11, 15 and 21: each request from the game's own service, through the server
-/// stand-in, back into the client's state, on the rules of EconomyWorld.
+/// Each request from the game's own service, through the server stand-in, back into the client's
+/// state, on the rules of EconomyWorld.
 /// </summary>
 [Collection("Engine")]
 public class EconomyTests : ServerSession
@@ -173,7 +173,10 @@ public class EconomyTests : ServerSession
         LogIn();
         var spell = Upgrade(UpgradeId.SpellFreeze);
         var ultimate = Singleton<UltimateService>.Instance.UpgradeableUpgrades.Single();
+        // The tower offers the spell's last level, and nothing past it.
+        Assert.True(SpellService.CanUnclockOrUpgradeSpell(spell));
         Replied(() => Upgrades.Instance.CollectUpgrade(spell), () => Upgrade(UpgradeId.SpellFreeze).Level == 2);
+        Assert.False(SpellService.CanUnclockOrUpgradeSpell(Upgrade(UpgradeId.SpellFreeze)));
         Replied(() => Upgrades.Instance.BuyUpgrade(ultimate), () => Upgrade(UpgradeId.UltimateRagnarok).Level == 2);
 
         Assert.Equal(350, Currencies.Get(Currency.Gold));
@@ -221,7 +224,8 @@ public class EconomyTests : ServerSession
     {
         server.Offers.Add(new DbOffer { _id = "gold", Name = "GoldPack", Location = "GoldShop", Currency = Currency.Gems, Amount = 5, Content = new DbOfferContent { Currency = Currency.Gold, Amount = 100 } });
         server.Offers.Add(new DbOffer { _id = "gems", Name = "GemPack", Location = "GemShop", ProductId = EconomyWorld.GemProduct, Content = new DbOfferContent { Currency = Currency.Gems, Amount = 100 } });
-        Assert.NotNull(RealMoneyStore.Instance);
+        // The service is made before the login, as the start makes it.
+        _ = RealMoneyStore.Instance;
         LogIn();
         List<Offer> found = null;
         Offers.Instance.Find(LocationType.GoldShop, list => found = list);

@@ -9,7 +9,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 and 4 against the game-server stand-in.
+/// The login, the save game kept on the server, an error reply, an unreachable server and an
+/// outdated client, against the game-server stand-in.
 /// </summary>
 [Collection("Engine")]
 public class LoginServerTests : ServerSession
@@ -107,7 +108,8 @@ public class LoginServerTests : ServerSession
             var account = server.Account;
             server = new GameServer.Server(new Uri(server.Url).Port, server.Rules, "1.0") { Account = account };
             server.Start();
-            Assert.True(Until(() => account.Player.SaveGame == "AAAA"));
+            // The server keeps the save game before it answers; the client sees the answer after.
+            Assert.True(Until(() => account.Player.SaveGame == "AAAA" && availability.Contains(true)));
         }
         finally
         {
