@@ -403,8 +403,10 @@ namespace Example
             }
             if (typeof(Component).IsAssignableFrom(type))
             {
-                // One the scene already holds, else its own.
-                return owner.transform.root.gameObject.GetComponentsInChildren<Component>(true).FirstOrDefault(type.IsInstanceOfType) ?? Add(owner.gameObject, type, depth + 1);
+                // One of the scene's scripts, else its own.
+                Transform scene = owner.transform.root;
+                return scene.gameObject.GetComponentsInChildren<Component>(true).FirstOrDefault(script => script.transform.parent == scene && type.IsInstanceOfType(script))
+                    ?? Add(owner.gameObject, type, depth + 1);
             }
             if (type.IsDefined(typeof(SerializableAttribute)) && !type.IsValueType && type.GetConstructor(Type.EmptyTypes) != null)
             {
