@@ -39,7 +39,7 @@ namespace Example
             typeof(Currencies), typeof(Chests), typeof(ConsumableItems), typeof(Achievements), typeof(Warchief),
             typeof(League), typeof(Mailbox), typeof(Clock), typeof(ServerTimers), typeof(TimedEvents), typeof(Offers),
             typeof(AdService), typeof(RealMoneyStore), typeof(PushService), typeof(ConnectionService), typeof(TipService),
-            typeof(Sound), typeof(Stage), typeof(DownscaleAndBlur), typeof(ProfileDataSource),
+            typeof(Sound), typeof(Stage), typeof(DownscaleAndBlur), typeof(ProfileDataSource), typeof(Challenges),
         };
 
         /// <summary>
@@ -312,7 +312,7 @@ namespace Example
         }
 
         /// <summary>
-        /// A unit's prefab: its settings, animation, material effect and death, no art.
+        /// A unit's prefab: its settings, animation, material effect, death and shadow, no art.
         /// </summary>
         private static GameObject UnitBody(string name)
         {
@@ -322,6 +322,8 @@ namespace Example
             settings.MaterialEffect = body.AddComponent<MaterialEffect>();
             settings.DeathAnimation = body.AddComponent<DeathAnimation>();
             settings.DeathAnimation.UnitSettings = settings;
+            settings.Shadow = new EntityShadow();
+            Fill(settings.Shadow, settings, 0);
             // The clip the rules' default death plays.
             Fill(settings.PausableAnimation, settings, 0);
             settings.PausableAnimation.NamedClips.Add(new PausableAnimation.NamedClip { Name = "Death", Clip = new AnimationClip { name = "Death" } });
@@ -444,18 +446,19 @@ namespace Example
                 child.transform.SetParent(owner.transform);
                 return type == typeof(GameObject) ? child : type == typeof(Transform) ? child.transform : (object)child.AddComponent(type);
             }
-            if (type.Assembly != typeof(Stage).Assembly || type.IsAbstract || depth >= 3 || type == typeof(SceneRoot))
+            if (type.Assembly != typeof(Stage).Assembly || type.IsAbstract || type == typeof(SceneRoot))
             {
                 return null;
             }
             if (typeof(Component).IsAssignableFrom(type))
             {
-                // One of the scene's scripts, else its own.
+                // One of the scene's scripts, else its own, a few levels deep.
                 Transform scene = owner.transform.root;
                 return scene.gameObject.GetComponentsInChildren<Component>(true).FirstOrDefault(script => script.transform.parent == scene && type.IsInstanceOfType(script))
-                    ?? Add(owner.gameObject, type, depth + 1);
+                    ?? (depth < 3 ? Add(owner.gameObject, type, depth + 1) : null);
             }
-            if (type.IsDefined(typeof(SerializableAttribute)) && !type.IsValueType && type.GetConstructor(Type.EmptyTypes) != null)
+            // [Serializable] values, as deep as Unity serializes them.
+            if (type.IsDefined(typeof(SerializableAttribute)) && !type.IsValueType && type.GetConstructor(Type.EmptyTypes) != null && depth < 10)
             {
                 object value = Activator.CreateInstance(type);
                 Fill(value, owner, depth + 1);
