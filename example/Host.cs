@@ -1,9 +1,9 @@
 // The start (no Unity counterpart): what Unity's player does around the game's code, here done by
 // hand. It starts the loop, builds the first scene (a root with SceneRoot and Loading) and its
 // StartupScripts prefab (one object per service singleton), gives every scene loaded later a root
-// with its SceneRoot, and puts in what the Game scene and the unit prefabs hold for a level to be
-// played. Scenes and prefabs have no files here: their objects' fields of the game's own types get
-// what a scene with blank art would hold, the state machines named by the fields from Resources/FSM.
+// with its SceneRoot and the game's scripts that scene holds, and makes the rules' unit prefabs.
+// Scenes and prefabs have no files here: their objects' fields get what a scene with blank art would
+// hold, before any Awake: the scene states and state machines the fields name from Resources.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -149,7 +149,6 @@ namespace Example
             { "SkillsPanel.skillPrefab", typeof(EntitySkill) },
             { "SkillsPanel.disabledSkillPrefab", typeof(DisabledEntitySkill) },
             { "ChallengePanel.entryPrefab", typeof(ChallengeEntry) },
-            // Then its RectTransform.
             { "ChapterStarMeter.ChestPrefab", typeof(ChestMarker) },
             { "ChestSelectPanel.lootLaunchPrefab", typeof(ChestRewardUFO) },
             { "ChestSelectPanel.lostRewardPrefab", typeof(RewardIconDisplay) },
@@ -173,7 +172,6 @@ namespace Example
             { "ProfilePartSelectorPanel.entryPrefab", typeof(ProfilePartEntry) },
             { "StaticRewardPanel.RewardImpactPrefab", typeof(RewardIconDisplay) },
             { "StaticRewardPanel.RewardRaisingPrefab", typeof(ChestRewardUFO) },
-            // Then the LocalizedText under it.
             { "SystemPopup.buttonPrefab", typeof(UnityEngine.UI.Button) },
             { "VillageGizmoManager.gizmoPrefab", typeof(VillageEntityGizmo) },
             { "HarvestingEffectManager.harvestNumberPrefab", typeof(AnimatedDigit) },
