@@ -21,6 +21,7 @@ using Brimedor.Tutorial;
 using Brimedor.Village;
 using Brimedor.Village.Shop;
 using Brimedor.Village.UI;
+using TrollsModel;
 using TrollsModel.Rules;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -357,8 +358,16 @@ namespace Example
                     {
                         field.SetValue(target, Value(type.Name + "." + field.Name, field.Name, field.FieldType, target is Component, owner, depth));
                     }
+                    // A panel's location: the one its scene is named after (Connection, Village...).
+                    LocationType location;
+                    if (field.FieldType == typeof(LocationType) && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(AbstractStateSingleton<>)
+                        && SceneOf(owner) != null && Enum.TryParse(SceneOf(owner).name, out location))
+                    {
+                        field.SetValue(target, location);
+                    }
                 }
             }
+
             // And the engine's blank objects, which the loop gives at Awake: a scene file gives every
             // object's fields before the first Awake, which may call into another object.
             if (target is MonoBehaviour script)

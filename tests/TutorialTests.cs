@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Brimedor;
 using Brimedor.StateMachine;
-using Example;
 using Prime31;
 using TrollsModel;
 using TrollsModel.Rules;
@@ -34,6 +32,7 @@ public class TutorialTests : ServerSession
         Rules.Tutorials.Remove("TestNext");
         Tutorials.CurrentTutorial = null;
         base.Dispose();
+        StartTests.ForgetScenes();
     }
 
     static TutorialRule Tutorial(string name, int sortOrder, TutorialEventRule postEvent)
@@ -84,20 +83,12 @@ public class TutorialTests : ServerSession
     [Fact]
     public void OpenedPanelIsRecordedAsViewed()
     {
-        var scene = Resources.Load<SceneState>("SceneStates/Connection");
+        StartTests.StartGame();
         var viewed = new GameProgressConditionRule { Type = GameProgressConditionType.ViewedLocation, Location = LocationType.Connection };
-        // The panel as its scene holds it, and the sound it opens with.
-        BattleWorld.Place(typeof(Sound));
-        var root = new GameObject(scene.Scene);
-        root.SetActive(false);
-        root.AddComponent<SceneRoot>().Scene = scene.Scene;
-        var panel = (ConnectionPanel)Host.Add(root, typeof(ConnectionPanel));
-        typeof(AbstractStateSingleton<ConnectionPanel>).GetField("scene", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(panel, scene);
-        panel.Location = LocationType.Connection;
-        root.SetActive(true);
-
         Assert.False(GameProgressConditions.Check(viewed));
-        FSMService.Go(scene.State);
+
+        SceneService.LoadConnection();
+        Assert.True(Until(() => Resources.Load<SceneState>("SceneStates/Connection").State.IsCurrentState));
         Assert.Contains(LocationType.Connection, GameProgress.Instance.Data.LocationsViewed);
         Assert.True(GameProgressConditions.Check(viewed));
     }
