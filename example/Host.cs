@@ -187,6 +187,9 @@ namespace Example
             { "CampaignController.specialButtonPrefab", typeof(LevelButton) },
         };
 
+        /// <summary>
+        /// The engine loop's filler of a script's empty engine fields, which it otherwise runs at Awake.
+        /// </summary>
         private static readonly MethodInfo EnginePlaceholders = typeof(EngineLoop).Assembly.GetType("UnityEngine.Placeholders").GetMethod("Fill", BindingFlags.Static | BindingFlags.NonPublic);
 
         /// <summary>
@@ -257,7 +260,8 @@ namespace Example
         }
 
         /// <summary>
-        /// An object a script under the scene's root (not awake yet), their fields filled once all are there.
+        /// An object a script under the scene's root (not awake yet), their fields filled once all are there,
+        /// as they may name one another.
         /// </summary>
         private static void AddScripts(GameObject root, IEnumerable<Type> types)
         {
