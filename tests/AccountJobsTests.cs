@@ -138,14 +138,10 @@ public class AccountJobsTests : ServerSession
         server.OtherAccounts.Add(other);
 
         // The game started again on this device, signed in to the player the other device linked.
-        EngineLoop.Reset();
-        StartTests.ForgetScenes();
-        typeof(Rules).GetProperty("State").SetValue(null, LoadedState.NotLoaded);
-        typeof(LoginServer).GetProperty("LoggedIn").SetValue(null, false);
         Social.SignIn("g1", "Gamer");
         try
         {
-            Host.Start();
+            StartTests.Restart();
             Assert.True(Until(() => LoginServer.HasInstance() && LoginServer.Instance.MultipleAccounts != null));
             Assert.Equal(new[] { own.Player._id, other.Player._id }, LoginServer.Instance.MultipleAccounts.Select(p => p._id));
 

@@ -52,16 +52,23 @@ public class StartTests : EngineSession
     }
 
     /// <summary>
-    /// The game started anew as the example starts it, on this device (its PlayerPrefs kept), up to
-    /// the village.
+    /// The game started anew as the example starts it, on this device (its PlayerPrefs kept).
     /// </summary>
-    internal static void StartGame()
+    internal static void Restart()
     {
         EngineLoop.Reset();
         ForgetScenes();
         typeof(Rules).GetProperty("State").SetValue(null, LoadedState.NotLoaded);
         typeof(LoginServer).GetProperty("LoggedIn").SetValue(null, false);
         Host.Start();
+    }
+
+    /// <summary>
+    /// The game started anew, up to the village.
+    /// </summary>
+    internal static void StartGame()
+    {
+        Restart();
         Assert.True(ServerSession.Until(Host.InVillage));
     }
 
