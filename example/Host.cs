@@ -365,7 +365,7 @@ namespace Example
                     // A panel's location: the one its scene is named after (Connection, Village...).
                     LocationType location;
                     if (field.FieldType == typeof(LocationType) && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(AbstractStateSingleton<>)
-                        && SceneOf(owner) != null && Enum.TryParse(SceneOf(owner).name, out location))
+                        && Enum.TryParse(SceneOf(owner)?.name, out location))
                     {
                         field.SetValue(target, location);
                     }
