@@ -1,7 +1,8 @@
 // The start (no Unity counterpart): what Unity's player does around the game's code, here done by
 // hand. It starts the loop, builds the first scene (a root with SceneRoot and Loading) and its
 // StartupScripts prefab (one object per service singleton), gives every scene loaded later a root
-// with its SceneRoot and the game's scripts that scene holds, and makes the rules' unit prefabs.
+// with its SceneRoot and the game's scripts that scene holds (the world map: an area a chapter), and
+// makes the rules' unit and chapter prefabs and the registries' sprites named after the units.
 // Scenes and prefabs have no files here: their objects' fields get what a scene with blank art would
 // hold, before any Awake: the scene states and state machines the fields name from Resources.
 using System;
@@ -41,6 +42,7 @@ namespace Example
             typeof(League), typeof(Mailbox), typeof(Clock), typeof(ServerTimers), typeof(TimedEvents), typeof(Offers),
             typeof(AdService), typeof(RealMoneyStore), typeof(PushService), typeof(ConnectionService), typeof(TipService),
             typeof(Sound), typeof(Stage), typeof(DownscaleAndBlur), typeof(ProfileDataSource), typeof(Challenges),
+            typeof(ChestSpriteRegistry), typeof(SlotSpriteRegistry), typeof(ShardSpriteRegistry),
         };
 
         /// <summary>
@@ -185,7 +187,49 @@ namespace Example
             { "WarchiefSelectIconPanel.iconPrefab", typeof(WarchiefIconEntry) },
             { "CampaignController.levelButtonPrefab", typeof(LevelButton) },
             { "CampaignController.specialButtonPrefab", typeof(LevelButton) },
+            { "CampaignChapterLayout.levelButton", typeof(LevelButton) },
+            { "CampaignChapterLayout.specialButton", typeof(LevelButton) },
+            { "CampaignChapterLayout.finalButton", typeof(LevelButton) },
+            { "LevelButton.unlocked", typeof(BaseVisualEffect) },
+            { "SettingsPanel.userIdPrefab", typeof(RectTransform) },
+            { "UGUIComponentPanel`1.labelPrefab", typeof(RectTransform) },
+            { "ChestSpriteRegistry.missingPrefab", typeof(AnimationEventPasson) },
         };
+
+        /// <summary>
+        /// What the code finds on a field's object ("Script.field"; path "") or under it by name: the
+        /// part's path and the component it carries.
+        /// </summary>
+        private static readonly Dictionary<string, (string Path, Type Type)[]> Parts = new Dictionary<string, (string, Type)[]>
+        {
+            { "ChapterPanel.chapterPrefabScrollRect", new[] { ("", typeof(ScrollRectContentTransformStabilizer)) } },
+            { "SettingsPanel.userIdPrefab", new[] { ("Background", typeof(UnityEngine.UI.Button)), ("Background", typeof(Animator)), ("Background/Text", typeof(UnityEngine.UI.Text)) } },
+            { "UGUIComponentPanel`1.labelPrefab", new[] { ("Text", typeof(UnityEngine.UI.Text)) } },
+            { "UGUIComponentPanel`1.inputPrefab", new[] { ("Placeholder", typeof(UnityEngine.UI.Text)) } },
+            { "ScoreEntry.gameObject", new[] { ("Label", typeof(UnityEngine.UI.Text)), ("Value", typeof(UnityEngine.UI.Text)) } },
+            { "ChestSpriteRegistry.missingPrefab", new[] { ("", typeof(Animator)), ("", typeof(UnityEngine.UI.Button)), ("", typeof(UnityEngine.UI.Image)) } },
+            // The slots of the server's three chests.
+            { "ChestSelectPanel.chestLocationParent", new[] { ("0", typeof(UnityEngine.UI.Image)), ("1", typeof(UnityEngine.UI.Image)), ("2", typeof(UnityEngine.UI.Image)) } },
+            { "WorldMapPanel.VillageArea", new[] { ("", typeof(RectTransform)) } },
+            { "WorldMapPanel.LeagueArea", new[] { ("", typeof(RectTransform)) } },
+            { "WorldMapPanel.ChallengesArea", new[] { ("", typeof(RectTransform)) } },
+            { "WorldMapPanel.BossArea", new[] { ("", typeof(RectTransform)) } },
+        };
+
+        /// <summary>
+        /// The locations of the panels whose scene is not named after theirs, as the tutorials route them.
+        /// </summary>
+        private static readonly Dictionary<string, LocationType> SceneLocations = new Dictionary<string, LocationType>
+        {
+            { "Worldmap", LocationType.Campaign },
+            { "ArmySelection", LocationType.Army },
+            { "Achievement", LocationType.Achievements },
+        };
+
+        /// <summary>
+        /// How many levels of a script's own scripts a scene holds under it (a defeat screen's reward counters' labels).
+        /// </summary>
+        private const int ScriptDepth = 4;
 
         /// <summary>
         /// The engine loop's filler of a script's empty engine fields, which it otherwise runs at Awake.
@@ -233,7 +277,11 @@ namespace Example
                 // Screens other than the battle show the rules' units too (the army screen's previews).
                 if (Rules.IsLoaded)
                 {
-                    AddUnitPrefabs();
+                    AddRuleAssets();
+                    if (root.name == "Worldmap")
+                    {
+                        AddChapterAreas(root.GetComponentInChildren<WorldMapPanel>(true));
+                    }
                 }
             }
             root.SetActive(true);
@@ -245,18 +293,48 @@ namespace Example
         public static void AddGameScene(GameObject root)
         {
             AddScripts(root, GameScripts.Append(typeof(ProjectileRegistry)));
-            AddUnitPrefabs();
+            AddRuleAssets();
         }
 
         /// <summary>
-        /// The prefabs of the rules' units, in Resources.
+        /// The prefabs of the rules' units and chapters, in Resources, and the registries' sprites
+        /// named after the units.
         /// </summary>
-        private static void AddUnitPrefabs()
+        private static void AddRuleAssets()
         {
             foreach (UnitRule unit in Rules.Units.Values)
             {
                 EngineLoop.AddResource("Units/" + unit.Prefab + "/" + unit.Prefab, UnitBody(unit.Prefab));
             }
+            foreach (CampaignChapterRule chapter in Rules.Campaigns.Values.SelectMany(campaign => campaign.Chapters))
+            {
+                GameObject layout = EngineLoop.CreatePrefab(chapter.PrefabName);
+                layout.AddComponent<RectTransform>();
+                Fill(layout.AddComponent<CampaignChapterLayout>(), layout.transform, 0);
+                EngineLoop.AddResource("Prefabs/Chapters/" + chapter.PrefabName, layout);
+            }
+            List<NamedSprite> sprites = Rules.Units.Keys.Select(name => new NamedSprite(name, new Sprite { name = name })).ToList();
+            typeof(NamedSpriteRegistry<SlotSpriteRegistry>).GetField("items", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(SlotSpriteRegistry.Instance, sprites);
+            typeof(ShardSpriteRegistry).GetField("items", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ShardSpriteRegistry.Instance, sprites);
+        }
+
+        /// <summary>
+        /// The world map's area of each chapter of the rules' campaigns, opened once the chapter before it is complete.
+        /// </summary>
+        private static void AddChapterAreas(WorldMapPanel map)
+        {
+            map.ChapterAreas = Rules.Campaigns.Values.SelectMany(campaign => campaign.Chapters.Aggregate(new List<WorldmapChapterArea>(), (areas, chapter) =>
+            {
+                var area = (WorldmapChapterArea)Add(map.gameObject, typeof(WorldmapChapterArea));
+                area.gameObject.AddComponent<RectTransform>();
+                area.name = chapter.Name;
+                area.CampaignName = chapter.CampaignName;
+                area.chapterID = chapter.Index;
+                area.parents = areas.Skip(areas.Count - 1).ToArray();
+                area.Button.SetListener(area.OnClick);
+                areas.Add(area);
+                return areas;
+            })).ToArray();
         }
 
         /// <summary>
@@ -289,7 +367,8 @@ namespace Example
                     var desc = new ProjectileDesc { name = group.Key, Prefab = EngineLoop.CreatePrefab(group.Key) };
                     ProjectileRule projectile = group.First();
                     Type script = projectile.Type == ProjectileType.Seeking ? typeof(SeekingProjectile) : projectile.Bounces > 0 ? typeof(BouncingProjectile) : typeof(DefaultProjectile);
-                    Fill(desc.Prefab.AddComponent(script), desc.Prefab.transform, 3);
+                    // None of the scripts a projectile may carry beside it (a chain to its thrower).
+                    Fill(desc.Prefab.AddComponent(script), desc.Prefab.transform, ScriptDepth);
                     return desc;
                 }).ToList();
         }
@@ -362,14 +441,22 @@ namespace Example
                     {
                         field.SetValue(target, Value(type.Name + "." + field.Name, field.Name, field.FieldType, target is Component, owner, depth));
                     }
-                    // A panel's location: the one its scene is named after (Connection, Village...).
-                    LocationType location;
-                    if (field.FieldType == typeof(LocationType) && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(AbstractStateSingleton<>)
-                        && Enum.TryParse(SceneOf(owner)?.name, out location))
+                    // A panel's location: the one its scene is named after (Connection, Village...) or routed to.
+                    if (field.FieldType == typeof(LocationType) && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(AbstractStateSingleton<>))
                     {
-                        field.SetValue(target, location);
+                        LocationType location;
+                        string scene = SceneOf(owner)?.name ?? string.Empty;
+                        if (SceneLocations.TryGetValue(scene, out location) || Enum.TryParse(scene, out location))
+                        {
+                            field.SetValue(target, location);
+                        }
                     }
                 }
+            }
+            // A screen's stack buttons (close, back to the map) step back.
+            if (target is StackButton button)
+            {
+                button.direction = StackButton.StackDirection.Back;
             }
 
             // And the engine's blank objects, which the loop gives at Awake: a scene file gives every
@@ -378,6 +465,38 @@ namespace Example
             {
                 EnginePlaceholders.Invoke(null, new object[] { script });
             }
+
+            // Then what the code finds on those objects or under them by name.
+            for (Type type = target.GetType(); type != null && type.Assembly == typeof(Stage).Assembly; type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    (string Path, Type Type)[] parts;
+                    if (Parts.TryGetValue(type.Name + "." + field.Name, out parts) && field.GetValue(target) is UnityEngine.Object value)
+                    {
+                        Transform holder = value is Component component ? component.transform : ((GameObject)value).transform;
+                        foreach ((string path, Type part) in parts)
+                        {
+                            AddPart(holder, path, part);
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The component on the object at the path under the holder (the holder itself for ""), made as a UI object if missing.
+        /// </summary>
+        private static void AddPart(Transform holder, string path, Type part)
+        {
+            Transform target = path.Length == 0 ? holder : holder.Find(path);
+            if (target == null)
+            {
+                int slash = path.LastIndexOf('/');
+                target = new GameObject(path.Substring(slash + 1), typeof(RectTransform)).transform;
+                target.SetParent(slash < 0 ? holder : holder.Find(path.Substring(0, slash)));
+            }
+            target.gameObject.AddComponent(part);
         }
 
         private static object Value(string key, string fieldName, Type type, bool inScript, Component owner, int depth)
@@ -388,14 +507,15 @@ namespace Example
             Type prefab;
             if (Prefabs.TryGetValue(key, out prefab))
             {
-                // One prefab for a GameObject field, ten for the digits' list.
-                var assets = Enumerable.Range(0, type == typeof(GameObject) ? 1 : 10).Select(digit =>
+                // One prefab for a GameObject or script field, ten for the digits' list.
+                bool list = typeof(IList).IsAssignableFrom(type);
+                var assets = Enumerable.Range(0, list ? 10 : 1).Select(digit =>
                 {
                     GameObject asset = EngineLoop.CreatePrefab(fieldName);
                     Fill(asset.AddComponent(prefab), asset.transform, depth + 1);
                     return asset;
                 }).ToList();
-                return type == typeof(GameObject) ? (object)assets[0] : assets;
+                return list ? assets : type == typeof(GameObject) ? assets[0] : (object)assets[0].GetComponent(type);
             }
             if (type == typeof(string))
             {
@@ -432,15 +552,18 @@ namespace Example
                 }
                 return new FSMState { FSM = machine, State = state };
             }
-            if (type == typeof(List<Transform>) && fieldName.EndsWith("Positions"))
+            // The places a layout puts its slots at (more than an army, a wave or a chapter fills), and
+            // a unit card's five rank stars.
+            int count = fieldName.EndsWith("Positions") ? 12 : key == "BarracksUpgradePanel.Stars" ? 5 : 0;
+            if (count > 0 && (type == typeof(List<Transform>) || type == typeof(Transform[]) || type == typeof(GameObject[])))
             {
-                // The places a layout puts its slots at, more than an army or a wave fills.
-                return Enumerable.Range(0, 10).Select(i =>
+                List<Transform> children = Enumerable.Range(0, count).Select(i =>
                 {
-                    var position = new GameObject(fieldName + i);
-                    position.transform.SetParent(owner.transform);
-                    return position.transform;
+                    var child = new GameObject(fieldName + i);
+                    child.transform.SetParent(owner.transform);
+                    return child.transform;
                 }).ToList();
+                return type == typeof(GameObject[]) ? children.Select(child => child.gameObject).ToArray() : type.IsArray ? children.ToArray() : (object)children;
             }
             if (type.IsArray)
             {
@@ -466,7 +589,7 @@ namespace Example
                 // One of the scene's scripts, else its own, a few levels deep.
                 Transform scene = owner.transform.root;
                 return scene.gameObject.GetComponentsInChildren<Component>(true).FirstOrDefault(script => script.transform.parent == scene && type.IsInstanceOfType(script))
-                    ?? (depth < 3 ? Add(owner.gameObject, type, depth + 1) : null);
+                    ?? (depth < ScriptDepth ? Add(owner.gameObject, type, depth + 1) : null);
             }
             // [Serializable] values, as deep as Unity serializes them.
             if (type.IsDefined(typeof(SerializableAttribute)) && !type.IsValueType && type.GetConstructor(Type.EmptyTypes) != null && depth < 10)

@@ -183,6 +183,36 @@ public class EconomyTests : ServerSession
         Assert.Equal(10, Currencies.Get(Currency.Gems));
     }
 
+    /// <summary>
+    /// Chests waiting in the game started as the example starts it: their screen shows on entry,
+    /// and a league stage selected later still reaches the army screen.
+    /// </summary>
+    [Fact]
+    public void WithChestsWaitingALeagueStageReachesTheArmyScreen()
+    {
+        server.Now = () => new DateTime(2024, 5, 8, 12, 0, 0, DateTimeKind.Utc);
+        try
+        {
+            StartTests.StartGame();
+            server.QueueLoot(LootSourceType.Campaign, EconomyWorld.Loot, null, 1);
+            StartTests.StartGame();
+            Assert.True(Until(() => ScreenTests.IsCurrent("ChestSelect")));
+            var league = Singleton<League>.Instance;
+            Assert.True(Until(() => league.LeagueIsOpen));
+            league.Join();
+            Assert.True(Until(() => League.InLeague));
+
+            SceneService.LoadLeagueSelection(null);
+            Assert.True(Until(() => ScreenTests.IsCurrent("LeagueSelection")));
+            Brimedor.Leagues.LeagueSelectionPanel.Instance.EasyLevelButton.OnClick();
+            Assert.True(Until(() => ScreenTests.IsCurrent("ArmySelection")));
+        }
+        finally
+        {
+            StartTests.ForgetScenes();
+        }
+    }
+
     [Fact]
     public void ChestsAreOpenedWithOneExtraOpenBoughtOrHadForAnAdThenClosed()
     {
