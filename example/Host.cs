@@ -2,7 +2,8 @@
 // hand. It starts the loop, builds the first scene (a root with SceneRoot and Loading) and its
 // StartupScripts prefab (one object per service singleton), gives every scene loaded later a root
 // with its SceneRoot and the game's scripts that scene holds (the world map: an area a chapter), and
-// makes the rules' unit and chapter prefabs and the registries' sprites named after the units.
+// makes the rules' unit, village entity and chapter prefabs and the registries' sprites named after
+// the units.
 // Scenes and prefabs have no files here: their objects' fields get what a scene with blank art would
 // hold, before any Awake: the scene states and state machines the fields name from Resources.
 using System;
@@ -297,7 +298,7 @@ namespace Example
         }
 
         /// <summary>
-        /// The prefabs of the rules' units and chapters, in Resources, and the registries' sprites
+        /// The prefabs of the rules' units, village entities and chapters, in Resources, and the registries' sprites
         /// named after the units.
         /// </summary>
         private static void AddRuleAssets()
@@ -305,6 +306,11 @@ namespace Example
             foreach (UnitRule unit in Rules.Units.Values)
             {
                 EngineLoop.AddResource("Units/" + unit.Prefab + "/" + unit.Prefab, UnitBody(unit.Prefab));
+            }
+            foreach (VillageEntityRule entity in Rules.VillageEntities.Values)
+            {
+                EngineLoop.AddResource("VillageEntities/" + entity.Prefab, VillageEntityBody(entity.Prefab, true));
+                EngineLoop.AddResource("VillageEntities/" + entity.ConstructionSitePrefab, VillageEntityBody(entity.ConstructionSitePrefab, false));
             }
             foreach (CampaignChapterRule chapter in Rules.Campaigns.Values.SelectMany(campaign => campaign.Chapters))
             {
@@ -410,6 +416,22 @@ namespace Example
             Fill(settings.PausableAnimation, settings, 0);
             settings.PausableAnimation.NamedClips.Add(new PausableAnimation.NamedClip { Name = "Death", Clip = new AnimationClip { name = "Death" } });
             settings.Visuals = new List<Visual>();
+            return body;
+        }
+
+        /// <summary>
+        /// A village entity's prefab, no art: a building's carries its Building, a construction site's none.
+        /// </summary>
+        private static GameObject VillageEntityBody(string name, bool building)
+        {
+            GameObject body = EngineLoop.CreatePrefab(name);
+            body.AddComponent<RectTransform>();
+            var settings = body.AddComponent<VillageEntitySettings>();
+            Fill(settings, settings, 0);
+            if (!building)
+            {
+                settings.Building = null;
+            }
             return body;
         }
 

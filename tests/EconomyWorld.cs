@@ -10,8 +10,7 @@ using TrollsModel.ShopRules;
 /// holding up to 300; a second level for 100 gold) and a gold storage (1000); the spell SpellFreeze
 /// (level 2 for 150 gold) and Ragnarok's second level for 20 gems; the troll TrollShamanLightning,
 /// locked until 10 shards; the slinger's second level at 100 experience; a potion of 50 experience;
-/// a loot of 40 gold chests; the offers GoldPack and GemPack (a store product); and the
-/// RewardedAd timer an ad for chest opens restarts.
+/// a loot of 40 gold chests; and the offers GoldPack and GemPack (a store product).
 /// </summary>
 public static class EconomyWorld
 {
@@ -77,10 +76,6 @@ public static class EconomyWorld
         offers["GoldPack"] = new OfferRule();
         offers["GemPack"] = new OfferRule { ProductId = GemProduct };
         BattleWorld.Write(folder, "OfferRules", offers);
-
-        var timers = shipped.ServerTimers;
-        timers["RewardedAd"] = new ServerTimerRule { Type = ServerTimerType.Cooldown, Tickets = 1, Cooldown = 600 };
-        BattleWorld.Write(folder, "ServerTimerRules", timers);
     }
 
     private static UpgradeRule Upgrade(UpgradeType type, string entity, int startingLevel, params UpgradeLevelRule[] levels)

@@ -19,7 +19,7 @@ public class ScreenTests : ServerSession
     public ScreenTests()
     {
         StartTests.StartGame();
-        Application.logMessageReceived += (text, stack, type) => logged.Add(type + ": " + text);
+        Application.logMessageReceived += (text, stack, type) => logged.Add(type + ": " + text + (type == LogType.Exception ? stack : ""));
     }
 
     public override void Dispose()
@@ -57,6 +57,27 @@ public class ScreenTests : ServerSession
         Object.FindObjectsOfType<StackButton>().First(button => button.transform.root.name == "Profile").OnClick();
         Assert.True(Until(() => !IsCurrent("Profile")));
         Assert.True(IsCurrent("Village"));
+    }
+
+    /// <summary>
+    /// The timers, templates and village entity the shipped rules hold for the screens that name them.
+    /// </summary>
+    [Fact]
+    public void ChestShopChestSelectDailyEventAndUnlockOpenWithoutAnError()
+    {
+        SceneService.LoadChestShop(null);
+        Assert.True(Until(() => IsCurrent("ChestShop")));
+        SceneService.LoadChestSelect(null);
+        Assert.True(Until(() => IsCurrent("ChestSelect")));
+        SceneService.LoadDailyEvent();
+        Assert.True(Until(() => IsCurrent("EventDaily")));
+        // The unbuilt wizard tower, as its construction site's gizmo opens it.
+        TrollsModel.Rules.UpgradeRule tower = Rules.Upgrades["WizardTower"];
+        SceneService.LoadUnlock(null, tower, Upgrades.Instance.Upgrade(tower).Level);
+        Assert.True(Until(() => IsCurrent("Unlock")));
+        EngineLoop.Frame();
+
+        Assert.DoesNotContain(logged, line => line.StartsWith("Error") || line.StartsWith("Exception"));
     }
 
     [Fact]
