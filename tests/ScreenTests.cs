@@ -28,6 +28,8 @@ public class ScreenTests : ServerSession
         StartTests.ForgetScenes();
     }
 
+    IEnumerable<string> Errors => logged.Where(line => line.StartsWith("Error") || line.StartsWith("Exception"));
+
     internal static bool IsCurrent(string scene)
     {
         return Resources.Load<SceneState>("SceneStates/" + scene).State.IsCurrentState;
@@ -46,6 +48,7 @@ public class ScreenTests : ServerSession
 
         buttons[0].Button.Button.onClick.Invoke();
         Assert.True(Until(() => IsCurrent("ArmySelection")));
+        Assert.Empty(Errors);
     }
 
     [Fact]
@@ -60,10 +63,12 @@ public class ScreenTests : ServerSession
     }
 
     /// <summary>
-    /// The timers, templates and village entity the shipped rules hold for the screens that name them.
+    /// The timers, templates and village entity the shipped rules hold for the screens that name
+    /// them, and the registries' sprites and the counters' labels of the barracks, unit card and
+    /// defeat screens.
     /// </summary>
     [Fact]
-    public void ChestShopChestSelectDailyEventAndUnlockOpenWithoutAnError()
+    public void ShopChestEventUnlockBarracksAndDefeatScreensOpenWithoutAnError()
     {
         SceneService.LoadChestShop(null);
         Assert.True(Until(() => IsCurrent("ChestShop")));
@@ -75,9 +80,15 @@ public class ScreenTests : ServerSession
         TrollsModel.Rules.UpgradeRule tower = Rules.Upgrades["WizardTower"];
         SceneService.LoadUnlock(null, tower, Upgrades.Instance.Upgrade(tower).Level);
         Assert.True(Until(() => IsCurrent("Unlock")));
+        SceneService.LoadBarracks(null, TrollsModel.LocationType.Barracks);
+        Assert.True(Until(() => IsCurrent("Barracks")));
+        SceneService.LoadBarracksUpgrade(null, Rules.Upgrades["TrollFighterBrute"]);
+        Assert.True(Until(() => IsCurrent("BarracksUpgrade")));
+        SceneService.LoadDefeatPanel(null);
+        Assert.True(Until(() => IsCurrent("LevelDefeat")));
         EngineLoop.Frame();
 
-        Assert.DoesNotContain(logged, line => line.StartsWith("Error") || line.StartsWith("Exception"));
+        Assert.Empty(Errors);
     }
 
     [Fact]
@@ -85,7 +96,7 @@ public class ScreenTests : ServerSession
     {
         SceneService.LoadSettings((Camera)null);
         Assert.True(Until(() => IsCurrent("Settings")));
-        Assert.DoesNotContain(logged, line => line.StartsWith("Error") || line.StartsWith("Exception"));
+        Assert.Empty(Errors);
 
         Transform layout = SettingsPanel.Instance.Layout;
         layout.GetChild(layout.childCount - 1).GetComponent<Button>().onClick.Invoke();
