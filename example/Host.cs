@@ -329,18 +329,24 @@ namespace Example
         /// </summary>
         private static void AddChapterAreas(WorldMapPanel map)
         {
-            map.ChapterAreas = Rules.Campaigns.Values.SelectMany(campaign => campaign.Chapters.Aggregate(new List<WorldmapChapterArea>(), (areas, chapter) =>
+            var areas = new List<WorldmapChapterArea>();
+            foreach (CampaignRule campaign in Rules.Campaigns.Values)
             {
-                var area = (WorldmapChapterArea)Add(map.gameObject, typeof(WorldmapChapterArea));
-                area.gameObject.AddComponent<RectTransform>();
-                area.name = chapter.Name;
-                area.CampaignName = chapter.CampaignName;
-                area.chapterID = chapter.Index;
-                area.parents = areas.Skip(areas.Count - 1).ToArray();
-                area.Button.SetListener(area.OnClick);
-                areas.Add(area);
-                return areas;
-            })).ToArray();
+                WorldmapChapterArea before = null;
+                foreach (CampaignChapterRule chapter in campaign.Chapters)
+                {
+                    var area = (WorldmapChapterArea)Add(map.gameObject, typeof(WorldmapChapterArea));
+                    area.gameObject.AddComponent<RectTransform>();
+                    area.name = chapter.Name;
+                    area.CampaignName = chapter.CampaignName;
+                    area.chapterID = chapter.Index;
+                    area.parents = before != null ? new[] { before } : new WorldmapChapterArea[0];
+                    area.Button.SetListener(area.OnClick);
+                    areas.Add(area);
+                    before = area;
+                }
+            }
+            map.ChapterAreas = areas.ToArray();
         }
 
         /// <summary>
