@@ -461,23 +461,20 @@ namespace Example
         /// </summary>
         private static void Fill(object target, Component owner, int depth)
         {
-            for (Type type = target.GetType(); type != null && type.Assembly == typeof(Stage).Assembly; type = type.BaseType)
+            foreach ((Type type, FieldInfo field) in Fields(target))
             {
-                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && !field.IsDefined(typeof(NonSerializedAttribute)) && field.GetValue(target) == null)
                 {
-                    if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && !field.IsDefined(typeof(NonSerializedAttribute)) && field.GetValue(target) == null)
+                    field.SetValue(target, Value(type.Name + "." + field.Name, field.Name, field.FieldType, target is Component, owner, depth));
+                }
+                // A panel's location: the one its scene is named after (Connection, Village...) or routed to.
+                if (field.FieldType == typeof(LocationType) && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(AbstractStateSingleton<>))
+                {
+                    LocationType location;
+                    string scene = SceneOf(owner)?.name ?? string.Empty;
+                    if (SceneLocations.TryGetValue(scene, out location) || Enum.TryParse(scene, out location))
                     {
-                        field.SetValue(target, Value(type.Name + "." + field.Name, field.Name, field.FieldType, target is Component, owner, depth));
-                    }
-                    // A panel's location: the one its scene is named after (Connection, Village...) or routed to.
-                    if (field.FieldType == typeof(LocationType) && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(AbstractStateSingleton<>))
-                    {
-                        LocationType location;
-                        string scene = SceneOf(owner)?.name ?? string.Empty;
-                        if (SceneLocations.TryGetValue(scene, out location) || Enum.TryParse(scene, out location))
-                        {
-                            field.SetValue(target, location);
-                        }
+                        field.SetValue(target, location);
                     }
                 }
             }
@@ -495,19 +492,30 @@ namespace Example
             }
 
             // Then what the code finds on those objects or under them by name.
+            foreach ((Type type, FieldInfo field) in Fields(target))
+            {
+                (string Path, Type Type)[] parts;
+                if (Parts.TryGetValue(type.Name + "." + field.Name, out parts) && field.GetValue(target) is UnityEngine.Object value)
+                {
+                    Transform holder = value is Component component ? component.transform : ((GameObject)value).transform;
+                    foreach ((string path, Type part) in parts)
+                    {
+                        AddPart(holder, path, part);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The fields of the target's own and base types that are the game's, with the type declaring each.
+        /// </summary>
+        private static IEnumerable<(Type Type, FieldInfo Field)> Fields(object target)
+        {
             for (Type type = target.GetType(); type != null && type.Assembly == typeof(Stage).Assembly; type = type.BaseType)
             {
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    (string Path, Type Type)[] parts;
-                    if (Parts.TryGetValue(type.Name + "." + field.Name, out parts) && field.GetValue(target) is UnityEngine.Object value)
-                    {
-                        Transform holder = value is Component component ? component.transform : ((GameObject)value).transform;
-                        foreach ((string path, Type part) in parts)
-                        {
-                            AddPart(holder, path, part);
-                        }
-                    }
+                    yield return (type, field);
                 }
             }
         }

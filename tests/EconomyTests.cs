@@ -190,7 +190,7 @@ public class EconomyTests : ServerSession
     [Fact]
     public void WithChestsWaitingALeagueStageReachesTheArmyScreen()
     {
-        server.Now = () => new DateTime(2024, 5, 8, 12, 0, 0, DateTimeKind.Utc);
+        server.Now = () => LeagueJobsTests.Wednesday;
         try
         {
             StartTests.StartGame();

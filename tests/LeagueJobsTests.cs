@@ -13,7 +13,7 @@ using Xunit;
 [Collection("Engine")]
 public class LeagueJobsTests : ServerSession
 {
-    static readonly DateTime Wednesday = new DateTime(2024, 5, 8, 12, 0, 0, DateTimeKind.Utc);
+    internal static readonly DateTime Wednesday = new DateTime(2024, 5, 8, 12, 0, 0, DateTimeKind.Utc);
     const string FreeChest = "FreeWoodenChest";
     const string Chest = "WoodenChest";
     const string Achievement = "Warlord";
