@@ -1,7 +1,8 @@
 // The start (no Unity counterpart): what Unity's player does around the game's code, here done by
 // hand. It starts the loop, builds the first scene (a root with SceneRoot and Loading) and its
 // StartupScripts prefab (one object per service singleton), gives every scene loaded later a root
-// with its SceneRoot and the game's scripts that scene holds (the world map: an area a chapter), and
+// with its SceneRoot and the game's scripts that scene holds (the world map: its special areas, an area
+// a chapter and a timed event category; the chapter: its buttons to the map and the village), and
 // makes the rules' unit, village entity and chapter prefabs and the registries' sprites named after
 // the units.
 // Scenes and prefabs have no files here: their objects' fields get what a scene with blank art would
@@ -69,7 +70,7 @@ namespace Example
             { "BarracksUpgrade", new[] { typeof(BarracksUpgradePanel) } },
             { "Challenge", new[] { typeof(ChallengePanel) } },
             { "ChangeName", new[] { typeof(ChangeNamePanel) } },
-            { "Chapter", new[] { typeof(ChapterPanel) } },
+            { "Chapter", new[] { typeof(ChapterPanel), typeof(LoadSceneButton) } },
             { "ChestSelect", new[] { typeof(ChestSelectPanel) } },
             { "ChestShop", new[] { typeof(ChestShopPanel) } },
             { "Collect", new[] { typeof(CollectPanel) } },
@@ -198,6 +199,14 @@ namespace Example
         };
 
         /// <summary>
+        /// Script fields ("Script.field") whose object carries a kind of the field's script: the league's own area.
+        /// </summary>
+        private static readonly Dictionary<string, Type> Kinds = new Dictionary<string, Type>
+        {
+            { "WorldMapPanel.LeagueArea", typeof(WorldmapLeagueArea) },
+        };
+
+        /// <summary>
         /// What the code finds on a field's object ("Script.field"; path "") or under it by name: the
         /// part's path and the component it carries.
         /// </summary>
@@ -281,8 +290,12 @@ namespace Example
                     AddRuleAssets();
                     if (root.name == "Worldmap")
                     {
-                        AddChapterAreas(root.GetComponentInChildren<WorldMapPanel>(true));
+                        AddAreas(root.GetComponentInChildren<WorldMapPanel>(true));
                     }
+                }
+                if (root.name == "Chapter")
+                {
+                    LoadsWorldMap((StackButton)typeof(ChapterPanel).GetField("worldMapButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(root.GetComponentInChildren<ChapterPanel>(true)));
                 }
             }
             root.SetActive(true);
@@ -325,10 +338,19 @@ namespace Example
         }
 
         /// <summary>
-        /// The world map's area of each chapter of the rules' campaigns, opened once the chapter before it is complete.
+        /// The world map's areas: the special ones of the kind their field is named for, an area a chapter of the rules'
+        /// campaigns, opened once the chapter before it is complete, and an area a timed event category (a holiday's a
+        /// holiday), shown each time the map is.
         /// </summary>
-        private static void AddChapterAreas(WorldMapPanel map)
+        private static void AddAreas(WorldMapPanel map)
         {
+            foreach (FieldInfo field in typeof(WorldMapPanel).GetFields().Where(field => field.FieldType == typeof(WorldmapSpecialArea)))
+            {
+                var special = (WorldmapSpecialArea)field.GetValue(map);
+                special.name = field.Name;
+                special.AreaType = (WorldmapSpecialArea.SpecialAreaType)Enum.Parse(typeof(WorldmapSpecialArea.SpecialAreaType), field.Name.Replace("Area", string.Empty));
+                special.Button.SetListener(special.OnClick);
+            }
             var areas = new List<WorldmapChapterArea>();
             foreach (CampaignRule campaign in Rules.Campaigns.Values)
             {
@@ -347,6 +369,31 @@ namespace Example
                 }
             }
             map.ChapterAreas = areas.ToArray();
+
+            var events = new List<(TimedContentCategory Category, HolidayEventType Holiday)> { (TimedContentCategory.Daily, HolidayEventType.None), (TimedContentCategory.Weekend, HolidayEventType.None) };
+            events.AddRange(Enum.GetValues(typeof(HolidayEventType)).Cast<HolidayEventType>().Where(holiday => holiday != HolidayEventType.None).Select(holiday => (TimedContentCategory.Holiday, holiday)));
+            map.EventAreas = events.Select(timedEvent =>
+            {
+                var area = (WorldmapEventArea)Add(map.Content, typeof(WorldmapEventArea));
+                area.gameObject.AddComponent<RectTransform>();
+                area.name = (timedEvent.Holiday == HolidayEventType.None ? timedEvent.Category.ToString() : timedEvent.Holiday.ToString()) + "Event";
+                area.Category = timedEvent.Category;
+                area.holidayType = timedEvent.Holiday;
+                area.Button.SetListener(area.OnClick);
+                return area;
+            }).ToArray();
+        }
+
+        /// <summary>
+        /// The chapter's world-map button loads the world map, as its LoadSceneButton; its StackButton makes no stack move.
+        /// </summary>
+        private static void LoadsWorldMap(StackButton button)
+        {
+            button.direction = StackButton.StackDirection.Dynamic;
+            var load = button.gameObject.AddComponent<LoadSceneButton>();
+            load.Selectable = button.Selectable;
+            load.scene = LoadSceneButton.LoadableScene.Worldmap;
+            typeof(LoadSceneButton).GetField("isWorldMap", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(load, true);
         }
 
         /// <summary>
@@ -588,9 +635,9 @@ namespace Example
                 }
                 return new FSMState { FSM = machine, State = state };
             }
-            // The places a layout puts its slots at (more than an army, a wave or a chapter fills), and
-            // a unit card's five rank stars.
-            int count = fieldName.EndsWith("Positions") ? 12 : key == "BarracksUpgradePanel.Stars" ? 5 : 0;
+            // The places a layout puts its slots at (more than an army, a wave or a chapter fills), a unit
+            // card's five rank stars and an event area's gems, one a daily attempt.
+            int count = fieldName.EndsWith("Positions") ? 12 : key == "BarracksUpgradePanel.Stars" ? 5 : key == "WorldmapEventArea.VictoryGems" ? 3 : 0;
             if (count > 0 && (type == typeof(List<Transform>) || type == typeof(Transform[]) || type == typeof(GameObject[])))
             {
                 List<Transform> children = Enumerable.Range(0, count).Select(i =>
@@ -625,7 +672,7 @@ namespace Example
                 // One of the scene's scripts, else its own, a few levels deep.
                 Transform scene = owner.transform.root;
                 return scene.gameObject.GetComponentsInChildren<Component>(true).FirstOrDefault(script => script.transform.parent == scene && type.IsInstanceOfType(script))
-                    ?? (depth < ScriptDepth ? Add(owner.gameObject, type, depth + 1) : null);
+                    ?? (depth < ScriptDepth ? Add(owner.gameObject, Kinds.TryGetValue(key, out Type kind) ? kind : type, depth + 1) : null);
             }
             // [Serializable] values, as deep as Unity serializes them.
             if (type.IsDefined(typeof(SerializableAttribute)) && !type.IsValueType && type.GetConstructor(Type.EmptyTypes) != null && depth < 10)

@@ -31,7 +31,7 @@ public class LeagueJobsTests : ServerSession
     /// warchief's level, whose first level gives that loot, and a daily event all year, a campaign
     /// of one level played for the three attempts of its day.
     /// </summary>
-    static string Resources()
+    internal static string Resources()
     {
         if (resources == null)
         {
@@ -171,7 +171,7 @@ public class LeagueJobsTests : ServerSession
     /// <summary>
     /// What the server timers ask for once logged in, and again when one is due.
     /// </summary>
-    static void UpdateCalendar()
+    internal static void UpdateCalendar()
     {
         var updated = false;
         Action update = () => updated = true;

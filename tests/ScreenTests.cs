@@ -3,6 +3,8 @@ using System.Linq;
 using Brimedor;
 using Brimedor.Campaign;
 using Brimedor.StateMachine;
+using Brimedor.Village.UI;
+using TrollsModel.Rules;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -101,5 +103,69 @@ public class ScreenTests : ServerSession
         Transform layout = SettingsPanel.Instance.Layout;
         layout.GetChild(layout.childCount - 1).GetComponent<Button>().onClick.Invoke();
         Assert.StartsWith("Log: Application.OpenURL: mailto:", logged.Last());
+    }
+}
+
+/// <summary>
+/// The world map's areas and the chapter's ways out, on rules with a daily event on all year.
+/// </summary>
+[Collection("Engine")]
+public class WorldMapTests : ServerSession
+{
+    public WorldMapTests() : base(LeagueJobsTests.Resources())
+    {
+        StartTests.StartGame();
+        // The event calendar, which the event areas read as the map opens (a run asks for it once an
+        // hour; the statics keep the last run's hour).
+        LeagueJobsTests.UpdateCalendar();
+        Assert.True(Until(() => Singleton<TimedEvents>.Instance.AllAvailableNow.Any()));
+        VillageOverlay.Instance.ShowWorldMap();
+        Assert.True(Until(() => ScreenTests.IsCurrent("Worldmap")));
+    }
+
+    public override void Dispose()
+    {
+        base.Dispose();
+        StartTests.ForgetScenes();
+    }
+
+    static void Click(WorldmapArea area)
+    {
+        area.Button.Button.onClick.Invoke();
+    }
+
+    [Fact]
+    public void ChapterLeadsBackToTheWorldMapAndToTheVillage()
+    {
+        Click(WorldMapPanel.Instance.ChapterAreas.First(area => area.CampaignName == "Forest"));
+        Assert.True(Until(() => ScreenTests.IsCurrent("Chapter")));
+
+        LoadSceneButton[] buttons = Object.FindObjectsOfType<LoadSceneButton>();
+        buttons.Single(button => button.scene == LoadSceneButton.LoadableScene.Worldmap).Selectable.onClick.Invoke();
+        Assert.True(Until(() => ScreenTests.IsCurrent("Worldmap")));
+        Assert.Equal(Resources.Load<SceneState>("SceneStates/Worldmap").State, UIStack.Stack.Peek());
+
+        Click(WorldMapPanel.Instance.ChapterAreas.First(area => area.CampaignName == "Forest"));
+        Assert.True(Until(() => ScreenTests.IsCurrent("Chapter")));
+        buttons.Single(button => button.scene == LoadSceneButton.LoadableScene.Village).Selectable.onClick.Invoke();
+        Assert.True(Until(() => ScreenTests.IsCurrent("Village")));
+    }
+
+    [Fact]
+    public void DailyAreaOpensTheEventWhosePlayReachesTheArmyScreen()
+    {
+        Click(WorldMapPanel.Instance.EventAreas.Single(area => area.Category == TimedContentCategory.Daily));
+        Assert.True(Until(() => ScreenTests.IsCurrent("EventDaily")));
+
+        // Its Play button's handler.
+        EventDailyPanel.Instance.PlayEvent();
+        Assert.True(Until(() => ScreenTests.IsCurrent("ArmySelection")));
+    }
+
+    [Fact]
+    public void ChallengesAreaOpensTheChallenges()
+    {
+        Click(WorldMapPanel.Instance.ChallengesArea);
+        Assert.True(Until(() => ScreenTests.IsCurrent("Challenge")));
     }
 }

@@ -47,6 +47,7 @@ public class StartTests : EngineSession
         ((IList)typeof(SceneService).GetField("scenes", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
         BattleWorld.ForgetEventHandlers();
         Currencies.AnyCurrencyChanged = null;
+        FSMService.StateChanged = null;
         UIStack.Stack.Stack.Clear();
         typeof(FSMSTack<IPanel>).GetField("StackChanged", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(UIStack.Stack, null);
     }
