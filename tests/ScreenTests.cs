@@ -137,7 +137,8 @@ public class WorldMapTests : ServerSession
     [Fact]
     public void ChapterLeadsBackToTheWorldMapAndToTheVillage()
     {
-        Click(WorldMapPanel.Instance.ChapterAreas.First(area => area.CampaignName == "Forest"));
+        WorldmapChapterArea forest = WorldMapPanel.Instance.ChapterAreas.First(area => area.CampaignName == "Forest");
+        Click(forest);
         Assert.True(Until(() => ScreenTests.IsCurrent("Chapter")));
 
         LoadSceneButton[] buttons = Object.FindObjectsOfType<LoadSceneButton>();
@@ -145,7 +146,7 @@ public class WorldMapTests : ServerSession
         Assert.True(Until(() => ScreenTests.IsCurrent("Worldmap")));
         Assert.Equal(Resources.Load<SceneState>("SceneStates/Worldmap").State, UIStack.Stack.Peek());
 
-        Click(WorldMapPanel.Instance.ChapterAreas.First(area => area.CampaignName == "Forest"));
+        Click(forest);
         Assert.True(Until(() => ScreenTests.IsCurrent("Chapter")));
         buttons.Single(button => button.scene == LoadSceneButton.LoadableScene.Village).Selectable.onClick.Invoke();
         Assert.True(Until(() => ScreenTests.IsCurrent("Village")));
