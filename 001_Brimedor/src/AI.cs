@@ -250,23 +250,24 @@ public class AI : PausableCoroutineBehaviour
             var abilityName = this.ActiveAI.Abilities[i];
 
             var found = false;
+            Ability ability = null;
             using (var enumerator = this.abilities.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
-                    this.ability = enumerator.Current;
-                    if (this.ability.Rule.Name == abilityName)
+                    ability = enumerator.Current;
+                    if (ability.Rule.Name == abilityName)
                     {
                         found = true;
                         break;
                     }
                 }
             }
-            // The enumerator leaves this.ability on the last element when nothing matches, so it
+            // The enumerator leaves ability on the last element when nothing matches, so it
             // must be reset here.
-            this.ability = found ? this.ability : null;
+            ability = found ? ability : null;
 
-            if (this.ability == null || this.ability.Disabled)
+            if (ability == null || ability.Disabled)
             {
                 continue;
             }
@@ -281,16 +282,16 @@ public class AI : PausableCoroutineBehaviour
 
             // Random.value lies in [0, 1]; a chance of 0.3 casts when the roll is at most 0.3,
             // about 30% of the time.
-            if (this.ability.Chance < 1f)
+            if (ability.Chance < 1f)
             {
                 var rand = Random.value;
-                if (this.ability.Chance < rand)
+                if (ability.Chance < rand)
                 {
                     continue;
                 }
             }
 
-            Cast(this.ability);
+            Cast(ability);
             break;
         }
     }
