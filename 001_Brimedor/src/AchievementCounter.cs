@@ -8,7 +8,7 @@ public class AchievementCounter : MonoBehaviour {
         UpdateLayout();
     }
    
-    private void OnEnabled() {
+    private void OnEnable() {
         UpdateLayout();
     }
 
