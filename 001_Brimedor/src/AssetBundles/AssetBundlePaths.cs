@@ -98,7 +98,8 @@ namespace AssetBundles
             if (pathType == PathType.AbsoluteLocal)
                 result = GetLocalPath(ContainingFolder + Path.DirectorySeparatorChar, folderName, filename);
             else if (pathType == PathType.AbsoluteRemote)
-                result = GetRemotePath(AzureWebServiceClient.GetAzureResourceFolderUrl(), folderName, filename);
+                result = GetRemotePath(AzureWebServiceClient.GetAzureResourceFolderUrl(),
+                    ContainingFolder + "/" + folderName, filename);
             else if (pathType == PathType.RelativeRemote)
                 result = GetRemotePath(ContainingFolder + "/", folderName, filename);
             return result;
@@ -121,7 +122,8 @@ namespace AssetBundles
             if (pathType == PathType.AbsoluteLocal)
                 result = GetLocalPath(ContainingFolder + Path.DirectorySeparatorChar, folderName, filename);
             else if (pathType == PathType.AbsoluteRemote)
-                result = GetRemotePath(AzureWebServiceClient.GetAzureResourceFolderUrl(), folderName, filename);
+                result = GetRemotePath(AzureWebServiceClient.GetAzureResourceFolderUrl(),
+                    ContainingFolder + "/" + folderName, filename);
             else if (pathType == PathType.RelativeRemote)
                 result = GetRemotePath(ContainingFolder + "/", folderName, filename);
             return result;
