@@ -27,7 +27,7 @@ public class AttackAbility : Ability {
         } else {
             // A unit target is looked up again in case it moved or died; a position target is kept
             // unless a new target is found.
-            if (target.Unit != null) {
+            if (target == null || target.Unit != null) {
                 target = FindTarget();
             } else {
                 var currentTarget = FindTarget();
