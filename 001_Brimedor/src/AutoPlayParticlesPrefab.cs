@@ -19,9 +19,9 @@ public class AutoPlayParticlesPrefab : MonoBehaviour
       return;
     this.systemRoot = PoolService.Get(this.prefab, this.transform);
     this.systemRoot.transform.parent = this.transform;
-    // Reads the particle systems from the prefab asset, not from the pooled instance, so Play and
-    // IsAlive act on the asset's systems.
-    this.systems = this.prefab.GetComponentsInChildren<ParticleSystem>();
+    // Reads the particle systems from the pooled instance, so Play and IsAlive act on the spawned
+    // systems.
+    this.systems = this.systemRoot.GetComponentsInChildren<ParticleSystem>();
     this.PlaySystems();
     Log.ErrorIf("Common", this.systems == null || this.systems.Length == 0, "Particle system prefab did not contain a particle system", (UnityEngine.Object) null);
   }
@@ -71,17 +71,17 @@ public class AutoPlayParticlesPrefab : MonoBehaviour
   {
     if (this.systems == null || (UnityEngine.Object) this.systemRoot == (UnityEngine.Object) null)
       return;
-    bool killed = false;
+    bool killed = true;
     if (this.systems.Length == 0)
       killed = true;
     for (int index = 0; index < this.systems.Length; ++index)
     {
-      if (!this.systems[index].IsAlive())
-        killed = true;
+      if (this.systems[index].IsAlive())
+        killed = false;
     }
-    // As written, pooling happens only when every system is alive and there is at least one. A
-    // single dead system keeps the effect alive.
-    if (killed)
+    // Pooling happens once every system has finished, or when there are none. A single live
+    // system keeps the effect alive.
+    if (!killed)
       return;
     this.StopSystems(true);
   }
