@@ -181,14 +181,15 @@ public class AvailableUpgradePanel : StateDialogSingleton<AvailableUpgradePanel>
         {
             var upgradeRule = Upgrades.UpgradeRule(upgrade);
 
-            // A level 0 entity loads the unlock scene, and the upgrade scene is loaded right after
-            // as well.
+            // A level 0 entity loads the unlock scene; any other level loads the upgrade scene.
             if (upgrade.Level == 0)
             {
                 SceneService.LoadUnlock(VillageOverlay.Instance.VillageCamera, upgradeRule, upgrade.Level);
             }
-
-            SceneService.LoadUpgrade(VillageOverlay.Instance.VillageCamera, upgradeRule, upgrade.Level);
+            else
+            {
+                SceneService.LoadUpgrade(VillageOverlay.Instance.VillageCamera, upgradeRule, upgrade.Level);
+            }
         }
     }
 
