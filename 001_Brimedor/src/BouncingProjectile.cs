@@ -59,9 +59,6 @@ public class BouncingProjectile : Projectile
 
     public override void Initialize(IEffectSource caster, IEffectTarget effectTarget, ApplySpawnRule spawn, int rowShift)
     {
-        // The effect source is built before DamageBonus and CriticalChance are taken from the
-        // caster, so it receives the values held before this call.
-        source = new ProjectileEffectSource(this, Side, DamageBonus, CriticalChance, MoveFacing, caster.StarDamageMultiplier);
         Side = caster.Side;
         EnemySide = caster.EnemySide;
 
@@ -74,6 +71,9 @@ public class BouncingProjectile : Projectile
             CriticalChance = caster.Unit.CriticalChance;
         }
         MoveFacing = spawn.Facing;
+        // Built once Side, DamageBonus, CriticalChance and MoveFacing are set, so the effect
+        // source carries this call's values.
+        source = new ProjectileEffectSource(this, Side, DamageBonus, CriticalChance, MoveFacing, caster.StarDamageMultiplier);
 
         To = effectTarget.Position;
 
@@ -235,6 +235,11 @@ public class BouncingProjectile : Projectile
             }
 
 			MaybeBounce();
+
+			if(bouncesLeft <= 0)
+			{
+				return false;
+			}
 		}
 
 		return reachedEnd;
