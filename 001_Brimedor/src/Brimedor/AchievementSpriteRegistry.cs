@@ -201,8 +201,8 @@ namespace Brimedor
 			if (names == null || names.Length == 0) {
 				return null;
 			}
-			// Unlike FindByName this does not skip null entries, so a null in Items throws here.
-			return AchievementSpriteRegistry.Items.FindAll(desc => names.Contains(desc.Name));
+			// Like FindByName this skips null entries in Items.
+			return AchievementSpriteRegistry.Items.FindAll(desc => desc != null && names.Contains(desc.Name));
 		}
 		/// <summary>
 		/// Same rules as the params overload: null for empty input, matches in Items order,
@@ -212,7 +212,7 @@ namespace Brimedor
 			if (names == null || names.Count == 0) {
 				return null;
 			}
-			return AchievementSpriteRegistry.Items.FindAll(desc => names.Contains(desc.Name));
+			return AchievementSpriteRegistry.Items.FindAll(desc => desc != null && names.Contains(desc.Name));
 		}
 
 	}

@@ -130,7 +130,7 @@ namespace Brimedor
 
             // The result keeps items order. Repeated input names do not duplicate entries, and
             // unmatched names are dropped.
-            return Items.FindAll(desc => names.Contains(desc.Name));
+            return Items.FindAll(desc => desc != null && names.Contains(desc.Name));
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace Brimedor
             if (names == null || names.Count == 0)
                 return null;
 
-            return Items.FindAll(desc => names.Contains(desc.Name));
+            return Items.FindAll(desc => desc != null && names.Contains(desc.Name));
         }
     }
 }

@@ -168,7 +168,7 @@ namespace Brimedor {
         public static List<NamedSprite> FindByNames(params string[] names) {
             if (names == null || names.Length == 0)
                 return null;
-            return Items.FindAll(desc => names.Contains(desc.Name));
+            return Items.FindAll(desc => desc != null && names.Contains(desc.Name));
         }
 
         /// <summary>
@@ -178,7 +178,7 @@ namespace Brimedor {
         public static List<NamedSprite> FindByNames(List<string> names) {
             if (names == null || names.Count == 0)
                 return null;
-            return Items.FindAll(desc => names.Contains(desc.Name));
+            return Items.FindAll(desc => desc != null && names.Contains(desc.Name));
         }
     }
 
