@@ -118,9 +118,8 @@ namespace Brimedor.Army
         // If the kept picks would not fit, all of them are discarded rather than trimmed. Example:
         // max 4, 2 forced and 3 others gives a list holding only the 2 forced picks, which is then
         // padded to 4.
-        if (forced.Length + stringList.Count > max)
-          return;
-        entities.AddRange((IEnumerable<string>) stringList);
+        if (forced.Length + stringList.Count <= max)
+          entities.AddRange((IEnumerable<string>) stringList);
       }
       // Pads with empty strings so that the list length equals max and slot indexes stay stable.
       while (entities.Count < max)
@@ -259,9 +258,9 @@ namespace Brimedor.Army
         return;
       List<string> selection = ArmyService.GetSelection(armyData, type);
       // If the rule already sits in another slot, that slot receives this slot's current entry, so
-      // the two are swapped rather than duplicated. This reads selection[slotIndex] before
-      // slotIndex is range-checked.
-      if (ruleIndex >= 0 && ruleIndex < selection.Count)
+      // the two are swapped rather than duplicated. Nothing is swapped when slotIndex is out of
+      // range.
+      if (ruleIndex >= 0 && ruleIndex < selection.Count && slotIndex >= 0 && slotIndex < selection.Count)
       {
         string entityName = selection[slotIndex];
         selection[ruleIndex] = entityName;
