@@ -56,6 +56,7 @@ namespace Brimedor.Army
       get => this.unitRule;
       set
       {
+        this.PutUnit();
         this.unitRule = value;
         this.UpdateUnit();
       }
