@@ -40,9 +40,9 @@ namespace Brimedor.Army
             source.Add(enemyRule);
           if (source.Count == count1)
             break;
-          // When the spawns left can no longer exceed the free positions, all of them are appended
-          // without deduplication. Example: 4 positions, 2 distinct types so far and 2 spawns left
-          // gives 4 entries.
+          // When the spawns left can no longer exceed the free positions, all of their enemy rules
+          // are appended without deduplication. Example: 4 positions, 2 distinct types so far and
+          // 2 spawns left gives 4 entries.
           int num = spawns.Count - 1 - index;
           int count2 = source.Count;
           if (num <= count1 - count2)
@@ -51,7 +51,8 @@ namespace Brimedor.Army
             {
               SpawnTime spawnTime = spawns[i];
               UnitRule unitRule = spawnTime.EnemyRule;
-              source.Add(unitRule);
+              if (unitRule != null)
+                source.Add(unitRule);
             }
             break;
           }
