@@ -55,8 +55,8 @@ namespace Brimedor.CSV.CSVLoaders
 			{
 				bool wave = curveRule.Waves[i];
 				curveRule.Waves[i] = wave && !alreadyWave;
-				// alreadyWave becomes true when this index is marked wave.
-				alreadyWave = wave;
+				// alreadyWave becomes true at the first wave entry and stays true.
+				alreadyWave = alreadyWave || wave;
 			}
 
 			// populate budgets dictionary
