@@ -34,6 +34,10 @@ namespace Brimedor.CSV.CSVLoaders.PostProcess
 		public override void Load(UnityEditorPath path)
 		{
 			LoadJsonObjects(path);
+			if (PartialTemplate == null)
+			{
+				return;
+			}
 			if (MergeIntoTemplate())
 			{
 				Export();
@@ -50,8 +54,8 @@ namespace Brimedor.CSV.CSVLoaders.PostProcess
 
 		public override void Unload(UnityEditorPath path)
 		{
-			// The partial template is not reloaded here, so Export writes whatever PartialTemplate
-			// object is already in memory, which may be from an earlier load.
+			// The partial template is reloaded from this path, so Export writes this file's own
+			// contents back, or skips it if it could not be read.
 			LoadMasterTemplate(path);
 			if (UnloadFromTemplate())
 			{
@@ -75,6 +79,7 @@ namespace Brimedor.CSV.CSVLoaders.PostProcess
 			PartialTemplateAsset = path;
 			MasterTemplateAsset = new UnityEditorPath(masterTemplateAsset);
 			MasterTemplate = GetJson(MasterTemplateAsset.AssetPath, escapeSpecialChars: false);
+			PartialTemplate = GetJson(path.AssetPath, escapeSpecialChars: true);
 			if (MasterTemplate == null)
 			{
 				MasterTemplate = new JObject();
@@ -169,7 +174,10 @@ namespace Brimedor.CSV.CSVLoaders.PostProcess
 			try
 			{
 				// write partial template json definitions to file
-				File.WriteAllText(PartialTemplateAsset.FilePath, JsonDotNetEx.Serialize(PartialTemplate, JsonTools.RulesExportSerializerSettings));
+				if (PartialTemplate != null)
+				{
+					File.WriteAllText(PartialTemplateAsset.FilePath, JsonDotNetEx.Serialize(PartialTemplate, JsonTools.RulesExportSerializerSettings));
+				}
 				// write the master template json definitions to file
 				File.WriteAllText(MasterTemplateAsset.FilePath, JsonDotNetEx.Serialize(MasterTemplate, JsonTools.RulesExportSerializerSettings));
 
