@@ -25,13 +25,14 @@ namespace Brimedor.CSV
 		private float _framesUntilNextLoad;
 
 		/// <summary>
-		/// The static constructor creates the instance without calling Init, so the null check in
-		/// Instance never runs Init. Callers must initialise by other means.
+		/// The static constructor creates the instance, so the null check in
+		/// Instance never runs Init. Init is therefore called here.
 		/// </summary>
 		static CSVManager()
 		{
 			_instance = new CSVManager();
 			_instance._mainThreadFileSystemTasks = new Queue<string>();
+			_instance.Init();
 		}
 
 		public CSVManager()
