@@ -200,7 +200,7 @@ namespace Brimedor.CSV
     /// </summary>
     public int IndexOfValue<Model>(string id, Model value)
     {
-      for (var i = 0; i < _cellValues.Count; ++i)
+      for (int i = 0, j = ValueCount(id); i < j; ++i)
       {
         if (value.Equals(Value<Model>(id, i)))
         {
@@ -262,11 +262,10 @@ namespace Brimedor.CSV
       }
       
       var keyToIndex = _cellKeys.IndexOf(id);
-      // Parent is read without a null check when the error message is built, so a missing key on a
-      // parentless table throws instead of returning 0.
+      // A missing key is logged, with an empty parent name on a parentless table, and returns 0.
       if (keyToIndex == -1 || _cellValues == null || _cellValues.Count <= keyToIndex || _cellValues[keyToIndex] == null)
       {
-        Log.ErrorOnce("CSV", GetCSVErrorId(id), "Bad ID? CSV Key '" + id + "' does not exist in '" + Parent.Name + "." + Name + "'. This csv contains values of: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
+        Log.ErrorOnce("CSV", GetCSVErrorId(id), "Bad ID? CSV Key '" + id + "' does not exist in '" + (Parent != null ? Parent.Name : string.Empty) + "." + Name + "'. This csv contains values of: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
         return 0;
       }
       
@@ -326,7 +325,7 @@ namespace Brimedor.CSV
       var keyToIndex = _cellKeys.IndexOf(id);
       if (keyToIndex == -1 || _cellValues == null || _cellValues.Count <= keyToIndex || _cellValues[keyToIndex] == null)
       {
-        Log.ErrorOnce("CSV", GetCSVErrorId(id), "Key '" + id + "' does not exist on '" + Parent.Name + "." + Name + "." + id + "' Values in: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
+        Log.ErrorOnce("CSV", GetCSVErrorId(id), "Key '" + id + "' does not exist on '" + (Parent != null ? Parent.Name : string.Empty) + "." + Name + "." + id + "' Values in: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
         return new List<Model>();
       }
 
@@ -393,7 +392,7 @@ namespace Brimedor.CSV
 
             if (type == typeof(float))
             {
-              values.Add((Model) (object)float.Parse(valueCSVs[i].Trim()));
+              values.Add((Model) (object)float.Parse(valueCSVs[i].Trim(), System.Globalization.CultureInfo.InvariantCulture));
               continue;
             }
             if (type == typeof(int))
@@ -518,7 +517,7 @@ namespace Brimedor.CSV
             return default(float);
           }
           var cleanFloatStr = CSVUtilities.CleanCSVFormat(_cellValues[cellCol][cellIndex]);
-          return float.Parse(cleanFloatStr);
+          return float.Parse(cleanFloatStr, System.Globalization.CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -590,7 +589,7 @@ namespace Brimedor.CSV
         }
       }
 
-      Log.ErrorOnce("CSV", GetCSVErrorId(cellName), "Tried to copy in csv table '" + Name + "' in '" + Root.Name + "': cell value was '" + cellName + "' string to string at row: " + cellIndex + ", but field column did not exist in '" + Parent.Name + "." + Name + "'. This csv contains values of: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
+      Log.ErrorOnce("CSV", GetCSVErrorId(cellName), "Tried to copy in csv table '" + Name + "' in '" + Root.Name + "': cell value was '" + cellName + "' string to string at row: " + cellIndex + ", but field column did not exist in '" + (Parent != null ? Parent.Name : string.Empty) + "." + Name + "'. This csv contains values of: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
       
       return string.Empty;
     }
@@ -618,7 +617,7 @@ namespace Brimedor.CSV
         }
       }
 
-      Log.ErrorOnce("CSV", GetCSVErrorId(cellName), "Tried to parse in csv table '" + Name + "' in '" + Root.Name + "': cell value was '" + cellName + "' string to int at row: " + cellIndex + ", but field column did not exist in '" + Parent.Name + "." + Name + "'. This csv contains values of: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
+      Log.ErrorOnce("CSV", GetCSVErrorId(cellName), "Tried to parse in csv table '" + Name + "' in '" + Root.Name + "': cell value was '" + cellName + "' string to int at row: " + cellIndex + ", but field column did not exist in '" + (Parent != null ? Parent.Name : string.Empty) + "." + Name + "'. This csv contains values of: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
       return default(int);
     }
 
@@ -651,7 +650,7 @@ namespace Brimedor.CSV
         }
       }
 
-      Log.ErrorOnce("CSV", GetCSVErrorId(cellName), "Tried to parse in csv table '" + Name + "' in '" + Root.Name + "': cell value was '" + cellName + "'" + cellName + " string to enum at row: " + cellIndex + ", but field column did not exist in '" + Parent.Name + "." + Name + "'. This csv contains values of: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
+      Log.ErrorOnce("CSV", GetCSVErrorId(cellName), "Tried to parse in csv table '" + Name + "' in '" + Root.Name + "': cell value was '" + cellName + "'" + cellName + " string to enum at row: " + cellIndex + ", but field column did not exist in '" + (Parent != null ? Parent.Name : string.Empty) + "." + Name + "'. This csv contains values of: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
       return default(T);
     }
 

@@ -58,7 +58,7 @@ namespace Brimedor.CSV
                 var success = int.TryParse(val, out resultInt);
                 if (!success)
                 {
-                    if (!float.TryParse(val, out resultFloat))
+                    if (!float.TryParse(val, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out resultFloat))
                     {
                         // A number that fails both parses becomes 0, so "1x%" yields "0" rather
                         // than an error.
@@ -71,8 +71,7 @@ namespace Brimedor.CSV
                 }
                 // Example: 20 * 0.01 = 0.2, and 12.5 * 0.01 = 0.125.
                 resultFloat *= 0.01f; // convert it to a weight based value
-                // Uses the current culture, so the decimal separator can differ between machines.
-                return resultFloat.ToString(); // will be something like .2 for 20%
+                return resultFloat.ToString(System.Globalization.CultureInfo.InvariantCulture); // will be something like .2 for 20%
             }
 
             return csvParamValue;

@@ -356,9 +356,7 @@ namespace Brimedor.CSV.CSVLoaders
                     return true;
                 }
 
-                // The float parse uses the current culture, so a decimal comma or point depends on
-                // the locale.
-                if (float.TryParse(split[1], out weight))
+                if (float.TryParse(split[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out weight))
                 {
                     return true;
                 }
