@@ -288,7 +288,7 @@ namespace Brimedor
             // The result follows the order of items, not the order of names. Duplicate names in
             // the input do not duplicate results. A name with no match is simply absent from the
             // result.
-            return Items.FindAll(desc => names.Contains(desc.name));
+            return Items.FindAll(desc => desc != null && names.Contains(desc.name));
         }
 
         /// <summary>
@@ -302,7 +302,7 @@ namespace Brimedor
 
             // Membership uses List.Contains, so each entry costs a scan of names. The cost grows
             // with items times names.
-            return Items.FindAll(desc => names.Contains(desc.name));
+            return Items.FindAll(desc => desc != null && names.Contains(desc.name));
         }
     }
 }
