@@ -41,6 +41,7 @@ namespace Brimedor.Leagues
             // UpdateLayout keeps firing on a hidden panel.
             League.GroupUpdated += UpdateLayout;
             LoginServer.AccountUpdated += UpdateLayout;
+            League.GroupUpdated += SetupStages;
             Singleton<League>.Instance.Refresh();
             // The timer runs before the layout so secondsUntillCollectable is current when
             // CheckIfLeagueIsOver reads it.
@@ -55,7 +56,7 @@ namespace Brimedor.Leagues
         {
             League.GroupUpdated -= UpdateLayout;
             LoginServer.AccountUpdated -= UpdateLayout;
-            Singleton<LoginServer>.Instance.Account.LeagueGroup.OnStagesChanged -= SetupStages;
+            League.GroupUpdated -= SetupStages;
         }
 
 
