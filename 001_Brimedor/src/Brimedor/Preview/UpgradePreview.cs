@@ -226,7 +226,7 @@ namespace Brimedor.Preview
 
             if (this.locked != null && this.locked.HasContent)
             {
-                this.locked.SetActive(false);
+                this.locked.SetActive(!isUnlocked && !canUpgrade);
             }
 
             if (this.levelBackground != null)
