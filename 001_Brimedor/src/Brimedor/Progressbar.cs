@@ -56,7 +56,7 @@ namespace Brimedor
             base.Awake();
             // Only the states in this list are started, updated and toggled by this component.
             states = new List<ProgressbarState> {
-                    wave
+                    wave, boss, heal, food, time
                 };
             
         }
