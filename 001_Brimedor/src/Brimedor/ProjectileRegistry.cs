@@ -118,7 +118,7 @@ namespace Brimedor
 
             // The result keeps items order. Duplicate input names do not repeat entries, and
             // unmatched names are dropped silently.
-            return Items.FindAll(desc => names.Contains(desc.Name));
+            return Items.FindAll(desc => desc != null && names.Contains(desc.Name));
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace Brimedor
             if (names == null || names.Count == 0)
                 return null;
 
-            return Items.FindAll(desc => names.Contains(desc.Name));
+            return Items.FindAll(desc => desc != null && names.Contains(desc.Name));
         }
     }
 }
