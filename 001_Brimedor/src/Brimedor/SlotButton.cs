@@ -510,6 +510,7 @@ namespace Brimedor
                 }
                 if (!CanAffordCard)
                 {
+                    if (rule == null) return;
                     if (rule.Type == UpgradeType.Unit)
                     {
                         Singleton<TutorialController>.Instance.ShowTipsLimitedByTime(2f, "TUTORIAL_NOT_ENOUGH_MOJO");
