@@ -155,7 +155,7 @@ namespace Brimedor.StateMachine
 
             // Flags only in the old state are reported off first, then flags only in the new state
             // on; shared flags raise nothing.
-            for ( int i = 0; i < prevState.Flags.Count; i++ )
+            for ( int i = 0; prevState != null && i < prevState.Flags.Count; i++ )
             {
                 var curr = prevState.Flags[ i ];
 
@@ -169,7 +169,7 @@ namespace Brimedor.StateMachine
             {
                 var curr = fsm.CurrentState.Flags[ i ];
 
-                if ( !prevState.HasFlag( curr ) && FSMService.FlagChanged != null )
+                if ( ( prevState == null || !prevState.HasFlag( curr ) ) && FSMService.FlagChanged != null )
                 {
                     FSMService.FlagChanged( curr, true );
                 }
