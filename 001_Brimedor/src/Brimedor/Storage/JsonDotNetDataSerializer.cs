@@ -265,14 +265,10 @@ namespace Brimedor.Storage
 
         private bool ContainsFileExtension( string path )
         {
-            // A path with no '/' is always treated as having no extension, even "file.json".
-            var index = path.LastIndexOf( "/" );
-            if ( index == -1 )
-            {
-                return false;
-            }
+            // Only the last path segment is checked, whether it follows a '/' or a '\' separator.
+            var index = Math.Max( path.LastIndexOf( "/" ), path.LastIndexOf( "\\" ) );
 
-            var sub = path.Substring( index );
+            var sub = path.Substring( index + 1 );
             return sub.Contains( "." );
         }
 
