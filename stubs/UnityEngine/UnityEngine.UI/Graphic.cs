@@ -90,6 +90,9 @@ namespace UnityEngine.UI
             set { m_Sprite = value; }
         }
 
+        public Type type { get; set; }
+        public bool preserveAspect { get; set; }
+
         public float fillAmount
         {
             get { return m_FillAmount; }

@@ -68,6 +68,8 @@ namespace Brimedor.Style
             }
 
             image.color = ImageSetting.Color;
+            image.type = ImageSetting.ImageType;
+            image.preserveAspect = ImageSetting.PreserveAspect;
         }
     }
 }
