@@ -68,6 +68,7 @@ namespace Brimedor
                 callback = CloseWhenPressed;
             }
 
+            CurrentCallback.RemoveAllListeners();
             CurrentCallback.AddListener(callback);
 
             var alert = new Alert(title, message);
