@@ -81,7 +81,7 @@ namespace Brimedor.Tutorial {
 				++grid.x;
 			}
 			// Waits until the viking is no farther right than warningLane before prompting.
-			while (viking.Grid.x > warningLane) {
+			while (viking != null && viking.Grid.x > warningLane) {
 				yield return null;
 			}
 
