@@ -27,14 +27,27 @@ namespace Brimedor.Tutorial
 		protected bool Running { get; set; }
 	
 		/// <summary>
-		/// The gameplay-ended handler is a lambda and is never unsubscribed, so the Stage events
-		/// keep this object referenced after it is destroyed.
+		/// Subscribes to the Stage events; OnDestroy removes the handlers again.
 		/// </summary>
 		public void Awake()
 		{
 			Stage.LevelSetupEvent += OnLevelSetupEvent;
 			Stage.LevelStartedEvent += OnLevelStartedEvent;
-			Stage.LevelGameplayEndedEvent += (LevelRule rule, LevelEndType type) => StopTutorial();
+			Stage.LevelGameplayEndedEvent += OnLevelGameplayEndedEvent;
+		}
+
+		public void OnDestroy()
+		{
+			Stage.LevelSetupEvent -= OnLevelSetupEvent;
+			Stage.LevelStartedEvent -= OnLevelStartedEvent;
+			Stage.LevelGameplayEndedEvent -= OnLevelGameplayEndedEvent;
+			Stage.SpellCast -= OnSpellCast;
+			Stage.UnitPlaced -= OnUnitPlaced;
+		}
+
+		private void OnLevelGameplayEndedEvent(LevelRule rule, LevelEndType type)
+		{
+			StopTutorial();
 		}
 
 		protected abstract bool ShouldPlayThisTutorial(LevelRule levelRule);
@@ -701,7 +714,7 @@ namespace Brimedor.Tutorial
 			}
 			
 			// Not reached if StopAllCoroutines ends the loop early, which leaves the handler
-			// subscribed.
+			// subscribed until OnDestroy.
 			Stage.SpellCast -= OnSpellCast;
 		}
 
@@ -759,7 +772,8 @@ namespace Brimedor.Tutorial
 				yield return null;
 			}
 			
-			// Same as above: skipped if the coroutine is stopped, so the handler stays subscribed.
+			// Same as above: skipped if the coroutine is stopped, so the handler stays subscribed
+			// until OnDestroy.
 			Stage.UnitPlaced -= OnUnitPlaced;
 		}
 
