@@ -317,6 +317,11 @@ namespace Brimedor
 
 			// If level has extra gameprogress requirements (generally used for those units introduced in late Wave 0)
 			ConfirmLevel(upgrade);
+			if (upgrade.Level + 1 >= upgrade.Rule.Levels.Count)
+			{
+				return false;
+			}
+
 			bool progressConditionSatisfied = GameProgressConditions.Check(
 				new GameProgressConditionRule()
 				{
