@@ -233,7 +233,7 @@ namespace Brimedor.Village {
       var targetX = selected.RectTransform.localPosition.x;
       var viewportWidth = scroll.viewport.rect.width;
       var contentWidth = contentPanel.rect.width;
-      // Nothing moves when the content fits the viewport, and scrollDone is not called in that
+      // Nothing moves when the content fits the viewport, but scrollDone is still called in that
       // case.
       if (contentWidth > viewportWidth) {
         var left = 0f;
@@ -262,6 +262,9 @@ namespace Brimedor.Village {
           scrollDone(selected);
         }
         yield break;
+      }
+      if (scrollDone != null) {
+        scrollDone(selected);
       }
     }
 
@@ -494,6 +497,7 @@ namespace Brimedor.Village {
         return;
       }
       var rules = GetFilteredRules();
+      entriesCount = rules.Count;
       bool selectFirstUnselected = false;
       for (int i = 0; i < rules.Count; ++i) {
         var rule = rules[i];
