@@ -255,6 +255,16 @@ namespace UnityEngine
             pendingInvokes.Add(Tuple.Create(script, methodName, ScaledTime + delay));
         }
 
+        internal static bool IsInvoking(MonoBehaviour script, string methodName)
+        {
+            return pendingInvokes.Any(i => i.Item1 == script && i.Item2 == methodName);
+        }
+
+        internal static void CancelInvoke(MonoBehaviour script, string methodName)
+        {
+            pendingInvokes.RemoveAll(i => i.Item1 == script && i.Item2 == methodName);
+        }
+
         /// <summary>
         /// Runs the work at the start of the next frame (an AsyncOperation completing).
         /// </summary>

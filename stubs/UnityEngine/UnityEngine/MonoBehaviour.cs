@@ -56,5 +56,7 @@ namespace UnityEngine
         /// Calls the named method after time seconds (scaled).
         /// </summary>
         public void Invoke(string methodName, float time) { EngineLoop.ScheduleInvoke(this, methodName, time); }
+        public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
+        public void CancelInvoke(string methodName) { EngineLoop.CancelInvoke(this, methodName); }
     }
 }

@@ -30,9 +30,9 @@ namespace Brimedor.Village
 
         private void Show()
         {
-            // This check does not stop repeated Invoke calls while the delay is pending, so Play
-            // may run more than once.
-            if (!content.activeSelf)
+            // The IsInvoking check stops repeated Invoke calls while the delay is pending, so Play
+            // runs once per reveal.
+            if (!content.activeSelf && !IsInvoking("Play"))
             {
                 // The random delay of up to one second staggers icons that become ready at the
                 // same time.
@@ -66,6 +66,7 @@ namespace Brimedor.Village
         public void Harvest()
         {
             timeHarvested = Time.time;
+            CancelInvoke("Play");
             Hide();
         }
 
