@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.UI's layout (LayoutGroup and its horizontal, vertical and grid kinds,
 // LayoutElement, LayoutUtility, CanvasScaler). The settings are kept; a LayoutGroup lists its
 // active children, keeps the sizes a subclass computes and places children along an axis as the
-// engine does, but nothing lays itself out: no layout pass runs here.
+// engine does, but nothing lays itself out: a layout pass runs only where LayoutRebuilder is asked.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
@@ -181,6 +181,24 @@ namespace UnityEngine.UI
         {
             LayoutElement e = rect.GetComponent<LayoutElement>();
             return e == null ? 0f : Mathf.Max(0f, axis == 0 ? e.flexibleWidth : e.flexibleHeight);
+        }
+    }
+
+    /// <summary>
+    /// Lays out the rect's own LayoutGroup at once, horizontal axis first.
+    /// </summary>
+    public static class LayoutRebuilder
+    {
+        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot)
+        {
+            LayoutGroup group = layoutRoot.GetComponent<LayoutGroup>();
+            if (group != null)
+            {
+                group.CalculateLayoutInputHorizontal();
+                group.SetLayoutHorizontal();
+                group.CalculateLayoutInputVertical();
+                group.SetLayoutVertical();
+            }
         }
     }
 

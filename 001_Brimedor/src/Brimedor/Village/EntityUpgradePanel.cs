@@ -402,6 +402,7 @@ namespace Brimedor.Village {
       }
       if (context.UpgradeRule != null) {
         if (context.ScrollInsta) {
+          LayoutRebuilder.ForceRebuildLayoutImmediate(contentPanel);
           ScrollToInstant(context.UpgradeRule, context.ScrollDone);
         } else {
           StartCoroutine(ScrollTo(context.UpgradeRule, context.ScrollDone));

@@ -375,6 +375,7 @@ namespace Brimedor.Village.UI
             {
                 if (context.ScrollInsta)
                 {
+                    LayoutRebuilder.ForceRebuildLayoutImmediate(contentPanel);
                     ScrollToInstant(context.UpgradeRule, context.ScrollDone);
                 }
                 else
