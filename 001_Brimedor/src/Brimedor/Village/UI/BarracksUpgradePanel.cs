@@ -147,7 +147,6 @@ namespace Brimedor.Village.UI
 
         private void Interactable(bool interactable)
         {
-	        interactable = true;
             if (CloseButton)
             {
                 CloseButton.Interactable = interactable;

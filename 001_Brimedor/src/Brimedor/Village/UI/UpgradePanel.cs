@@ -30,10 +30,6 @@ namespace Brimedor.Village.UI {
         }
 
         private void Interactable(bool interactable) {
-            // The argument is overwritten, so the upgrade button stays enabled even when an
-            // upgrade starts.
-            interactable = true;
-
             if (upgradeBar != null) {
                 upgradeBar.Interactable = interactable;
             } else {
