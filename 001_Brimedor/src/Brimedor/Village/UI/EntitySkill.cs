@@ -131,7 +131,10 @@ namespace Brimedor.Village.UI
 					}
 				}
 
-				desc.text = string.Format(RemoveAll(localizedText), upgrade.UpgradeLocalizationValues).Replace(" %", "%");
+				if (desc != null)
+				{
+					desc.text = string.Format(RemoveAll(localizedText), upgrade.UpgradeLocalizationValues).Replace(" %", "%");
+				}
 
 				if (valueDesc != null)
 				{
@@ -142,7 +145,7 @@ namespace Brimedor.Village.UI
 				if (upgradeBonusDesc != null)
 				{
 					string plus = upgradeValue < 0 ? string.Empty : "+";
-					var localizedTextWithHiddenParameters = ShowBonusValues(localizedText, string.Format("(+{0})", "{1}"), string.Format("({0}{1})", plus, "{3}"), "({1:P0})", "({3:P0})");
+					var localizedTextWithHiddenParameters = ShowBonusValues(localizedText, string.Format("(+{0})", "{1}"), string.Format("({0}{1})", plus, "{3}"), "(+{1:P0})", "(+{3:P0})");
 					upgradeBonusDesc.text = string.Format(localizedTextWithHiddenParameters, upgrade.UpgradeLocalizationValues).Replace(" %", "%");
 				}
 			}
