@@ -210,7 +210,7 @@ namespace Brimedor.Village.UI
 				unitXP.text = ((int)Mathf.Lerp(0, (float)ProfileDataSource.UnitExperienceIncrease, timeLerp())).ToString();
 
 				foreach(var unit in units) {
-					if(unit.gameObject.activeSelf && unit.UpgradeRule != null && reward.XPReward != null) {
+					if(unit.gameObject.activeSelf && unit.UpgradeRule != null && reward.XPReward != null && reward.XPReward.UnitXPReward != null) {
 						DbUnitXPReward currentUnitXPReward = reward.XPReward.UnitXPReward.Find((x) => x.UnitId == unit.UpgradeRule.Id);
 						if(currentUnitXPReward != null) {
 							Upgrade currentUpgrade = Upgrades.Instance.Upgrade(unit.UpgradeRule.UpgradedEntityName);
@@ -254,7 +254,7 @@ namespace Brimedor.Village.UI
 			warchief.SetSliderValueOverride(Warchief.WarchiefExperience);
 
 			foreach (var unit in units) {
-				if (unit.gameObject.activeSelf && unit.UpgradeRule != null && reward.XPReward != null)
+				if (unit.gameObject.activeSelf && unit.UpgradeRule != null && reward.XPReward != null && reward.XPReward.UnitXPReward != null)
 				{
 					DbUnitXPReward currentUnitXPReward = reward.XPReward.UnitXPReward.Find((x) => x.UnitId == unit.UpgradeRule.Id);
 					if (currentUnitXPReward != null)
