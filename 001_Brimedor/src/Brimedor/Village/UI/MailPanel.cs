@@ -153,6 +153,7 @@ namespace Brimedor.Village.UI
 				if (!mailEntry.Mail.Collected)
 				{
 					CollectPanel.SetActive(true);
+					CollectButton.interactable = true;
 					// Only the first currency's amount is shown.
 					MailGemAmount.text = string.Empty + mailEntry.Mail.Currencies[0].Amount;
 				}
