@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using JetBrains.Annotations;
 using Brimedor.Tutorial;
 using TrollsModel.Rules;
@@ -19,6 +20,8 @@ namespace Brimedor.Village {
 
         [SerializeField]
         private Camera gizmoCamera;
+
+        private readonly HashSet<VillageEntityGizmo> closingGizmos = new HashSet<VillageEntityGizmo>();
 
         protected override void Initialize() {
             Singleton<VillageEntityPanel>.Instance.AddSelectionChanged(SelectionChanged);
@@ -115,6 +118,7 @@ namespace Brimedor.Village {
                 // Open also runs for a gizmo that was already there, for example one added when an
                 // upgrade started.
                 if (selectedEntity.Gizmo != null) {
+                    closingGizmos.Remove(selectedEntity.Gizmo);
                     selectedEntity.Gizmo.Open();
                 }
             }
@@ -150,10 +154,12 @@ namespace Brimedor.Village {
         /// time for the closing animation.
         /// </summary>
         private IEnumerator RemoveGizmo(VillageEntity entity) {
-            entity.Gizmo.Close();
+            var gizmo = entity.Gizmo;
+            closingGizmos.Add(gizmo);
+            gizmo.Close();
             yield return new WaitForSeconds(0.1f);
-            // Checked again because the gizmo may have been cleared during the wait.
-            if (entity.Gizmo != null) {
+            // Checked again because the gizmo may have been cleared or reopened during the wait.
+            if (closingGizmos.Remove(gizmo) && entity.Gizmo == gizmo) {
                 PoolService.Put(gizmoPrefab, entity.Gizmo.GameObject);
                 entity.Gizmo = null;
             }
