@@ -154,7 +154,7 @@ namespace Brimedor
             // The popup sequence starts when the stack is empty or back on the main village, and
             // only if a sequence is not already running, so repeated stack changes do not start it
             // twice.
-            if (state == null || (state != null && state.State == mainVillage.State) && !onVillageIsRunning)
+            if ((state == null || (state != null && state.State == mainVillage.State)) && !onVillageIsRunning)
 			{
                 StartCoroutine(OnVillageViewed());
             }
