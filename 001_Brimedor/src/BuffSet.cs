@@ -240,6 +240,7 @@ public class BuffSet
 			{
 				list[j].Stop();
 			}
+			visualEffects.Remove(expiredBuffs[i]);
 		}
 	}
 
@@ -474,8 +475,8 @@ public class BuffSet
 		{
 			return;
 		}
-		// Visuals are stopped by name before the buffs are removed. The lists stay in
-		// visualEffects, so later applications of the same name add to the stopped entries.
+		// Visuals are stopped by name before the buffs are removed, and their lists are
+		// dropped from visualEffects.
 		StopAllExpiredVisualEffects();
 		int num = 0;
 		for (int i = 0; i < expiredBuffs.Count; i++)
@@ -640,9 +641,9 @@ public class BuffSet
 					return 0;
 				}
 				damage -= current.Shield;
-				// This only queues the expiry; the buff stays in the list and keeps its Shield
-				// value until the next RemoveExpiredBuffs. The Shield total can therefore still
-				// count it until then.
+				current.Shield = 0;
+				// This only queues the expiry; the buff stays in the list until the next
+				// RemoveExpiredBuffs, with its Shield set to zero so it absorbs nothing more.
 				ExpireBuff(current.Name);
 			}
 		}
