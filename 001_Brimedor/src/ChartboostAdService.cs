@@ -73,6 +73,7 @@ public class ChartboostAdService : IAd
     /// </summary>
     private void OnDidFinishRewardedVideoEvent(CBLocation location)
     {
+        IsVideoAdsAvailable = false;
         Chartboost.cacheRewardedVideo(location);
         Singleton<AdService>.Instance.FireVideoFinished();
     }
