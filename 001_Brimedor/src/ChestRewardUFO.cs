@@ -48,11 +48,11 @@ public class ChestRewardUFO : MonoBehaviour
             if (t < 1)
             {
                 t += Time.deltaTime / lifeTime;
-                // Atan2(x, y) measures the angle from up. With a z rotation of that angle,
-                // transform.up is meant to point toward the target.
+                // Atan2(x, y) measures the angle clockwise from up, and a positive z rotation turns
+                // counterclockwise, so with the negated angle transform.up points toward the target.
                 float AngleRad = Mathf.Atan2(targetPos.x - transform.position.x, targetPos.y - transform.position.y);
                 float AngleDeg = (180 / Mathf.PI) * AngleRad;
-                transform.rotation = Quaternion.Euler(0, 0, AngleDeg);
+                transform.rotation = Quaternion.Euler(0, 0, -AngleDeg);
                 // Flies in a straight line from start to target over lifeTime seconds.
                 transform.position = Vector3.Lerp(startPos, targetPos, t);
             }
