@@ -31,11 +31,13 @@ public class CursorService : Singleton<CursorService>
     {
         // A null texture restores the system default cursor rather than making it invisible.
         Cursor.SetCursor(null, Vector2.zero, mode);
+        Cursor.visible = false;
     }
 
     public void ShowCursor()
     {
         Cursor.SetCursor(Texture, Vector2.zero, mode);    
+        Cursor.visible = true;
     }
 
     public void LockCursor()
