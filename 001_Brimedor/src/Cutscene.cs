@@ -119,9 +119,9 @@ public class Cutscene : StateDialogSingleton<Cutscene>
         if (Cutscene.HasInstance())
         {
             Debug.Log("Cutscene-scene is already open.");
-            // With an instance already present only the script is replaced; the location and
-            // completion callback from the earlier context are kept.
-            Context.script = script;
+            // With an instance already present the context is replaced with the new script and
+            // completion callback.
+            Context = new CutsceneContext( location, script, complete );
             Instance.Open();
         }
         else
