@@ -477,13 +477,13 @@ public class DebugSettings : ServiceSingleton<DebugSettings>
 		}
 		set
 		{
-			// Creates push data on first use. It goes through the StartPushData getter, which
-			// returns null while IsDebug is false, so a new object is stored on each set.
-			if (this.StartPushData == null)
+			// Creates push data on first use. It reads the stored data directly rather than the
+			// StartPushData getter, which returns null while IsDebug is false.
+			if (this.Data.StartPushData == null)
 			{
 				this.StartPushData = new PushData();
 			}
-			this.StartPushData.Type = value;
+			this.Data.StartPushData.Type = value;
 			DebugSettings.SetDirty();
 		}
 	}
@@ -496,11 +496,11 @@ public class DebugSettings : ServiceSingleton<DebugSettings>
 		}
 		set
 		{
-			if (this.StartPushData == null)
+			if (this.Data.StartPushData == null)
 			{
 				this.StartPushData = new PushData();
 			}
-			this.StartPushData.UpgradeName = value;
+			this.Data.StartPushData.UpgradeName = value;
 			DebugSettings.SetDirty();
 		}
 	}
