@@ -64,8 +64,10 @@ public class DebugTargeting : Singleton<DebugTargeting> {
 
     [UsedImplicitly, Conditional("DEBUG")]
     private void Update() {
-        if (!DebugSettings.Instance.Targeting)
+        if (!DebugSettings.Instance.Targeting) {
+            entries.Clear();
             return;
+        }
 
         var mesh = filter.mesh;
         mesh.Clear();
@@ -120,8 +122,8 @@ public class DebugTargeting : Singleton<DebugTargeting> {
             // stay fully filled.
             vertexIndex++;
 
-            // Time decays only while the Targeting setting is on. With it off, entries stay frozen
-            // in the list.
+            // Time decays only while the Targeting setting is on. With it off, the list is emptied
+            // each frame.
             entry.TimeLeft -= Time.deltaTime;
             if (entry.TimeLeft <= 0)
                 entries.RemoveAt(i);
