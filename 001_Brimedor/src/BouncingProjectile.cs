@@ -70,6 +70,12 @@ public class BouncingProjectile : Projectile
             DamageBonus = caster.Unit.DamageBonus;
             CriticalChance = caster.Unit.CriticalChance;
         }
+        else
+        {
+            Attacker = null;
+            DamageBonus = 0;
+            CriticalChance = 0;
+        }
         MoveFacing = spawn.Facing;
         // Built once Side, DamageBonus, CriticalChance and MoveFacing are set, so the effect
         // source carries this call's values.

@@ -172,6 +172,12 @@ public class DefaultProjectile : Projectile
       DamageBonus = caster.Unit.DamageBonus;
       CriticalChance = caster.Unit.CriticalChance;
     }
+    else
+    {
+      Attacker = null;
+      DamageBonus = 0;
+      CriticalChance = 0;
+    }
 
     MoveFacing = spawn.Facing;
     To = effectTarget.Position;
@@ -481,7 +487,7 @@ public class DefaultProjectile : Projectile
   private int SortUnitFacing(Unit a, Unit b)
   {
     // Sorts by X in the direction of travel, so units farther along the path come first.
-    int factor = MoveFacing == Facing.Right ? 1 : -1;
+    int factor = MoveFacing == Facing.Right ? -1 : 1;
     return factor * a.Position.x.CompareTo(b.Position.x);
   }
 

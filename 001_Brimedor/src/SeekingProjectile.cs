@@ -58,6 +58,10 @@ public class SeekingProjectile: Projectile {
             Attacker = caster.Unit;
             DamageBonus = caster.Unit.DamageBonus;
             CriticalChance = caster.Unit.CriticalChance;
+        } else {
+            Attacker = null;
+            DamageBonus = 0;
+            CriticalChance = 0;
         }
 
         mode = Mode.Ahead;
