@@ -125,7 +125,7 @@ public class Drag : Singleton<Drag>
         // drops.
         if ( draggedSpell == null ) { Log.Error("Input.Drag", rule + ".Prefab is empty, cannot add spell."); return; }
 
-        var spellFx = draggedSpell.Targeting.Fx;
+        var spellFx = draggedSpell.Targeting != null ? draggedSpell.Targeting.Fx : null;
         // A spell without fx is dragged invisibly; highlights still use its targeting flags.
         if ( spellFx == null ) return;
 
@@ -229,7 +229,7 @@ public class Drag : Singleton<Drag>
     {
         // Black marks an invalid spell target, white a valid one.
         var isSpellValidAtPosition = MainGuiConnect.Instance.IsSpellValidAtPosition();
-        TargetingFlag spellTargetingFlags = DraggedSpell.Targeting.VisualFlags;
+        TargetingFlag spellTargetingFlags = DraggedSpell.Targeting != null ? DraggedSpell.Targeting.VisualFlags : TargetingFlag.None;
         var gridCoord = MouseTargetingToWorld( spellTargetingFlags );
         if ( fx != null ) SetFXPosition( gridCoord );
         if ( fx != null )
