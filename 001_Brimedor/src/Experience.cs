@@ -14,11 +14,14 @@ public class Experience : MonoBehaviour
     public static event Action<int> ExperienceGained;
 
     /// <summary>
-    /// Static handlers are subscribed in Start and never removed, so each extra instance adds
-    /// another award per event.
+    /// Static handlers are subscribed in Start after removing any earlier subscription, so each
+    /// event awards once however many instances start.
     /// </summary>
     private void Start()
     {
+        Stage.LevelEndedEvent -= OnLevelEndedEvent;
+        Upgrades.UpgradeCollected -= OnUpgradeCollected;
+        Achievements.Collected -= OnAchievementCollected;
         Stage.LevelEndedEvent += OnLevelEndedEvent;
         Upgrades.UpgradeCollected += OnUpgradeCollected;
         Achievements.Collected += OnAchievementCollected;
