@@ -44,12 +44,12 @@ public class FirebreathParticlesAnimation : PausableBehaviour
 
         if (terminated)
         {
-            bool alive = true;
+            bool alive = false;
             // One live system keeps the object. It is destroyed only when all systems have
             // finished.
             for (int i = 0; i < Systems.Length; i++)
             {
-                alive &= Systems[i].IsAlive();
+                alive |= Systems[i].IsAlive();
             }
 
             if (!alive)
