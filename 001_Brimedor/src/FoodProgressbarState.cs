@@ -35,7 +35,7 @@ public class FoodProgressbarState : ProgressbarState
 	{
 		if (IsContentActive)
 		{
-			var collectedFood = 0;
+			var collectedFood = collectedMojo;
             var maxFood = 0;
 
 			// The order is colour, value, colour, value; the indices 0 and 2 below depend on it.
