@@ -49,6 +49,7 @@ public class LeagueEnterancePanel : StateDialogSingleton<LeagueEnterancePanel>
 
     private bool isJoiningLeague = false;
     private bool isWaitingForReward = false;
+    private bool isRefreshingOnLeagueChange = false;
 
     protected override void Open()
     {
@@ -75,8 +76,8 @@ public class LeagueEnterancePanel : StateDialogSingleton<LeagueEnterancePanel>
 
         // The same condition picks the branch below, so the results panel and the round view never
         // show together.
-        ResultsPanel.SetActive(League.Finished && !string.IsNullOrEmpty(leagueGroup.Id));
-        if (League.Finished && !string.IsNullOrEmpty(leagueGroup.Id))
+        ResultsPanel.SetActive(League.Finished && leagueGroup != null && !string.IsNullOrEmpty(leagueGroup.Id));
+        if (League.Finished && leagueGroup != null && !string.IsNullOrEmpty(leagueGroup.Id))
         {
             ResultsScoreboard.CreateLeaguePlayers(League.Players);
             SetResultText();
@@ -126,11 +127,18 @@ public class LeagueEnterancePanel : StateDialogSingleton<LeagueEnterancePanel>
         var secondsUntilLeagueChange = ServerTimers.SecondsUntilCollectable("LeagueTicket");
         // The round changes when the timer reaches zero. Both calls repeat on every frame for as
         // long as the value stays at or below zero.
-        if (secondsUntilLeagueChange <= 0)
+        if (secondsUntilLeagueChange <= 0 && !isRefreshingOnLeagueChange)
         {
-            UpdateUI();
-            Singleton<League>.Instance.Refresh();
-            
+            isRefreshingOnLeagueChange = true;
+            try
+            {
+                UpdateUI();
+                Singleton<League>.Instance.Refresh();
+            }
+            finally
+            {
+                isRefreshingOnLeagueChange = false;
+            }
         }
 
         // Only one countdown is shown: time left in the open round, or time until the next one
