@@ -166,7 +166,7 @@ public class LeagueResultPanel : MonoBehaviour
                     Separator2.SetActive(true);
                     if (Singleton<League>.Instance.PreviousDifficulty > StageStats.Instance.Level.Difficulty)
                     {
-                        AddLargeEntry(Polyglot.Localization.Get("LEAGUE_TODAY"), Singleton<League>.Instance.PreviousDifficulty);
+                        AddLargeEntry(Polyglot.Localization.Get("LEAGUE_TODAY"), Singleton<League>.Instance.PreviousDifficulty, includeInTotal: false);
                     }
                     else
                     {
@@ -187,7 +187,7 @@ public class LeagueResultPanel : MonoBehaviour
         // counts. Otherwise the attempt animates upward from the previous best.
         if (Singleton<League>.Instance.PreviousDifficulty > StageStats.Instance.Level.Difficulty)
         {
-            AddLargeEntry(Polyglot.Localization.Get("LEAGUE_TODAY"), Singleton<League>.Instance.PreviousDifficulty, includeInTotal: false);
+            AddLargeEntry(Polyglot.Localization.Get("LEAGUE_TODAY"), Singleton<League>.Instance.PreviousDifficulty, includeInTotal: true);
             AddSmallEntry(Polyglot.Localization.Get("LEAGUE_ATTEMPT"), StageStats.Instance.Level.Difficulty, includeInTotal: false);
             total += Singleton<League>.Instance.PreviousDifficulty;
 
@@ -288,13 +288,13 @@ public class LeagueResultPanel : MonoBehaviour
     private float timeLerp()
     {
         float lerp = Duration - Mathf.Max(0f, timer);
-        if (lerp <= 0f)
-        {
-            return 0f;
-        }
         if (lerp >= Duration)
         {
             return 1f;
+        }
+        if (lerp <= 0f)
+        {
+            return 0f;
         }
         return lerp / Duration;
     }
