@@ -73,7 +73,10 @@ public class LeapAbility : ActiveMoveAbility
 
         Unit.Position = to;
         Unit.Facing = Unit.DefaultFacing;
-        Unit.Settings.UpdateShadowPosition(to);
+        if (Unit.Settings != null)
+        {
+            Unit.Settings.UpdateShadowPosition(to);
+        }
         OnFinishedAction();
     }
 }
