@@ -48,11 +48,6 @@ public class LoadJpegTexture : BehaviourExt
 
     public void Load(string path)
     {
-        // Only loads outside play mode; at runtime this returns without doing anything.
-        if (Application.isPlaying)
-        {
-            return;
-        }
         StartCoroutine(LoadTexture(false, path));
     }
 
