@@ -197,7 +197,7 @@ public class Loki : PausableBehaviour
 		int targetIndex = UnityEngine.Random.Range(0, vikings.Length);
 
 		// Make sure that we aren't replacing Loki with Loki.
-		while(vikings[targetIndex].UnitRule == switchTarget) {
+		while(allVikings.Count > 1 && vikings[targetIndex].UnitRule == switchTarget) {
 			switchTarget = allVikings[UnityEngine.Random.Range(0, allVikings.Count)];
 		}
 
