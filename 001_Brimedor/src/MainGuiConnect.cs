@@ -171,6 +171,8 @@ public class MainGuiConnect : PausableSingleton<MainGuiConnect>
         entitySlotPanel.EntityClicked-=OnSpellSlotClicked;
         entitySlotPanel.EntityPressed-=OnCardPressed;
         entitySlotPanel.EntityReleased-=OnTrollCardReleased;
+        entitySlotPanel.EntityReleased-=OnSpellCardReleased;
+        entitySlotPanel.EntityPressed-=OnUltimateSlotClicked;
     }
 
     private void OnGridHover(Vector2 grid)
