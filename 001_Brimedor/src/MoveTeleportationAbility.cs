@@ -45,7 +45,7 @@ public class MoveTeleportationAbility : Ability
         }
 
         // move the unit to the target grid
-        Unit.Position = new Vector2(20f, Args.Grid.y);
+        Unit.Position = new Vector2(Args.Grid.x, Args.Grid.y);
     }
 
     protected override void DoFinish()
