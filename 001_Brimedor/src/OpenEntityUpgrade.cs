@@ -48,6 +48,12 @@ public class OpenEntityUpgrade : AbstractButton
         }
     }
 
+    [UsedImplicitly]
+    private void OnDestroy()
+    {
+        Upgrades.UpgradeCollected -= UpgradesOnUpgradeCollected;
+    }
+
     public override void OnClick()
     {
         // rule is set only after Start has passed the loading wait.
