@@ -36,13 +36,13 @@ public class PauseButton : AbstractButton
     {
         // The button works only while in the play state.
         Interactable = play.IsCurrentState;
-        if (Input.GetKeyDown(KeyCode.Escape) && play.IsCurrentState)
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
-            if (pause.IsCurrentState)
+            if (play.IsCurrentState)
             {
                 SceneService.LoadPause(GameOverlay.Instance.GameCamera);
             }
-            else
+            else if (pause.IsCurrentState)
             {
                 PopupService.Instance.CloseDialogPopup();
             }
