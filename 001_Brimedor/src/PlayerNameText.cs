@@ -42,7 +42,7 @@ public class PlayerNameText : MonoBehaviour
     private void UpdatePlayerName()
     {
 
-        text.text = LoginServer.HasDefaultPlayerName ? string.Empty : LoginServer.PlayerName;
+        text.text = LoginServer.HasDefaultPlayerName && !showDefaultName ? string.Empty : LoginServer.PlayerName;
         text.enabled = showDefaultName || !LoginServer.HasDefaultPlayerName;
 
         if (placeholderText == null)
