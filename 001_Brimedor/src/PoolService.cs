@@ -306,8 +306,9 @@ public class PoolService : ServiceSingleton<PoolService>
 		{
 			return gameObject;
 		}
-		// A destroyed object left in the list is not removed here; it stays at index 0, so every
-		// later Get on this prefab falls back to instantiating.
+		// Destroyed objects left in the list are removed here; this Get falls back to
+		// instantiating, and later Gets reuse the remaining entries.
+		objects.RemoveAll((GameObject pooled) => pooled == null);
 		Log.ErrorNullRef("Pool", "Object retrived from pool was null. (" + pooledObject.Prefab + ")", pooledObject.Prefab);
 		return null;
 	}
