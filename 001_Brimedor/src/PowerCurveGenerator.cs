@@ -211,7 +211,7 @@ public class PowerCurveGenerator
 		}
 		SpawnBlock spawnBlock = new SpawnBlock();
 		totalPower += nextBlockPower;
-		float num = CalculateSpecialEnemyPercent();
+		float num = Mathf.Clamp01(CalculateSpecialEnemyPercent());
 		spawnBlock.NormalBudget = nextBlockPower * (1f - num);
 		spawnBlock.SpecialBudget = nextBlockPower * num;
 		spawnBlock.Duration = CalculateBlockDuration(nextBlockPower);
