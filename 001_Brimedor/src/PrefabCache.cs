@@ -18,14 +18,8 @@ public class PrefabCache : ServiceSingleton<PrefabCache>
   /// </summary>
   public void ClearAll()
   {
-    var it = cache.GetEnumerator();
-    
-    while (it.MoveNext())
-    {
-      Resources.UnloadAsset(it.Current.Value);
-    }
-
     cache.Clear();
+    Resources.UnloadUnusedAssets();
   }
 
   public GameObject GetPrefab(string prefabName)
