@@ -31,7 +31,7 @@ public class RaidAbility : Ability
             return false;
         }
 
-        return false;
+        return true;
     }
 
     private void SpeedUp()
