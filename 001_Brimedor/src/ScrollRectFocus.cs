@@ -124,7 +124,9 @@ public class ScrollRectFocus : MonoBehaviour, IBeginDragHandler
 		{
 			_ScrollRect.normalizedPosition = lerpEndPos;
 			if (whenDone != null) {
-				whenDone (false);
+				DoneScrolling callback = whenDone;
+				whenDone = null;
+				callback (false);
 			}
 			return;
 		}
@@ -187,7 +189,9 @@ public class ScrollRectFocus : MonoBehaviour, IBeginDragHandler
 		if(currentLerpTime >= lerpTime) {
 			move = false;
 			if (whenDone != null) {
-				whenDone (false);
+				DoneScrolling callback = whenDone;
+				whenDone = null;
+				callback (false);
 			}
 		}
 	}
