@@ -30,6 +30,7 @@ public class SkippableVideo : MonoBehaviour
 
     public void Play()
     {
+        gameObject.SetActive(true);
         StartCoroutine(RunPlay());
     }
 
