@@ -165,7 +165,11 @@ public class SmallUpgradePreview
             case UpgradeType.Spell:
                 break;
             case UpgradeType.Building:
-                // villageEntity is null when creation failed, and this line assumes it exists.
+                // villageEntity is null when creation failed or after Put, and then nothing is updated.
+                if (this.villageEntity == null)
+                {
+                    break;
+                }
                 this.villageEntity.SetDecolor(decolorAmount);
                 // prefabLevel picks the building look; level is not used.
                 this.villageEntity.UpdateBuilding(prefabLevel);
