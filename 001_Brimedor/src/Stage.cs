@@ -607,7 +607,7 @@ public partial class Stage : PausableSingleton<Stage>
             if ( levelRule == null )
                 return;
 
-            if ( !CanAfford(rule) )
+            if ( !free && !CanAfford(rule) )
                 return;
 
             // A spell still recharging is ignored, so nothing is charged for it.
@@ -880,8 +880,11 @@ public partial class Stage : PausableSingleton<Stage>
                     // The free path shows a guide instead of the last-resort popup, so there is no
                     // popup or stack entry to close here.
                     --Brimedor.Pause.Instance.PauseCount;
+                    return;
                 }
             }
+            State = LevelState.Playing;
+            --Brimedor.Pause.Instance.PauseCount;
         }
 
         private void OnClickPayForWin()
