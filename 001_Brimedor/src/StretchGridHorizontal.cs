@@ -26,8 +26,8 @@ public class StretchGridHorizontal : BehaviourExt
         if (gridLayout != null)
         {
             // Fits constraintCount cells across the width and keeps the height. Width 600, 3
-            // columns, spacing 20: 600/3 - 10 = 190.
-            gridLayout.cellSize = new Vector2(RectTransform.rect.width / gridLayout.constraintCount - gridLayout.spacing.x / 2, gridLayout.cellSize.y);
+            // columns, spacing 20: (600 - 2*20)/3 = 186.67.
+            gridLayout.cellSize = new Vector2((RectTransform.rect.width - gridLayout.spacing.x * (gridLayout.constraintCount - 1)) / gridLayout.constraintCount, gridLayout.cellSize.y);
         }
     }
 }
