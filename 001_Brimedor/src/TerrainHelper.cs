@@ -61,12 +61,12 @@ public static class TerrainHelper
 
     /// <summary>
     /// Only y is changed. SampleHeight is relative to the terrain, so the terrain's own y offset is
-    /// not added here.
+    /// added here.
     /// </summary>
     public static void SnapObjectToSurface(this Terrain terrain, Transform transform)
     {
         Vector3 position = transform.position;
-        position.y = terrain.SampleHeight(position);
+        position.y = terrain.SampleHeight(position) + terrain.transform.position.y;
         transform.position = position;
     }
 }
