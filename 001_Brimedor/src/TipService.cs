@@ -143,8 +143,8 @@ public class TipService : ServiceSingleton<TipService>
             return;
         }
 
-        // Only entries whose RequiredRule is null are offered.
-        if (entry.RequiredRule != null)
+        // Only entries whose RequiredRule is null or empty are offered.
+        if (!string.IsNullOrEmpty(entry.RequiredRule))
         {
             return;
         }
