@@ -258,6 +258,7 @@ public class UnitSettings : BehaviourExt, IAlpha
         // material untouched.
         if (rule.Textures != null && rule.Textures.Count > 0)
         {
+            offsetMaterial = null;
             SetUnitTexture(rule.Textures[0]);
         }
     }
@@ -410,22 +411,21 @@ public class UnitSettings : BehaviourExt, IAlpha
 
     public void PlayDeathSound()
     {
-        // Unlike the spawn sound, these read Sounds without a null check, so a rule with no sounds
-        // throws.
-        if (UnitRule == null) return;
+        // Like the spawn sound, these skip a rule with no sounds.
+        if (UnitRule == null || UnitRule.Sounds == null) return;
         if (!string.IsNullOrEmpty(UnitRule.Sounds.Death)) Singleton<Sound>.Instance.Play(UnitRule.Sounds.Death);
     }
 
     public void PlayCelebrateSound()
     {
-        if (UnitRule == null) return;
+        if (UnitRule == null || UnitRule.Sounds == null) return;
         if (!string.IsNullOrEmpty(UnitRule.Sounds.Celebrate)) Singleton<Sound>.Instance.Play(UnitRule.Sounds.Celebrate);
     }
 
 
     public void PlaySelectSound()
     {
-        if (UnitRule == null) return;
+        if (UnitRule == null || UnitRule.Sounds == null) return;
         if (!string.IsNullOrEmpty(UnitRule.Sounds.Select)) Singleton<Sound>.Instance.Play(UnitRule.Sounds.Select);
     }
 
