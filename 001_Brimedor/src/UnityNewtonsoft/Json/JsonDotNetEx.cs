@@ -90,6 +90,7 @@ namespace UnityNewtonsoft.Json
 
             var parametersDict = dict.ToObject<Dictionary<string, string>>();
             var keys = new List<string>(parametersDict.Keys);
+            var defaultJsonFile = parentJsonFile;
             foreach (var key in keys)
             {
                 if(string.IsNullOrEmpty(parametersDict[key]))
@@ -102,6 +103,7 @@ namespace UnityNewtonsoft.Json
                 string relativePath = string.Empty;
 
                 var lastIndexOf = 0;
+                parentJsonFile = defaultJsonFile;
                 
                 if (overrideJson != null)
                 {
@@ -115,8 +117,8 @@ namespace UnityNewtonsoft.Json
                     lastIndexOf = route.IndexOf(":") + 1;
                     if (lastIndexOf > 1)
                     {
-                        // parentJsonFile carries over to later keys in the loop that have no
-                        // prefix of their own.
+                        // Later keys in the loop that have no prefix of their own use the
+                        // parent JSON file passed in.
                         parentJsonFile = parametersDict[key].Substring(0, (lastIndexOf - 1));
                     }
                 }
