@@ -35,8 +35,12 @@ public class Unlocks : Singleton<Unlocks>
 			{
 				continue;
 			}
-			// If no rule has this id, an Unlock with a null rule is still added.
+			// If no rule has this id, the id is skipped.
 			UnlockRule rule = Rules.Unlocks.Values.FirstOrDefault(entry => entry.DbId == dbId);
+			if(rule == null)
+			{
+				continue;
+			}
 			unlock = new Unlock(rule);
 			CurrentUnlocks.Add(unlock);
 
