@@ -561,23 +561,15 @@ public class Upgrades : Singleton<Upgrades>
         if(y == null)
             return -1;
         // bans
-        if (IsBanned (x))
+        if (IsBanned (x) != IsBanned (y))
         {
-            return 1;
-        }
-        if (IsBanned (y))
-        {
-            return -1;
+            return IsBanned (x) ? 1 : -1;
         }
 
         // forces
-        if (IsForced (x))
+        if (IsForced (x) != IsForced (y))
         {
-            return 1;
-        }
-        if (IsForced (y))
-        {
-            return -1;
+            return IsForced (x) ? -1 : 1;
         }
 
         var order = x.Type.CompareTo(y.Type);
