@@ -106,6 +106,7 @@ public class VillageOverlay : Singleton<VillageOverlay> {
         Brimedor.StateMachine.FSMService.AddStateChangedListener(OnVillageStateChanged, SettingsOff.FSM);
 
         AchievementButton.AddListener(OnAchievementButton);
+        WorldMapButton.AddListener(OnWorldMapButton);
     }
 
     public void OpenVillageButton(string entityName, TutorialActionRule action, string key) {
