@@ -83,6 +83,18 @@ public class WeeklyTimedEvent : TimedEvent
 
 		endTime = startTime.AddDays(numberOfDays);
 
+		// A window from the previous cycle that wraps past the week end may still be open.
+		if (startTime > now)
+		{
+			var previousStartTime = Calendar.AddWeeks(startTime, -WeekCycleLength);
+			var previousEndTime = Calendar.AddWeeks(endTime, -WeekCycleLength);
+			if (previousStartTime <= now && previousEndTime > now)
+			{
+				startTime = previousStartTime;
+				endTime = previousEndTime;
+			}
+		}
+
 		// A window already over is moved one cycle ahead so the result describes the next
 		// occurrence.
 		if (startTime < now && endTime < now)
