@@ -145,7 +145,7 @@ public class WorldmapChapterArea : WorldmapArea
 
 	public string ChapterName()
 	{
-		if (chapterRule != null)
+		if (chapterID != VillageID && GetChapterRule() != null)
 		{
 			return Localization.Get(GetChapterRule().NameLocalizationKey);
 		}
@@ -163,15 +163,15 @@ public class WorldmapChapterArea : WorldmapArea
 	{
 		base.OnClick();
 
-		// Village areas load the village; others pass the cached rule, which is null if it was
-		// never resolved.
+		// Village areas load the village; others pass the resolved rule, which is null if it
+		// cannot be found.
 		if (chapterID == VillageID)
 		{
 			Singleton<WorldMapPanel>.Instance.LoadVillage();
 		}
 		else
 		{
-			Singleton<WorldMapPanel>.Instance.LoadCampaignChapter(chapterRule);
+			Singleton<WorldMapPanel>.Instance.LoadCampaignChapter(GetChapterRule());
 		}
 	}
 }
