@@ -28,11 +28,11 @@ public class WorldmapLeagueArea : WorldmapSpecialArea {
             LeagueAttemptPanel.gameObject.SetActive(false);
             StatePanel.SetActive(true);
             if (!League.InLeague && Singleton<League>.Instance.LeagueIsOpen){
-                stateText.Key = Polyglot.Localization.Get("LEAGUE_STATELABEL_OPEN");
+                stateText.Key = "LEAGUE_STATELABEL_OPEN";
             } else if (League.InLeague && League.Finished && !string.IsNullOrEmpty(Singleton<LoginServer>.Instance.Account.LeagueGroup.Id)) {
-                stateText.Key = Polyglot.Localization.Get("LEAGUE_STATELABEL_GETREWARD");
+                stateText.Key = "LEAGUE_STATELABEL_GETREWARD";
             } else {
-                stateText.Key = Polyglot.Localization.Get("LEAGUE_STATELABEL_CLOSED");
+                stateText.Key = "LEAGUE_STATELABEL_CLOSED";
             }
         }
     }
