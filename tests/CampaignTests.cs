@@ -75,4 +75,17 @@ public class CampaignTests : EngineSession
         Assert.Equal(mojo - placed.MojoCost, Stage.Instance.Mojo.Value);
         Assert.Contains(placed, Stage.Instance.Registry.FindTrolls());
     }
+
+    [Fact]
+    public void ForcedUnitsLeavingNoRoomForTheChosenOnesStillFillEverySlot()
+    {
+        var level = Singleton<Templates>.Instance.GenerateLevel(Levels.GetRule(BattleWorld.FirstLevel), 1);
+        Stage.Instance.UpdateGeneratedLevel(level);
+        ArmyService.FindCurrentArmyData.Units.AddRange(new[] { "A", "B", "C", "D" });
+        level.Army.ForcedUnits = new[] { BattleWorld.TrollName };
+
+        ArmyService.EnforceArmyRestrictions();
+
+        Assert.Equal(new[] { BattleWorld.TrollName, string.Empty, string.Empty, string.Empty }, ArmyService.FindCurrentArmyData.Units);
+    }
 }
