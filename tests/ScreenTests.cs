@@ -104,6 +104,18 @@ public class ScreenTests : ServerSession
         layout.GetChild(layout.childCount - 1).GetComponent<Button>().onClick.Invoke();
         Assert.StartsWith("Log: Application.OpenURL: mailto:", logged.Last());
     }
+
+    [Fact]
+    public void LeagueEntranceOpensWhenTheLeagueTimerIsDue()
+    {
+        // The league's round changes now.
+        ServerTimers.UpdateCalendar(Rules.ServerTimers.Keys.Select(name => new Brimedor.Db.DbTimer
+            { _id = name, UpdateAt = name == "LeagueTicket" ? System.DateTime.UtcNow : System.DateTime.UtcNow.AddDays(1) }).ToList());
+        SceneService.LoadLeagueEnterance(null);
+        Assert.True(Until(() => IsCurrent("LeagueEnterance")));
+        EngineLoop.Run(3);
+        Assert.Empty(Errors);
+    }
 }
 
 /// <summary>
