@@ -38,4 +38,18 @@ public class DebugTests : EngineSession
         Assert.Empty(data.Tutorial.LastCompletedUtcTimes);
         Assert.NotEqual(default(DateTime), data.UtcCreatedTime);
     }
+
+    [Fact]
+    public void VillagePanelStoresTheStartPush()
+    {
+        Assert.True(EngineLoop.RunUntil(() => LocalSettings.Instance.Loaded, 100));
+
+        // What DebugVillagePanel's dropdowns store.
+        DebugSettings.Instance.StartPushType = TrollsModel.Push.PushType.HarvestGold;
+        DebugSettings.Instance.StartUpgradeName = "Slinger";
+
+        var push = LocalSettings.Instance.Data.Debug.StartPushData;
+        Assert.Equal(TrollsModel.Push.PushType.HarvestGold, push.Type);
+        Assert.Equal("Slinger", push.UpgradeName);
+    }
 }
