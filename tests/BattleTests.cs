@@ -103,6 +103,25 @@ public class BattleTests : EngineSession
     }
 
     [Fact]
+    public void UltimateCastOnALaterLevelHitsTheVikingsOnce()
+    {
+        var ended = false;
+        System.Action<LevelRule, LevelEndType> onEnded = (rule, type) => ended = true;
+        Stage.LevelEndedEvent += onEnded;
+        PlayToEnd(BattleWorld.ChallengeLevel, () => { });
+        EngineLoop.RunUntil(() => ended, MaxFrames);
+        Stage.LevelEndedEvent -= onEnded;
+        BattleWorld.Play(BattleWorld.FirstLevel);
+        var viking = Stage.Instance.AddViking(Rules.Units[BattleWorld.VikingName], new Vector2(7, 1), 1, 0);
+        var slot = (Brimedor.EntitySlotPanel)typeof(MainGuiConnect).GetField("ultimateSlotPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MainGuiConnect.Instance);
+
+        slot.EntityPressed(Rules.Upgrades["UltimateRagnarok"]);
+
+        Assert.True(ended);
+        Assert.Equal(70, viking.HitPoints);
+    }
+
+    [Fact]
     public void UndefendedChallengeEndsInDefeatWithoutStars()
     {
         var ended = PlayToEnd(BattleWorld.ChallengeLevel, () => { });
