@@ -122,6 +122,15 @@ public class BattleTests : EngineSession
     }
 
     [Fact]
+    public void ProceduralCurveWithoutSpecialEnemyCurveGivesNoNegativeBudget()
+    {
+        var blocks = PowerCurveGenerator.CreateWaves(new ProceduralPowerCurveRule { Name = "NoSpecialCurve", WaveCount = 1 }, 1f);
+
+        Assert.NotEmpty(blocks);
+        Assert.All(blocks, block => Assert.Equal(0f, block.NormalBudget));
+    }
+
+    [Fact]
     public void UndefendedChallengeEndsInDefeatWithoutStars()
     {
         var ended = PlayToEnd(BattleWorld.ChallengeLevel, () => { });
