@@ -131,6 +131,16 @@ public class BattleTests : EngineSession
     }
 
     [Fact]
+    public void RaidAbilityWithoutConditionMayBeCast()
+    {
+        BattleWorld.Play(BattleWorld.FirstLevel);
+        var viking = Stage.Instance.AddViking(Rules.Units[BattleWorld.VikingName], new Vector2(7, 1), 1, 0);
+        var raid = viking.AI.InitAbility(typeof(RaidAbility), new AbilityRule { Name = "RaidFar", Logic = "Raid" });
+
+        Assert.True(raid.IsValid(new AbilityArgs { Grid = new Vector2(3, 1) }));
+    }
+
+    [Fact]
     public void UndefendedChallengeEndsInDefeatWithoutStars()
     {
         var ended = PlayToEnd(BattleWorld.ChallengeLevel, () => { });
