@@ -141,6 +141,18 @@ public class BattleTests : EngineSession
     }
 
     [Fact]
+    public void FreeUltimateIsCastWithoutTheGemsItWouldCost()
+    {
+        BattleWorld.Play(BattleWorld.FirstLevel);
+        var viking = Stage.Instance.AddViking(Rules.Units[BattleWorld.VikingName], new Vector2(7, 1), 1, 0);
+        Brimedor.SpellService.GetCurrentSpellLevelRule("UltimateRagnarok").GemCost = Currencies.Get(Currency.Gems) + 10;
+
+        Stage.Instance.UseSpell(Vector2.zero, Rules.Upgrades["UltimateRagnarok"], true);
+
+        Assert.Equal(70, viking.HitPoints);
+    }
+
+    [Fact]
     public void UndefendedChallengeEndsInDefeatWithoutStars()
     {
         var ended = PlayToEnd(BattleWorld.ChallengeLevel, () => { });
