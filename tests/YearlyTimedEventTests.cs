@@ -39,4 +39,18 @@ public class YearlyTimedEventTests
         Assert.Equal((new DateTime(2025, 12, 15), new DateTime(2026, 1, 11)), (window.start, window.end));
         Assert.Equal((window.start - now, TimeSpan.Zero), (window.untilStart, window.untilEnd));
     }
+
+    [Fact]
+    public void WeeklyWindowFromFridayToTuesdayIsOpenOnTheMondayAfter()
+    {
+        var weekly = new WeeklyTimedEvent(
+            new TimedContentRule { Weekly = new WeeklyTimedContentRule { FromDayOfWeek = 5, ToDayOfWeek = 2, WeekCycleLength = 1 } },
+            new ServerTimer(new DbTimer()));
+        var now = new DateTime(2025, 1, 6, 12, 0, 0);
+        DateTime start, end;
+        TimeSpan untilStart, untilEnd;
+        weekly.NextDuration(now, out start, out end, out untilStart, out untilEnd);
+        Assert.True(weekly.AvailableAt(now));
+        Assert.Equal((new DateTime(2025, 1, 3, 5, 0, 0), new DateTime(2025, 1, 8, 5, 0, 0)), (start, end));
+    }
 }
