@@ -56,6 +56,17 @@ public class LoginServerTests : ServerSession
     }
 
     [Fact]
+    public void UnlockIdsWithoutARuleAreLeftOutAtLogin()
+    {
+        LogIn();
+        server.Account.Player.Unlocks.AddRange(new[] { 9001, 9002 });
+        LogIn();
+
+        Assert.DoesNotContain(Unlocks.CurrentUnlocks, unlock => unlock.Rule == null);
+        AssertServicesHold(server.Account);
+    }
+
+    [Fact]
     public void ChangedSaveGameIsUploadedAndComesBackAtTheNextLogin()
     {
         LogIn();
