@@ -168,6 +168,16 @@ public class EconomyTests : ServerSession
     }
 
     [Fact]
+    public void ATrollWhoseExperienceReachesItsLastLevelIsOfferedNoPotion()
+    {
+        var slinger = Account().Upgrade(UpgradeId.TrollSlingshotFrost);
+        slinger.Experience = server.Rules.Upgrade(UpgradeId.TrollSlingshotFrost).Levels.Last().RequiresXP;
+        LogIn();
+
+        Assert.False(UnitService.CanLevelUpWithXpPotions(Upgrade(UpgradeId.TrollSlingshotFrost)));
+    }
+
+    [Fact]
     public void WizardTowerRaisesSpellsForGoldAndUltimatesForGems()
     {
         LogIn();

@@ -9,8 +9,8 @@ using TrollsModel.ShopRules;
 /// game's Resources that both the game and the server stand-in read: a gold mine (1 gold a second,
 /// holding up to 300; a second level for 100 gold) and a gold storage (1000); the spell SpellFreeze
 /// (level 2 for 150 gold) and Ragnarok's second level for 20 gems; the troll TrollShamanLightning,
-/// locked until 10 shards; the slinger's second level at 100 experience; a potion of 50 experience;
-/// a loot of 40 gold chests; and the offers GoldPack and GemPack (a store product).
+/// locked until 10 shards; the slinger's second and third levels at 100 and 300 experience; a potion
+/// of 50 experience; a loot of 40 gold chests; and the offers GoldPack and GemPack (a store product).
 /// </summary>
 public static class EconomyWorld
 {
@@ -46,6 +46,7 @@ public static class EconomyWorld
         upgrades["TrollShamanLightning"].ShardsRequired = new List<int> { 10, 20 };
         upgrades["UltimateRagnarok"].Levels.Add(new UpgradeLevelRule { GemCost = 20 });
         upgrades["TrollSlingshotFrost"].Levels[1].RequiresXP = 100;
+        upgrades["TrollSlingshotFrost"].Levels.Add(new UpgradeLevelRule { RequiresXP = 300 });
         BattleWorld.Write(folder, "UpgradeRules", upgrades);
 
         var buildings = shipped.Buildings;
