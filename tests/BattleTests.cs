@@ -68,6 +68,18 @@ public class BattleTests : EngineSession
     }
 
     [Fact]
+    public void ShieldDrainedByOneHitAbsorbsNothingOfTheNext()
+    {
+        BattleWorld.Play(BattleWorld.FirstLevel);
+        Rules.Buffs["Shield"] = new BuffRule { Name = "Shield", Status = StatusEffectMask.Shield, Effects = new System.Collections.Generic.List<BuffEffectRule> { new BuffEffectRule { Type = BuffEffectType.Shield, FlatBonus = 30 } } };
+        var troll = Stage.Instance.AddTroll(Rules.Upgrades[BattleWorld.TrollName], new Vector2(0, 2), true);
+        troll.Buffs.ApplyBuff("Shield", 10f);
+
+        Assert.Equal(10, troll.Buffs.HitShield(40));
+        Assert.Equal(40, troll.Buffs.HitShield(40));
+    }
+
+    [Fact]
     public void LevelWonWithoutLossesGivesItsTopStarsAndCountsItsKills()
     {
         var killed = 0;
