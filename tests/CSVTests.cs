@@ -61,6 +61,16 @@ public class CSVTests
     }
 
     [Fact]
+    public void AMissingKeyOnTheTopTableCountsNoValuesAndLaterEntriesAreFound()
+    {
+        var sheet = Parse("Order,3\nGrass.Levels,1,2,5\n");
+
+        Assert.Equal(0, sheet.ValueCount("Missing"));
+        var table = (CSVTable)sheet.Table(Assert.Single(sheet.TableKeys()));
+        Assert.Equal(2, table.IndexOfValue("Grass.Levels", 5));
+    }
+
+    [Fact]
     public void EmptyBytesAreNoSheet()
     {
         var rows = new SortedDictionary<int, SortedDictionary<int, string>>();
