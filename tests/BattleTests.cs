@@ -192,6 +192,19 @@ public class BattleTests : EngineSession
         Assert.Equal(LevelEndType.Defeat, ended);
     }
 
+    [Fact]
+    public void PressingAnEmptyBattleSlotRaisesNoPress()
+    {
+        BattleWorld.Play(BattleWorld.FirstLevel);
+        var slot = new GameObject("Slot").AddComponent<Brimedor.SlotButton>();
+        var pressed = false;
+        slot.PressEvent = button => pressed = true;
+
+        slot.OnPress(true);
+
+        Assert.False(pressed);
+    }
+
     /// <summary>
     /// Plays the level, with what placeTrolls puts on the field, until the stage ends its gameplay.
     /// </summary>
