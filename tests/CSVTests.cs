@@ -71,6 +71,24 @@ public class CSVTests
     }
 
     [Fact]
+    public void DecimalsReadTheSameWhereTheCultureUsesADecimalComma()
+    {
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            var sheet = Parse("Grass.Weight,1.5,20%\n");
+            var table = sheet.Table(Assert.Single(sheet.TableKeys()));
+            Assert.Equal(1.5f, table.Value<float>("Grass.Weight", 0), 5);
+            Assert.Equal(0.2f, table.Value<float>("Grass.Weight", 1), 5);
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
     public void EmptyBytesAreNoSheet()
     {
         var rows = new SortedDictionary<int, SortedDictionary<int, string>>();
