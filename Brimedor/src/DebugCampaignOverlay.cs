@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Brimedor.Campaign;
 using Brimedor.Debug;
-using UnityNewtonsoft.Json;
+using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;
 

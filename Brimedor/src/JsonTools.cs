@@ -1,8 +1,8 @@
 using UnityEngine;
 
-using UnityNewtonsoft.Json;
-using UnityNewtonsoft.Json.Serialization;
-using UnityNewtonsoft.Json.Converters;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+using Newtonsoft.Json.Converters;
 
 /// <summary>
 /// Contract resolver that drops every property Json.NET cannot write, so get-only values are never

@@ -5,7 +5,7 @@ using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using UnityEngine;
-using UnityNewtonsoft.Json;
+using Newtonsoft.Json;
 
 /// <summary>
 /// Talks JSON over HTTP to the game server. Requests run as coroutines: they yield each frame until

@@ -10,7 +10,7 @@ public class StageResult {
     public int Stars2 { get; set; }
     public int Stars3 { get; set; }
 
-    [UnityNewtonsoft.Json.JsonIgnore]
+    [Newtonsoft.Json.JsonIgnore]
     public int TotalStars {
         get { return Stars1 + Stars2 + Stars3; }
     }
@@ -21,7 +21,7 @@ public class StageResult {
 
     public int Surrender { get; set; }
 
-    [UnityNewtonsoft.Json.JsonIgnore]
+    [Newtonsoft.Json.JsonIgnore]
     public int Total {
         get { return Victory + Defeat + Surrender; }
     }

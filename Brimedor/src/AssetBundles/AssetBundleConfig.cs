@@ -1,5 +1,5 @@
 using System;
-using UnityNewtonsoft.Json;
+using Newtonsoft.Json;
 using UnityEngine;
 
 namespace AssetBundles

@@ -1,7 +1,6 @@
-using UnityNewtonsoft.Json;
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
-using UnityNewtonsoft.Json;
 
 namespace Brimedor.Storage
 {
@@ -31,13 +30,13 @@ namespace Brimedor.Storage
 
         private void Init()
         {
-            _jsonSettings.MissingMemberHandling = UnityNewtonsoft.Json.MissingMemberHandling.Ignore;
+            _jsonSettings.MissingMemberHandling = Newtonsoft.Json.MissingMemberHandling.Ignore;
             _jsonSettings.NullValueHandling = NullValueHandling.Ignore;
             // Default values are not written, so readers must supply the same defaults.
             _jsonSettings.DefaultValueHandling = DefaultValueHandling.Ignore;
             _jsonSettings.ContractResolver = IgnoreReadonlyPropertiesContractResolver.Instance;
 
-            _fullTypeJsonSettings.MissingMemberHandling = UnityNewtonsoft.Json.MissingMemberHandling.Ignore;
+            _fullTypeJsonSettings.MissingMemberHandling = Newtonsoft.Json.MissingMemberHandling.Ignore;
             _fullTypeJsonSettings.NullValueHandling = NullValueHandling.Ignore;
             _fullTypeJsonSettings.DefaultValueHandling = DefaultValueHandling.Ignore;
             // Writes $type names for every object, so saved data is tied to the type and assembly

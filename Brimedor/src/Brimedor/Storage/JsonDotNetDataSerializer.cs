@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
-using UnityNewtonsoft.Json;
+using Newtonsoft.Json;
 using UnityEngine;
 
 namespace Brimedor.Storage

@@ -5,7 +5,7 @@ namespace Brimedor.CSV.RuleBuilders
     using CSV;
     using CSV.CSVLoaders;
     using TrollsModel.Rules;
-    using UnityNewtonsoft.Json;
+    using Newtonsoft.Json;
 
     /// <summary>
     /// Builds one achievement rule from a sheet and its per-level Required and Reward tables.

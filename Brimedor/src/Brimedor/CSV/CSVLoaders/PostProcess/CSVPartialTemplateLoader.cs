@@ -1,5 +1,5 @@
-using UnityNewtonsoft.Json;
-using UnityNewtonsoft.Json.Linq;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.IO;

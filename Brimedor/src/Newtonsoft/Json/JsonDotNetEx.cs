@@ -5,9 +5,9 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 #region Brimedor's JSON namespace
-namespace UnityNewtonsoft.Json
+namespace Newtonsoft.Json
 {
-    using UnityNewtonsoft.Json.Linq;
+    using Newtonsoft.Json.Linq;
     using Brimedor.CSV;
     using System.Linq;
 

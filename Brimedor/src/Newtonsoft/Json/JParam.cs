@@ -3,7 +3,7 @@ using System;
 using UnityEngine;
 
 #region Brimedor's JSON namespace
-namespace UnityNewtonsoft.Json
+namespace Newtonsoft.Json
 {
     /// <summary>
     /// One spreadsheet parameter bound to a JSON path. A path ending in "[]" expands to one entry
