@@ -6,6 +6,7 @@ using UnityEngine;
 /// <summary>
 /// Describes whatever caused an effect, so damage, facing and side can be read the same way whether
 /// the cause is a fighter, an object, a spell or a shot.
+/// Describes the attacker side of an effect: position, side and damage modifiers.
 /// </summary>
 public interface IEffectSource {
     Unit Unit { get; }
