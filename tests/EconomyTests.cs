@@ -200,7 +200,7 @@ public class EconomyTests : ServerSession
     [Fact]
     public void WithChestsWaitingALeagueStageReachesTheArmyScreen()
     {
-        server.Now = () => LeagueJobsTests.Wednesday;
+        server.Now = () => LeagueTests.Wednesday;
         try
         {
             StartTests.StartGame();

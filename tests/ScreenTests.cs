@@ -124,12 +124,12 @@ public class ScreenTests : ServerSession
 [Collection("Engine")]
 public class WorldMapTests : ServerSession
 {
-    public WorldMapTests() : base(LeagueJobsTests.Resources())
+    public WorldMapTests() : base(LeagueTests.Resources())
     {
         StartTests.StartGame();
         // The event calendar, which the event areas read as the map opens (a run asks for it once an
         // hour; the statics keep the last run's hour).
-        LeagueJobsTests.UpdateCalendar();
+        LeagueTests.UpdateCalendar();
         Assert.True(Until(() => Singleton<TimedEvents>.Instance.AllAvailableNow.Any()));
         VillageOverlay.Instance.ShowWorldMap();
         Assert.True(Until(() => ScreenTests.IsCurrent("Worldmap")));

@@ -11,7 +11,7 @@ using Xunit;
 /// stand-in.
 /// </summary>
 [Collection("Engine")]
-public class LeagueJobsTests : ServerSession
+public class LeagueTests : ServerSession
 {
     internal static readonly DateTime Wednesday = new DateTime(2024, 5, 8, 12, 0, 0, DateTimeKind.Utc);
     const string FreeChest = "FreeWoodenChest";
@@ -21,7 +21,7 @@ public class LeagueJobsTests : ServerSession
     const string Attempts = "DailyTimedContent";
     static string resources;
 
-    public LeagueJobsTests() : base(Resources())
+    public LeagueTests() : base(Resources())
     {
     }
 
@@ -118,7 +118,7 @@ public class LeagueJobsTests : ServerSession
         league.Play(Singleton<Templates>.Instance.GenerateLevel(rule, played.Seed), 2);
         Assert.True(Until(() => LoginServer.CurrentStage._id != stageId));
         Assert.Equal(1, LoginServer.CurrentStage.TicketCost);
-        AccountJobsTests.EndStage(3);
+        AccountTests.EndStage(3);
         Assert.Equal(played.Difficulty, League.MyLeaguePoints);
         Assert.Equal(Rules.ServerTimers["LeagueTicket"].Tickets - 1, League.CurrentFreeTickets);
         foreach (var rival in server.Account.LeagueGroup.Players.Skip(1))

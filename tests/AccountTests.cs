@@ -13,7 +13,7 @@ using Xunit;
 /// game-server stand-in.
 /// </summary>
 [Collection("Engine")]
-public class AccountJobsTests : ServerSession
+public class AccountTests : ServerSession
 {
     public override void Dispose()
     {
