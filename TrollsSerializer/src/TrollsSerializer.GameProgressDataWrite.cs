@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
-// Write for key 6 (GameProgressData); its Read is in TrollsSerializer.3.cs.
+// Write for key 6 (GameProgressData); its Read is in TrollsSerializer.GameProgressDataRead.cs.
 public sealed partial class TrollsSerializer : TypeModel
 {
     static void Write(TrollsModel.GameProgressData obj, ProtoBuf.ProtoWriter writer)
