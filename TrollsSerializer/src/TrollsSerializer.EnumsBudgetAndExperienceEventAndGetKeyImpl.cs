@@ -5,31 +5,31 @@ using TrollsModel.Rules;
 
 public sealed partial class TrollsSerializer:TypeModel {
 
-	private static void Write(TrollsModel.Rules.BudgetType a, ProtoBuf.ProtoWriter b) {
-		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-		ProtoBuf.ProtoWriter.WriteInt32((int)a, b);
+	private static void Write(TrollsModel.Rules.BudgetType value, ProtoBuf.ProtoWriter dest) {
+		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
+		ProtoBuf.ProtoWriter.WriteInt32((int)value, dest);
 	}
-	private static TrollsModel.Rules.BudgetType Read(TrollsModel.Rules.BudgetType a, ProtoBuf.ProtoReader b) {
-		TrollsModel.Rules.BudgetType c = default(TrollsModel.Rules.BudgetType);
-		int d = b.ReadInt32();
-		c = (TrollsModel.Rules.BudgetType)d;
-		return c;
+	private static TrollsModel.Rules.BudgetType Read(TrollsModel.Rules.BudgetType value, ProtoBuf.ProtoReader source) {
+		TrollsModel.Rules.BudgetType result = default(TrollsModel.Rules.BudgetType);
+		int num = source.ReadInt32();
+		result = (TrollsModel.Rules.BudgetType)num;
+		return result;
 	}
-	private static void Write(TrollsModel.Rules.ExperienceEventType a, ProtoBuf.ProtoWriter b) {
-		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-		ProtoBuf.ProtoWriter.WriteInt32((int)a, b);
+	private static void Write(TrollsModel.Rules.ExperienceEventType value, ProtoBuf.ProtoWriter dest) {
+		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
+		ProtoBuf.ProtoWriter.WriteInt32((int)value, dest);
 	}
-	private static TrollsModel.Rules.ExperienceEventType Read(TrollsModel.Rules.ExperienceEventType a, ProtoBuf.ProtoReader b) {
-		TrollsModel.Rules.ExperienceEventType c = default(TrollsModel.Rules.ExperienceEventType);
-		int d = b.ReadInt32();
-		c = (TrollsModel.Rules.ExperienceEventType)d;
-		return c;
+	private static TrollsModel.Rules.ExperienceEventType Read(TrollsModel.Rules.ExperienceEventType value, ProtoBuf.ProtoReader source) {
+		TrollsModel.Rules.ExperienceEventType result = default(TrollsModel.Rules.ExperienceEventType);
+		int num = source.ReadInt32();
+		result = (TrollsModel.Rules.ExperienceEventType)num;
+		return result;
 	}
 	
-	protected override int GetKeyImpl(Type a) {
-		int b;
+	protected override int GetKeyImpl(Type type) {
+		int key;
 		// Types missing from knownTypes get -1, meaning no serializer key.
-		if (TrollsSerializer.knownTypes.TryGetValue(a, out b)) return b;
+		if (TrollsSerializer.knownTypes.TryGetValue(type, out key)) return key;
 		return -1;
 	}
 }

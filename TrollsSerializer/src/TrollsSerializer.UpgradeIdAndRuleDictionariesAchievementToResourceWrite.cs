@@ -5,23 +5,23 @@ using System.Collections.Generic;
 
 public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
 {
-    private static void Write(TrollsModel.Rules.UpgradeId i, global::ProtoBuf.ProtoWriter o)
+    private static void Write(TrollsModel.Rules.UpgradeId obj, global::ProtoBuf.ProtoWriter dest)
     {
         // The field number and wire type must stay field 1 varint for older data to keep decoding.
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, o);
-        int value = (int)i;
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
+        int value = (int)obj;
         // The plain int goes out as a varint.
-        global::ProtoBuf.ProtoWriter.WriteInt32(value, o);
+        global::ProtoBuf.ProtoWriter.WriteInt32(value, dest);
     }
 
     /// <summary>
-    /// The incoming i is ignored, and the result depends only on the next varint. The caller must
+    /// The incoming obj is ignored, and the result depends only on the next varint. The caller must
     /// already have consumed the field 1 header that Write puts before it.
     /// </summary>
-    private static TrollsModel.Rules.UpgradeId Read(TrollsModel.Rules.UpgradeId i, global::ProtoBuf.ProtoReader b)
+    private static TrollsModel.Rules.UpgradeId Read(TrollsModel.Rules.UpgradeId obj, global::ProtoBuf.ProtoReader source)
     {
         TrollsModel.Rules.UpgradeId result = default(TrollsModel.Rules.UpgradeId);
-        int num = b.ReadInt32();
+        int num = source.ReadInt32();
         result = (TrollsModel.Rules.UpgradeId)num;
         return result;
     }
@@ -30,22 +30,22 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
     /// This writes one keyed entry as a map-style pair: the key in field 1 as a string, and the
     /// rule in field 2 as a length-delimited sub-message.
     /// </summary>
-    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.AchievementRule> a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.AchievementRule> kvp, global::ProtoBuf.ProtoWriter dest)
     {
-        var x = (string)a.Key;
+        var x = (string)kvp.Key;
         // A null key writes nothing, so on reading the entry keeps whatever key the reader starts
         // from.
-        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, b); global::ProtoBuf.ProtoWriter.WriteString(x, b); }
-        var y = (TrollsModel.Rules.AchievementRule)a.Value;
+        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest); global::ProtoBuf.ProtoWriter.WriteString(x, dest); }
+        var y = (TrollsModel.Rules.AchievementRule)kvp.Value;
         // A null rule is likewise omitted rather than written as an empty message.
         if (y != null)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, b);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, dest);
             // StartSubItem and EndSubItem must bracket the nested Write and share one token, so
             // the length prefix covers exactly the rule's bytes.
-            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, b);
-            Write(y, b);
-            global::ProtoBuf.ProtoWriter.EndSubItem(tok, b);
+            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, dest);
+            Write(y, dest);
+            global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
         }
     }
     /// <summary>
@@ -54,8 +54,8 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
     /// </summary>
     private static global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.AchievementRule> Read(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.AchievementRule> kvp, global::ProtoBuf.ProtoReader source)
     {
-        var a = kvp.Key;
-        var b = kvp.Value;
+        var key = kvp.Key;
+        var value = kvp.Value;
 
         int field;
         // ReadFieldHeader returns 0 at the end of the current sub-item or stream, which ends the
@@ -68,19 +68,19 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                     var s = source.ReadString();
                     // A repeated key field overwrites the earlier one, and a null string leaves
                     // the previous key in place.
-                    if (s != null) a = s;
+                    if (s != null) key = s;
                     break;
                 case 2:
                     // The current value is passed into the nested Read, so a second field 2 merges
                     // into the rule already read instead of replacing it.
-                    var z = b;
+                    var z = value;
                     global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoReader.StartSubItem(source);
                     var v = Read(z, source);
                     // EndSubItem restores the outer message's read limit, so it must follow the
                     // nested Read before the next header is read.
                     global::ProtoBuf.ProtoReader.EndSubItem(tok, source);
                     // A null result keeps the prior value rather than clearing it.
-                    if (v != null) b = v;
+                    if (v != null) value = v;
                     break;
 
                 default:
@@ -91,24 +91,24 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
             }
         }
         // KeyValuePair is immutable, so the decoded parts come back as a new pair.
-        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.AchievementRule>(a, b);
+        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.AchievementRule>(key, value);
     }
 
     /// <summary>
     /// This uses the same pair layout as the AchievementRule entry, with BuffRule in field 2 and
     /// null key or value omitted.
     /// </summary>
-    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.BuffRule> a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.BuffRule> kvp, global::ProtoBuf.ProtoWriter dest)
     {
-        var x = (string)a.Key;
-        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, b); global::ProtoBuf.ProtoWriter.WriteString(x, b); }
-        var y = (TrollsModel.Rules.BuffRule)a.Value;
+        var x = (string)kvp.Key;
+        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest); global::ProtoBuf.ProtoWriter.WriteString(x, dest); }
+        var y = (TrollsModel.Rules.BuffRule)kvp.Value;
         if (y != null)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, b);
-            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, b);
-            Write(y, b);
-            global::ProtoBuf.ProtoWriter.EndSubItem(tok, b);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, dest);
+            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, dest);
+            Write(y, dest);
+            global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
         }
     }
     /// <summary>
@@ -116,8 +116,8 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
     /// </summary>
     private static global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.BuffRule> Read(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.BuffRule> kvp, global::ProtoBuf.ProtoReader source)
     {
-        var a = kvp.Key;
-        var b = kvp.Value;
+        var key = kvp.Key;
+        var value = kvp.Value;
 
         int field;
         while ((field = source.ReadFieldHeader()) > 0)
@@ -126,14 +126,14 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
             {
                 case 1:
                     var s = source.ReadString();
-                    if (s != null) a = s;
+                    if (s != null) key = s;
                     break;
                 case 2:
-                    var z = b;
+                    var z = value;
                     global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoReader.StartSubItem(source);
                     var v = Read(z, source);
                     global::ProtoBuf.ProtoReader.EndSubItem(tok, source);
-                    if (v != null) b = v;
+                    if (v != null) value = v;
                     break;
 
                 default:
@@ -141,24 +141,24 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                     break;
             }
         }
-        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.BuffRule>(a, b);
+        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.BuffRule>(key, value);
     }
 
     /// <summary>
     /// This uses the same pair layout as the AchievementRule entry, with CampaignRule in field 2
     /// and null key or value omitted.
     /// </summary>
-    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.CampaignRule> a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.CampaignRule> kvp, global::ProtoBuf.ProtoWriter dest)
     {
-        var x = (string)a.Key;
-        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, b); global::ProtoBuf.ProtoWriter.WriteString(x, b); }
-        var y = (TrollsModel.Rules.CampaignRule)a.Value;
+        var x = (string)kvp.Key;
+        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest); global::ProtoBuf.ProtoWriter.WriteString(x, dest); }
+        var y = (TrollsModel.Rules.CampaignRule)kvp.Value;
         if (y != null)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, b);
-            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, b);
-            Write(y, b);
-            global::ProtoBuf.ProtoWriter.EndSubItem(tok, b);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, dest);
+            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, dest);
+            Write(y, dest);
+            global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
         }
     }
     /// <summary>
@@ -166,8 +166,8 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
     /// </summary>
     private static global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.CampaignRule> Read(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.CampaignRule> kvp, global::ProtoBuf.ProtoReader source)
     {
-        var a = kvp.Key;
-        var b = kvp.Value;
+        var key = kvp.Key;
+        var value = kvp.Value;
 
         int field;
         while ((field = source.ReadFieldHeader()) > 0)
@@ -176,14 +176,14 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
             {
                 case 1:
                     var s = source.ReadString();
-                    if (s != null) a = s;
+                    if (s != null) key = s;
                     break;
                 case 2:
-                    var z = b;
+                    var z = value;
                     global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoReader.StartSubItem(source);
                     var v = Read(z, source);
                     global::ProtoBuf.ProtoReader.EndSubItem(tok, source);
-                    if (v != null) b = v;
+                    if (v != null) value = v;
                     break;
 
                 default:
@@ -191,23 +191,23 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                     break;
             }
         }
-        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.CampaignRule>(a, b);
+        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.CampaignRule>(key, value);
     }
     /// <summary>
     /// This uses the same pair layout as the AchievementRule entry, with BuildingRule in field 2
     /// and null key or value omitted.
     /// </summary>
-    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.BuildingRule> a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.BuildingRule> kvp, global::ProtoBuf.ProtoWriter dest)
     {
-        var x = (string)a.Key;
-        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, b); global::ProtoBuf.ProtoWriter.WriteString(x, b); }
-        var y = (TrollsModel.Rules.BuildingRule)a.Value;
+        var x = (string)kvp.Key;
+        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest); global::ProtoBuf.ProtoWriter.WriteString(x, dest); }
+        var y = (TrollsModel.Rules.BuildingRule)kvp.Value;
         if (y != null)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, b);
-            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, b);
-            Write(y, b);
-            global::ProtoBuf.ProtoWriter.EndSubItem(tok, b);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, dest);
+            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, dest);
+            Write(y, dest);
+            global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
         }
     }
     /// <summary>
@@ -215,8 +215,8 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
     /// </summary>
     private static global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.BuildingRule> Read(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.BuildingRule> kvp, global::ProtoBuf.ProtoReader source)
     {
-        var a = kvp.Key;
-        var b = kvp.Value;
+        var key = kvp.Key;
+        var value = kvp.Value;
 
         int field;
         while ((field = source.ReadFieldHeader()) > 0)
@@ -225,14 +225,14 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
             {
                 case 1:
                     var s = source.ReadString();
-                    if (s != null) a = s;
+                    if (s != null) key = s;
                     break;
                 case 2:
-                    var z = b;
+                    var z = value;
                     global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoReader.StartSubItem(source);
                     var v = Read(z, source);
                     global::ProtoBuf.ProtoReader.EndSubItem(tok, source);
-                    if (v != null) b = v;
+                    if (v != null) value = v;
                     break;
 
                 default:
@@ -240,24 +240,24 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                     break;
             }
         }
-        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.BuildingRule>(a, b);
+        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.BuildingRule>(key, value);
     }
 
     /// <summary>
     /// This uses the same pair layout as the AchievementRule entry, with LaneRule in field 2 and
     /// null key or value omitted.
     /// </summary>
-    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LaneRule> a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LaneRule> kvp, global::ProtoBuf.ProtoWriter dest)
     {
-        var x = (string)a.Key;
-        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, b); global::ProtoBuf.ProtoWriter.WriteString(x, b); }
-        var y = (TrollsModel.Rules.LaneRule)a.Value;
+        var x = (string)kvp.Key;
+        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest); global::ProtoBuf.ProtoWriter.WriteString(x, dest); }
+        var y = (TrollsModel.Rules.LaneRule)kvp.Value;
         if (y != null)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, b);
-            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, b);
-            Write(y, b);
-            global::ProtoBuf.ProtoWriter.EndSubItem(tok, b);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, dest);
+            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, dest);
+            Write(y, dest);
+            global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
         }
     }
     /// <summary>
@@ -265,8 +265,8 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
     /// </summary>
     private static global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LaneRule> Read(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LaneRule> kvp, global::ProtoBuf.ProtoReader source)
     {
-        var a = kvp.Key;
-        var b = kvp.Value;
+        var key = kvp.Key;
+        var value = kvp.Value;
 
         int field;
         while ((field = source.ReadFieldHeader()) > 0)
@@ -275,14 +275,14 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
             {
                 case 1:
                     var s = source.ReadString();
-                    if (s != null) a = s;
+                    if (s != null) key = s;
                     break;
                 case 2:
-                    var z = b;
+                    var z = value;
                     global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoReader.StartSubItem(source);
                     var v = Read(z, source);
                     global::ProtoBuf.ProtoReader.EndSubItem(tok, source);
-                    if (v != null) b = v;
+                    if (v != null) value = v;
                     break;
 
                 default:
@@ -290,24 +290,24 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                     break;
             }
         }
-        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LaneRule>(a, b);
+        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LaneRule>(key, value);
     }
 
     /// <summary>
     /// This uses the same pair layout as the AchievementRule entry, with LevelRule in field 2 and
     /// null key or value omitted.
     /// </summary>
-    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LevelRule> a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LevelRule> kvp, global::ProtoBuf.ProtoWriter dest)
     {
-        var x = (string)a.Key;
-        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, b); global::ProtoBuf.ProtoWriter.WriteString(x, b); }
-        var y = (TrollsModel.Rules.LevelRule)a.Value;
+        var x = (string)kvp.Key;
+        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest); global::ProtoBuf.ProtoWriter.WriteString(x, dest); }
+        var y = (TrollsModel.Rules.LevelRule)kvp.Value;
         if (y != null)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, b);
-            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, b);
-            Write(y, b);
-            global::ProtoBuf.ProtoWriter.EndSubItem(tok, b);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, dest);
+            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, dest);
+            Write(y, dest);
+            global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
         }
     }
     /// <summary>
@@ -315,8 +315,8 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
     /// </summary>
     private static global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LevelRule> Read(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LevelRule> kvp, global::ProtoBuf.ProtoReader source)
     {
-        var a = kvp.Key;
-        var b = kvp.Value;
+        var key = kvp.Key;
+        var value = kvp.Value;
 
         int field;
         while ((field = source.ReadFieldHeader()) > 0)
@@ -325,14 +325,14 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
             {
                 case 1:
                     var s = source.ReadString();
-                    if (s != null) a = s;
+                    if (s != null) key = s;
                     break;
                 case 2:
-                    var z = b;
+                    var z = value;
                     global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoReader.StartSubItem(source);
                     var v = Read(z, source);
                     global::ProtoBuf.ProtoReader.EndSubItem(tok, source);
-                    if (v != null) b = v;
+                    if (v != null) value = v;
                     break;
 
                 default:
@@ -340,24 +340,24 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                     break;
             }
         }
-        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LevelRule>(a, b);
+        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LevelRule>(key, value);
     }
 
     /// <summary>
     /// This uses the same pair layout as the AchievementRule entry, with LevelTemplateRule in field
     /// 2 and null key or value omitted.
     /// </summary>
-    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LevelTemplateRule> a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LevelTemplateRule> kvp, global::ProtoBuf.ProtoWriter dest)
     {
-        var x = (string)a.Key;
-        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, b); global::ProtoBuf.ProtoWriter.WriteString(x, b); }
-        var y = (TrollsModel.Rules.LevelTemplateRule)a.Value;
+        var x = (string)kvp.Key;
+        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest); global::ProtoBuf.ProtoWriter.WriteString(x, dest); }
+        var y = (TrollsModel.Rules.LevelTemplateRule)kvp.Value;
         if (y != null)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, b);
-            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, b);
-            Write(y, b);
-            global::ProtoBuf.ProtoWriter.EndSubItem(tok, b);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, dest);
+            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, dest);
+            Write(y, dest);
+            global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
         }
     }
     /// <summary>
@@ -365,8 +365,8 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
     /// </summary>
     private static global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LevelTemplateRule> Read(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LevelTemplateRule> kvp, global::ProtoBuf.ProtoReader source)
     {
-        var a = kvp.Key;
-        var b = kvp.Value;
+        var key = kvp.Key;
+        var value = kvp.Value;
 
         int field;
         while ((field = source.ReadFieldHeader()) > 0)
@@ -375,14 +375,14 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
             {
                 case 1:
                     var s = source.ReadString();
-                    if (s != null) a = s;
+                    if (s != null) key = s;
                     break;
                 case 2:
-                    var z = b;
+                    var z = value;
                     global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoReader.StartSubItem(source);
                     var v = Read(z, source);
                     global::ProtoBuf.ProtoReader.EndSubItem(tok, source);
-                    if (v != null) b = v;
+                    if (v != null) value = v;
                     break;
 
                 default:
@@ -390,24 +390,24 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                     break;
             }
         }
-        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LevelTemplateRule>(a, b);
+        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.LevelTemplateRule>(key, value);
     }
 
     /// <summary>
     /// This uses the same pair layout as the AchievementRule entry, with ObjectiveRule in field 2
     /// and null key or value omitted.
     /// </summary>
-    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.ObjectiveRule> a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.ObjectiveRule> kvp, global::ProtoBuf.ProtoWriter dest)
     {
-        var x = (string)a.Key;
-        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, b); global::ProtoBuf.ProtoWriter.WriteString(x, b); }
-        var y = (TrollsModel.Rules.ObjectiveRule)a.Value;
+        var x = (string)kvp.Key;
+        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest); global::ProtoBuf.ProtoWriter.WriteString(x, dest); }
+        var y = (TrollsModel.Rules.ObjectiveRule)kvp.Value;
         if (y != null)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, b);
-            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, b);
-            Write(y, b);
-            global::ProtoBuf.ProtoWriter.EndSubItem(tok, b);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, dest);
+            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, dest);
+            Write(y, dest);
+            global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
         }
     }
     /// <summary>
@@ -415,8 +415,8 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
     /// </summary>
     private static global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.ObjectiveRule> Read(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.ObjectiveRule> kvp, global::ProtoBuf.ProtoReader source)
     {
-        var a = kvp.Key;
-        var b = kvp.Value;
+        var key = kvp.Key;
+        var value = kvp.Value;
 
         int field;
         while ((field = source.ReadFieldHeader()) > 0)
@@ -425,14 +425,14 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
             {
                 case 1:
                     var s = source.ReadString();
-                    if (s != null) a = s;
+                    if (s != null) key = s;
                     break;
                 case 2:
-                    var z = b;
+                    var z = value;
                     global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoReader.StartSubItem(source);
                     var v = Read(z, source);
                     global::ProtoBuf.ProtoReader.EndSubItem(tok, source);
-                    if (v != null) b = v;
+                    if (v != null) value = v;
                     break;
 
                 default:
@@ -440,24 +440,24 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                     break;
             }
         }
-        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.ObjectiveRule>(a, b);
+        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.ObjectiveRule>(key, value);
     }
 
     /// <summary>
     /// This uses the same pair layout as the AchievementRule entry, with PowerCurveRule in field 2
     /// and null key or value omitted.
     /// </summary>
-    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.PowerCurveRule> a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.PowerCurveRule> kvp, global::ProtoBuf.ProtoWriter dest)
     {
-        var x = (string)a.Key;
-        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, b); global::ProtoBuf.ProtoWriter.WriteString(x, b); }
-        var y = (TrollsModel.Rules.PowerCurveRule)a.Value;
+        var x = (string)kvp.Key;
+        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest); global::ProtoBuf.ProtoWriter.WriteString(x, dest); }
+        var y = (TrollsModel.Rules.PowerCurveRule)kvp.Value;
         if (y != null)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, b);
-            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, b);
-            Write(y, b);
-            global::ProtoBuf.ProtoWriter.EndSubItem(tok, b);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, dest);
+            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, dest);
+            Write(y, dest);
+            global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
         }
     }
     /// <summary>
@@ -465,8 +465,8 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
     /// </summary>
     private static global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.PowerCurveRule> Read(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.PowerCurveRule> kvp, global::ProtoBuf.ProtoReader source)
     {
-        var a = kvp.Key;
-        var b = kvp.Value;
+        var key = kvp.Key;
+        var value = kvp.Value;
 
         int field;
         while ((field = source.ReadFieldHeader()) > 0)
@@ -475,14 +475,14 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
             {
                 case 1:
                     var s = source.ReadString();
-                    if (s != null) a = s;
+                    if (s != null) key = s;
                     break;
                 case 2:
-                    var z = b;
+                    var z = value;
                     global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoReader.StartSubItem(source);
                     var v = Read(z, source);
                     global::ProtoBuf.ProtoReader.EndSubItem(tok, source);
-                    if (v != null) b = v;
+                    if (v != null) value = v;
                     break;
 
                 default:
@@ -490,24 +490,24 @@ public sealed partial class TrollsSerializer : global::ProtoBuf.Meta.TypeModel
                     break;
             }
         }
-        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.PowerCurveRule>(a, b);
+        return new global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.PowerCurveRule>(key, value);
     }
 
     /// <summary>
     /// This uses the same pair layout as the AchievementRule entry, with ResourceRule in field 2
     /// and null key or value omitted.
     /// </summary>
-    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.ResourceRule> a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::System.Collections.Generic.KeyValuePair<string, TrollsModel.Rules.ResourceRule> kvp, global::ProtoBuf.ProtoWriter dest)
     {
-        var x = (string)a.Key;
-        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, b); global::ProtoBuf.ProtoWriter.WriteString(x, b); }
-        var y = (TrollsModel.Rules.ResourceRule)a.Value;
+        var x = (string)kvp.Key;
+        if (x != null) { global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest); global::ProtoBuf.ProtoWriter.WriteString(x, dest); }
+        var y = (TrollsModel.Rules.ResourceRule)kvp.Value;
         if (y != null)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, b);
-            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, b);
-            Write(y, b);
-            global::ProtoBuf.ProtoWriter.EndSubItem(tok, b);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, dest);
+            global::ProtoBuf.SubItemToken tok = global::ProtoBuf.ProtoWriter.StartSubItem(y, dest);
+            Write(y, dest);
+            global::ProtoBuf.ProtoWriter.EndSubItem(tok, dest);
         }
     }
 }
