@@ -14,6 +14,7 @@ namespace GameServer
     public partial class Server
     {
         private readonly HttpListener listener = new HttpListener();
+        private volatile bool stopping;
         private readonly Dictionary<string, Func<JObject, object>> posts = new Dictionary<string, Func<JObject, object>>();
         private readonly Dictionary<string, Func<Dictionary<string, string>, object>> gets = new Dictionary<string, Func<Dictionary<string, string>, object>>();
         private readonly object gate = new object();
@@ -61,6 +62,7 @@ namespace GameServer
 
         public void Stop()
         {
+            stopping = true;
             listener.Stop();
             listener.Close();
         }
@@ -95,7 +97,7 @@ namespace GameServer
                 {
                     return;
                 }
-                catch (InvalidOperationException) when (!listener.IsListening)
+                catch (InvalidOperationException) when (stopping)
                 {
                     // Its response cut off by the stop.
                     return;
