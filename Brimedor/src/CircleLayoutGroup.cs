@@ -151,49 +151,49 @@ public class CircleLayoutGroup : MonoBehaviour
             return;
         }
         Vector2 size = rectTransform.rect.size;
-        float num = size.x - (float)padding.horizontal;
-        float num2 = size.y - (float)padding.vertical;
+        float width = size.x - (float)padding.horizontal;
+        float height = size.y - (float)padding.vertical;
         // Children sit evenly spaced; six children are 60 degrees apart.
-        float num3 = 360f / (float)rectChildren.Length;
+        float angleStep = 360f / (float)rectChildren.Length;
         // Size limits come from the first child only, so every child is treated as if sized like
         // it.
-        float minSize = LayoutUtility.GetMinSize(rectChildren[0], 0);
-        float minSize2 = LayoutUtility.GetMinSize(rectChildren[0], 1);
-        float num4 = LayoutUtility.GetPreferredSize(rectChildren[0], 0);
-        float num5 = LayoutUtility.GetPreferredSize(rectChildren[0], 1);
-        float num6 = LayoutUtility.GetFlexibleSize(rectChildren[0], 0);
-        float num7 = LayoutUtility.GetFlexibleSize(rectChildren[0], 1);
+        float minWidth = LayoutUtility.GetMinSize(rectChildren[0], 0);
+        float minHeight = LayoutUtility.GetMinSize(rectChildren[0], 1);
+        float preferredWidth = LayoutUtility.GetPreferredSize(rectChildren[0], 0);
+        float preferredHeight = LayoutUtility.GetPreferredSize(rectChildren[0], 1);
+        float flexibleWidth = LayoutUtility.GetFlexibleSize(rectChildren[0], 0);
+        float flexibleHeight = LayoutUtility.GetFlexibleSize(rectChildren[0], 1);
         if (childForceExpandWidth)
         {
-            num7 = Mathf.Max(num7, 1f);
+            flexibleHeight = Mathf.Max(flexibleHeight, 1f);
         }
         if (childForceExpandHeight)
         {
-            num6 = Mathf.Max(num6, 1f);
+            flexibleWidth = Mathf.Max(flexibleWidth, 1f);
         }
         // A preferred size of zero falls back to five times the child's current rect size.
-        if (num4 == 0f)
+        if (preferredWidth == 0f)
         {
-            num4 = rectChildren[0].rect.size.x * 5f;
+            preferredWidth = rectChildren[0].rect.size.x * 5f;
         }
-        if (num5 == 0f)
+        if (preferredHeight == 0f)
         {
-            num5 = rectChildren[0].rect.size.y * 5f;
+            preferredHeight = rectChildren[0].rect.size.y * 5f;
         }
         // Width is clamped between the min size and either the full rect width (when flexible) or
         // the preferred width. The two flags feed the opposite axes: width forcing raises the
         // vertical flexible size.
-        float x = Mathf.Clamp(num, minSize, (num7 > 0f) ? size.x : num4);
-        float y = Mathf.Clamp(num2, minSize2, (num6 > 0f) ? size.y : num5);
+        float x = Mathf.Clamp(width, minWidth, (flexibleHeight > 0f) ? size.x : preferredWidth);
+        float y = Mathf.Clamp(height, minHeight, (flexibleWidth > 0f) ? size.y : preferredHeight);
         for (int i = 0; i < rectChildren.Length; i++)
         {
             RectTransform rectTransform = rectChildren[i];
-            float num8 = num3 * (float)i + setAngle;
+            float angle = angleStep * (float)i + setAngle;
             // Radius is half the smaller axis, so the ring fits inside the padded rect.
-            float num9 = Mathf.Min(x, y) * 0.5f;
+            float radius = Mathf.Min(x, y) * 0.5f;
             // Angle 0 is at the top (sin for x, cos for y). An aspect below 1 stretches x by
             // 2-aspect; above 1 stretches y by aspect. So aspect 0.5 widens x by 1.5.
-            rectTransform.localPosition = new Vector3(Mathf.Sin(num8 * ((float)System.Math.PI / 180f)) * ((aspectRatio < 1f) ? (2f - aspectRatio) : 1f), Mathf.Cos(num8 * ((float)System.Math.PI / 180f)) * ((aspectRatio > 1f) ? aspectRatio : 1f), 0f) * num9;
+            rectTransform.localPosition = new Vector3(Mathf.Sin(angle * ((float)System.Math.PI / 180f)) * ((aspectRatio < 1f) ? (2f - aspectRatio) : 1f), Mathf.Cos(angle * ((float)System.Math.PI / 180f)) * ((aspectRatio > 1f) ? aspectRatio : 1f), 0f) * radius;
             // Shifts the centre by half the padding difference, toward the side with less padding.
             rectTransform.localPosition += new Vector3(padding.left - padding.right, padding.bottom - padding.top) * 0.5f;
         }
