@@ -151,10 +151,10 @@ public class CircleLayoutGroup : MonoBehaviour
             return;
         }
         Vector2 size = rectTransform.rect.size;
-        float width = size.x - (float)padding.horizontal;
-        float height = size.y - (float)padding.vertical;
+        float width = size.x - padding.horizontal;
+        float height = size.y - padding.vertical;
         // Children sit evenly spaced; six children are 60 degrees apart.
-        float angleStep = 360f / (float)rectChildren.Length;
+        float angleStep = 360f / rectChildren.Length;
         // Size limits come from the first child only, so every child is treated as if sized like
         // it.
         float minWidth = LayoutUtility.GetMinSize(rectChildren[0], 0);
@@ -188,7 +188,7 @@ public class CircleLayoutGroup : MonoBehaviour
         for (int i = 0; i < rectChildren.Length; i++)
         {
             RectTransform rectTransform = rectChildren[i];
-            float angle = angleStep * (float)i + setAngle;
+            float angle = angleStep * i + setAngle;
             // Radius is half the smaller axis, so the ring fits inside the padded rect.
             float radius = Mathf.Min(x, y) * 0.5f;
             // Angle 0 is at the top (sin for x, cos for y). An aspect below 1 stretches x by
