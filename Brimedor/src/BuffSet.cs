@@ -93,13 +93,13 @@ public class BuffSet
 				current = enumerator.Current;
 				if (current != null)
 				{
-					int num = Mathf.CeilToInt((float)Unit.MaxHitPoints * current.Bonus);
-					int num2 = current.FlatBonus + flatShieldBonus;
-					int val = num2 + num;
+					int percentShield = Mathf.CeilToInt((float)Unit.MaxHitPoints * current.Bonus);
+					int flatShield = current.FlatBonus + flatShieldBonus;
+					int shield = flatShield + percentShield;
 					// The shield is the larger of the current value and the new one, so reapplying
 					// never stacks. For example, 200 max HP with Bonus 0.25, FlatBonus 10 and an
 					// extra 5 gives ceil(50) + 15 = 65.
-					buff.Shield = Mathf.Max(buff.Shield, val);
+					buff.Shield = Mathf.Max(buff.Shield, shield);
 				}
 			}
 		}
@@ -263,26 +263,26 @@ public class BuffSet
 			{
 				continue;
 			}
-			bool flag = false;
-			float[] array = fx.Color;
-			if (array != null && array.Length == 4)
+			bool fxApplied = false;
+			float[] color = fx.Color;
+			if (color != null && color.Length == 4)
 			{
-				Unit.Settings.MaterialEffect.SetColor(new Color(array[0], array[1], array[2], array[3]));
-				flag = true;
+				Unit.Settings.MaterialEffect.SetColor(new Color(color[0], color[1], color[2], color[3]));
+				fxApplied = true;
 			}
 			float decolor = fx.Decolor;
 			if (decolor > 0f)
 			{
 				Unit.Settings.MaterialEffect.SetDecolor(decolor);
-				flag = true;
+				fxApplied = true;
 			}
 			float overbright = fx.Overbright;
 			if (overbright > 0f)
 			{
 				Unit.Settings.MaterialEffect.SetOverbright(overbright);
-				flag = true;
+				fxApplied = true;
 			}
-			if (flag)
+			if (fxApplied)
 			{
 				return;
 			}
@@ -439,13 +439,13 @@ public class BuffSet
 		{
 			// The loop walks backwards and bounds-checks each index, because buff updates may
 			// change the list while it runs.
-			for (int num = buffs.Count - 1; num >= 0; num--)
+			for (int i = buffs.Count - 1; i >= 0; i--)
 			{
-				if (num >= buffs.Count)
+				if (i >= buffs.Count)
 				{
 					continue;
 				}
-				Buff buff = buffs[num];
+				Buff buff = buffs[i];
 				if (buff == null)
 				{
 					continue;
@@ -478,7 +478,7 @@ public class BuffSet
 		// Visuals are stopped by name before the buffs are removed, and their lists are
 		// dropped from visualEffects.
 		StopAllExpiredVisualEffects();
-		int num = 0;
+		int removedCount = 0;
 		for (int i = 0; i < expiredBuffs.Count; i++)
 		{
 			string currentBuffName = expiredBuffs[i];
@@ -496,9 +496,9 @@ public class BuffSet
 			PlayOnExpiredFx(buff.Rule);
 			PlayOnExpiredEffect(buff);
 			buffs.Remove(buff);
-			num++;
+			removedCount++;
 		}
-		if (num > 0)
+		if (removedCount > 0)
 		{
 			UpdateCurrentStatusAfterExpire();
 		}
@@ -540,15 +540,15 @@ public class BuffSet
 	public override string ToString()
 	{
 		StringBuilder stringBuilder = new StringBuilder();
-		BuffEffectType[] array = (BuffEffectType[])Enum.GetValues(typeof(BuffEffectType));
-		for (int i = 0; i < array.Length; i++)
+		BuffEffectType[] buffTypes = (BuffEffectType[])Enum.GetValues(typeof(BuffEffectType));
+		for (int i = 0; i < buffTypes.Length; i++)
 		{
-			GetModifiers(array[i], out var flatBonus, out var bonus);
+			GetModifiers(buffTypes[i], out var flatBonus, out var bonus);
 			// Entries with a negative bonus are shown only if their flat bonus is nonzero, and
 			// then the bonus itself is left out.
 			if (flatBonus != 0 || !(bonus <= 0f))
 			{
-				stringBuilder.Append(array[i]).Append(": {");
+				stringBuilder.Append(buffTypes[i]).Append(": {");
 				if (flatBonus != 0)
 				{
 					stringBuilder.Append("FlatBonus: ").Append(flatBonus)
@@ -601,15 +601,15 @@ public class BuffSet
 			{
 				return 0;
 			}
-			int num = 0;
+			int shield = 0;
 			for (int i = 0; i < buffs.Count; i++)
 			{
 				if (buffs[i].Shield > 0)
 				{
-					num += buffs[i].Shield;
+					shield += buffs[i].Shield;
 				}
 			}
-			return num;
+			return shield;
 		}
 	}
 
