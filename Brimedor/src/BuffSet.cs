@@ -93,7 +93,7 @@ public class BuffSet
 				current = enumerator.Current;
 				if (current != null)
 				{
-					int percentShield = Mathf.CeilToInt((float)Unit.MaxHitPoints * current.Bonus);
+					int percentShield = Mathf.CeilToInt(Unit.MaxHitPoints * current.Bonus);
 					int flatShield = current.FlatBonus + flatShieldBonus;
 					int shield = flatShield + percentShield;
 					// The shield is the larger of the current value and the new one, so reapplying
