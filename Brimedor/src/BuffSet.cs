@@ -350,9 +350,9 @@ public class BuffSet
 			}
 		}
 		
-		// The literal 4 here has the same value as MaxDamageMultiplier. The result is a multiplier
-		// between 1 and 4; for example, bonuses of 0.5 and 3 give 4.5, which is clamped to 4.
-		damageMultiplier = Mathf.Clamp(damageMultiplier, 1f, 4f);
+		// The result is a multiplier between 1 and 4; for example, bonuses of 0.5 and 3 give 4.5,
+		// which is clamped to 4.
+		damageMultiplier = Mathf.Clamp(damageMultiplier, 1f, MaxDamageMultiplier);
 	}
 
 	public int GetFlatBonus(BuffEffectType buffType)
