@@ -24,12 +24,12 @@ public class ConsumableItems : Singleton<ConsumableItems>
 		consumableItemRule = list[0];
 		for (int i = 1; i < list.Count; i++)
 		{
-			ConsumableItemRule consumableItemRule2 = list[i];
-			if (consumableItemRule2.ExperienceAmount > experience)
+			ConsumableItemRule candidateRule = list[i];
+			if (candidateRule.ExperienceAmount > experience)
 			{
 				break;
 			}
-			consumableItemRule = consumableItemRule2;
+			consumableItemRule = candidateRule;
 		}
 		itemCount = Mathf.RoundToInt((float)experience / (float)consumableItemRule.ExperienceAmount);
 		// At least one potion is always returned, even for zero or tiny experience.
@@ -41,7 +41,7 @@ public class ConsumableItems : Singleton<ConsumableItems>
 
 	public static int GetTotalXpInPotions()
 	{
-		int num = 0;
+		int totalXp = 0;
 		foreach (KeyValuePair<int, ConsumableItem> item in IdToItemMap)
 		{
 			if (item.Value == null)
@@ -52,9 +52,9 @@ public class ConsumableItems : Singleton<ConsumableItems>
 			{
 				continue;
 			}
-			num += item.Value.Rule.ExperienceAmount * item.Value.Amount;
+			totalXp += item.Value.Rule.ExperienceAmount * item.Value.Amount;
 		}
-		return num;
+		return totalXp;
 	}
 
 	/// <summary>
@@ -63,7 +63,7 @@ public class ConsumableItems : Singleton<ConsumableItems>
 	/// </summary>
 	public static bool CanLevelUpWithoutReachingMax(int xpTillNextLevel, int xpTillMaxed)
 	{
-		int num = 0;
+		int experience = 0;
 		List<ConsumableItem> list = new List<ConsumableItem>();
 		foreach (KeyValuePair<int, ConsumableItem> item in IdToItemMap)
 		{
@@ -86,21 +86,21 @@ public class ConsumableItems : Singleton<ConsumableItems>
 		}
 		// Walks the list from its end; dictionary order, not potion size, decides which potions
 		// are counted first.
-		for (int num2 = list.Count - 1; num2 >= 0; num2--)
+		for (int index = list.Count - 1; index >= 0; index--)
 		{
-			for (int i = 0; i < list[num2].Amount; i++)
+			for (int i = 0; i < list[index].Amount; i++)
 			{
 				// Adding a potion that would reach the max ends only the current potion type, so
 				// smaller types can still fill the remaining gap.
-				if (num + list[num2].Rule.ExperienceAmount < xpTillMaxed)
+				if (experience + list[index].Rule.ExperienceAmount < xpTillMaxed)
 				{
-					num += list[num2].Rule.ExperienceAmount;
+					experience += list[index].Rule.ExperienceAmount;
 					continue;
 				}
 				break;
 			}
 		}
-		return num >= xpTillNextLevel;
+		return experience >= xpTillNextLevel;
 	}
 
 	public static void UpdateFromDb(List<DbConsumableItem> consumableItems)
