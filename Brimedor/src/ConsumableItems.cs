@@ -31,7 +31,7 @@ public class ConsumableItems : Singleton<ConsumableItems>
 			}
 			consumableItemRule = candidateRule;
 		}
-		itemCount = Mathf.RoundToInt((float)experience / (float)consumableItemRule.ExperienceAmount);
+		itemCount = Mathf.RoundToInt((float)experience / consumableItemRule.ExperienceAmount);
 		// At least one potion is always returned, even for zero or tiny experience.
 		if (itemCount < 1)
 		{
