@@ -54,8 +54,8 @@ public class PowerCurveGenerator
 			Log.Error("Rule", "Rule " + rule.Name + " is missing BlockDurationCurve");
 			return 0f;
 		}
-		float num = rule.BlockDurationCurve.Interpolate(power);
-		return (num > 0f) ? num : 0f;
+		float duration = rule.BlockDurationCurve.Interpolate(power);
+		return (duration > 0f) ? duration : 0f;
 	}
 
 	private float CalculateBasePower()
@@ -65,9 +65,9 @@ public class PowerCurveGenerator
 			Log.Error("Rule", "Rule " + rule.Name + " is missing BasePowerCurve");
 			return 100f;
 		}
-		float num = rule.BasePowerCurve.Interpolate(difficulty);
+		float basePower = rule.BasePowerCurve.Interpolate(difficulty);
 		// Base power never goes below BaseUnitPower (100).
-		return (!(num > 100f)) ? 100f : num;
+		return (!(basePower > 100f)) ? 100f : basePower;
 	}
 
 	private float CalculateBaseGrowth()
@@ -77,8 +77,8 @@ public class PowerCurveGenerator
 			Log.Error("Rule", "Rule " + rule.Name + " is missing BasePowerGrowthCurve");
 			return 100f;
 		}
-		float num = rule.BasePowerGrowthCurve.Interpolate(difficulty);
-		return (num > 0f) ? num : 0f;
+		float growth = rule.BasePowerGrowthCurve.Interpolate(difficulty);
+		return (growth > 0f) ? growth : 0f;
 	}
 
 	private float CalculateBudgetGrowth()
@@ -88,8 +88,8 @@ public class PowerCurveGenerator
 			Log.Error("Rule", "Rule " + rule.Name + " is missing BudgetGrowthCurve");
 			return 100f;
 		}
-		float num = rule.BudgetGrowthCurve.Interpolate(blockNumber);
-		return (num > 0f) ? num : 0f;
+		float budgetGrowth = rule.BudgetGrowthCurve.Interpolate(blockNumber);
+		return (budgetGrowth > 0f) ? budgetGrowth : 0f;
 	}
 
 	private int CalculateWaveLength()
@@ -99,9 +99,9 @@ public class PowerCurveGenerator
 			Log.Error("Rule", "Rule " + rule.Name + " is missing WaveLengthCurve");
 			return 1;
 		}
-		float num = rule.WaveLengthCurve.Interpolate(generatedWaveCount);
+		float waveLength = rule.WaveLengthCurve.Interpolate(generatedWaveCount);
 		// Waves last at least one block; longer lengths are rounded.
-		return (!(num > 1f)) ? 1 : Mathf.RoundToInt(num);
+		return (!(waveLength > 1f)) ? 1 : Mathf.RoundToInt(waveLength);
 	}
 
 	private float CalculateSpecialEnemyPercent()
@@ -113,8 +113,8 @@ public class PowerCurveGenerator
 			// values are clamped to 0..1 as well.
 			return 100f;
 		}
-		float num = rule.SpecialEnemyPercentCurve.Interpolate(blockNumber);
-		return Mathf.Clamp01(num);
+		float specialPercent = rule.SpecialEnemyPercentCurve.Interpolate(blockNumber);
+		return Mathf.Clamp01(specialPercent);
 	}
 
 	private void Initialize([NotNull] ProceduralPowerCurveRule rule, float difficulty, int waveCount)
@@ -211,9 +211,9 @@ public class PowerCurveGenerator
 		}
 		SpawnBlock spawnBlock = new SpawnBlock();
 		totalPower += nextBlockPower;
-		float num = Mathf.Clamp01(CalculateSpecialEnemyPercent());
-		spawnBlock.NormalBudget = nextBlockPower * (1f - num);
-		spawnBlock.SpecialBudget = nextBlockPower * num;
+		float specialShare = Mathf.Clamp01(CalculateSpecialEnemyPercent());
+		spawnBlock.NormalBudget = nextBlockPower * (1f - specialShare);
+		spawnBlock.SpecialBudget = nextBlockPower * specialShare;
 		spawnBlock.Duration = CalculateBlockDuration(nextBlockPower);
 		switch (state)
 		{
@@ -231,9 +231,9 @@ public class PowerCurveGenerator
 			spawnBlock.Type = SpawnBlockType.Wave;
 			// Wave blocks get both budgets raised, e.g. a WavePowerIncrease of 0.5 gives 1.5
 			// times.
-			float num2 = 1f + rule.WavePowerIncrease;
-			spawnBlock.NormalBudget *= num2;
-			spawnBlock.SpecialBudget *= num2;
+			float waveMultiplier = 1f + rule.WavePowerIncrease;
+			spawnBlock.NormalBudget *= waveMultiplier;
+			spawnBlock.SpecialBudget *= waveMultiplier;
 			spawnBlock.Break = (WaveEnd ? rule.WaveEndBreak : rule.WaveBreak);
 			break;
 		}
