@@ -63,11 +63,11 @@ public class PowerCurveGenerator
 		if (rule.BasePowerCurve == null)
 		{
 			Log.Error("Rule", "Rule " + rule.Name + " is missing BasePowerCurve");
-			return 100f;
+			return BaseUnitPower;
 		}
 		float basePower = rule.BasePowerCurve.Interpolate(difficulty);
 		// Base power never goes below BaseUnitPower (100).
-		return (!(basePower > 100f)) ? 100f : basePower;
+		return (!(basePower > BaseUnitPower)) ? BaseUnitPower : basePower;
 	}
 
 	private float CalculateBaseGrowth()
