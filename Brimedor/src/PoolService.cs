@@ -213,8 +213,8 @@ public class PoolService : ServiceSingleton<PoolService>
 		}
 		// The pool key is derived from the entity's current state rather than from how it was
 		// fetched.
-		bool flag = villageEntity.Building != null;
-		PoolService.Put("VillageEntities/" + ((!flag) ? villageEntityRule.ConstructionSitePrefab : villageEntityRule.Prefab), villageEntity.GameObject);
+		bool isBuilt = villageEntity.Building != null;
+		PoolService.Put("VillageEntities/" + ((!isBuilt) ? villageEntityRule.ConstructionSitePrefab : villageEntityRule.Prefab), villageEntity.GameObject);
 	}
 
 	public static GameObject Get(UnityEngine.Object prefab, Transform parent = null)
@@ -277,11 +277,11 @@ public class PoolService : ServiceSingleton<PoolService>
 		firstObjectInPool = (original as GameObject);
 		if (firstObjectInPool != null)
 		{
-			Transform transform2 = firstObjectInPool.transform;
-			transform2.SetParent(parent, false);
-			transform2.localPosition = position;
-			transform2.localRotation = rotation;
-			transform2.localScale = scale;
+			Transform transform = firstObjectInPool.transform;
+			transform.SetParent(parent, false);
+			transform.localPosition = position;
+			transform.localRotation = rotation;
+			transform.localScale = scale;
 			firstObjectInPool.SetActive(true);
 			return firstObjectInPool;
 		}
