@@ -511,8 +511,7 @@ public class PoolService : ServiceSingleton<PoolService>
 
 	public static UnityEngine.Object Instantiate(UnityEngine.Object original, Vector3 position, Quaternion rotation)
 	{
-		UnityEngine.Object result = UnityEngine.Object.Instantiate(original, position, rotation);
-		return result;
+		return UnityEngine.Object.Instantiate(original, position, rotation);
 	}
 
 	public static void Destroy(UnityEngine.Object original)
