@@ -73,12 +73,12 @@ public class Mailbox : Singleton<Mailbox>
 	{
 		// Newest first; same timestamps fall back to ordinal id order, so the order is stable
 		// between fetches.
-		int num = r.Created.CompareTo(l.Created);
-		if (num == 0)
+		int comparison = r.Created.CompareTo(l.Created);
+		if (comparison == 0)
 		{
 			return string.Compare(l.MailId, r.MailId, StringComparison.Ordinal);
 		}
-		return num;
+		return comparison;
 	}
 
 	[CanBeNull]
