@@ -29,7 +29,7 @@ namespace Brimedor.Army
     {
       // Collects distinct enemy types in spawn order until the positions are filled.
       List<UnitRule> source = new List<UnitRule>();
-      int count1 = this.UnitPositions.Count;
+      int positionCount = this.UnitPositions.Count;
       for (int index = 0; index < spawns.Count; ++index)
       {
         SpawnTime spawn = spawns[index];
@@ -38,14 +38,14 @@ namespace Brimedor.Army
           UnitRule enemyRule = spawn.EnemyRule;
           if (!source.Contains(enemyRule))
             source.Add(enemyRule);
-          if (source.Count == count1)
+          if (source.Count == positionCount)
             break;
           // When the spawns left can no longer exceed the free positions, all of their enemy rules
           // are appended without deduplication. Example: 4 positions, 2 distinct types so far and
           // 2 spawns left gives 4 entries.
-          int num = spawns.Count - 1 - index;
-          int count2 = source.Count;
-          if (num <= count1 - count2)
+          int spawnsLeft = spawns.Count - 1 - index;
+          int filledCount = source.Count;
+          if (spawnsLeft <= positionCount - filledCount)
           {
             for (int i = index + 1; i < spawns.Count; ++i)
             {
@@ -58,7 +58,7 @@ namespace Brimedor.Army
           }
         }
       }
-      int max = Mathf.Min(count1, source.Count);
+      int max = Mathf.Min(positionCount, source.Count);
       this.CreateUnitSlots(Facing.Left, max, vikingSlots);
       // Indexes source by vikingSlots, so the list must start empty, or the indexes will not line
       // up with the slots just created.
