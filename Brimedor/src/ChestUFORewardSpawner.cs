@@ -37,12 +37,12 @@ public class ChestUFORewardSpawner : MonoBehaviour
     {
         // Angles fan evenly from -spreadAngle/2 to +spreadAngle/2; e.g. spread 90 with 4 spawns
         // gives step 30 and angles -45, -15, 15, 45. With one spawn the divisor is zero.
-        float prObjectAngle = spreadAngle / (float)(nrOfSpawns - 1);
+        float prObjectAngle = spreadAngle / (nrOfSpawns - 1);
         for (int j = 0; j < nrOfSpawns; j++)
         {
             // Each speed is Speed plus a random offset within ±randomSpeed/2, so randomSpeed 2
             // varies speed by up to 1 either way.
-            Object.Instantiate(UFOPrefab, spawnOrigin.position, SetSpawnRotation((0f - spreadAngle) / 2f + prObjectAngle * (float)j), parent).GetComponent<ChestRewardUFO>().SetValuesSpeed(Speed + UnityEngine.Random.Range((0f - randomSpeed) * 0.5f, randomSpeed * 0.5f), spawnLifeTime);
+            Object.Instantiate(UFOPrefab, spawnOrigin.position, SetSpawnRotation((0f - spreadAngle) / 2f + prObjectAngle * j), parent).GetComponent<ChestRewardUFO>().SetValuesSpeed(Speed + UnityEngine.Random.Range((0f - randomSpeed) * 0.5f, randomSpeed * 0.5f), spawnLifeTime);
         }
         yield return new WaitForSeconds(LandingSequenceDelay);
         // Landing UFOs start StartPosOffset above their target, are parented to it, and appear
@@ -60,10 +60,10 @@ public class ChestUFORewardSpawner : MonoBehaviour
     /// </summary>
     public IEnumerator SpawnUFOs(float betweenDelay)
     {
-        float prObjectAngle = spreadAngle / (float)(nrOfSpawns - 1);
+        float prObjectAngle = spreadAngle / (nrOfSpawns - 1);
         for (int i = 0; i < nrOfSpawns; i++)
         {
-            Object.Instantiate(UFOPrefab, spawnOrigin.position, SetSpawnRotation((0f - spreadAngle) / 2f + prObjectAngle * (float)i), parent).GetComponent<ChestRewardUFO>().SetValuesSpeed(Speed + UnityEngine.Random.Range((0f - randomSpeed) * 0.5f, randomSpeed * 0.5f), spawnLifeTime);
+            Object.Instantiate(UFOPrefab, spawnOrigin.position, SetSpawnRotation((0f - spreadAngle) / 2f + prObjectAngle * i), parent).GetComponent<ChestRewardUFO>().SetValuesSpeed(Speed + UnityEngine.Random.Range((0f - randomSpeed) * 0.5f, randomSpeed * 0.5f), spawnLifeTime);
             yield return new WaitForSeconds(betweenDelay);
         }
     }
