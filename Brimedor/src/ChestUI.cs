@@ -48,12 +48,12 @@ public class ChestUI : MonoBehaviour
         yield return new WaitForSeconds(preDelay);
         // Fan step as in the spawner: spread divided by nrOfSpawns-1, with the same divide-by-zero
         // for a single spawn.
-        float prObjectAngle = spreadAngle / (float)(nrOfSpawns - 1);
+        float prObjectAngle = spreadAngle / (nrOfSpawns - 1);
         for (int i = 0; i < nrOfSpawns; i++)
         {
             // These UFOs are parented to spawnOrigin, so they follow it and are destroyed with the
             // chest.
-            Object.Instantiate(UFOPrefab, spawnOrigin.position, SetSpawnRotation((0f - spreadAngle) / 2f + prObjectAngle * (float)i), spawnOrigin).GetComponent<ChestRewardUFO>().SetValuesSpeed(Speed + UnityEngine.Random.Range((0f - randomSpeed) * 0.5f, randomSpeed * 0.5f), spawnLifeTime);
+            Object.Instantiate(UFOPrefab, spawnOrigin.position, SetSpawnRotation((0f - spreadAngle) / 2f + prObjectAngle * i), spawnOrigin).GetComponent<ChestRewardUFO>().SetValuesSpeed(Speed + UnityEngine.Random.Range((0f - randomSpeed) * 0.5f, randomSpeed * 0.5f), spawnLifeTime);
             yield return new WaitForSeconds(betweenDelay);
         }
     }
