@@ -34,8 +34,8 @@ public class MoveKnockbackAbility : Ability
         var toPoint = Args.Position;
         // Args.Duration sets arc time and Args.Height its peak. Height lifts only the visual, so
         // the unit's position stays on the straight line.
-        var moveTime = (float)Args.Duration;
-        var maxHeight = (float)Args.Height;
+        var moveTime = Args.Duration;
+        var maxHeight = Args.Height;
 
         if (Visual != null)
         {
