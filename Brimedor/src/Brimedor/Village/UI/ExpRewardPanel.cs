@@ -177,9 +177,9 @@ namespace Brimedor.Village.UI
 				DbStageReward reward = LoginServer.StageReward;
 				int totalUnitXPIncrease = ProfileDataSource.UnitExperienceIncrease;
 				float percent = timeLerp();
-				int warchiefXPValue = (int)Mathf.Lerp(0, (float)Warchief.LastExperienceIncrease, percent);
+				int warchiefXPValue = (int)Mathf.Lerp(0, Warchief.LastExperienceIncrease, percent);
 				warchiefXP.text = warchiefXPValue.ToString();
-				unitXP.text = ((int)Mathf.Lerp(0, (float)totalUnitXPIncrease, percent)).ToString();
+				unitXP.text = ((int)Mathf.Lerp(0, totalUnitXPIncrease, percent)).ToString();
 				// The gain sound plays only on frames where the displayed warchief number changed.
 				if (lastXPValue != warchiefXPValue)
 				{
@@ -207,7 +207,7 @@ namespace Brimedor.Village.UI
 			DbStageReward reward = LoginServer.StageReward;
 			if (timer > -1)
 			{
-				unitXP.text = ((int)Mathf.Lerp(0, (float)ProfileDataSource.UnitExperienceIncrease, timeLerp())).ToString();
+				unitXP.text = ((int)Mathf.Lerp(0, ProfileDataSource.UnitExperienceIncrease, timeLerp())).ToString();
 
 				foreach(var unit in units) {
 					if(unit.gameObject.activeSelf && unit.UpgradeRule != null && reward.XPReward != null && reward.XPReward.UnitXPReward != null) {
@@ -216,7 +216,7 @@ namespace Brimedor.Village.UI
 							Upgrade currentUpgrade = Upgrades.Instance.Upgrade(unit.UpgradeRule.UpgradedEntityName);
 							// Moves from the experience before the battle toward the current total
 							// as the timer runs.
-							int unitUpgradeXP = (int)Mathf.Lerp((float)(currentUnitXPReward.UnitXP_Now - currentUpgrade.LastExperienceGainAmount), (float)currentUnitXPReward.UnitXP_Now, timeLerp());
+							int unitUpgradeXP = (int)Mathf.Lerp(currentUnitXPReward.UnitXP_Now - currentUpgrade.LastExperienceGainAmount, currentUnitXPReward.UnitXP_Now, timeLerp());
 							int unitUpgradedLevel = unit.GetLevelFromXp(unitUpgradeXP);
 							unit.SetLevelOverride(unitUpgradedLevel);
 							unit.SetXP(unitUpgradeXP, unitUpgradedLevel);
