@@ -74,7 +74,7 @@ public class Healthbar : BehaviourExt
 
 		// Health and shield share one scale so both fit in the bar. With 80 of 100 HP and 25
 		// shield, health fills 80/125 = 0.64 and shield fills 105/125 = 0.84.
-		var maxVisualHealth = (float)maxHitPoints + (float)shieldValue;
+		var maxVisualHealth = (float)maxHitPoints + shieldValue;
 		var healthPercentage = hitPoints / maxVisualHealth;
 		var shieldPercentage = (hitPoints + shieldValue) / maxVisualHealth;
 
