@@ -27,7 +27,7 @@ public class ColorMesh : MonoBehaviour {
         for (int i = 0; i < mesh.vertexCount; i++)
         {
             // Vertex colours fade from white at index 0 towards black at the last index.
-            colors[i] = Color.Lerp(Color.white, Color.black, (float)i / (float)mesh.vertexCount);
+            colors[i] = Color.Lerp(Color.white, Color.black, (float)i / mesh.vertexCount);
         }
         mesh.colors = colors;
         // The coloured mesh is shown on a new empty object, leaving the original renderer in
