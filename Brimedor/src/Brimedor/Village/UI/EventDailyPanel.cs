@@ -86,7 +86,7 @@ namespace Brimedor.Village.UI
 			{
 				// Fraction of tickets left, e.g. 2 of 3 fills the mask to about 0.67; a rule with
 				// 0 tickets gives NaN or infinity.
-				remainingTriesMask.fillAmount = (float)timedContentTimer.Tickets / (float)timedContentTimer.Rule.Tickets;
+				remainingTriesMask.fillAmount = (float)timedContentTimer.Tickets / timedContentTimer.Rule.Tickets;
 
 				// Play is enabled only while tickets remain, and PlayEvent checks again on the
 				// server timer.
