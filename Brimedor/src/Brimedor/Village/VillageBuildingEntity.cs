@@ -353,7 +353,7 @@ namespace Brimedor.Village
             BuildingLevelRule levelRule = BuildingService.LevelRule(Upgrade);
 		    int capacity = levelRule.CurrencyCapacity;
 		    // The remainder fills the storage display as a fraction of this level's capacity.
-		    float percentage = (float)(value.Value - harvestAmount) / (float)capacity;
+		    float percentage = (float)(value.Value - harvestAmount) / capacity;
             Settings.UpdateResourceStorage(percentage);
             StartCoroutine(HarvestBuilding(value.Type, harvestAmount));
 		}
