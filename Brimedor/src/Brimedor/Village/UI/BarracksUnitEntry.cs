@@ -326,7 +326,7 @@ namespace Brimedor.Village.UI
             }
             if (data.Shards > 0)
             {
-                progress = (float)data.Shards / (float)upgradeRule.ShardsRequired[0];
+                progress = (float)data.Shards / upgradeRule.ShardsRequired[0];
                 return UnitAvailability.Unlocking;
             }
             progress = 0f;
