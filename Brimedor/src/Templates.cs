@@ -781,7 +781,7 @@ public class Templates : Singleton<Templates>
 				enemiesInBlock.Shuffle();
 
 				// subdivide block into equal parts. 1 part per unit.
-				var unitDuration = (float)blockDuration / (float)enemiesInBlock.Count;
+				var unitDuration = (float)blockDuration / enemiesInBlock.Count;
 
 				for (int i = 0; i < enemiesInBlock.Count; ++i)
 				{
