@@ -134,12 +134,12 @@ namespace Brimedor.CSV.CSVLoaders
 			{
 				List<int> powerBudgets = new List<int>();
 				StringBuilder tmp = new StringBuilder();
-				float percentBetween = ((float)(power - min)) / ((float)(max - min));
+				float percentBetween = ((float)(power - min)) / (max - min);
 				for (int i = 0; i < minBudgets.Count; i++)
 				{
 					int minAmount = minBudgets[i];
 					int maxAmount = maxBudgets[i];
-					float between = (float)minAmount + (float)(maxAmount - minAmount) * percentBetween;
+					float between = minAmount + (maxAmount - minAmount) * percentBetween;
 					// The cast truncates toward zero, so 150.9 becomes 150.
 					powerBudgets.Add((int)between);
 					tmp.Append(between).Append(", ");
