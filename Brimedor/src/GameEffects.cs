@@ -115,12 +115,10 @@ public class GameEffects : PausableSingleton<GameEffects>
 
         if (targetingRule.Targeting.SkipPreviousTargets)
         {
-            var temp2 = Targeting.FindTarget(source, originalTarget, targeting, previousTargetUnits);
-            return temp2;
+            return Targeting.FindTarget(source, originalTarget, targeting, previousTargetUnits);
         }
 
-        var temp = Targeting.FindTarget(source, originalTarget, targeting);
-        return temp;
+        return Targeting.FindTarget(source, originalTarget, targeting);
     }
 
     /// <summary>
@@ -549,8 +547,7 @@ public class GameEffects : PausableSingleton<GameEffects>
 
                 // A unit fires from its projectile point's x but at its own y, keeping the
                 // projectile in the unit's lane.
-                Vector2 temp = new Vector2(source.Unit.ProjectilePoint.position.x, source.Unit.Position.y);
-                return temp;
+                return new Vector2(source.Unit.ProjectilePoint.position.x, source.Unit.Position.y);
             default:
                 return source.Position;
         }
