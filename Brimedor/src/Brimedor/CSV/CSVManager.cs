@@ -141,8 +141,7 @@ namespace Brimedor.CSV
 			}
 			// the name may not always the be the ruleFile, this constructor is for top level csv
 			CSVObject tmp = new CSVObject(file, 0, 0);
-			ICSVTable toReturn = tmp.Parse(csvDict);
-			return toReturn;
+			return tmp.Parse(csvDict);
 		}
 
 		public bool LoadCSV(string file, out SortedDictionary<int, SortedDictionary<int, string>> csvDict)
