@@ -127,8 +127,7 @@ public class League : Singleton<League>
         get
         {
             // Days 0 to 5 inclusive count as open.
-            bool leagueIsOpen = CurrentLeagueDay >= 0 && CurrentLeagueDay <= 5;
-            return leagueIsOpen;
+            return CurrentLeagueDay >= 0 && CurrentLeagueDay <= 5;
         }
     }
 
