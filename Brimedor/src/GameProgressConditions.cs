@@ -22,10 +22,7 @@ public static class GameProgressConditions {
             return true;
         }
         // All stops at the first false rule, so the rules after it are not evaluated.
-        return conditions.All(conditionRule => { 
-            bool result = Check(conditionRule);
-            return result;
-        });
+        return conditions.All(conditionRule => Check(conditionRule));
     }
     
     /** Check one condition */
