@@ -221,9 +221,7 @@ public class Layout : Singleton<Layout>
 		Camera cameraMain = Camera.main;
 		if (cameraMain != null)
 		{
-			Vector2 ret = cameraMain.ScreenToWorldPoint(Input.mousePosition);
-
-			return ret;
+			return cameraMain.ScreenToWorldPoint(Input.mousePosition);
 		}
 		return Vector2.zero;
 	}
