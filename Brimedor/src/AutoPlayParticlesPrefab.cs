@@ -13,9 +13,9 @@ public class AutoPlayParticlesPrefab : MonoBehaviour
 
   public void Init()
   {
-    Log.ErrorIf("Common", (UnityEngine.Object) this.prefab == (UnityEngine.Object) null, "No particle prefabs was initialised", (UnityEngine.Object) null);
+    Log.ErrorIf("Common", this.prefab == null, "No particle prefabs was initialised");
     // Skipped when there is no pool yet or no parent, and retried on the next OnEnable.
-    if ((UnityEngine.Object) this.prefab == (UnityEngine.Object) null || !Singleton<PoolService>.HasInstance() || ((UnityEngine.Object) this.transform == (UnityEngine.Object) null || (UnityEngine.Object) this.transform.parent == (UnityEngine.Object) null))
+    if (this.prefab == null || !Singleton<PoolService>.HasInstance() || (this.transform == null || this.transform.parent == null))
       return;
     this.systemRoot = PoolService.Get(this.prefab, this.transform);
     this.systemRoot.transform.parent = this.transform;
@@ -23,19 +23,19 @@ public class AutoPlayParticlesPrefab : MonoBehaviour
     // systems.
     this.systems = this.systemRoot.GetComponentsInChildren<ParticleSystem>();
     this.PlaySystems();
-    Log.ErrorIf("Common", this.systems == null || this.systems.Length == 0, "Particle system prefab did not contain a particle system", (UnityEngine.Object) null);
+    Log.ErrorIf("Common", this.systems == null || this.systems.Length == 0, "Particle system prefab did not contain a particle system");
   }
 
   public void Awake()
   {
-    if (!((UnityEngine.Object) this.systemRoot == (UnityEngine.Object) null) && this.systems != null)
+    if (!(this.systemRoot == null) && this.systems != null)
       return;
     this.Init();
   }
 
   public void OnEnable()
   {
-    if ((UnityEngine.Object) this.systemRoot == (UnityEngine.Object) null || this.systems == null)
+    if (this.systemRoot == null || this.systems == null)
       this.Init();
     else
       this.PlaySystems();
@@ -56,7 +56,7 @@ public class AutoPlayParticlesPrefab : MonoBehaviour
 
   public void StopSystems(bool alsoPoolAndDisable = false)
   {
-    if (this.systems == null || (UnityEngine.Object) this.systemRoot == (UnityEngine.Object) null)
+    if (this.systems == null || this.systemRoot == null)
       return;
     foreach (ParticleSystem system in this.systems)
       system.Stop();
@@ -64,16 +64,14 @@ public class AutoPlayParticlesPrefab : MonoBehaviour
       return;
     PoolService.Put(this.prefab, this.systemRoot);
     this.systems = (ParticleSystem[]) null;
-    this.systemRoot = (GameObject) null;
+    this.systemRoot = null;
   }
 
   public void LateUpdate()
   {
-    if (this.systems == null || (UnityEngine.Object) this.systemRoot == (UnityEngine.Object) null)
+    if (this.systems == null || this.systemRoot == null)
       return;
     bool killed = true;
-    if (this.systems.Length == 0)
-      killed = true;
     for (int index = 0; index < this.systems.Length; ++index)
     {
       if (this.systems[index].IsAlive())
