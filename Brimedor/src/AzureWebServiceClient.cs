@@ -42,14 +42,14 @@ public static class AzureWebServiceClient
   {
     if (string.IsNullOrEmpty(resourcePath))
     {
-      Log.Error("HTTP", "ResourcePath string is null/empty!", (UnityEngine.Object) null);
+      Log.Error("HTTP", "ResourcePath string is null/empty!");
       return string.Empty;
     }
     // These checks only log. The URL is still built from a path that fails them.
-    Log.ErrorIf("HTTP", resourcePath.Contains("."), "ResourcePath string should NOT contain its file extension", (UnityEngine.Object) null);
-    Log.ErrorIf("HTTP", resourcePath.Contains("\\"), "ResourcePath string contains invalid character '\\'", (UnityEngine.Object) null);
-    Log.ErrorIf("HTTP", resourcePath.EndsWith("/"), "ResourcePath must be a file and NOT a folder '" + resourcePath + "'", (UnityEngine.Object) null);
-    Log.ErrorIf("HTTP", resourcePath.Contains("//"), "ResourcePath contains an invalid folder: '" + resourcePath + "'", (UnityEngine.Object) null);
+    Log.ErrorIf("HTTP", resourcePath.Contains("."), "ResourcePath string should NOT contain its file extension");
+    Log.ErrorIf("HTTP", resourcePath.Contains("\\"), "ResourcePath string contains invalid character '\\'");
+    Log.ErrorIf("HTTP", resourcePath.EndsWith("/"), "ResourcePath must be a file and NOT a folder '" + resourcePath + "'");
+    Log.ErrorIf("HTTP", resourcePath.Contains("//"), "ResourcePath contains an invalid folder: '" + resourcePath + "'");
     return AzureWebServiceClient.GetAzureResourceFolderUrl() + resourcePath;
   }
 

@@ -16,8 +16,8 @@ public class BaseVisualEffect : BehaviourExt
     set
     {
       // A null value is ignored with a warning, so the previous prefab stays in place.
-      if (value == (UnityEngine.Object) null)
-        Log.WarnNullRef("VisualEffect", "Prefab", (UnityEngine.Object) this);
+      if (value == null)
+        Log.WarnNullRef("VisualEffect", "Prefab", this);
       else
         this.prefab = value;
     }

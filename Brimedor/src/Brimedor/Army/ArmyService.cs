@@ -107,7 +107,7 @@ namespace Brimedor.Army
         // Too many forced picks leaves the list unpadded and without forced entries. It only logs.
         if (forced.Length > max)
         {
-          Log.Error(nameof (ArmyService), "Trying to force more entities than what's allowed in the army: " + (object) forced.Length + " > " + (object) max, (UnityEngine.Object) null);
+          Log.Error(nameof (ArmyService), "Trying to force more entities than what's allowed in the army: " + forced.Length + " > " + max);
           return;
         }
         // Forced picks come first, in their given order. The other picks keep their relative order
@@ -191,11 +191,11 @@ namespace Brimedor.Army
         {
           if (stringList.Count >= maxUpgrades)
           {
-            Log.Error(nameof (ArmyService), "Not enough room in list for forced upgrade '" + forcedUpgrade + "'", (UnityEngine.Object) null);
+            Log.Error(nameof (ArmyService), "Not enough room in list for forced upgrade '" + forcedUpgrade + "'");
             break;
           }
           if (!GameProgress.IsUpgradeRuleValid(forcedUpgrade, type))
-            Log.Error(nameof (ArmyService), "Invalid UpgradeRule for '" + forcedUpgrade + "' of type '" + (object) type + "'", (UnityEngine.Object) null);
+            Log.Error(nameof (ArmyService), "Invalid UpgradeRule for '" + forcedUpgrade + "' of type '" + type + "'");
           else
             stringList.Add(forcedUpgrade);
         }
@@ -207,7 +207,7 @@ namespace Brimedor.Army
           if (stringList.Count >= maxUpgrades)
             break;
           if (!GameProgress.IsUpgradeRuleValid(defaultUpgrade, type))
-            Log.Error(nameof (ArmyService), "Invalid UpgradeRule for '" + defaultUpgrade + "' of type '" + (object) type + "'", (UnityEngine.Object) null);
+            Log.Error(nameof (ArmyService), "Invalid UpgradeRule for '" + defaultUpgrade + "' of type '" + type + "'");
           else
             stringList.Add(defaultUpgrade);
         }
@@ -233,7 +233,7 @@ namespace Brimedor.Army
         return (UpgradeRule) null;
       UpgradeRule upgradeRule = CollectionExtension.TryGetValue<string, UpgradeRule>((IDictionary<string, UpgradeRule>) Rules.Upgrades, entityName);
       if (upgradeRule == null)
-        Log.ErrorNullRef(nameof (ArmyService), "EntityName=" + entityName, (UnityEngine.Object) null);
+        Log.ErrorNullRef(nameof (ArmyService), "EntityName=" + entityName);
       return upgradeRule;
     }
 

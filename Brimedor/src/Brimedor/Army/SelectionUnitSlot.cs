@@ -79,12 +79,12 @@ namespace Brimedor.Army
         // A negative x scale mirrors the preview for left-facing slots.
         this.content.localScale = new Vector3(this.Facing == Facing.Left ? -this.Scale : this.Scale, this.Scale, 1f);
       }
-      this.empty.SetActive(this.ClickEvent != null && (UnityEngine.Object) this.unit == (UnityEngine.Object) null);
+      this.empty.SetActive(this.ClickEvent != null && this.unit == null);
     }
 
     public void PutUnit()
     {
-      if (!((UnityEngine.Object) this.unit != (UnityEngine.Object) null))
+      if (!(this.unit != null))
         return;
       // Must run before unitRule changes, because the unit is returned under UnitRule's pool key.
       PoolService.Put(this.UnitRule, this.unit);
@@ -93,7 +93,7 @@ namespace Brimedor.Army
 
     public void OnClick(BaseEventData eventData)
     {
-      if ((UnityEngine.Object) this.unit == (UnityEngine.Object) null)
+      if (this.unit == null)
         return;
       // Forced slots show a banner instead of raising the click event, and the event is not
       // consumed.
