@@ -10,5 +10,5 @@ public class BudgetItem
   /// Example: Item "gold" with Budget 2.5 prints "[gold, 2.5]", with the number formatted by the
   /// current culture.
   /// </summary>
-  public override string ToString() => "[" + this.Item + ", " + (object) this.Budget + "]";
+  public override string ToString() => "[" + this.Item + ", " + this.Budget + "]";
 }
