@@ -81,6 +81,14 @@ namespace Brimedor.CSV
       protected set { _parent = value; }
     }
 
+    /// <summary>
+    /// The parent's name for error messages, empty on a top table.
+    /// </summary>
+    private string ParentName
+    {
+      get { return _parent != null ? _parent.Name : string.Empty; }
+    }
+
     public ICSVTable Root
     {
       get
@@ -265,7 +273,7 @@ namespace Brimedor.CSV
       // A missing key is logged, with an empty parent name on a parentless table, and returns 0.
       if (keyToIndex == -1 || _cellValues == null || _cellValues.Count <= keyToIndex || _cellValues[keyToIndex] == null)
       {
-        Log.ErrorOnce("CSV", GetCSVErrorId(id), "Bad ID? CSV Key '" + id + "' does not exist in '" + (Parent != null ? Parent.Name : string.Empty) + "." + Name + "'. This csv contains values of: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
+        Log.ErrorOnce("CSV", GetCSVErrorId(id), "Bad ID? CSV Key '" + id + "' does not exist in '" + ParentName + "." + Name + "'. This csv contains values of: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
         return 0;
       }
       
@@ -325,7 +333,7 @@ namespace Brimedor.CSV
       var keyToIndex = _cellKeys.IndexOf(id);
       if (keyToIndex == -1 || _cellValues == null || _cellValues.Count <= keyToIndex || _cellValues[keyToIndex] == null)
       {
-        Log.ErrorOnce("CSV", GetCSVErrorId(id), "Key '" + id + "' does not exist on '" + (Parent != null ? Parent.Name : string.Empty) + "." + Name + "." + id + "' Values in: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
+        Log.ErrorOnce("CSV", GetCSVErrorId(id), "Key '" + id + "' does not exist on '" + ParentName + "." + Name + "." + id + "' Values in: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
         return new List<Model>();
       }
 
@@ -589,7 +597,7 @@ namespace Brimedor.CSV
         }
       }
 
-      Log.ErrorOnce("CSV", GetCSVErrorId(cellName), "Tried to copy in csv table '" + Name + "' in '" + Root.Name + "': cell value was '" + cellName + "' string to string at row: " + cellIndex + ", but field column did not exist in '" + (Parent != null ? Parent.Name : string.Empty) + "." + Name + "'. This csv contains values of: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
+      Log.ErrorOnce("CSV", GetCSVErrorId(cellName), "Tried to copy in csv table '" + Name + "' in '" + Root.Name + "': cell value was '" + cellName + "' string to string at row: " + cellIndex + ", but field column did not exist in '" + ParentName + "." + Name + "'. This csv contains values of: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
       
       return string.Empty;
     }
@@ -617,7 +625,7 @@ namespace Brimedor.CSV
         }
       }
 
-      Log.ErrorOnce("CSV", GetCSVErrorId(cellName), "Tried to parse in csv table '" + Name + "' in '" + Root.Name + "': cell value was '" + cellName + "' string to int at row: " + cellIndex + ", but field column did not exist in '" + (Parent != null ? Parent.Name : string.Empty) + "." + Name + "'. This csv contains values of: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
+      Log.ErrorOnce("CSV", GetCSVErrorId(cellName), "Tried to parse in csv table '" + Name + "' in '" + Root.Name + "': cell value was '" + cellName + "' string to int at row: " + cellIndex + ", but field column did not exist in '" + ParentName + "." + Name + "'. This csv contains values of: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
       return default(int);
     }
 
@@ -650,7 +658,7 @@ namespace Brimedor.CSV
         }
       }
 
-      Log.ErrorOnce("CSV", GetCSVErrorId(cellName), "Tried to parse in csv table '" + Name + "' in '" + Root.Name + "': cell value was '" + cellName + "'" + cellName + " string to enum at row: " + cellIndex + ", but field column did not exist in '" + (Parent != null ? Parent.Name : string.Empty) + "." + Name + "'. This csv contains values of: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
+      Log.ErrorOnce("CSV", GetCSVErrorId(cellName), "Tried to parse in csv table '" + Name + "' in '" + Root.Name + "': cell value was '" + cellName + "'" + cellName + " string to enum at row: " + cellIndex + ", but field column did not exist in '" + ParentName + "." + Name + "'. This csv contains values of: " + string.Join(", ", Keys()) + ", Children are: " + string.Join(", ", TableKeys()));
       return default(T);
     }
 
