@@ -28,7 +28,7 @@ public class AutoPlayParticlesPrefab : MonoBehaviour
 
   public void Awake()
   {
-    if (!(this.systemRoot == null) && this.systems != null)
+    if (this.systemRoot != null && this.systems != null)
       return;
     this.Init();
   }

@@ -84,7 +84,7 @@ namespace Brimedor.Army
 
     public void PutUnit()
     {
-      if (!(this.unit != null))
+      if (this.unit == null)
         return;
       // Must run before unitRule changes, because the unit is returned under UnitRule's pool key.
       PoolService.Put(this.UnitRule, this.unit);
