@@ -135,6 +135,7 @@ public class AccountTests : ServerSession
         var other = new GameServer.Account(server.Rules, DateTime.UtcNow);
         other.SocialIds["PlayGames"] = "g1";
         other.Gather(Currency.Gems, 70);
+        other.Player.Warchief.Level = 4;
         server.OtherAccounts.Add(other);
 
         // The game started again on this device, signed in to the player the other device linked.
@@ -144,6 +145,8 @@ public class AccountTests : ServerSession
             StartTests.Restart();
             Assert.True(Until(() => LoginServer.HasInstance() && LoginServer.Instance.MultipleAccounts != null));
             Assert.Equal(new[] { own.Player._id, other.Player._id }, LoginServer.Instance.MultipleAccounts.Select(p => p._id));
+            // Each row of the account selection shows its own account's warchief.
+            Assert.True(Until(() => UnityEngine.Object.FindObjectsOfType<AccountEntry>().Any(row => row.CurrentWarchiefLevel.text == "Warchief level: 4")));
 
             // What the account selection panel does with the player's choice.
             var chosen = LoginServer.Instance.MultipleAccounts[1];

@@ -64,7 +64,7 @@ namespace Brimedor
             Context = dbPlayer;
 
             AccountName.text        = dbPlayer.PlayerName;
-            CurrentWarchiefLevel.text = "Warchief level: " + Warchief.WarchiefLevel;
+            CurrentWarchiefLevel.text = "Warchief level: " + dbPlayer.Warchief.Level;
             // Reads the currency at index 2, so Currencies must hold at least three entries.
             CurrentGems.text        = "Gems: " + dbPlayer.Currencies[2].Amount;
             // Formats the date as a short date in the current culture.
