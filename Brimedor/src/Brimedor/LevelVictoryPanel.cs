@@ -239,6 +239,8 @@ namespace Brimedor
         {
             Singleton<Sound>.Instance.PlayFireworks();
 
+            DeactivateContent();
+
             starDisplay.SetActive(StageStats.Instance.Level.Type != TrollsModel.Rules.LevelType.League);
             leagueDisplay.SetActive(StageStats.Instance.Level.Type == TrollsModel.Rules.LevelType.League);
 
@@ -255,8 +257,6 @@ namespace Brimedor
                 // League wins always show three stars.
                 stars.Stars = 3;
             }
-
-            DeactivateContent();
 
             if (scrollAmount == 1)
             {
