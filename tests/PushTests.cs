@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using Brimedor.Db;
 using Prime31;
 using TrollsModel;
 using TrollsModel.Push;
@@ -50,5 +52,35 @@ public class PushTests : EngineSession
         push.gameObject.SendMessage("OnApplicationPause", true);
         Assert.Contains(EtceteraAndroid.Recorded, call => call.StartsWith("cancelNotification"));
         Assert.DoesNotContain(EtceteraAndroid.Recorded, call => call.StartsWith("scheduleNotification"));
+    }
+
+    [Fact]
+    public void ServerTimerPushFollowsTheEventsSwitchNotTheLeagueOne()
+    {
+        GameProgress.Instance.Load(Protobufs.ToBase64String(new GameProgressData()));
+        var settings = LocalSettings.Instance;
+        Assert.True(EngineLoop.RunUntil(() => settings.Loaded && LocalPushService.Instance.Initialized, 100));
+        settings.SetPushEnabled(PushType.TimedReminder, false);
+        settings.SetPushEnabled(PushType.CollectLeague, false);
+        var timer = Rules.ServerTimers.Keys.First();
+        ServerTimers.UpdateCalendar(new List<DbTimer> { new DbTimer { _id = timer, UpdateAt = DateTime.UtcNow.AddDays(2) } });
+        Rules.PushMessages["TestEvent"] = new PushMessageRule
+        {
+            Name = "TestEvent",
+            Category = "TestEvent",
+            ScheduleOnStart = true,
+            Action = new PushActionRule { Id = ActionId.ScheduleServerTimer, ServerTimer = timer }
+        };
+        try
+        {
+            EtceteraAndroid.Recorded.Clear();
+            settings.SetPushEnabled(PushType.ServerTimer, true);
+            Assert.Contains(EtceteraAndroid.Recorded, call => call.StartsWith("scheduleNotification") && call.Contains("PUSH_TESTEVENT_NAME"));
+        }
+        finally
+        {
+            Rules.PushMessages.Remove("TestEvent");
+            ServerTimers.UpdateCalendar(new List<DbTimer>());
+        }
     }
 }

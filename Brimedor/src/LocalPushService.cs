@@ -267,7 +267,7 @@ public class LocalPushService : ServiceSingleton<LocalPushService>
 		var pushData = new PushData
 		{
 			Source = PushSource.Local,
-			Type = PushType.CollectLeague,
+			Type = PushType.ServerTimer,
 		};
 
 		Schedule(time, pushMessageRule, pushData, debugImmediate);
