@@ -58,10 +58,7 @@ public class HealParticle : BehaviourExt
 
     public void LateUpdate()
     {
-        // timer is increased every frame and is never reset here, so it carries over between
-        // reuses from the pool.
-        this.timer += Time.deltaTime;
-
+        // The effect ends timer seconds after it was played.
         if (Time.time >= this.playTime + this.timer) {
             this.Done();
         }
