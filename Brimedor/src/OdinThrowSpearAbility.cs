@@ -17,7 +17,8 @@ public class OdinThrowSpearAbility : Ability
     {
         if (Visual)
         {
-            // The visual runs once at the start; the coroutine then only waits Duration seconds.
+            // The visual runs once at the start; the coroutine then waits Duration seconds and
+            // ends the action.
             Visual.DoAction(this);
         }
         StartPausableCoroutine(Action());
@@ -30,5 +31,6 @@ public class OdinThrowSpearAbility : Ability
     private IEnumerator Action()
     {
         yield return WaitForSeconds(Duration);
+        OnFinishedAction();
     }
 }
