@@ -174,6 +174,7 @@ namespace Brimedor.Debug
 		protected override void OnDestroy()
 		{
 			Rules.DeregisterRulesChangedListener(OnRulesChanged);
+			FSMService.RemoveStateChangedListener(OnStateChanged);
 			base.OnDestroy();
 		}
 
