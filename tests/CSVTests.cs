@@ -89,9 +89,10 @@ public class CSVTests
     }
 
     [Fact]
-    public void EmptyBytesAreNoSheet()
+    public void EmptyBytesOrNoDictionaryToFillAreNoSheet()
     {
         var rows = new SortedDictionary<int, SortedDictionary<int, string>>();
         Assert.False(CSVManager.Instance.LoadCSV(new byte[0], rows));
+        Assert.False(CSVManager.Instance.LoadCSV(Encoding.UTF8.GetBytes("Export,Trollheim\r\n"), null));
     }
 }

@@ -173,12 +173,12 @@ namespace Brimedor.CSV
 
 		public bool LoadCSV(byte[] bytes, SortedDictionary<int, SortedDictionary<int, string>> csvDict)
 		{
-			// A dictionary created here is a local copy, so the caller cannot see it.
+			// Without the caller's dictionary there is nowhere to hand the sheet back.
 			if (csvDict == null)
 			{
 				// Column | Row | Value
 				// 0, 		0, 	"type" is the first text target is at "[0][1]"
-				csvDict = new SortedDictionary<int, SortedDictionary<int, string>>();
+				return false;
 			}
 			if (bytes == null)
 			{
