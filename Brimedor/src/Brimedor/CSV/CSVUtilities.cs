@@ -233,7 +233,7 @@ namespace Brimedor.CSV
         {
             // Project root (the path up to "Assets"), ending in a slash.
             var ruleJsonPath = Application.dataPath.Substring(0, Application.dataPath.LastIndexOf("Assets"));
-            return ruleJsonPath + "/../Brimedor/Cache/Rules/Json/";
+            return ruleJsonPath + "Brimedor/Cache/Rules/Json/";
         }
 
         public static string GetTemplateFolder()
@@ -440,9 +440,7 @@ namespace Brimedor.CSV
             {
                 return jsonFilepath + "Resources/Rules/UnitRules.json";
             }
-            // The result contains "Assets/" twice, for example
-            // "Assets/Assets/Resources/Rules/X.json".
-            return jsonFilepath + "Assets/Resources/Rules/" + type.ToString() + ".json";
+            return jsonFilepath + "Resources/Rules/" + type.ToString() + ".json";
         }
 
         public static string CSVDictToString(SortedDictionary<int, SortedDictionary<int, string>> csvDict)
