@@ -199,11 +199,11 @@ public class GameState {
 	private static int GetRechargeTime(UpgradeRule rule) {
 		switch (rule.Type) {
 			case UpgradeType.Unit:
-				return UnitService.GetRechargeTime(rule.Name);
+				return UnitService.GetRechargeTime(rule.UpgradedEntityName);
 			case UpgradeType.Spell:
-				return SpellService.GetRechargeTime(rule.Name);
+				return SpellService.GetRechargeTime(rule.UpgradedEntityName);
 			case UpgradeType.Ultimate:
-				return SpellService.GetRechargeTime(rule.Name);
+				return SpellService.GetRechargeTime(rule.UpgradedEntityName);
 			default:
 				return 0;
 		}
