@@ -43,6 +43,12 @@ namespace Brimedor.Style
             StyleManager.AddOnStyleChangedEvent( this );
         }
 
+        [UsedImplicitly]
+        public void OnDestroy()
+        {
+            StyleManager.StyleChanged.RemoveListener( OnStyleChanged );
+        }
+
         public abstract void OnStyleChanged();
 
     }
