@@ -19,9 +19,9 @@ namespace Newtonsoft.Json
         public static void Replace(this JToken jtoken, string propertyName, string rawValue)
         {
             JToken replacement = null;
-            // Throws on an empty rawValue. A value starting with a letter becomes a JSON string;
-            // anything else must be valid JSON.
-            if (char.IsLetter(rawValue[0]))
+            // Throws on an empty rawValue. A value starting with a letter, other than the true,
+            // false and null literals, becomes a JSON string; anything else must be valid JSON.
+            if (char.IsLetter(rawValue[0]) && rawValue != "true" && rawValue != "false" && rawValue != "null")
             {
                 // raw string problem - don't serialize a string value to
                 // json without quotations surrounding it. It will produce
