@@ -12,7 +12,7 @@ using Xunit;
 /// <summary>
 /// The start on the data the game ships: its rule set loads clean, and the game started as the
 /// example starts it logs in to the server stand-in, loads the rules and the save game, opens the
-/// village and runs what the village shows on entry.
+/// village and runs what the village shows on entry; the example plays its first level to a win.
 /// </summary>
 [Collection("Engine")]
 public class StartTests : EngineSession
@@ -106,6 +106,25 @@ public class StartTests : EngineSession
             server.Account.DailyGemsDaysLeft = 1;
             StartGame();
             Assert.True(ServerSession.Until(() => Resources.Load<SceneState>("SceneStates/DailyCurrency").State.IsCurrentState));
+        }
+        finally
+        {
+            server.Stop();
+            Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, null);
+        }
+    }
+
+    [Fact]
+    public void TheStartWinsItsFirstLevelAndTheVictoryShowsTheTrollsLost()
+    {
+        var server = new GameServer.Server(ServerSession.FreePort(), new GameServer.RuleFiles(Path.Combine(EngineLoop.ResourcesPath, "Rules")), "1.0");
+        server.Start();
+        Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, server.Url);
+        try
+        {
+            Assert.Equal(0, Program.Main(new string[0]));
+            var trollsLost = (ContentPanel)typeof(LevelVictoryPanel).GetField("trollsLostContent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(LevelVictoryPanel.Instance);
+            Assert.True(trollsLost.Content.activeSelf);
         }
         finally
         {
