@@ -60,7 +60,6 @@ public class PushTests : EngineSession
         GameProgress.Instance.Load(Protobufs.ToBase64String(new GameProgressData()));
         var settings = LocalSettings.Instance;
         Assert.True(EngineLoop.RunUntil(() => settings.Loaded && LocalPushService.Instance.Initialized, 100));
-        settings.SetPushEnabled(PushType.TimedReminder, false);
         settings.SetPushEnabled(PushType.CollectLeague, false);
         var timer = Rules.ServerTimers.Keys.First();
         ServerTimers.UpdateCalendar(new List<DbTimer> { new DbTimer { _id = timer, UpdateAt = DateTime.UtcNow.AddDays(2) } });

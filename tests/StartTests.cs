@@ -87,13 +87,29 @@ public class StartTests : EngineSession
         Assert.Empty(Rules.Achievements);
     }
 
-    [Fact]
-    public void StartedAgainstTheServerTheGameReachesTheVillageAndRunsItsEntry()
+    /// <summary>
+    /// Runs the game's part against a server stand-in of its own, reading the shipped rules.
+    /// </summary>
+    private static void AgainstTheServer(Action<GameServer.Server> play)
     {
         var server = new GameServer.Server(ServerSession.FreePort(), new GameServer.RuleFiles(Path.Combine(EngineLoop.ResourcesPath, "Rules")), "1.0");
         server.Start();
         Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, server.Url);
         try
+        {
+            play(server);
+        }
+        finally
+        {
+            server.Stop();
+            Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, null);
+        }
+    }
+
+    [Fact]
+    public void StartedAgainstTheServerTheGameReachesTheVillageAndRunsItsEntry()
+    {
+        AgainstTheServer(server =>
         {
             StartGame();
             Assert.True(LoginServer.LoggedIn);
@@ -106,30 +122,17 @@ public class StartTests : EngineSession
             server.Account.DailyGemsDaysLeft = 1;
             StartGame();
             Assert.True(ServerSession.Until(() => Resources.Load<SceneState>("SceneStates/DailyCurrency").State.IsCurrentState));
-        }
-        finally
-        {
-            server.Stop();
-            Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, null);
-        }
+        });
     }
 
     [Fact]
     public void TheStartWinsItsFirstLevelAndTheVictoryShowsTheTrollsLost()
     {
-        var server = new GameServer.Server(ServerSession.FreePort(), new GameServer.RuleFiles(Path.Combine(EngineLoop.ResourcesPath, "Rules")), "1.0");
-        server.Start();
-        Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, server.Url);
-        try
+        AgainstTheServer(server =>
         {
             Assert.Equal(0, Program.Main(new string[0]));
             var trollsLost = (ContentPanel)typeof(LevelVictoryPanel).GetField("trollsLostContent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(LevelVictoryPanel.Instance);
             Assert.True(trollsLost.Content.activeSelf);
-        }
-        finally
-        {
-            server.Stop();
-            Environment.SetEnvironmentVariable(RestTools.BaseUrlVariable, null);
-        }
+        });
     }
 }
